@@ -1,0 +1,23 @@
+using UnityEngine;
+using FightModule;
+
+/// <summary>
+/// Plays buff effect 10160 on the target; a missing effect still ends the part.
+/// </summary>
+public class AP_CommonZD_BuffAdd : AnimPart_Attack
+{
+	public override void Play(FIGHT_OBJECT gfo, StagePos target, StagePos src)
+	{
+
+		BuffPlayer.Load(10160, delegate(FightEffect eff)
+		{
+			if (eff == null)
+			{
+				OnEnd();
+				return;
+			}
+			eff.OnEnd = () => { OnEnd(); };
+			eff.Play(gfo, target);
+		});
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using FightModule;
+
+/// <summary>
+/// Plays buff effect 11002 on the target; a missing effect still ends the part.
+/// </summary>
+public class AP_SRFJ_BuffAdd : AnimPart_Attack
+{
+	public override void Play(FIGHT_OBJECT gfo, StagePos target, StagePos src)
+	{
+
+		BuffPlayer.Load(11002, delegate(FightEffect eff)
+		{
+			if (eff == null)
+			{
+				OnEnd();
+				return;
+			}
+			eff.OnEnd = () => { OnEnd(); };
+			eff.Play(gfo, target);
+		});
+	}
+}

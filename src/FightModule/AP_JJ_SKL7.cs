@@ -1,0 +1,52 @@
+using UnityEngine;
+using Common;
+
+namespace FightModule {
+  public class AP_JJ_SKL7 : AnimPart_Attack {
+    public override void Play(FIGHT_OBJECT gfo, StagePos target, StagePos src) {
+
+      // OnEnd needs both effect 1107 and the "skill6" animation to finish, in either order.
+      int wait = 2;
+      gfo.sp.onAttackEvent = () => {
+        EffectPlayer.Load(1107, (FightEffect eff) => {
+          // A failed load reports one hit and ends.
+          if (null == eff) {
+            OnHurt(1, 1);
+            OnEnd();
+            return;
+          }
+
+          eff.OnHurt = (int cur, int count) => {   //伤害
+            OnHurt(cur, count);
+          };
+
+          eff.OnEnd = () => {
+            wait--;
+            if (0 == wait) {
+              OnEnd();
+            }
+          };
+
+          eff.Play(gfo, target);
+        }
+
+      );
+      };
+      // Plays "skill6" once, then loops "idle".
+      gfo.sp.play(new SPINE_PLUGIN_ANIM_INFO(
+        SPINE_PLUGIN_ANIM_INFO.LOOP_TYPE.LOOPLAST,
+        str => {
+          if (str == "skill6") {
+            wait--;
+            if (0 == wait) {
+              OnEnd();
+            }
+          }
+        },
+        "skill6",
+        "idle"
+      )
+      );
+    }
+  }
+}

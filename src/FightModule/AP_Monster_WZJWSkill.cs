@@ -1,0 +1,41 @@
+using UnityEngine;
+using FightingPart;
+using Common;
+using ProtobufProtocol;
+using fogs.proto.msg;
+
+namespace FightModule
+{
+    /// <summary>
+    /// Plays a single effect at the target with no motion. Its hits and end are passed through
+    /// unchanged.
+    /// </summary>
+    public class AP_Monster_WZJWSkill : AnimPart_Attack
+    {
+        public override void Play(FIGHT_OBJECT gfo, StagePos target, StagePos src)
+        {
+            EffectPlayer.Load(11574, delegate(FightEffect eff)
+            {
+                //特效没加载出来，直接结束
+                if (null == eff)
+                {
+                    OnHurt(1, 1);
+                    OnEnd();
+                    return;
+                }
+
+                eff.OnHurt = delegate(int cur, int count)
+                {
+                    OnHurt(cur, count);
+                };
+
+                eff.OnEnd = delegate()
+                {
+                    OnEnd();
+                };
+
+                eff.Play(gfo, target);
+            });
+        }
+    }
+}

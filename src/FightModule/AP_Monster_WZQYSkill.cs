@@ -1,0 +1,29 @@
+using UnityEngine;
+using FightingPart;
+using Common;
+using ProtobufProtocol;
+using fogs.proto.msg;
+
+namespace FightModule
+{
+    /// <summary>
+    /// Plays a motion-only attack with no effect: one hit at the attack event, then the end.
+    /// </summary>
+    public class AP_Monster_WZQYSkill : AnimPart_Attack
+    {
+        public override void Play(FIGHT_OBJECT gfo, StagePos target, StagePos src)
+        {
+            gfo.sp.onAttackEvent = delegate()
+            {
+                OnHurt(1, 1);
+            };
+
+            // The callback ignores which clip finished. OnEnd runs on any clip completion the
+            // player reports.
+            gfo.sp.play(new SPINE_PLUGIN_ANIM_INFO(SPINE_PLUGIN_ANIM_INFO.LOOP_TYPE.LOOPLAST, delegate(string str)
+            {
+                OnEnd();
+            }, new string[] { "attack2", "idle" }));
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using FightingPart;
+using Common;
+using ProtobufProtocol;
+using fogs.proto.msg;
+
+namespace FightModule
+{
+    /// <summary>
+    /// Plays the attack motion and loads an effect at the target when the attack event fires. It
+    /// finishes after both the motion and the effect are done.
+    /// </summary>
+    public class AP_Monster_WZSHSkill : AnimPart_Attack
+    {
+        public override void Play(FIGHT_OBJECT gfo, StagePos target, StagePos src)
+        {
+            // Counts the "attack2" end and the effect end. OnEnd fires only after both have
+            // arrived.
+            int wait = 2;
+            gfo.sp.onAttackEvent = delegate() {
+                EffectPlayer.Load(11524, delegate(FightEffect eff)
+                {
+                    //特效没加载出来，直接结束
+                    if (null == eff)
+                    {
+                        OnHurt(1, 1);
+                        OnEnd();
+                        return;
+                    }
+
+                    eff.OnHurt = delegate(int cur, int count)
+                    {
+                        OnHurt(cur, count);
+                    };
+
+                    eff.OnEnd = delegate()
+                    {
+                        wait--;
+                        if (wait == 0)
+                        {
+                            OnEnd();
+                        }
+                    };
+
+                    eff.Play(gfo, target);
+                });
+            };
+
+            gfo.sp.play(new SPINE_PLUGIN_ANIM_INFO(SPINE_PLUGIN_ANIM_INFO.LOOP_TYPE.LOOPLAST, delegate(string str)
+            {
+                if (str == "attack2")
+                {
+                    wait--;
+                    if (wait == 0)
+                    {
+                        OnEnd();
+                    }
+                }
+            }, new string[] { "attack2", "idle" }));
+        }
+    }
+}

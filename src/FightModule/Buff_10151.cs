@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace FightModule
+{
+    /// <summary>
+    /// Looping status effect raised to the combatant's height.
+    /// </summary>
+    public class Buff_10151 : FightEffect
+    {
+        SpinePlugin sp = null;
+        public Buff_10151()
+        { }
+
+        public override void Play(FIGHT_OBJECT obj, StagePos target) 
+        {
+            if (obj == null)
+            {
+                    OnEnd();
+            return;
+            }
+            sp = this.gameObject.GetComponent<SpinePlugin>();
+            sp.SetSortOrder(0);
+            transform.SetParent(obj.tf_p.transform);
+            Vector3 pos = obj.pos.ToVector3();
+            // Y is GetHight() / 100, so a height of 250 places it 2.5 units up. Z is -|z| - 0.01.
+            transform.localPosition = new Vector3(0,obj.sp.GetHight() / 100.0f, (pos.z < 0.0f ? pos.z - 0.01f : pos.z * -1.0f-0.01f));
+            gameObject.SetActive(true);
+            sp.play(new SPINE_PLUGIN_ANIM_INFO(SPINE_PLUGIN_ANIM_INFO.LOOP_TYPE.LOOP, delegate (string str)
+            {
+               
+            }, "anim_1"));
+            // Ends at once while the loop keeps playing.
+            OnEnd();
+        }
+    }
+}

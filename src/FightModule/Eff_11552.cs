@@ -1,0 +1,49 @@
+using UnityEngine;
+namespace FightModule
+{
+    /// <summary>
+    /// Single hit at the target, with no lift or turning.
+    /// </summary>
+    public class Eff_11552 : FightEffect
+    {
+        SpinePlugin sp;
+
+        public Eff_11552()
+        {
+        }
+        public override void Play(FIGHT_OBJECT obj, StagePos target)
+        {
+            FIGHT_OBJECT o = obj;
+            if (o == null) { OnEnd(); return; }
+
+            sp = gameObject.GetComponent<SpinePlugin>();
+            sp.SetSortOrder(0);
+
+            Vector3 v = target.ToVector3();
+            // z is always negative afterwards, 0.01 further from zero: 0 becomes -0.01.
+            v = new Vector3(v.x, v.y, v.z < 0 ? v.z - 0.01f : v.z * -1f - 0.01f);
+
+            transform.position = v;
+            gameObject.SetActive(true);
+
+            sp.onAttackEvent = delegate ()
+            {
+                if (OnHurt != null)
+                {
+                    // Each attack event reports hit 1 of 1.
+                    OnHurt(1, 1);
+                }
+            };
+
+            sp.play(new SPINE_PLUGIN_ANIM_INFO(SPINE_PLUGIN_ANIM_INFO.LOOP_TYPE.NONE, delegate (string str)
+            {
+                if (OnEnd != null)
+                {
+                    OnEnd();
+                }
+                // Unity removes the object after the frame, so OnEnd runs first.
+                Destroy(gameObject);
+            }, new string[] { "anim_1" }));
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+namespace FightModule
+{
+    /// <summary>
+    /// Plays "anim_1" once at the middle height of the acting unit and reports one hit on the
+    /// attack event.
+    /// </summary>
+    public class Eff_11596 : FightEffect
+    {
+        SpinePlugin sp;
+        public override void Play(FIGHT_OBJECT obj, StagePos target)
+        {
+            sp = base.transform.GetComponent<SpinePlugin>();
+            sp.SetSortOrder(0);
+            Vector3 v3 = obj.pos.ToVector3();
+            // Lifted by half the unit height scaled by 0.01; a height of 200 raises it by 1.0. z =
+            // 2 becomes -2.01.
+            v3 = new Vector3(v3.x, v3.y + obj.sp.GetHight() / 2f * 0.01f, v3.z < 0 ? v3.z - 0.01f : v3.z * -1f - 0.01f);
+            this.transform.position = v3;
+            sp.onAttackEvent = () =>
+            {
+                OnHurt(1, 1);
+            };
+
+            gameObject.SetActive(true);
+            sp.play(new SPINE_PLUGIN_ANIM_INFO(
+                SPINE_PLUGIN_ANIM_INFO.LOOP_TYPE.NONE,
+                (string str) =>
+                {
+                    OnEnd();
+                    UnityEngine.Object.Destroy(gameObject);
+                },
+                new string[] {"anim_1"}));
+        }
+    }
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// Portrait 0 and LandScape 1 are explicit values.
+/// </summary>
+public enum UniWebViewOrientation
+{
+    Portrait = 0,
+    LandScape = 1,
+}
+
+public enum UniWebViewTransitionEdge
+{
+    None = 0,
+    Top = 1,
+    Left = 2,
+    Bottom = 3,
+    Right = 4,
+}
