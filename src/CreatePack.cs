@@ -13,6 +13,38 @@ public partial class CreatePack : List<byte>
         base.Add(val);
     }
 
+    /// <summary>
+    /// Appends the low n bytes of val, least significant first (little-endian).
+    /// </summary>
+    private void addLE(ulong val, int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            base.Add((byte)(val >> (8 * i)));
+        }
+    }
+
+    public void addShort(ushort val) => this.addLE(val, 2);
+
+    public void addInt(uint val) => this.addLE(val, 4);
+
+    /// <summary>
+    /// Reserves the 4-byte total length at the front; the caller then adds the group (addShort)
+    /// and the sub-command (addByte), and createOver fills the length in.
+    /// </summary>
+    public void createHeader() => base.InsertRange(0, new byte[4]);
+
+    /// <summary>
+    /// Writes the total packet length, header included, into the reserved first 4 bytes.
+    /// </summary>
+    public void createOver()
+    {
+        for (int i = 0; i < 4; i++)
+        {
+            base[i] = (byte)((uint)base.Count >> (8 * i));
+        }
+    }
+
     public void addArray(byte[] array)
     {
         base.AddRange(array);

@@ -78,6 +78,32 @@ public partial class ParsePack : List<byte>
         return dst;
     }
 
+    /// <summary>
+    /// Reads n bytes as a little-endian number; past the end it returns 0 without moving, as getByte does.
+    /// </summary>
+    private ulong getLE(int n)
+    {
+        if ((this.m_nIndex + n) > base.Count)
+        {
+            return 0;
+        }
+        ulong ret = 0;
+        for (int i = n - 1; i >= 0; i--)
+        {
+            ret = (ret << 8) | base[this.m_nIndex + i];
+        }
+        this.m_nIndex += n;
+        return ret;
+    }
+
+    public ushort getShort() => (ushort)this.getLE(2);
+
+    public uint getInt() => (uint)this.getLE(4);
+
+    public ulong getInt64() => this.getLE(8);
+
+    public float getFloat() => BitConverter.Int32BitsToSingle((int)this.getLE(4));
+
     public string getString_byte()
     {
         byte len = this.getByte();

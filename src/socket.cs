@@ -135,6 +135,66 @@ public partial class socket : DDOLSingleton<socket>
     }
 
     /// <summary>
+    /// Queues cb_recv with PackDeal under the reply's handler name (group and sub from the header),
+    /// then writes the packet; false without a socket, and a failed write also calls cb_fail.
+    /// </summary>
+    public bool send(byte[] pack, Action<uint, ParsePack, deal_recv> cb_recv, Action cb_fail)
+    {
+        PackDeal pd = DDOLSingleton<PackDeal>.Instance;
+        if (this.sock == null)
+        {
+            return false;
+        }
+        if (cb_recv != null)
+        {
+            pd.setRecvCb("fn_0x" + (pack[4] | (pack[5] << 8)).ToString("X2") + "_0x" + pack[6].ToString("X2"), cb_recv);
+        }
+        SocketError error = SocketError.SocketError;
+        try
+        {
+            if (this.sock.Send(pack, 0, pack.Length, SocketFlags.None, out error) == pack.Length && error == SocketError.Success)
+            {
+                return true;
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.LogError("send failed: " + e.Message);
+        }
+        if (cb_fail != null)
+        {
+            cb_fail();
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Moves one complete packet (its first 4 bytes give the total length, header included) from
+    /// the front of buf to the finished list; false when only part of one has arrived.
+    /// </summary>
+    private bool checkPack(List<byte> buf)
+    {
+        if (buf.Count < 4)
+        {
+            return false;
+        }
+        int len = buf[0] | (buf[1] << 8) | (buf[2] << 16) | (buf[3] << 24);
+        if (len < 7)
+        {
+            // A length shorter than the header cannot be framed: the stream is dropped.
+            buf.Clear();
+            return false;
+        }
+        if (len > buf.Count)
+        {
+            return false;
+        }
+        this.m_lsFinish.Add(buf.GetRange(0, len).ToArray());
+        buf.RemoveRange(0, len);
+        return true;
+    }
+
+    /// <summary>
     /// Sends a keep-alive every 10 seconds of frame time.
     /// </summary>
     private void Update()
