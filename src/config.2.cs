@@ -9,7 +9,7 @@ using LitJson;
 /// Holds the build step for data tables that are written out as JSON files under _LDB for runtime
 /// code to load.
 /// </summary>
-public class config : Singleton<config>
+public partial class config : Singleton<config>
 {
     /// <summary>
     /// Builds the table of quest dialogue and writes it to _LDB/taskNpcSay.json. Each entry gives

@@ -11,7 +11,7 @@ using ldbDefine;
 /// Holds the quiz bank builder as a Singleton so it can be reached through config.Instance like the
 /// other managers. The class keeps no state of its own.
 /// </summary>
-public class config : Singleton<config>
+public partial class config : Singleton<config>
 {
 	/// <summary>
 	/// Builds all forty-four questions in a fixed order, collects them into one list, and writes

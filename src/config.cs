@@ -4,6 +4,15 @@ using LitJson;
 public partial class config : Common.Singleton<config>
 {
 	/// <summary>
+	/// NGUI colour markup around a text, in the colours the game's labels use elsewhere.
+	/// </summary>
+	public string red(string s) { return "[f60000]" + s + "[-]"; }
+	public string green(string s) { return "[5ae76b]" + s + "[-]"; }
+	public string blue(string s) { return "[4285a4]" + s + "[-]"; }
+	public string yellow(string s) { return "[fffc00]" + s + "[-]"; }
+	public string purple(string s) { return "[834a96]" + s + "[-]"; }
+
+	/// <summary>
 	/// Builds every item description record, keyed by id, and writes the whole table to
 	/// "_LDB/itemDes.json". The game reads that file, so any entry left out here is missing from
 	/// the saved catalogue.
