@@ -5,6 +5,7 @@ public enum ChatType
     Guild = 3,
     Team = 4,
     System = 5,
+    City = System,
 }
 
 /// <summary>

@@ -185,7 +185,19 @@ public class cmdAssign : Singleton<cmdAssign>
 
         ts_addFriend,
         ts_delFriend,
-        ts_chat
+        ts_chat,
+
+        // Red-dot requests from the screens: they show or hide the dot as nf_showRedPoint and
+        // nf_hideRedPoint do, so they share those listeners.
+        ui_redPoint = nf_showRedPoint,
+        redpoint_add = nf_showRedPoint,
+        ui_cancelRedPoint = nf_hideRedPoint,
+        redpoint_remove = nf_hideRedPoint,
+        CMD_CLTOSV_RED_DOT = nf_hideRedPoint,
+        ReqFriend = nf_hideRedPoint,
+        fc_getRedPoint = nf_hideRedPoint,
+        UPDATE_REDPOINT = nf_hideRedPoint,
+        ld_recheck = nf_hideRedPoint
     }
 
     private Dictionary<CMD, List<Action<object[]>>> _dCmdCb = new Dictionary<CMD, List<Action<object[]>>>();

@@ -4,13 +4,14 @@ using LitJson;
 public partial class config : Common.Singleton<config>
 {
 	/// <summary>
-	/// NGUI colour markup around a text, in the colours the game's labels use elsewhere.
+	/// NGUI colour markup around a text; red/blue/yellow/green are the pet-character colours of
+	/// UI_PetAnalyse_Panel (the tips colour 凶猛/智慧/稳重/所有性格 so), purple the task-tag purple.
 	/// </summary>
-	public string red(string s) { return "[f60000]" + s + "[-]"; }
-	public string green(string s) { return "[5ae76b]" + s + "[-]"; }
-	public string blue(string s) { return "[4285a4]" + s + "[-]"; }
-	public string yellow(string s) { return "[fffc00]" + s + "[-]"; }
-	public string purple(string s) { return "[834a96]" + s + "[-]"; }
+	public string red(string s) { return "[ff9494]" + s + "[-]"; }
+	public string green(string s) { return "[60ff00]" + s + "[-]"; }
+	public string blue(string s) { return "[77ccf8]" + s + "[-]"; }
+	public string yellow(string s) { return "[f8f377]" + s + "[-]"; }
+	public string purple(string s) { return "[e28be5]" + s + "[-]"; }
 
 	/// <summary>
 	/// Builds every item description record, keyed by id, and writes the whole table to

@@ -349,7 +349,11 @@ public class uiDefine
         /// <summary>
         /// 关卡扫荡界面
         /// </summary>
-        UI_SWEEPGATE
+        UI_SWEEPGATE,
+        // Other names callers use for the screens above.
+        UI_DEBLOCKINGPANEL = UI_DEBLOCKING, UI_RULES_FIGHTING = UI_FIGHTRULES, FIGHT_SPORT_RULES_UI = UI_FIGHTRULES,
+        SHOP_UI = UI_SHOP, UI_RICH_MAN_SHOP = UI_SHOP, UI_OpenBox_Panel = UI_OPENBOX, UI_KONGFUSTUDY = UI_KONGFU,
+        UI_RANK_PANEL = UI_RANK, UI_BLACKSMITH = UI_BLACKSMITh, UI_AUCTION = UI_BUYCOIN
     }
 
     /// <summary>

@@ -13,6 +13,7 @@ namespace GameUpdateModule
         NewApk,
         NewBundle,
         DownSvrVerFail,
+        NoChange = Finish,
     }
 
     /// <summary>
@@ -25,6 +26,7 @@ namespace GameUpdateModule
         NewApk,
         DownBundleFail,
         SaveBundleFail,
+        Sucess = Finish,
     }
 
     /// <summary>

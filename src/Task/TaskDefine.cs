@@ -71,6 +71,7 @@ namespace Task
     {
         Main = 1,
         Branch = 2,
-        Daily = 3
+        Daily = 3,
+        Week = 4
     }
 }

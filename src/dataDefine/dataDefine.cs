@@ -38,7 +38,20 @@ namespace dataDefine
         FuncF = 86,
         FuncG = 87,
         ATTR_DEMO_ATTACK = 100,
-        ATTR_DEMO_POWER = 101
+        ATTR_DEMO_POWER = 101,
+        // Other names the code uses for the members above.
+        Null = None, ATTR_TYPE_NULL = None,
+        ATTR_FIT = Vit, ATTR_INTEL = Mag, ATTR_STRENGTH = Str, ATTR_CLEVER = Agi, ATTR_GAS = Feat, ATTR_SEXY = Lucky,
+        ATTR_DEMO_HEALTH = HpMax, ATTR_HP_MAX = HpMax, ATTR_MAXHP = HpMax, ATTR_TYPE_HP = HpMax,
+        ATTR_PHY_ATTACK = PhyHarm, ATTR_PHYHARM = PhyHarm, ATTR_FIGHT_PHY_ATT = PhyHarm, ATTR_TYPE_PHYHARM = PhyHarm, POTENTIAL_PATTACK = PhyHarm,
+        ATTR_DEMO_DEFENSE = PhyDef, ATTR_PHY_DEFENCE = PhyDef, ATTR_PHYDEF = PhyDef, ATTR_FIGHT_PHY_DEF = PhyDef, ATTR_TYPE_PHYDEF = PhyDef, POTENTIAL_PDEF = PhyDef,
+        ATTR_DEMO_MAGIC = MagHarm, ATTR_MAG_ATTACK = MagHarm, ATTR_MAGHARM = MagHarm, ATTR_FIGHT_MAG_ATT = MagHarm, ATTR_TYPE_MAGHARM = MagHarm, POTENTIAL_MATTACK = MagHarm,
+        ATTR_DEMO_MAGIC_DEFENSE = MagDef, ATTR_MAG_DEFENCE = MagDef, ATTR_MAGDEF = MagDef, ATTR_FIGHT_MAG_DEF = MagDef, ATTR_TYPE_MAGDEF = MagDef, POTENTIAL_MDEF = MagDef,
+        ATTR_DEMO_DODGE = Dodge, ATTR_DODGE = Dodge, ATTR_TYPE_DODGE = Dodge,
+        ATTR_DEMO_ACCURALCY = Exact, ATTR_EXACT = Exact, ATTR_TYPE_EXACT = Exact,
+        ATTR_DEMO_MOVE_SPEED = Speed, ATTR_SPEED = Speed, ATTR_FIGHT_SPEED = Speed, ATTR_TYPE_SPEED = Speed,
+        ATTR_DEMO_CRIT_DAMAGE = CritHarm, ATTR_CRIT_HARM = CritHarm, ATTR_TYPE_CRITHARM = CritHarm,
+        ATTR_DEMO_CRIT = Crit, ATTR_CRIT = Crit, ATTR_TYPE_CRIT = Crit
     }
 
     /// <summary>
@@ -109,7 +122,12 @@ namespace dataDefine
         YH = 10,
         NORMAL = 11,
         DATE = 12,
-        ROLE = 13
+        ROLE = 13,
+        // Names config.setQuestion uses: general questions, chapter n for level n*10, the job questions.
+        TYPE_DOUBLE_CHOICE = NORMAL,
+        TYPE_CHAPTER_1 = LEVEL10, TYPE_CHAPTER_2 = LEVEL20, TYPE_CHAPTER_3 = LEVEL30,
+        TYPE_CHAPTER_4 = LEVEL40, TYPE_CHAPTER_5 = LEVEL50, TYPE_CHAPTER_6 = LEVEL60,
+        TYPE_JUEJIAN = JJ, TYPE_FANYUN = FY, TYPE_SHIRONG = SR, TYPE_YUHUO = YH
     }
 
     /// <summary>
@@ -188,7 +206,19 @@ namespace dataDefine
         ERR_SKILLREPERT = 67,
         COR_SKILLFORGET = 68,
         HINT_SKILLFORGET = 69,
-        COR_SAVE = 70
+        COR_SAVE = 70,
+        // Client-side messages, looked up by name in the error-string table (getErrorString).
+        Login_SUCCESS = 71,
+        STRENGTH_NOT_ENOUGH = 72,
+        FATIGUE_ERROR2 = 73,
+        ATTR_COINS = 74,
+        ATTR_HUNGRY = 75,
+        ITEM_LACK_NEED = 76,
+        ERROR_GOODS_SHORT = 77,
+        SHOW_PET_RESET1 = 78,
+        FIGHT_JOINGATE_CHARPTER = 79,
+        NEWFRIEND_NOTONLINE = 80,
+        NEWFRIEND_NOTEXITS = 81
     }
 
     public enum E_MATTYPE : byte
@@ -224,7 +254,8 @@ namespace dataDefine
         FIGHT_TYPE_WORLD_BOSS = 7,
         FIGHT_TYPE_GROUP = 8,
         FIGHT_TYPE_BOSS = 9,
-        FIGHT_TYPE_VEDIO = 10
+        FIGHT_TYPE_VEDIO = 10,
+        FIGHT_TYPE_PVE = FIGHT_TYPE_SINGLE
     }
 
     public enum GATE_MODE : byte
@@ -259,7 +290,14 @@ namespace dataDefine
         itITEM7 = 27,
         itITEM8 = 28,
         itITEM9 = 29,
-        itITEM10 = 30
+        itITEM10 = 30,
+        // Exchange categories (UI_Exchange_Panel tabs 0-17) and the quality-upgrade bound.
+        ITEMTYPE_WEAPON = itWEAPON, ITEMTYPE_HELMET = itHAT, ITEMTYPE_ARMOR = itCLOTHES, ITEMTYPE_CAPE = itBELT,
+        ITEMTYPE_BOOTS = itSHOES, ITEMTYPE_SHOULDER = itNECKLACE, ITEMTYPE_EGG = itITEM8, ITEMTYPE_REVIVEHEALTH = itITEM5,
+        ITEMTYPE_MATERIAL = itITEM0, ITEMTYPE_SKIN = itFASHION, itDECK = itFASHION,
+        // Kinds this game's items never have, so their tabs list nothing.
+        ITEMTYPE_FAINTED = 31, ITEMTYPE_RETURNEGG = 32, ITEMTYPE_RESETPOINT = 33, ITEMTYPE_TOKEN = 34,
+        ITEMTYPE_STOREITEM = 35, ITEMTYPE_LATENTCYITEM = 36, ITEMTYPE_RUNEFRAGMENT = 37
     }
 
     public enum ITEM_COLOR : byte
@@ -312,7 +350,12 @@ namespace dataDefine
         JOB_JJ = 1,
         JOB_FY = 2,
         JOB_SR = 3,
-        JOB_YH = 4
+        JOB_YH = 4,
+        // Other names for the same jobs (jj, fy, sr, yh order); Common is "any job" in item data.
+        Common = JOB_NONE,
+        Warrior = JOB_JJ, Hunter = JOB_FY, Assassin = JOB_SR, Magical = JOB_YH,
+        MONK = JOB_JJ, MAGE = JOB_FY, TaoIST = JOB_SR, ARCHER = JOB_YH,
+        JOB_ASSASSIN = JOB_JJ, JOB_TANKER = JOB_FY, JOB_SUPPORT = JOB_SR, JOB_WIZARD = JOB_YH, jjz = JOB_JJ
     }
 
     public enum LEAVE_WORK_TYPE : byte
@@ -337,7 +380,10 @@ namespace dataDefine
         CHARACTER_FEROCIOUS = 1,
         CHARACTER_CLEVER = 2,
         CHARACTER_STRONG = 3,
-        CHARACTER_ALL = 4
+        CHARACTER_ALL = 4,
+        CHARACTER_FEROCITY = CHARACTER_FEROCIOUS, CHARACTER_WISDOM = CHARACTER_CLEVER, CHARACTER_INTELLIGENCE = CHARACTER_CLEVER,
+        CHARACTER_STEADY = CHARACTER_STRONG, CHARACTER_PLODDISH = CHARACTER_STRONG,
+        PET_CHARACTER_CX = CHARACTER_FEROCIOUS, PET_CHARACTER_ZH = CHARACTER_CLEVER, PET_CHARACTER_SX = CHARACTER_STRONG, PET_CHARACTER_HX = CHARACTER_ALL
     }
 
     public enum PETSTATE : byte
@@ -369,7 +415,8 @@ namespace dataDefine
     {
         RANK_LV = 1,
         RANK_PVP = 2,
-        RANK_FIGHTVAL = 3
+        RANK_FIGHTVAL = 3,
+        Level = RANK_LV, Sorts = RANK_PVP, FightVal = RANK_FIGHTVAL
     }
 
     public enum SEX : byte
