@@ -393,7 +393,7 @@ public class Fight_UI_Control : MonoBehaviour
         }
     }
 
-    public void showOrHideSkillPanel(bool isShow, System.Action cb)
+    public void showOrHideSkillPanel(bool isShow, System.Action cb = null)
     {
         if (isShow)
         {
@@ -419,7 +419,7 @@ public class Fight_UI_Control : MonoBehaviour
         }
     }
 
-    public void showOrHideChangePanel(bool isShow, System.Action cb)
+    public void showOrHideChangePanel(bool isShow, System.Action cb = null)
     {
         SpinePlugin changeBg = ui_change.transform.GetComponent<SpinePlugin>();
         if (isShow)

@@ -43,7 +43,7 @@ public class LoadingMgr : Singleton<LoadingMgr>
         }
     }
 
-    public void Hide(ShowLoadingType type, EventDelegate.Callback cb)
+    public void Hide(ShowLoadingType type, EventDelegate.Callback cb = null)
     {
         if (load == null)
         {

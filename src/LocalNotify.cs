@@ -24,7 +24,7 @@ public class LocalNotify
         LocalNotification.CancelNotification();
     }
 
-    public static void Onece(string title, string content, int delayTime, bool pIsDailyLoop)
+    public static void Onece(string title, string content, int delayTime, bool pIsDailyLoop = false)
     {
         Notify(title, content, delayTime, pIsDailyLoop);
     }

@@ -120,6 +120,14 @@ public class SPINE_PLUGIN_ANIM_INFO {
     /// <summary>
     /// _playIndex starts at 0, so playback always begins with the first name.
     /// </summary>
+    public SPINE_PLUGIN_ANIM_INFO () {
+    }
+
+    // Object-initializer names for the same settings.
+    public LOOP_TYPE loop { get { return _lpType; } set { _lpType = value; } }
+    public Action<string> callback { get { return _cb_playend; } set { _cb_playend = value; } }
+    public string[] anim_set { get { return _lsAnimNames.ToArray (); } set { _lsAnimNames = new List<string> (value); } }
+
     public SPINE_PLUGIN_ANIM_INFO (LOOP_TYPE lpType, Action<string> cb, params string[] animNames) {
         _lpType = lpType;
         _cb_playend = cb;
@@ -173,6 +181,14 @@ public class SpinePlugin : MonoBehaviour {
         // Coroutines run on the persistent comStart object rather than this component.
         Common.DDOLSingleton<Common.comStart>.Instance.StartCoroutine (playAnim (_ai._lsAnimNames [0]));
 
+    }
+
+    /// <summary>
+    /// Plays ai with animNames appended to its names.
+    /// </summary>
+    public void play (SPINE_PLUGIN_ANIM_INFO ai, string[] animNames) {
+        ai._lsAnimNames.AddRange (animNames);
+        play (ai);
     }
 
     public void stop () {

@@ -17,7 +17,7 @@ public class Timer
     Action<float> cbUpdate;
     Action cbDone;
 
-    public Timer(float time, float tarTime, float timeSpan, float delayTime,Action<float> cbUpdate, Action cbDone)
+    public Timer(float time, float tarTime, float timeSpan, float delayTime,Action<float> cbUpdate, Action cbDone = null)
     {
         this.time = time;
         this.tarTime = tarTime;

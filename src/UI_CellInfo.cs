@@ -26,7 +26,7 @@ public class UI_CellInfo : MonoBehaviour
     /// <summary>
     /// 传入的物品格子结构为null时，默认显示空格子
     /// </summary>
-    public void SetActorItemInfo(structDefine.itemInfo _iteminfo,Action a)
+    public void SetActorItemInfo(structDefine.itemInfo _iteminfo,Action a = null)
     {
         getTran();
         item = _iteminfo;

@@ -881,7 +881,7 @@ public class ldbJson
 	/// <summary>
 	/// Returns null for an unknown item type id.
 	/// </summary>
-	public ITEM_DES getItemDes (ushort typeId)
+	public ITEM_DES getItemDes (int typeId)
 	{
 				if (_itemDes.ContainsKey (typeId.ToString ())) {
 						return _itemDes [typeId.ToString ()];

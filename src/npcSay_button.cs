@@ -44,7 +44,7 @@ public class npcSay_button
     }
     
     //任务对话
-    public void showNpcSay(ushort npcId, Action sayOver, Action close)
+    public void showNpcSay(ushort npcId, Action sayOver = null, Action close = null)
     {
         Task.TaskEventArgs evt = new Task.TaskEventArgs();
         evt.type = Task.E_ConditionType.Talk;

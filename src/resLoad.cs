@@ -82,6 +82,16 @@ public class resLoad : Singleton<resLoad>
         }
     }
 
+    public void loadResAsync<T>(string path, Action<T, object> cb_loadFinished) where T : UnityEngine.Object
+    {
+        this.loadResAsync<T>(path, null, cb_loadFinished);
+    }
+
+    public void loadRes<T>(string path, Action<T> cb_loadFinished) where T : UnityEngine.Object
+    {
+        this.loadRes(path, o => cb_loadFinished(o as T));
+    }
+
     public void loadRes(string path, Action<UnityEngine.Object> cb_loadFinished)
     {
         RuntimePlatform platform = Application.platform;

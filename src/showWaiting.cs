@@ -12,7 +12,7 @@ using Common;
 		private uiwaiting _wt;
         private List<uint> _lsClosed = new List<uint>();
 
-		public void show(float waitTime, uint key, Action<uint> cbTimeOut)
+		public void show(float waitTime, uint key, Action<uint> cbTimeOut = null)
 		{
 			if(_wt == null)
 			{

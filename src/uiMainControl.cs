@@ -668,7 +668,7 @@ public class uiMainControl : Common.Singleton<uiMainControl>
                         else
                         {
 
-                            sendPack.SendChat(ct, s, i, checkFullPattern: false);
+                            sendPack.SendChat(ct, s, i, wait: false);
                         }
                     };
                     dataChat.cb_sendSoundChat = delegate(byte t, float[] s, uint i)
@@ -689,7 +689,7 @@ public class uiMainControl : Common.Singleton<uiMainControl>
                         else
                         {
 
-                            sendPack.SendChatVoice(ct, s, i, checkFullPattern: false);
+                            sendPack.SendChatVoice(ct, s, i, wait: false);
                         }
 
 
@@ -970,7 +970,7 @@ public class uiMainControl : Common.Singleton<uiMainControl>
                 };
                 pData.cb_MatchOther = delegate()
                 {
-                    sendPack.SportsFight(checkFullPattern: false);
+                    sendPack.SportsFight(wait: false);
                 };
                 pData.cb_CancelMatch = delegate()
                 {
@@ -1167,7 +1167,7 @@ public class uiMainControl : Common.Singleton<uiMainControl>
         });
     }
 
-    public void showChat(Action cb)
+    public void showChat(Action cb = null)
     {
         Common.Singleton<uiMgr>.Instance.showUi<UI_Chat_Small>(uiDefine.UI_TYPE.UI_CHAT_SMALL, delegate(_baseUi ui)
         {
@@ -1196,7 +1196,7 @@ public class uiMainControl : Common.Singleton<uiMainControl>
                         else
                         {
 
-                            sendPack.SendChat(ct, s, i, checkFullPattern: false);
+                            sendPack.SendChat(ct, s, i, wait: false);
                         }
 
                     };
@@ -1218,7 +1218,7 @@ public class uiMainControl : Common.Singleton<uiMainControl>
                         else
                         {
 
-                            sendPack.SendChatVoice(ct, s, i, checkFullPattern: false);
+                            sendPack.SendChatVoice(ct, s, i, wait: false);
                         }
 
                     };

@@ -52,7 +52,7 @@ public class uiwaiting : MonoBehaviour
 				// Removed before invoking, so the callback can call waitTime or closeWait without
 				// disturbing this loop.
 				_lsCbTimeOut.RemoveAt (i);
-				ac(k);
+				if (ac != null) ac(k);
 				break;
 			}
 		}

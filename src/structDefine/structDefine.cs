@@ -385,7 +385,7 @@ namespace structDefine
 			public uint mapid;
 			//宠
 			public string name;
-			public pInfo (uint _id, byte _pos, bool _isEmployer, bool _isPet, short _vipLv = 0, ushort _vit = 0, bool _onLine = false, ulong _offLineTime = 0, ushort _bossCount = 0, JOB _job = JOB.JOB_NONE,
+			public pInfo (uint _id, byte _pos, bool _isEmployer = false, bool _isPet = false, short _vipLv = 0, ushort _vit = 0, bool _onLine = false, ulong _offLineTime = 0, ushort _bossCount = 0, JOB _job = JOB.JOB_NONE,
                 ushort _lv = 0, WEAPON_LIGHT _weaponLight = WEAPON_LIGHT.LIGHT_NONE, ushort _weaponId = 0, ushort _headFashionId = 0, ushort _fashionId = 0, uint _fightVal = 0, uint _mapid = 0, string _name = null)
 			{
 				this.objId = _id;
