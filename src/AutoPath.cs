@@ -1,4 +1,3 @@
-using message;
 using structDefine;
 using Common;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using structDefine;
 using System.Collections.Generic;
-using dataMap;
 
 /// <summary>
 /// One row in the mercenary list. The hire cost is level × 500 coins; for example, level 12 costs

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using cg;
 
 public class FIGHT_OBJECT_INFO
 {

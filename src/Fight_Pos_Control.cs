@@ -1,4 +1,3 @@
-using cg;
 using UnityEngine;
 using System;
 public class Fight_Pos_Control : MonoBehaviour

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Common;
-using Common.ResourceManagerExt;
 using structDefine;
 using dataDefine;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Common;
-using message;
-using SimpleFramework;
 
 /// <summary>
 /// Not a singleton; each instance keeps its own tokenSent flag.

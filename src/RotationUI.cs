@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum ThisPos
-{
-    pos0,
-    pos1,
-    pos2
-}
 public class RotationUI : MonoBehaviour {
 
     public ThisPos thePos; //表示当前所处位置

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common;
-using Common.ResourceManagerExt;
 using structDefine;
 
 public class SkillBookItem : MonoBehaviour

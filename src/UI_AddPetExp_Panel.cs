@@ -4,7 +4,6 @@ using System;
 using structDefine;
 using dataDefine;
 using LitJson;
-using msg;
 using Object = UnityEngine.Object;
 using Common;
 

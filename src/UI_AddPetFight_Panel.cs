@@ -5,7 +5,6 @@ using System.Linq;
 using structDefine;
 using dataDefine;
 using LitJson;
-using msg;
 using Object = UnityEngine.Object;
 using Common;
 

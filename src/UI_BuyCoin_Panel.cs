@@ -1,5 +1,4 @@
 using Common;
-using Common.NetWorkProto;
 using structDefine;
 using System;
 using System.Collections.Generic;
@@ -204,7 +203,7 @@ public class UI_BuyCoin_Panel : _baseUi
     /// </summary>
     void resetSelfOrders()
     {
-        notice.SetActive(Common.GameData.Instance._roleInfo.coinOrderInfo.dCoinOrders.Count <= 0);
+        notice.SetActive(GameData.Instance._roleInfo.coinOrderInfo.dCoinOrders.Count <= 0);
 
         foreach (var a in dLocalItems)
         {
@@ -212,7 +211,7 @@ public class UI_BuyCoin_Panel : _baseUi
         }
         dLocalItems.Clear();
 
-        foreach (var dd in Common.GameData.Instance._roleInfo.coinOrderInfo.dCoinOrders)
+        foreach (var dd in GameData.Instance._roleInfo.coinOrderInfo.dCoinOrders)
         {
             buyCoinItem item = Instantiate(baseItem);
             item.transform.SetParent(contentPanel.transform);
@@ -259,19 +258,19 @@ public class UI_BuyCoin_Panel : _baseUi
     /// </summary>
     public override void onHide()
     {
-        Common.cmdAssign.Instance.UnRegister(cmdAssign.CMD.gd_coinOrders, cb_CoinOrders);
-        Common.cmdAssign.Instance.UnRegister(cmdAssign.CMD.gd_selfCoinOrders, cb_SelfCoinOrders);
-        Common.cmdAssign.Instance.UnRegister(cmdAssign.CMD.fc_getBackCoinOrder, cb_getBackCoinOrder);
-        Common.cmdAssign.Instance.UnRegister(cmdAssign.CMD.fc_sellCoins, cb_sellCoins);
-        Common.cmdAssign.Instance.UnRegister(cmdAssign.CMD.fc_buyCoins, cb_buyCoins);
+        cmdAssign.Instance.UnRegister(cmdAssign.CMD.gd_coinOrders, cb_CoinOrders);
+        cmdAssign.Instance.UnRegister(cmdAssign.CMD.gd_selfCoinOrders, cb_SelfCoinOrders);
+        cmdAssign.Instance.UnRegister(cmdAssign.CMD.fc_getBackCoinOrder, cb_getBackCoinOrder);
+        cmdAssign.Instance.UnRegister(cmdAssign.CMD.fc_sellCoins, cb_sellCoins);
+        cmdAssign.Instance.UnRegister(cmdAssign.CMD.fc_buyCoins, cb_buyCoins);
     }
     public override void onShow()
     {
-        Common.cmdAssign.Instance.Register(cmdAssign.CMD.gd_coinOrders, cb_CoinOrders);
-        Common.cmdAssign.Instance.Register(cmdAssign.CMD.gd_selfCoinOrders, cb_SelfCoinOrders);
-        Common.cmdAssign.Instance.Register(cmdAssign.CMD.fc_getBackCoinOrder, cb_getBackCoinOrder);
-        Common.cmdAssign.Instance.Register(cmdAssign.CMD.fc_sellCoins, cb_sellCoins);
-        Common.cmdAssign.Instance.Register(cmdAssign.CMD.fc_buyCoins, cb_buyCoins);
+        cmdAssign.Instance.Register(cmdAssign.CMD.gd_coinOrders, cb_CoinOrders);
+        cmdAssign.Instance.Register(cmdAssign.CMD.gd_selfCoinOrders, cb_SelfCoinOrders);
+        cmdAssign.Instance.Register(cmdAssign.CMD.fc_getBackCoinOrder, cb_getBackCoinOrder);
+        cmdAssign.Instance.Register(cmdAssign.CMD.fc_sellCoins, cb_sellCoins);
+        cmdAssign.Instance.Register(cmdAssign.CMD.fc_buyCoins, cb_buyCoins);
     }
 
     /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Common;
-using GNET;
 
 /// <summary>
 /// Large chat window. One panel per channel sits stacked in place, and only the active one is

@@ -4,7 +4,6 @@ using System.Linq;
 using Common;
 using UnityEngine;
 using structDefine;
-using InfoCollectSystem;
 
 /// <summary>
 /// Mailbox screen. Rows live in emailItemList in the same order as _emailList; blank filler rows in

@@ -59,7 +59,7 @@ public partial class UI_ExchangeTeach_Panel :_baseUi {
 	public float barVal = 0f;
 	private Transform[] arr_AllItems = new Transform[18];
 	private Transform[] arr_SaleItems = new Transform[5];
-	private EXCHANGE_DATA _data = default(EXCHANGE_DATA);
+	private UI_Exchange_Panel.EXCHANGE_DATA _data = default(UI_Exchange_Panel.EXCHANGE_DATA);
 	private List<item> lsItems = new List<item>();
 
 	public struct item
@@ -235,7 +235,7 @@ public partial class UI_ExchangeTeach_Panel :_baseUi {
 	/// </summary>
 	public override void initData(object pdata)
 	{
-		this._data = (EXCHANGE_DATA)pdata;
+		this._data = (UI_Exchange_Panel.EXCHANGE_DATA)pdata;
 		this.buyPanel.Find ("coins/val").GetComponent<UILabel> ().text = Common.Singleton<GameData>.Instance._roleInfo.ToString ();
 		salePanel.Find("getCoins/coins/val").GetComponent<UILabel>().text = Common.Singleton<GameData>.Instance._roleInfo.tradeCoins.ToString();
 		// The bound of 4 matches the four sample entries added to lsItems in Awake.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using dataDefine;
-using dataTable;
 
 public class UI_FightSport_Panel : _baseUi {
 	UIPanel mainPanel;

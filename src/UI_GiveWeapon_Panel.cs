@@ -5,7 +5,7 @@ using dataDefine;
 using structDefine;
 using Common;
 using Task;
-using uiDefine;
+using static uiDefine;
 
 /// <summary>
 /// Panel where the player picks one equipment piece from the bag to hand in for a collect-type

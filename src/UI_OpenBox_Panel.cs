@@ -1,6 +1,5 @@
 using UnityEngine;
 using structDefine;
-using GameMessage;
 using System.Collections.Generic;
 using System;
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Common;
 using structDefine;
-using grapMsg;
 
 /// <summary>
 /// 技能说明弹窗

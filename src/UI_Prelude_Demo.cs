@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Common;
-using ModifyAttr;
 using Object = UnityEngine.Object;
 
 public class UI_Prelude_Demo : MonoBehaviour

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using dataDefine;
 using structDefine;
-using msg;
 using ldbDefine;
 
 public class UI_Question_Panel:_baseUi {

@@ -1,8 +1,7 @@
-using cpp2unity.Collections;
 using structDefine;
 using System.Collections.Generic;
 using UnityEngine;
-using uiDefine;
+using static uiDefine;
 
 public class UI_RoleInfo_Panel : _baseUi
 {

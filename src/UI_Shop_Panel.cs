@@ -3,10 +3,8 @@ using System;
 using System.Collections.Generic;
 using structDefine;
 using ldbDefine;
-using cmd;
 using dataDefine;
 using Common;
-using guiderDefine;
 /// <summary>
 /// Shop window: one tab and one item container per category of the chosen shop, plus a buy panel
 /// and a sell panel that show the player's bag.

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using Google.Protobuf.Collections;
-using Packet;
 
 /// <summary>
 /// Seven-day sign-in window. Expected call order: initRes loads the frame textures and the "sign"

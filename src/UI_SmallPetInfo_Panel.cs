@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using structDefine;
-using cmd;
 /// <summary>
 /// Small pet tooltip: name, temperament sprite, level, growth, skill icons and star rating, placed
 /// at showPos.

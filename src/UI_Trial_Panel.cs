@@ -1,4 +1,3 @@
-using GameMessage;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using Utils;
 using Common;
-using message;
 using System;
 using structDefine;
 

@@ -65,19 +65,19 @@ public abstract class baseScene : MonoBehaviour{
 		// If stamina is already full, the reminder still fires after 30 minutes. Otherwise it
 		// fires when the missing points have regenerated; for example, 20 missing at 360 s per
 		// point gives 7200 s.
-		int strenth = Common.GameData.Instance._roleInfo.strength;
-		int maxStrengthenth = Common.GameData.Instance.getSelfMaxFatigue ();
+		int strenth = GameData.Instance._roleInfo.strength;
+		int maxStrengthenth = GameData.Instance.getSelfMaxFatigue ();
 		int time = 0;
 		if (strenth >= maxStrengthenth) {
 			time = 30 * 60;
 		}else{
-			time = (maxStrengthenth - strenth) * Common.GameData.Instance._ldb.getConfigInfo ().fatigueUpdataTime;
+			time = (maxStrengthenth - strenth) * GameData.Instance._ldb.getConfigInfo ().fatigueUpdataTime;
 		}
 		LocalNotify.Onece ("体力满了", "你的体力满了快去玩去",time);
 	}
 	//宠物召唤推送
 	void HatchEgg(){
-		long hatchTime = Common.GameData.Instance._roleInfo.eggMakeEndTime;
+		long hatchTime = GameData.Instance._roleInfo.eggMakeEndTime;
 		// Zero means no egg is hatching, so no reminder is scheduled.
 		if (hatchTime == 0 )return;
 		long currTime = (long)COM.getTimeStamp ();
@@ -88,7 +88,7 @@ public abstract class baseScene : MonoBehaviour{
 	}
 	//生活挂级推送
 	void RemindExploreNotify(){
-		structDefine.leaveWork work = Common.GameData.Instance._roleInfo.work;
+		structDefine.leaveWork work = GameData.Instance._roleInfo.work;
 		// The reminder is only sent when idle play is neither running nor already full, and it
 		// fires after a fixed 10 minutes.
 		if (!work.isExploreing && !work.timeIsFull) {
@@ -204,7 +204,7 @@ public abstract class baseScene : MonoBehaviour{
                 else
                 {
                     // For example, with resend_time 10 and questionSpace 20, fillAmount is 0.5.
-                    question.transform.Find("Mask").GetComponent<UITexture>().fillAmount = Common.comStart.resend_time * (1.0f / Common.GameData.Instance._ldb.getConfigInfo().questionSpace);
+                    question.transform.Find("Mask").GetComponent<UITexture>().fillAmount = Common.comStart.resend_time * (1.0f / GameData.Instance._ldb.getConfigInfo().questionSpace);
                 }
             });
 

@@ -1,6 +1,4 @@
 using Common;
-using Common.NetWorkProto;
-using MapEditorInfo;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>

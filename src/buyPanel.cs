@@ -1,6 +1,4 @@
 using Common;
-using Common.NetWorkProto;
-using MapEditorInfo;
 using System;
 using UnityEngine;
 /// <summary>
@@ -148,7 +146,7 @@ public class buyPanel : MonoBehaviour
 
             // The price per group comes from getEarningsOfCoins and is compared against the
             // diamond balance. okClick relies on this flag.
-            enough = GameData.Instance.getEarningsOfCoins() * curCount <= Common.GameData.Instance._roleInfo.diamond;
+            enough = GameData.Instance.getEarningsOfCoins() * curCount <= GameData.Instance._roleInfo.diamond;
             string _color = enough ? "[FFFC00]" : "[FF0000]";
             cost.text = _color + (GameData.Instance.getEarningsOfCoins() * curCount).ToString() + "[-]";
 

@@ -38,7 +38,7 @@ public class cg_chapterScene : _BaseScreen {
 	
 	public override void loaded (){
 		// The background music path is built from the chapter number.
-		AudioMgr.Instance.PlayMusic("Audio/bg/gate" + Common.GameData.Instance._roleInfo.mapId.chapter);
+		AudioMgr.Instance.PlayMusic("Audio/bg/gate" + GameData.Instance._roleInfo.mapId.chapter);
 		LoadingMgr.Instance.Hide (ShowLoadingType.BLACK, null);
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using structDefine;
 using Common;
 using System.Collections.Generic;
-using uiDefine;
+using static uiDefine;
 
 /// <summary>
 /// Quest scene that opens the chapter menu and, during main task 10236, places a clickable copy of

@@ -2,11 +2,9 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using structDefine;
-using msg;
 using System;
 using Common;
 using dataDefine;
-using UItool;
 using Object = UnityEngine.Object;
 
 public class homeScene : cityScene {

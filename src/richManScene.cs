@@ -1,15 +1,12 @@
 using LitJson;
 using Common;
-using cmd;
 using UnityEngine.SceneManagement;
-using s2c;
 using structDefine;
 using UnityEngine.UI;
-using uiDefine;
+using static uiDefine;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using cs2;
 using ldbDefine;
 
 /// <summary>

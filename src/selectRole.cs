@@ -1,17 +1,11 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using cmd;
 using LitJson;
 using UnityEngine.SceneManagement;
 using Common;
-using uiDefine;
-using s2c;
-using s2s;
+using static uiDefine;
 using structDefine;
-using cg;
-using cs2;
-using Common.Utils;
 
 /// <summary>
 /// Role select scene: fetches the account's roles and a batch of random names, shows either the

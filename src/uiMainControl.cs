@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ccmsg;
-using cmd;
 using dataDefine;
 using structDefine;
 

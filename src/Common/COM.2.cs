@@ -6,7 +6,6 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using Assets.Scripts.Model;
 
 namespace Common
 {

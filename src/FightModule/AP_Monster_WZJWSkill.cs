@@ -1,8 +1,5 @@
 using UnityEngine;
-using FightingPart;
 using Common;
-using ProtobufProtocol;
-using fogs.proto.msg;
 
 namespace FightModule
 {

@@ -1,10 +1,5 @@
 using UnityEngine;
-using FightingPart;
 using Common;
-using ProtobufProtocol;
-using fogs.proto.msg;
-using Hotfix_LT.Data;
-using fogs.proto.config;
 
 namespace FightModule
 {

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using FightingPart;
 using System.Collections.Generic;
 using Common;
-using ProtobufProtocol;
-using fogs.proto.msg;
 
 namespace FightModule
 {

@@ -1,7 +1,4 @@
 using Common;
-using Common.Data;
-using Common.Structs;
-using Game.UI.Tips;
 using UnityEngine;
 
 namespace FightModule {

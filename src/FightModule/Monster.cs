@@ -1,5 +1,4 @@
 using Common;
-using Common.Structs;
 using FightModule;
 using UnityEngine;
 using UnityEngine.UI;
