@@ -234,12 +234,24 @@ namespace UnityEngine
             foreach (Transform ch in src.children) ch.gameObject.CopyTree(t, ch.name, map);
             return g;
         }
+        // Collections are copied too, so the copy shares none with the original.
         static void Remap(Component c, Dictionary<Object, Object> map)
         {
             for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(c) is Object o && map.TryGetValue(o, out Object n))
-                        f.SetValue(c, n);
+                {
+                    object v = f.GetValue(c);
+                    if (v is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
+                    else if (v is Array a) f.SetValue(c, RemapList((IList)a.Clone(), map));
+                    else if (v is ICollection && v.GetType().Namespace == "System.Collections.Generic")
+                        f.SetValue(c, RemapList(Activator.CreateInstance(v.GetType(), v), map));
+                }
+        }
+        static object RemapList(object v, Dictionary<Object, Object> map)
+        {
+            if (v is IList l)
+                for (int i = 0; i < l.Count; i++) if (l[i] is Object o && map.TryGetValue(o, out Object n)) l[i] = n;
+            return v;
         }
     }
 
