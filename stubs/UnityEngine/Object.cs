@@ -234,7 +234,7 @@ namespace UnityEngine
             foreach (Transform ch in src.children) ch.gameObject.CopyTree(t, ch.name, map);
             return g;
         }
-        // Collections are copied too, so the copy shares none with the original.
+        // Collections are copied too, so the copy shares none with the original; handlers are not copied.
         static void Remap(Component c, Dictionary<Object, Object> map)
         {
             for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
@@ -242,6 +242,7 @@ namespace UnityEngine
                 {
                     object v = f.GetValue(c);
                     if (v is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
+                    else if (v is Delegate) f.SetValue(c, null);
                     else if (v is Array a) f.SetValue(c, RemapList((IList)a.Clone(), map));
                     else if (v is ICollection && v.GetType().Namespace == "System.Collections.Generic")
                         f.SetValue(c, RemapList(Activator.CreateInstance(v.GetType(), v), map));
