@@ -13,11 +13,12 @@ namespace Spine.Unity {
 
 	/// <summary>
 	/// Builds its skeleton on first use (Awake or the first access). A copy made by Instantiate
-	/// builds its own, as the runtime does when a cloned component initializes.
+	/// builds its own, as the runtime does when a cloned component initializes: owner is typed
+	/// object so the copy's reference is not remapped to the copy and still names the original.
 	/// </summary>
 	public class SkeletonRenderer : MonoBehaviour, ISkeletonComponent, ISkeletonDataAssetComponent {
 		public SkeletonDataAsset skeletonDataAsset;
-		SkeletonRenderer owner;
+		object owner;
 		Skeleton skeleton;
 
 		public SkeletonDataAsset SkeletonDataAsset { get { return skeletonDataAsset; } }
@@ -26,7 +27,7 @@ namespace Spine.Unity {
 		void Awake () { Initialize (); }
 
 		protected void Initialize () {
-			if (owner == this) return;
+			if (ReferenceEquals (owner, this)) return;
 			owner = this;
 			skeleton = new Skeleton (new SkeletonData ());
 			OnInitialized ();
@@ -83,11 +84,16 @@ namespace Spine.Unity {
 	/// <summary>
 	/// SpawnHierarchy makes boneRoot ("SkeletonUtility-SkeletonRoot") and under it one GameObject
 	/// per skeleton bone, the others under "root", each with a SkeletonUtilityBone. A bone already
-	/// there (a placeholder prefab's child) is reused.
+	/// there (a placeholder prefab's child) is reused. A copy made by Instantiate collects the bones
+	/// under its own boneRoot.
 	/// </summary>
 	public class SkeletonUtility : MonoBehaviour {
 		public Transform boneRoot;
 		public List<SkeletonUtilityBone> utilityBones = new List<SkeletonUtilityBone> ();
+
+		void Awake () {
+			if (boneRoot != null) utilityBones = new List<SkeletonUtilityBone> (boneRoot.GetComponentsInChildren<SkeletonUtilityBone> (true));
+		}
 
 		public GameObject SpawnHierarchy (SkeletonUtilityBone.Mode mode, bool pos, bool rot, bool sca) {
 			var sa = GetComponent<SkeletonRenderer> ();
