@@ -599,9 +599,9 @@ public class UI_KongFuStudy_Panel : _baseUi
                 case 2:
                     {
                         spLine.transform.parent = levels[lightNum-1].parent.Find("line"+effects[0].level);
-                        spLine.transform.localPosition = new UnityEngine.Vector3(effects[0].pos, 0, 0);
+                        spLine.transform.localPosition = new UnityEngine.Vector3((float)effects[0].pos, 0, 0);
                         spLine.transform.localRotation = UnityEngine.Quaternion.Euler(0,0,0);
-                        spLine.transform.localScale = new UnityEngine.Vector3(effects[0].scale, 100, 100);
+                        spLine.transform.localScale = new UnityEngine.Vector3((float)effects[0].scale, 100, 100);
                         spLine.gameObject.SetActive(true);
                         spLine.play(new SPINE_PLUGIN_ANIM_INFO
                         {
@@ -637,9 +637,9 @@ public class UI_KongFuStudy_Panel : _baseUi
                 case 3:
                     {
                         spLine.transform.parent = levels[lightNum-1].parent.Find("line"+effects[1].level);
-                        spLine.transform.localPosition = new UnityEngine.Vector3(effects[1].pos, 0, 0);
+                        spLine.transform.localPosition = new UnityEngine.Vector3((float)effects[1].pos, 0, 0);
                         spLine.transform.localRotation = UnityEngine.Quaternion.Euler(0, 0, 0);
-                        spLine.transform.localScale = new UnityEngine.Vector3(effects[1].scale, 100, 100);
+                        spLine.transform.localScale = new UnityEngine.Vector3((float)effects[1].scale, 100, 100);
                         spLine.gameObject.SetActive(true);
                         spLine.play(new SPINE_PLUGIN_ANIM_INFO
                         {
@@ -675,9 +675,9 @@ public class UI_KongFuStudy_Panel : _baseUi
                 case 4:
                     {
                         spLine.transform.parent = levels[lightNum-1].parent.Find("line"+effects[2].level);
-                        spLine.transform.localPosition = new UnityEngine.Vector3(effects[2].pos, 0, 0);
+                        spLine.transform.localPosition = new UnityEngine.Vector3((float)effects[2].pos, 0, 0);
                         spLine.transform.localRotation = UnityEngine.Quaternion.Euler(0, 0, 0);
-                        spLine.transform.localScale = new UnityEngine.Vector3(effects[2].scale, 100, 100);
+                        spLine.transform.localScale = new UnityEngine.Vector3((float)effects[2].scale, 100, 100);
                         spLine.gameObject.SetActive(true);
                         spLine.play(new SPINE_PLUGIN_ANIM_INFO
                         {
@@ -713,9 +713,9 @@ public class UI_KongFuStudy_Panel : _baseUi
                 case 5:
                     {
                         spLine.transform.parent = levels[lightNum - 1].parent.Find("line" + effects[3].level);
-                        spLine.transform.localPosition = new UnityEngine.Vector3(effects[3].pos, 0, 0);
+                        spLine.transform.localPosition = new UnityEngine.Vector3((float)effects[3].pos, 0, 0);
                         spLine.transform.localRotation = UnityEngine.Quaternion.Euler(0, 0, 0);
-                        spLine.transform.localScale = new UnityEngine.Vector3(effects[3].scale, 100, 100);
+                        spLine.transform.localScale = new UnityEngine.Vector3((float)effects[3].scale, 100, 100);
                         spLine.gameObject.SetActive(true);
                         spLine.play(new SPINE_PLUGIN_ANIM_INFO
                         {
@@ -756,9 +756,9 @@ public class UI_KongFuStudy_Panel : _baseUi
                 case 0:
                     {
                         spLine.transform.parent = levels[lightNum].parent.Find("line" + effects[4].level);
-                        spLine.transform.localPosition = new UnityEngine.Vector3(effects[4].pos, 0, 0);
+                        spLine.transform.localPosition = new UnityEngine.Vector3((float)effects[4].pos, 0, 0);
                         spLine.transform.localRotation = UnityEngine.Quaternion.Euler(0, 0, 0);
-                        spLine.transform.localScale = new UnityEngine.Vector3(effects[4].scale, 100, 100);
+                        spLine.transform.localScale = new UnityEngine.Vector3((float)effects[4].scale, 100, 100);
                         spLine.gameObject.SetActive(true);
                         spLine.play(new SPINE_PLUGIN_ANIM_INFO
                         {
@@ -795,9 +795,9 @@ public class UI_KongFuStudy_Panel : _baseUi
                 case 6:
                     {
                         spLine.transform.parent = levels[lightNum-1].parent.Find("line"+effects[4].level);
-                        spLine.transform.localPosition = new UnityEngine.Vector3(effects[4].pos, 0, 0);
+                        spLine.transform.localPosition = new UnityEngine.Vector3((float)effects[4].pos, 0, 0);
                         spLine.transform.localRotation = UnityEngine.Quaternion.Euler(0, 0, 0);
-                        spLine.transform.localScale = new UnityEngine.Vector3(effects[4].scale, 100, 100);
+                        spLine.transform.localScale = new UnityEngine.Vector3((float)effects[4].scale, 100, 100);
                         spLine.gameObject.SetActive(true);
                         spLine.play(new SPINE_PLUGIN_ANIM_INFO
                         {

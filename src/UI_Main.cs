@@ -550,9 +550,9 @@ public class UI_Main : _baseUi {
 
                 dicmainTask[item.Value.taskId].transform.Find("name").GetComponent<UILabel>().text = item.Value.describe + "";
 
-                Dictionary<ushort, TaskCondition> _condition = item.Value.dicTypeTaskCondition;
+                Dictionary<ushort, TaskCondition> _condition1 = item.Value.dicTypeTaskCondition;
 
-                foreach (var tc in _condition) {
+                foreach (var tc in _condition1) {
                     if (tc.Value.tarCondition.type == E_ConditionType.Collect ||
                         tc.Value.tarCondition.type == E_ConditionType.LevelUp) {
                         dicmainTask[item.Value.taskId].transform.Find("name").GetComponent<UILabel>().text = item.Value.describe + "\r\n(" + tc.Value.nowAmount + "/" + tc.Value.tarCondition.tarAmount + ")";

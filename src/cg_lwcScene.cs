@@ -26,8 +26,8 @@ public class cg_lwcScene : _BaseScreen {
 				if(_fllower != null)
 					{
 						ldbDefine.cityConfig _cityConfig = Singleton<GameData>.Instance._ldb.getCityConfig(dataDefine.CRTY_CHAPTER.CHAPTER_CRTY3);
-						_fllower.maxBound = _cityConfig.maxX;
-						_fllower.minBound = _cityConfig.minX;
+						_fllower.maxBound = (float)_cityConfig.maxX;
+						_fllower.minBound = (float)_cityConfig.minX;
 					}
 					Singleton<uiMainControl>.Instance.showUiMain(()=>{
 						Singleton<uiMainControl>.Instance.showChat(()=>{

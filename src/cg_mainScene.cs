@@ -23,8 +23,8 @@ public class cg_mainScene : _BaseScreen {
 				if(_fllower != null)
 					{
 						ldbDefine.cityConfig _cityConfig = Singleton<GameData>.Instance._ldb.getCityConfig(dataDefine.CRTY_CHAPTER.CHAPTER_CRTY1);
-						_fllower.maxBound = _cityConfig.maxX;
-						_fllower.minBound = _cityConfig.minX;
+						_fllower.maxBound = (float)_cityConfig.maxX;
+						_fllower.minBound = (float)_cityConfig.minX;
 					}
 					ms.initScenePos(() => {
 						Singleton<uiMainControl>.Instance.showUiMain(()=>{

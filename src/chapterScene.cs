@@ -342,9 +342,9 @@ public class chapterScene : baseScene
             List<Vector3> pos = new List<Vector3>();
             info.lsMoveTo.ForEach(a =>
             {
-                pos.Add(new Vector3(a.x, a.y));
+                pos.Add(new Vector3((float)a.x, (float)a.y));
             });
-            ls_GatePos.Add(new Vector3(info.x, info.y));
+            ls_GatePos.Add(new Vector3((float)info.x, (float)info.y));
             dict_GatePos.Add(i + 1, pos);
             arr_monsterType[i] = info.monType;
             arr_monsterLv[i] = info.monLv;
@@ -385,7 +385,7 @@ public class chapterScene : baseScene
             Dictionary<string, ldbDefine.CHAPACTER_INFO.gateInfo> gateInfo = Singleton<GameData>.Instance._ldb.getChapterConfigInfo(chapter);
             // Gate 0 is the chapter entrance, stored under config key "0". The hero is mirrored to
             // face inward when standing left of centre.
-            selfRoleInfo.parent.transform.localPosition = new Vector3(gateInfo["0"].x, gateInfo["0"].y, gateInfo["0"].y);
+            selfRoleInfo.parent.transform.localPosition = new Vector3((float)gateInfo["0"].x, (float)gateInfo["0"].y, (float)gateInfo["0"].y);
             selfRoleInfo.self.transform.localRotation = selfRoleInfo.parent.transform.localPosition.x < 0 ? Quaternion.Euler(0, 180, 0) : Quaternion.Euler(0, 0, 0);
         }
         else
@@ -1326,7 +1326,7 @@ public class chapterScene : baseScene
             if (mapId.gate == 0)
             {
                 Dictionary<string, ldbDefine.CHAPACTER_INFO.gateInfo> gateInfo = Singleton<GameData>.Instance._ldb.getChapterConfigInfo(chapter);
-                info.parent.transform.localPosition = new Vector3(gateInfo["0"].x, gateInfo["0"].y, gateInfo["0"].y);
+                info.parent.transform.localPosition = new Vector3((float)gateInfo["0"].x, (float)gateInfo["0"].y, (float)gateInfo["0"].y);
             }
             else
             {

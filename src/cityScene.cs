@@ -45,26 +45,26 @@ public abstract class cityScene : baseScene
             {
                 case 101:
                     cfg = GameData.Instance._ldb.getCityConfig(dataDefine.CRTY_CHAPTER.CHAPTER_CRTY1);
-                    cameraFollow.maxBound = cfg.maxX;
-                    cameraFollow.minBound = cfg.minX;
+                    cameraFollow.maxBound = (float)cfg.maxX;
+                    cameraFollow.minBound = (float)cfg.minX;
                     break;
                 // Chapter 102 maps to town config 3 and chapter 103 to town config 2; the order is
                 // not sequential.
                 case 102:
                     cfg = GameData.Instance._ldb.getCityConfig(dataDefine.CRTY_CHAPTER.CHAPTER_CRTY3);
-                    cameraFollow.maxBound = cfg.maxX;
-                    cameraFollow.minBound = cfg.minX;
+                    cameraFollow.maxBound = (float)cfg.maxX;
+                    cameraFollow.minBound = (float)cfg.minX;
                     break;
                 case 103:
                     cfg = GameData.Instance._ldb.getCityConfig(dataDefine.CRTY_CHAPTER.CHAPTER_CRTY2);
-                    cameraFollow.maxBound = cfg.maxX;
-                    cameraFollow.minBound = cfg.minX;
+                    cameraFollow.maxBound = (float)cfg.maxX;
+                    cameraFollow.minBound = (float)cfg.minX;
                     break;
                 // Any other chapter falls back to the first town's bounds.
                 default:
                     cfg = GameData.Instance._ldb.getCityConfig(dataDefine.CRTY_CHAPTER.CHAPTER_CRTY1);
-                    cameraFollow.maxBound = cfg.maxX;
-                    cameraFollow.minBound = cfg.minX;
+                    cameraFollow.maxBound = (float)cfg.maxX;
+                    cameraFollow.minBound = (float)cfg.minX;
                     break;
             }
         }
@@ -104,7 +104,7 @@ public abstract class cityScene : baseScene
         for (int i = 0; i < dic.Count; i++)
         {
             ldbDefine.CHAPACTER_INFO.gateInfo item = dic[i.ToString()];
-            lsGatePos.Add(new Vector3(item.x, item.y));
+            lsGatePos.Add(new Vector3((float)item.x, (float)item.y));
         }
         LoadModel(cb);
     }

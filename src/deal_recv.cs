@@ -380,7 +380,7 @@ public class deal_recv
             structDefine.tradeSelfItem tsi = new structDefine.tradeSelfItem();
             tsi.id = (UInt32)pk.getInt();
             tsi.ic.count = (Int16)pk.getShort();
-            tsi.endTime = (Int64)pk.getInt64();
+            tsi.endTime = (UInt64)pk.getInt64();
             tsi.price = (Int32)pk.getInt();
             tsi.tState = (dataDefine.TRADESTATE)pk.getByte();
 

@@ -44,7 +44,7 @@ public class homeScene : cityScene {
 				sp2.transform.localScale = new Vector3(0.5f,0.5f,0.5f);
 
 				long endTime = Singleton<GameData>.Instance._roleInfo.eggMakeEndTime;
-				long now = COM.getTimeStamp();
+				long now = (long)COM.getTimeStamp();
 
 				// An end time already in the past means the egg can be collected, and the guide is
 				// reset. An end time still in the future puts the guide at step 3.
@@ -321,7 +321,7 @@ public class homeScene : cityScene {
 	public void setEggState()
 	{
 		long endTime = Singleton<GameData>.Instance._roleInfo.eggMakeEndTime;
-		long now = COM.getTimeStamp();
+		long now = (long)COM.getTimeStamp();
 
 		// Remaining seconds, truncated to int. Stages: more than 45 gives dan_1, 31 to 44 gives
 		// dan_2, 16 to 29 gives dan_3, under 15 gives dan_4, and 0 or less (hatched) also gives
@@ -439,7 +439,7 @@ public class homeScene : cityScene {
 	private void hatchPet()
 	{
 		long endTime = Singleton<GameData>.Instance._roleInfo.eggMakeEndTime;
-		long now = COM.getTimeStamp();
+		long now = (long)COM.getTimeStamp();
 
 		// 0 means no hatch is running: open the hatch panel if the player owns any eggs.
 		if (endTime == 0)
@@ -507,7 +507,7 @@ public class homeScene : cityScene {
 	private void eggClickEf(SpinePlugin sp,bool isDown)
 	{
 		long endTime = Singleton<GameData>.Instance._roleInfo.eggMakeEndTime;
-		long now = COM.getTimeStamp();
+		long now = (long)COM.getTimeStamp();
 
 		if (isDown)
 		{

@@ -193,7 +193,7 @@ public class richManScene : MonoBehaviour
                 var info = gridInfoList[gridList[i] - 1];
                 // Z is set to Y so lower grids draw in front of higher ones; CreateGrid and
                 // CreateRoleObj use the same rule.
-                posList.Add(new Vector3(info.posX, info.posY,info.posY));
+                posList.Add(new Vector3((float)info.posX, (float)info.posY,(float)info.posY));
             }
 
             MoveMgr.Move(objinfo.parent.transform, posList,objinfo.sp , () =>
@@ -257,7 +257,7 @@ public class richManScene : MonoBehaviour
                 g.transform.parent = grid.transform.parent;
                 g.transform.localScale = Vector3.one;
                 g.SetActive(true);
-                g.transform.localPosition = new Vector3(gridInfoList[i].posX, gridInfoList[i].posY, gridInfoList[i].posY);
+                g.transform.localPosition = new Vector3((float)gridInfoList[i].posX, (float)gridInfoList[i].posY, (float)gridInfoList[i].posY);
                 g.GetComponent<RichManGridItem>().InitData(gridInfoList[i], diTexDic);
                 gridItemList.Add(g.GetComponent<RichManGridItem>());
             }
@@ -268,7 +268,7 @@ public class richManScene : MonoBehaviour
         {
             for (int i = 0; i < gridInfoList.Count; i++)
             {
-                gridItemList[i].transform.localPosition = new Vector3(gridInfoList[i].posX, gridInfoList[i].posY, gridInfoList[i].posY);
+                gridItemList[i].transform.localPosition = new Vector3((float)gridInfoList[i].posX, (float)gridInfoList[i].posY, (float)gridInfoList[i].posY);
                 gridItemList[i].InitData(gridInfoList[i], diTexDic);
             }
             // Sends the figure back to the start square position used for index 0.
@@ -293,7 +293,7 @@ public class richManScene : MonoBehaviour
             var posx = mapInfo.gridInfoList[curGridIndex - 1].posX;
             var posy = mapInfo.gridInfoList[curGridIndex - 1].posY;
 
-            beginPos = new Vector3(posx, posy,posy);
+            beginPos = new Vector3((float)posx, (float)posy,(float)posy);
         }
 
         Camera.main.GetComponent<RichManCamera>().SetTargetPos(beginPos);

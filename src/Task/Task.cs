@@ -246,7 +246,7 @@ namespace Task
                 {
                     if (!dic.ContainsKey(gate.typeId))
                     {
-                        dic.Add(gate.typeId, gate.x);
+                        dic.Add(gate.typeId, (float)gate.x);
                     }
                 }
             }
@@ -264,7 +264,7 @@ namespace Task
                 {
                     if (!dic.ContainsKey(gate.typeId))
                     {
-                        dic.Add(gate.typeId, gate.x);
+                        dic.Add(gate.typeId, (float)gate.x);
                     }
                 }
             }
@@ -282,7 +282,7 @@ namespace Task
                 {
                     if (!dic.ContainsKey(gate.typeId))
                     {
-                        dic.Add(gate.typeId, gate.x);
+                        dic.Add(gate.typeId, (float)gate.x);
                     }
                 }
             }
