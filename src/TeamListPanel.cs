@@ -67,7 +67,7 @@ public class TeamListPanel : MonoBehaviour
 
     private List<GameObject> employBoxColliderList = new List<GameObject>();
     private List<UISprite> picList = new List<UISprite>();
-    private List<JOB> jobList = new List<JOB>() { JOB.JOB_ASSASSIN, JOB.JOB_WIZARD, JOB.JOB_TANKER, JOB.JOB_SUPPORT };
+    private List<JOB> jobList = new List<JOB>() { JOB.JOB_JJ, JOB.JOB_YH, JOB.JOB_FY, JOB.JOB_SR };
     //创建/离开队伍
     public Action CreateTeamFunc;
     public Action LeaveTeamFunc;

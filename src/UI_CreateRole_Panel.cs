@@ -175,10 +175,10 @@ public class UI_CreateRole_Panel : _baseUi {
         roleClickDic.Add("sr", new string[2] { "cjjs_sra", "cjjs_srl" });
         roleClickDic.Add("yh", new string[2] { "cjjs_yha", "cjjs_yhl" });
 
-        jobDic.Add("jj", JOB.MONK);
-        jobDic.Add("fy", JOB.MAGE);
-        jobDic.Add("sr", JOB.TaoIST);
-        jobDic.Add("yh", JOB.ARCHER);
+        jobDic.Add("jj", JOB.JOB_JJ);
+        jobDic.Add("fy", JOB.JOB_FY);
+        jobDic.Add("sr", JOB.JOB_SR);
+        jobDic.Add("yh", JOB.JOB_YH);
 
         setFont(transform);
     }

@@ -314,7 +314,7 @@ public class UI_CreateTeam_Panel
 	/// </summary>
 	private void RequestJJEmploy(){//机甲Employ
 
-		info.cb_requestEmploy(dataDefine.JOB.jjz);
+		info.cb_requestEmploy(dataDefine.JOB.JOB_JJ);
 		teamlistPanel.JJEmploy();
 
 	}

@@ -351,11 +351,11 @@ namespace dataDefine
         JOB_FY = 2,
         JOB_SR = 3,
         JOB_YH = 4,
-        // Other names for the same jobs (jj, fy, sr, yh order); Common is "any job" in item data.
+        // Names config's item builder uses: Common is "any job", the weapon blocks 10001/10021/10041/10061
+        // follow the jj, fy, sr, yh order. ToString() keys tables and names the first-declared member
+        // of a value only while the enum has at most 16 members, so add no more here.
         Common = JOB_NONE,
-        Warrior = JOB_JJ, Hunter = JOB_FY, Assassin = JOB_SR, Magical = JOB_YH,
-        MONK = JOB_JJ, MAGE = JOB_FY, TaoIST = JOB_SR, ARCHER = JOB_YH,
-        JOB_ASSASSIN = JOB_JJ, JOB_TANKER = JOB_FY, JOB_SUPPORT = JOB_SR, JOB_WIZARD = JOB_YH, jjz = JOB_JJ
+        Warrior = JOB_JJ, Hunter = JOB_FY, Assassin = JOB_SR, Magical = JOB_YH
     }
 
     public enum LEAVE_WORK_TYPE : byte
