@@ -21,6 +21,14 @@ public class FIGHT_OBJECT_INFO
     public int hpMax;
     public bool isDied;
     public FIGHT_OBJECT_INFO pet;
+
+    /// <summary>
+    /// objType values by role: MASTER is a player's own character (PLAYER), as opposed to its pet.
+    /// </summary>
+    public static class TYPE
+    {
+        public const FIGHT_OBJ_TYPE MASTER = FIGHT_OBJ_TYPE.PLAYER;
+    }
 }
 public class FIGHT_OBJECTS
 {

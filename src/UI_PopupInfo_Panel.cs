@@ -231,7 +231,7 @@ public class UI_PopupInfo_Panel : _baseUi {
 			string text4 = "[7E5A5AFF]职\u3000\u3000业: ";
 			// A job of 0 counts as usable by any class. Any other mismatch is shown in red but is
 			// still displayed.
-			if (equipInfo.job == Singleton<GameData>.Instance._roleInfo.job || equipInfo.job == (job_type)0) {
+			if (equipInfo.job == Singleton<GameData>.Instance._roleInfo.job || equipInfo.job == (dataDefine.JOB)0) {
 				text4 += Singleton<GameData>.Instance.GetJobName(equipInfo.job);
 			} else {
 				text4 = text4 + "[C00000FF]" + Singleton<GameData>.Instance.GetJobName(equipInfo.job) + "[-]";
@@ -465,7 +465,7 @@ public class UI_PopupInfo_Panel : _baseUi {
 		// go back to the first empty slot, with fashion items going to the fashion store.
 		if (Singleton<GameData>.Instance.checkInBag(this.pps.eqInfo.slot) || Singleton<GameData>.Instance.checkInFashion(this.pps.eqInfo.slot)) {
 			structDefine.equipInfo equipInfo = (structDefine.equipInfo)this.pps.eqInfo;
-			if (equipInfo.job == Singleton<GameData>.Instance._roleInfo.job || equipInfo.job == (job_type)0) {
+			if (equipInfo.job == Singleton<GameData>.Instance._roleInfo.job || equipInfo.job == (dataDefine.JOB)0) {
 				if ((int)equipInfo.lv <= Singleton<GameData>.Instance._roleInfo.lv) {
 					// For equipping, the item's type value is passed as the target slot.
 					this.pps.Onput(this.pps.eqInfo.slot, (ushort)this.pps.eqInfo.iType);

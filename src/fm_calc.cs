@@ -25,7 +25,7 @@ public class fm_calc
 	{
 		if (sklId != 0)
 		{
-			SkillDesInfo skillDesInfo = Common.Singleton<GameData>.Instance._ldb.getSkillDesInfo((ushort)sklId);
+			ldbDefine.SKILL_DES skillDesInfo = Common.Singleton<GameData>.Instance._ldb.getSkillDesInfo((ushort)sklId);
 
 			float attackRange = (float)skillDesInfo.attackRange;
 
