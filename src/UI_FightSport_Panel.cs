@@ -291,7 +291,7 @@ public class UI_FightSport_Panel : _baseUi {
         {
             _dr.fn_0x31_0x06(_data, sn);            
             System.DateTime now;
-            now = Common.COM.ConvertTimeToDateTime(Common.Singleton<GameData>.Instance._serverTime);
+            now = Common.COM.ConvertTimeToDateTime((ulong)Common.Singleton<GameData>.Instance._serverTime);
             System.TimeSpan d3 = new System.TimeSpan(now.Hour, now.Minute, now.Second);
             Debug.Log(d3.ToString());
 

@@ -767,7 +767,7 @@ namespace Task
             TaskEventArgs e = new TaskEventArgs();
             e.typeId = 20610;
             e.type = E_ConditionType.Practice;
-            uint param = Common.Singleton<GameData>.Instance._roleInfo.practiceCount;
+            uint param = (uint)Common.Singleton<GameData>.Instance._roleInfo.practiceCount;
             short result = Common.Singleton<GameData>.Instance.getWeaponLearnLv(param);
             if (result > 0)
             {
