@@ -5,6 +5,7 @@ using structDefine;
 using System;
 using Common;
 using dataDefine;
+using UItool;
 using Object = UnityEngine.Object;
 
 public class homeScene : cityScene {

@@ -291,6 +291,10 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent) { type = requiredComponent; }
     }
 
+    // Inspector markers: fields are copied whole on Instantiate here, so these change nothing.
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+
     public class Transform : Component, IEnumerable
     {
         internal Transform _parent;
