@@ -1,0 +1,134 @@
+// Stands in for the game server's own-data queries (group 0x31): each reply is the selected role's
+// state, laid out as deal_recv.fn_0x31_0xSS reads it. Lists the role has nothing in are sent empty.
+namespace GameServer;
+
+sealed partial class Replies
+{
+    static PackWriter P(int sub) => new PackWriter(0x31, (byte)sub);
+
+    void OwnData()
+    {
+        On(0x31, 0x01, (s, r) => P(0x01).U32(s.Role.Id).Str(s.Role.Name).U8(s.Role.Sex).U8(s.Role.Job).U16(s.Role.Lv).U32(s.Role.Exp));
+        On(0x31, 0x02, (s, r) => P(0x02).U64((long)s.Account.NumId).U64(s.Account.VipEndTime).U32(s.Account.VipExp).U16(0).U64(0));
+        // Free points are level minus the points put in (the client recomputes them the same way).
+        On(0x31, 0x03, (s, r) =>
+        {
+            var p = P(0x03).U16((int)(s.Role.Lv - s.Role.Attrs.Sum()));
+            foreach (float a in s.Role.Attrs) p.F32(a);
+            return p;
+        });
+        On(0x31, 0x04, (s, r) => P(0x04).U32(s.Role.Coins));
+        On(0x31, 0x05, (s, r) => P(0x05).U32(s.Role.Diamond));
+        On(0x31, 0x06, (s, r) => P(0x06).U64(World.Now));
+        On(0x31, 0x07, Fatigue);
+        On(0x31, 0x08, (s, r) => { var p = P(0x08); foreach (short l in s.Role.Skills) p.U16(l); return p; });
+        On(0x31, 0x09, (s, r) => { var p = P(0x09); foreach (int e in s.Role.Tactical) p.U32(e); return p; });
+        On(0x31, 0x0A, (s, r) => P(0x0A).U16(s.Role.Practice));
+        On(0x31, 0x0B, (s, r) => P(0x0B).U8(0));                   // open team-gate rooms: none are open
+        On(0x31, 0x0C, (s, r) => P(0x0C));                         // the handler reads nothing (items come as pushes)
+        On(0x31, 0x0D, (s, r) => P(0x0D).U32(s.Role.MapId));
+        On(0x31, 0x0E, (s, r) => P(0x0E).U8(db.MaxPets(db.VipLv(s.Account.VipExp))).U8(0));
+        On(0x31, 0x0F, SigninInfo);
+        On(0x31, 0x10, (s, r) => P(0x10).U8(0));                   // mail ids: none
+        On(0x31, 0x11, EmployList);
+        On(0x31, 0x12, (s, r) => P(0x12).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
+        On(0x31, 0x13, (s, r) => P(0x13).U32(0));                  // no egg hatching
+        On(0x31, 0x14, (s, r) => P(0x14).U32(0).U32(0).U32(0).U32(0).U32(0));   // arena: win, loss, best, arena coins, score
+        On(0x31, 0x15, (s, r) => P(0x15).U32(0).U8(0));            // trade: coins to take, own items on sale
+        On(0x31, 0x16, (s, r) => P(0x16).U8(0));                   // exchange listing: nobody sells
+        On(0x31, 0x17, (s, r) => P(0x17).U8(0));                   // friends
+        On(0x31, 0x18, (s, r) => P(0x18).U8(0).U8(0));             // not exploring
+        On(0x31, 0x19, (s, r) => { var p = P(0x19); for (int i = 0; i < db.Config("roleMaxVIPLv", 0); i++) p.U8(s.Role.VipBoxes.ElementAtOrDefault(i) ? 1 : 0); return p; });
+        On(0x31, 0x1A, Rank);
+        On(0x31, 0x1C, (s, r) => P(0x1C).U8(1).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
+        On(0x31, 0x1D, (s, r) => P(0x1D).U8(0));                   // not waiting in a boss room
+        On(0x31, 0x1E, (s, r) => P(0x1E).U16(0));                  // coin orders on the market
+        On(0x31, 0x1F, (s, r) => P(0x1F).U8(0).U16(0));            // team list: no teams
+        On(0x31, 0x20, (s, r) => P(0x20).U8(0));                   // not in a team: the client then raises gd_selfTeam
+        On(0x31, 0x21, (s, r) => P(0x21).U16(0));                  // join requests
+        On(0x31, 0x22, (s, r) =>
+        {
+            var p = P(0x22).U8(s.Role.Tactic);
+            for (int i = 0; i < 3; i++) p.U32(s.Role.Formation[i]).U8(i + 1);
+            return p;
+        });
+        On(0x31, 0x23, (s, r) => P(0x23).U16(0).U16(0));           // own coin orders: none sold, none listed
+        On(0x31, 0x24, (s, r) => P(0x24).U8(1).U8(0));             // tower: chapter 1, no floor cleared
+        On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
+        On(0x31, 0x26, (s, r) => P(0x26).U16(0).U32(0).U8(0).U8(0).U8(0).U8(0).U8(0).U16(0).U32(0).U32(0).U32(0).U32(0).U32(0)); // no world boss up
+        On(0x31, 0x27, (s, r) =>
+        {
+            var ids = db.Ids("dailyTaskDes").Where(id => id < 256).ToList();
+            var p = P(0x27).U8(ids.Count);
+            foreach (int id in ids) p.U8(id).U16(0);
+            return p.U32(0);                                        // quiz answers today
+        });
+        On(0x31, 0x28, (s, r) => P(0x28).U8(1).U8(s.Role.Guide.GetValueOrDefault((byte)1)));   // NEWGUIDE_TYPE.GUIDE_TYPE_1: 0 = prelude not done
+        On(0x31, 0x29, (s, r) => P(0x29).U8(0));                   // not in a fight
+        On(0x31, 0x2A, (s, r) => P(0x2A).U8(0));                   // weapon resets used today
+        On(0x31, 0x2B, (s, r) =>
+        {
+            var p = P(0x2B).U16(BranchTasksPerDay - s.Role.BranchTasks.Count).U8(1).U16(s.Role.MainTasks.Count);
+            foreach (ushort t in s.Role.MainTasks) p.U16(t);
+            p.U8(2).U16(s.Role.BranchTasks.Count);
+            foreach (ushort t in s.Role.BranchTasks) p.U16(t);
+            return p;
+        });
+        On(0x31, 0x2C, (s, r) => P(0x2C).U8(0).U16(0));
+        On(0x31, 0x2D, (s, r) => P(0x2D).U32(0).U8(0));            // qihun: nothing bound
+        On(0x31, 0x2E, (s, r) => P(0x2E).U8(0));                   // rich-man board: not open
+        On(0x31, 0x2F, (s, r) => P(0x2F).U8(0));                   // escort: none running
+        On(0x31, 0x30, (s, r) => P(0x30).U16(0));                  // world boss damage ranking: empty
+    }
+
+    /// <summary>Branch tasks a role may take a day (no table holds it).</summary>
+    const int BranchTasksPerDay = 3;
+
+    /// <summary>Stamina, when it last grew, and buys left today (one plus the VIP level a day).</summary>
+    PackWriter Fatigue(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            world.Regain(s.Account, role);
+            int today = (int)(World.Now / 86400);
+            if (role.StrengthBuysDay != today) { role.StrengthBuysDay = today; role.StrengthBuys = 0; }
+            int left = 1 + db.VipLv(s.Account.VipExp) - role.StrengthBuys;
+            return P(0x07).U16(role.Strength).U64(role.FatigueTime).U16(Math.Max(0, left));
+        }
+    }
+
+    /// <summary>Days signed this week, when the next sign-in opens, and the seven days' rewards:
+    /// the first seven item types of itemDes, day n giving n of them.</summary>
+    PackWriter SigninInfo(GameSession s, PackReader r)
+    {
+        var p = P(0x0F).U8(s.Role.SignIndex).U64(s.Role.SignNext);
+        var items = db.Ids("itemDes").Take(7).ToList();
+        for (int d = 0; d < 7; d++) p.U16(items.ElementAtOrDefault(d)).U16(d < items.Count ? d + 1 : 0);
+        return p;
+    }
+
+    /// <summary>Mercenaries: the other accounts' roles of the asked job.</summary>
+    PackWriter EmployList(GameSession s, PackReader r)
+    {
+        byte job = r.U8();
+        var ls = world.AllRoles().Where(x => x.Job == job && !s.Account.Roles.ContainsValue(x)).Take(20).ToList();
+        var p = P(0x11).U8(1).U8(ls.Count).U8(job);
+        foreach (var x in ls) p.U32(x.Id).U16(FightVal(x) / 100).U32(0).U32(0);
+        return p;
+    }
+
+    /// <summary>A plain fight value: 100 a level, 10 a skill level and 10 an attribute point.</summary>
+    static int FightVal(Role x) => 100 * x.Lv + 10 * x.Skills.Sum(l => l) + (int)(10 * x.Attrs.Sum());
+
+    /// <summary>RANK_TYPE 1 level, 2 arena score, 3 fight value: every role, best first, top 50.</summary>
+    PackWriter Rank(GameSession s, PackReader r)
+    {
+        byte type = r.U8();
+        Func<Role, int> val = type == 1 ? x => x.Lv : type == 3 ? FightVal : x => 0;
+        var ls = world.AllRoles().OrderByDescending(val).ThenBy(x => x.Id).Take(50).ToList();
+        var p = P(0x1A).U8(type).U8(ls.Count);
+        foreach (var x in ls) p.U32(x.Id).U32(val(x));
+        return p;
+    }
+}

@@ -1,0 +1,87 @@
+// Stands in for the game's servers, which are not part of the project: the sign-in web service, the
+// resource host and the game server itself, on 127.0.0.1. Replies are computed from the request,
+// per-account state held in memory, and the Resources/LDB tables the client reads.
+using System.Net;
+using System.Net.Sockets;
+
+namespace GameServer;
+
+public sealed class StandInServer : IDisposable
+{
+    readonly World world;
+    readonly HttpFront http;
+    readonly Replies replies;
+    readonly List<GameSession> sessions = new List<GameSession>();
+    TcpListener tcp;
+
+    public StandInServer(string resourcesDir)
+    {
+        world = new World(new Tables(resourcesDir));
+        http = new HttpFront(this, world);
+        replies = new Replies(world);
+    }
+
+    public int HttpPort => http.Port;
+    public int TcpPort { get; private set; }
+    internal bool Muted { get; private set; }
+    internal bool IsOnline(Role r) { lock (sessions) return sessions.Any(s => s.Role == r); }
+    internal int OnlineCount { get { lock (sessions) return sessions.Count(s => s.Role != null); } }
+
+    /// <summary>Starts both listeners on loopback; 0 picks a free port.</summary>
+    public void Start(int httpPort = 0, int tcpPort = 0)
+    {
+        tcp = new TcpListener(IPAddress.Loopback, tcpPort);
+        tcp.Start();
+        TcpPort = ((IPEndPoint)tcp.LocalEndpoint).Port;
+        http.Start(httpPort);
+        _ = Task.Run(AcceptLoop);
+        Log($"http on 127.0.0.1:{HttpPort}, game on 127.0.0.1:{TcpPort}");
+    }
+
+    async Task AcceptLoop()
+    {
+        while (true)
+        {
+            TcpClient c;
+            try { c = await tcp.AcceptTcpClientAsync(); } catch { return; }
+            var s = new GameSession(this, c, replies);
+            lock (sessions) sessions.Add(s);
+            _ = Task.Run(async () => { await s.Run(); lock (sessions) sessions.Remove(s); });
+        }
+    }
+
+    /// <summary>An operator's typed line; returns what it did.</summary>
+    public string Command(string line)
+    {
+        string[] w = (line ?? "").Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        string cmd = w.Length > 0 ? w[0].ToLowerInvariant() : "";
+        List<GameSession> all; lock (sessions) all = sessions.ToList();
+        switch (cmd)
+        {
+            case "say" when w.Length > 1:
+                string text = line.Trim().Substring(3).Trim();
+                foreach (var s in all) s.Send(new PackWriter(0x10, 0x01).Str(text));
+                return $"said to {all.Count} client(s): {text}";
+            case "kick" when w.Length > 1:
+            case "kickmsg" when w.Length > 2:
+                var hit = all.Where(s => s.Account != null && (s.Account.Name == w[1] || s.Role?.Name == w[1])).ToList();
+                foreach (var s in hit) s.Send(cmd == "kick" ? new PackWriter(0x10, 0x02) : new PackWriter(0x10, 0x03).Str(w[2]));
+                return $"kicked {hit.Count} client(s) of {w[1]}";
+            case "mute": Muted = true; return "muted: requests get no answer";
+            case "unmute": Muted = false; return "unmuted: requests are answered";
+            case "who":
+                return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}")) is var t && t != "" ? t : "nobody connected";
+            default:
+                return "commands: say <text> | kick <account> | kickmsg <account> <text> | mute | unmute | who";
+        }
+    }
+
+    internal void Log(string msg) => Console.Error.WriteLine("[server] " + msg);
+
+    public void Dispose()
+    {
+        try { tcp?.Stop(); } catch { }
+        http.Stop();
+        lock (sessions) foreach (var s in sessions) s.Close();
+    }
+}
