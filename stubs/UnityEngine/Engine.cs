@@ -118,7 +118,8 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         static string root;
-        internal static string Root
+        // The Resources folder (setting UNITY_RESOURCES), for the host program.
+        public static string Root
         {
             get
             {

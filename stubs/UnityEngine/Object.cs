@@ -112,6 +112,8 @@ namespace UnityEngine
             foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
             return placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? AddComponent(type) : null;
         }
+        // Only the components the object has: placeholders make none here.
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
@@ -120,9 +122,23 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c._go = this;
             components.Add(c);
+            if (placeholder && isAsset && transform.parent == null) Wire(c);
             if (c is MonoBehaviour mb) PlayerLoop.Added(mb);
             return c;
         }
+        // On a placeholder prefab's root, a script's empty inspector references point at placeholder children of their names.
+        void Wire(Component c)
+        {
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || f.GetValue(c) != null) continue;
+                    if (f.FieldType == typeof(GameObject)) f.SetValue(c, transform.Find(f.Name).gameObject);
+                    else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+                        f.SetValue(c, transform.Find(f.Name).gameObject.GetComponent(f.FieldType));
+                }
+        }
+
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -263,6 +279,19 @@ namespace UnityEngine
         public Transform transform { get { return _go.transform; } }
         public override string name { get { return _go.name; } set { _go.name = value; } }
         public T GetComponent<T>() { return _go.GetComponent<T>(); }
+        // On a placeholder prefab's root, a script's empty inspector references point at placeholder children of their names.
+        void Wire(Component c)
+        {
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || f.GetValue(c) != null) continue;
+                    if (f.FieldType == typeof(GameObject)) f.SetValue(c, transform.Find(f.Name).gameObject);
+                    else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+                        f.SetValue(c, transform.Find(f.Name).gameObject.GetComponent(f.FieldType));
+                }
+        }
+
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }
         internal virtual Component Copy() { return (Component)MemberwiseClone(); }
@@ -308,7 +337,12 @@ namespace UnityEngine
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
         internal Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
+        // A placeholder answers a child it lacks with a placeholder child named by its index.
+        public Transform GetChild(int index)
+        {
+            while (gameObject.placeholder && children.Count <= index) MakeChild(children.Count.ToString());
+            return children[index];
+        }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         Vector3 lossyScale
@@ -389,15 +423,19 @@ namespace UnityEngine
                 if (next == null)
                 {
                     if (!t.gameObject.placeholder) return null;
-                    var g = new GameObject(part, null, t.gameObject.isAsset) { placeholder = true };
-                    PlayerLoop.roots.Remove(g);
-                    g.transform._parent = t;
-                    t.children.Add(g.transform);
-                    next = g.transform;
+                    next = t.MakeChild(part);
                 }
                 t = next;
             }
             return t;
+        }
+        Transform MakeChild(string childName)
+        {
+            var g = new GameObject(childName, null, gameObject.isAsset) { placeholder = true };
+            PlayerLoop.roots.Remove(g);
+            g.transform._parent = this;
+            children.Add(g.transform);
+            return g.transform;
         }
     }
 
@@ -481,6 +519,8 @@ namespace UnityEngine
         public const float FrameTime = 1f / 30f;
 
         internal static void AtFrameStart(Action a) { frameStart.Add(a); }
+        // The root objects of the loaded scenes, for the host program.
+        public static GameObject[] Roots() { return roots.ToArray(); }
 
         internal static MethodInfo Message(Type type, string name)
         {

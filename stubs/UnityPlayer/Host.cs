@@ -1,0 +1,123 @@
+// Stand-in for the Unity player: makes the boot scene, runs the frame loop and turns typed lines
+// into a player's touches and eyes:
+//   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
+//   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
+//   wait <seconds>        runs the game for that much frame time
+//   screen                the active hierarchy, with the text of every UILabel and UIInput
+//   quit                  Application.Quit
+// Paths are hierarchy paths as `screen` prints them.
+using System;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public static class Host
+{
+    // Frames are paced a little in real time, so replies from the servers arrive in frame time.
+    public static int FrameSleepMs = 5;
+
+    // The boot scene: an object carrying gameStart, and the UI Root with the "box" label whose
+    // buttons are wired to gameStart as in the inspector.
+    public static void Boot()
+    {
+        var root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>();
+        var box = new GameObject("box");
+        box.transform.SetParent(root.transform, false);
+        box.AddComponent<UILabel>();
+        box.SetActive(false);
+        var start = new GameObject("gameStart").AddComponent<gameStart>();
+        Button(box, "btnConfirm", start.btnConfirm);
+        Button(box, "btnCancel", start.btnCancel);
+        new GameObject("Main Camera").AddComponent<Camera>();
+    }
+    static void Button(GameObject parent, string name, Action onClick)
+    {
+        var b = new GameObject(name);
+        b.transform.SetParent(parent.transform, false);
+        UIEventListener.Get(b).onClick = (go, args) => onClick();
+    }
+
+    public static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / PlayerLoop.FrameTime)); i++)
+        {
+            PlayerLoop.Step();
+            if (FrameSleepMs > 0) System.Threading.Thread.Sleep(FrameSleepMs);
+        }
+    }
+
+    public static string Run(string line)
+    {
+        string[] w = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return "";
+        GameObject go;
+        switch (w[0])
+        {
+            case "click":
+                if ((go = Find(w.Length > 1 ? line.Trim().Substring(6).Trim() : "")) == null) return "no object " + line.Substring(5).Trim();
+                UICamera.Notify(go, "OnPress", true);
+                UICamera.Notify(go, "OnPress", false);
+                UICamera.Notify(go, "OnClick", null);
+                Wait(PlayerLoop.FrameTime);
+                return "clicked " + Path(go.transform);
+            case "type":
+                // The path is the longest start of the line that names an object; the rest is the text.
+                string rest = line.Trim().Substring(4).Trim();
+                int cut = rest.Length;
+                while (cut > 0 && Find(rest.Substring(0, cut)) == null) cut = rest.LastIndexOf(' ', cut - 1);
+                if (cut <= 0) return "no object " + rest;
+                go = Find(rest.Substring(0, cut));
+                go.GetComponent<UIInput>().value = rest.Substring(cut).Trim();
+                Wait(PlayerLoop.FrameTime);
+                return "typed into " + Path(go.transform);
+            case "wait":
+                Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+                return "";
+            case "screen":
+                return Screen();
+            case "quit":
+                Application.Quit();
+                return "quit";
+        }
+        return "unknown line: " + line;
+    }
+
+    // A path names active objects from a root down; a root's name may stand alone.
+    public static GameObject Find(string path)
+    {
+        string[] parts = path.Split('/');
+        foreach (GameObject root in Roots())
+        {
+            if (root.name != parts[0]) continue;
+            Transform t = root.transform;
+            for (int i = 1; t != null && i < parts.Length; i++)
+                t = t.Cast<Transform>().FirstOrDefault(c => c.name == parts[i] && c.gameObject.activeSelf);
+            if (t != null) return t.gameObject;
+        }
+        return null;
+    }
+
+    static GameObject[] Roots()
+    {
+        return PlayerLoop.Roots().Where(g => g.activeSelf).ToArray();
+    }
+
+    public static string Screen()
+    {
+        var sb = new StringBuilder();
+        foreach (GameObject root in Roots()) Print(root.transform, sb);
+        return sb.ToString().TrimEnd();
+    }
+    static void Print(Transform t, StringBuilder sb)
+    {
+        sb.Append(Path(t));
+        UILabel label = t.gameObject.GetComponents<UILabel>().FirstOrDefault();
+        UIInput input = t.gameObject.GetComponents<UIInput>().FirstOrDefault();
+        if (label != null && label.text.Length > 0) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+        if (input != null) sb.Append(" [").Append(input.value).Append(']');
+        sb.AppendLine();
+        foreach (Transform c in t) if (c.gameObject.activeSelf) Print(c, sb);
+    }
+    static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+}

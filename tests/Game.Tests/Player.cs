@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using GameServer;
+using Xunit;
+
+// A new player: the host program (stubs/UnityPlayer) run as its own process against a stand-in
+// server started here on free loopback ports; lines typed on its input, its output read back.
+public sealed class Player : IDisposable
+{
+    public static string Repo
+    {
+        get
+        {
+            var d = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(d.FullName, "Game.sln"))) d = d.Parent;
+            return d.FullName;
+        }
+    }
+
+    readonly Process process;
+    readonly StringBuilder output = new StringBuilder();
+    public readonly StandInServer Server;
+    public readonly string DataDir;
+    readonly bool ownServer;
+    int read;
+
+    public Player(StandInServer server = null, string dataDir = null)
+    {
+        ownServer = server == null;
+        Server = server ?? NewServer();
+        DataDir = dataDir ?? Directory.CreateTempSubdirectory("player").FullName;
+        string config = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
+        var psi = new ProcessStartInfo("dotnet", Path.Combine(Repo, "stubs/UnityPlayer/bin", config, "net10.0/UnityPlayer.dll"))
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false, WorkingDirectory = Repo,
+            StandardOutputEncoding = Encoding.UTF8,
+        };
+        psi.Environment["UNITY_HTTP_SERVER"] = "http://127.0.0.1:" + Server.HttpPort;
+        psi.Environment["UNITY_PERSISTENT_DATA"] = DataDir;
+        process = Process.Start(psi);
+        process.StandardInput.AutoFlush = true;
+        process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+        process.BeginOutputReadLine();
+    }
+
+    public static StandInServer NewServer()
+    {
+        var s = new StandInServer(Path.Combine(Repo, "Resources"));
+        s.Start();
+        return s;
+    }
+
+    // Types the lines, then waits until the output since the last call holds the expected text.
+    public string Type(string expected, params string[] lines)
+    {
+        foreach (string l in lines) process.StandardInput.WriteLine(l);
+        var sw = Stopwatch.StartNew();
+        string seen;
+        do
+        {
+            Thread.Sleep(20);
+            lock (output) seen = output.ToString(read, output.Length - read);
+        } while (!seen.Contains(expected) && !process.HasExited && sw.Elapsed.TotalSeconds < 30);
+        lock (output) read = output.Length;
+        if (!seen.Contains(expected)) throw new Xunit.Sdk.XunitException("expected \"" + expected + "\" in:\n" + seen);
+        return seen;
+    }
+
+    public void Dispose()
+    {
+        if (!process.HasExited) { process.StandardInput.WriteLine("quit"); process.StandardInput.Close(); }
+        if (!process.WaitForExit(5000)) process.Kill();
+        if (ownServer) Server.Dispose();
+    }
+}
