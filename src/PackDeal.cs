@@ -117,9 +117,6 @@ public class SPINE_PLUGIN_ANIM_INFO {
     public LOOP_TYPE _lpType;
     public Action<string> _cb_playend;
 
-    /// <summary>
-    /// _playIndex starts at 0, so playback always begins with the first name.
-    /// </summary>
     public SPINE_PLUGIN_ANIM_INFO () {
     }
 
@@ -128,6 +125,9 @@ public class SPINE_PLUGIN_ANIM_INFO {
     public Action<string> callback { get { return _cb_playend; } set { _cb_playend = value; } }
     public string[] anim_set { get { return _lsAnimNames.ToArray (); } set { _lsAnimNames = new List<string> (value); } }
 
+    /// <summary>
+    /// _playIndex starts at 0, so playback always begins with the first name.
+    /// </summary>
     public SPINE_PLUGIN_ANIM_INFO (LOOP_TYPE lpType, Action<string> cb, params string[] animNames) {
         _lpType = lpType;
         _cb_playend = cb;

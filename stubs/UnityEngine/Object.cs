@@ -63,7 +63,6 @@ namespace UnityEngine
     }
 
     public enum Space { World, Self }
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public sealed class GameObject : Object
     {
