@@ -278,19 +278,6 @@ namespace UnityEngine
         public Transform transform { get { return _go.transform; } }
         public override string name { get { return _go.name; } set { _go.name = value; } }
         public T GetComponent<T>() { return _go.GetComponent<T>(); }
-        // On a placeholder prefab's root, a script's empty inspector references point at placeholder children of their names.
-        void Wire(Component c)
-        {
-            for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || f.GetValue(c) != null) continue;
-                    if (f.FieldType == typeof(GameObject)) f.SetValue(c, transform.Find(f.Name).gameObject);
-                    else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
-                        f.SetValue(c, transform.Find(f.Name).gameObject.GetComponent(f.FieldType));
-                }
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }
         internal virtual Component Copy() { return (Component)MemberwiseClone(); }
