@@ -24,7 +24,19 @@ sealed partial class Replies
         On(0x21, 0x05, SelectRole, role: false);
         OwnData();
         Actions();
+        City(); Tasks(); Fights(); Hero(); Pets(); Team(); Social(); Shops(); Activities();
     }
+
+    // Each job group's replies, in its own file Replies.<Group>.cs.
+    partial void City();
+    partial void Tasks();
+    partial void Fights();
+    partial void Hero();
+    partial void Pets();
+    partial void Team();
+    partial void Social();
+    partial void Shops();
+    partial void Activities();
 
     /// <summary>Registers a reply; unless told otherwise it needs a signed-in session with a role in the game.</summary>
     void On(int group, int sub, Reply fn, bool signedIn = true, bool role = true) =>

@@ -2,7 +2,7 @@
 // kept in memory for the life of the server.
 namespace GameServer;
 
-sealed class Account
+sealed partial class Account
 {
     public string Name, Password;
     public ulong NumId;
@@ -12,7 +12,7 @@ sealed class Account
     public readonly SortedDictionary<byte, Role> Roles = new SortedDictionary<byte, Role>(); // slot 1-3 -> role
 }
 
-sealed class Role
+sealed partial class Role
 {
     public uint Id;
     public byte Pos, Job, Sex;
@@ -44,7 +44,7 @@ static class MapId
     public static byte Gate(uint id) => (byte)(id >> 24);
 }
 
-sealed class World
+sealed partial class World
 {
     public readonly Tables Db;
     readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();

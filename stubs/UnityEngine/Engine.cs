@@ -17,9 +17,14 @@ namespace UnityEngine
 {
     static class EngineStart
     {
-        // Unity's runtime carries code page 936 (GBK), which the game's packets use.
+        // Unity's runtime carries code page 936 (GBK), which the game's packets use. As Unity's player, an
+        // exception that script code throws on a worker thread is logged and the player goes on.
         [ModuleInitializer]
-        internal static void Init() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); }
+        internal static void Init()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; });
+        }
     }
 
     public static class Time
@@ -77,6 +82,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+        public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
     }
 
     public enum KeyCode { None = 0, Space = 32 }

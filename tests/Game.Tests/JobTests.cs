@@ -1,39 +1,10 @@
 using System.IO;
 using Xunit;
+using static Player;
 
 // One test a job, from the program's start, as a new player types it (README's sample run).
 public class JobTests
 {
-    const string Notice = "UI Root/UI_Notice_Panel(Clone)", Login = "UI Root/UI_Login_Panel(Clone)",
-        RegLogin = "UI Root/UI_RegisterLogin_Panel(Clone)", Register = "UI Root/UI_Register_Panel(Clone)",
-        Create = "UI Root/CreateRole_Panel(Clone)/Content", Select = "UI Root/SelectRole_Panel(Clone)";
-
-    static void ToLoginPanel(Player p)
-    {
-        p.Type("Content \"", "wait 3", "screen");
-        p.Type("StartGameButton", "click " + Notice + "/CloseButton", "wait 1", "screen");
-    }
-
-    // Registers and signs in (the register panel logs in after its box), ending on role creation.
-    static string RegisterAndSignIn(Player p, string account, string password = "secret1")
-    {
-        ToLoginPanel(p);
-        p.Type(RegLogin, "click " + Login + "/Login/AccountBtn", "wait 1", "screen");
-        p.Type(Register, "click " + RegLogin + "/Form/RegisterButton", "wait 1", "screen");
-        string seen = p.Type("帐号注册成功:" + account, "type " + Register + "/Form/AccountInput " + account,
-            "type " + Register + "/Form/PasswordInput " + password, "type " + Register + "/Form/FirmPasswordInput " + password,
-            "click " + Register + "/Form/RegisterButton", "wait 3", "screen");
-        p.Type("CreateRole_Panel", "click UI_MsgBox(Clone)/ConfirmButton", "wait 3", "screen");
-        return seen;
-    }
-
-    static void CreateAndEnter(Player p, string job = "FY/fy")
-    {
-        p.Type("Lv.1", "click " + Create + "/Job/" + job, "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
-    }
-
     [Fact]
     public void A3_TheTablesLoadAtStart()
     {
@@ -54,7 +25,7 @@ public class JobTests
     public void B2_TheAreaListIsShownAndAnAreaChosen()
     {
         using var p = new Player();
-        ToLoginPanel(p);
+        p.ToLoginPanel();
         p.Type("AreaList/Grid/AreaItem(Clone)/Label \"本机服务器\"", "click " + Login + "/Login/Area", "wait 1", "screen");
         p.Type("Login/Area/AreaLabel \"本机服务器\"",
             "click UI Root/UI_SelArea_Panel(Clone)/Content/SelArea/AreaList/Grid/AreaItem(Clone)", "wait 1", "screen");
@@ -64,9 +35,9 @@ public class JobTests
     public void B3_RegisterAnAccountAndATakenNameIsRefused()
     {
         using var first = new Player();
-        RegisterAndSignIn(first, "hero01");
+        first.RegisterAndSignIn("hero01");
         using var second = new Player(first.Server);
-        ToLoginPanel(second);
+        second.ToLoginPanel();
         second.Type(Register, "click " + Login + "/Login/AccountBtn", "wait 1", "click " + RegLogin + "/Form/RegisterButton", "wait 1", "screen");
         second.Type("该帐号已被注册", "type " + Register + "/Form/AccountInput hero01", "type " + Register + "/Form/PasswordInput other22",
             "type " + Register + "/Form/FirmPasswordInput other22", "click " + Register + "/Form/RegisterButton", "wait 0.5", "screen");
@@ -76,9 +47,9 @@ public class JobTests
     public void B4_LogInAndAWrongPasswordIsRefused()
     {
         var server = Player.NewServer();
-        using (var first = new Player(server)) RegisterAndSignIn(first, "hero02");
+        using (var first = new Player(server)) first.RegisterAndSignIn("hero02");
         using var p = new Player(server);
-        ToLoginPanel(p);
+        p.ToLoginPanel();
         p.Type(RegLogin, "click " + Login + "/Login/AccountBtn", "wait 1", "screen");
         p.Type("登录失败:", "type " + RegLogin + "/Form/AccountInput hero02", "type " + RegLogin + "/Form/PasswordInput wrong99",
             "click " + RegLogin + "/Form/LoginButton", "wait 0.5", "screen");
@@ -90,7 +61,7 @@ public class JobTests
     public void B5_AGuestLogsInWithoutAnAccount()
     {
         using var p = new Player();
-        ToLoginPanel(p);
+        p.ToLoginPanel();
         p.Type("游客登录", "click " + Login + "/Login/StartGameButton", "wait 4", "screen");
         p.Type("CreateRole_Panel", "click UI_MsgBox(Clone)/ConfirmButton", "wait 4", "screen");
     }
@@ -100,7 +71,7 @@ public class JobTests
     {
         var server = Player.NewServer();
         string data;
-        using (var first = new Player(server)) { RegisterAndSignIn(first, "hero03"); data = first.DataDir; }
+        using (var first = new Player(server)) { first.RegisterAndSignIn("hero03"); data = first.DataDir; }
         Assert.True(File.Exists(Path.Combine(data, "Assets/StreamingAssets/historyAccount.json")));
         using var again = new Player(server, data);
         again.Type("AccountLabel \"hero03\"", "wait 3", "click " + Notice + "/CloseButton", "wait 1", "screen");
@@ -112,8 +83,8 @@ public class JobTests
     public void B7_KeepAlivesKeepThePlayerConnected()
     {
         using var p = new Player();
-        RegisterAndSignIn(p, "hero04");
-        CreateAndEnter(p, "YH/yh");
+        p.RegisterAndSignIn("hero04");
+        p.CreateAndEnter("YH/yh");
         string seen = p.Type("UI_Main_Panel(Clone)", "wait 25", "screen");
         Assert.DoesNotContain("断开", seen);
         Assert.Contains("hero04", p.Server.Command("who"));
@@ -123,8 +94,8 @@ public class JobTests
     public void B8_ASystemMessageIsShownAndAKickReturnsToLogin()
     {
         using var p = new Player();
-        RegisterAndSignIn(p, "hero05");
-        CreateAndEnter(p);
+        p.RegisterAndSignIn("hero05");
+        p.CreateAndEnter();
         p.Server.Command("say 今晚八点维护");
         p.Type("Msg \"今晚八点维护\"", "wait 1", "screen");
         p.Server.Command("kick hero05");
@@ -135,7 +106,7 @@ public class JobTests
     public void B9_AnUnansweredRequestReturnsToLogin()
     {
         using var p = new Player();
-        RegisterAndSignIn(p, "hero06");
+        p.RegisterAndSignIn("hero06");
         p.Type("Lv.1", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
         p.Server.Command("mute");
         p.Type("和服务器断开连接", "click " + Select + "/Right/EnterGame", "wait 12", "screen");
@@ -146,7 +117,7 @@ public class JobTests
     public void C1_TheRoleListShowsTheCreatedRole()
     {
         using var p = new Player();
-        RegisterAndSignIn(p, "hero07");
+        p.RegisterAndSignIn("hero07");
         string seen = p.Type("Lv.1", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
         Assert.Contains("Left/Role1/Name", seen);
     }
@@ -155,7 +126,7 @@ public class JobTests
     public void C2_ARandomNameIsOffered()
     {
         using var p = new Player();
-        string seen = RegisterAndSignIn(p, "hero08");
+        string seen = p.RegisterAndSignIn("hero08");
         string screen = p.Type("NameInput [", "screen");
         Assert.DoesNotContain("NameInput []", screen);
     }
@@ -164,7 +135,7 @@ public class JobTests
     public void C3_ARoleOfEachJobIsCreatedAndAnEmptyNameRefused()
     {
         using var p = new Player();
-        RegisterAndSignIn(p, "hero09");
+        p.RegisterAndSignIn("hero09");
         p.Type("角色名不能为空", "type " + Create + "/Saizi/NameInput", "click " + Create + "/Saizi/CreateBtn", "wait 0.5", "screen");
         string[] jobs = { "JJ/jj", "FY/fy", "SR/sr" };
         for (int i = 0; i < jobs.Length; i++)
@@ -179,8 +150,8 @@ public class JobTests
     public void C4_EnteringTheGameLoadsTheCityAndTheMainScreen()
     {
         using var p = new Player();
-        RegisterAndSignIn(p, "hero10");
-        CreateAndEnter(p);
+        p.RegisterAndSignIn("hero10");
+        p.CreateAndEnter();
         string seen = p.Type("MainScene", "screen");
         Assert.DoesNotContain("Error:", seen);
     }

@@ -69,6 +69,37 @@ public sealed class Player : IDisposable
         return seen;
     }
 
+    public const string Notice = "UI Root/UI_Notice_Panel(Clone)", Login = "UI Root/UI_Login_Panel(Clone)",
+        RegLogin = "UI Root/UI_RegisterLogin_Panel(Clone)", Register = "UI Root/UI_Register_Panel(Clone)",
+        Create = "UI Root/CreateRole_Panel(Clone)/Content", Select = "UI Root/SelectRole_Panel(Clone)";
+
+    public void ToLoginPanel()
+    {
+        Type("Content \"", "wait 3", "screen");
+        Type("StartGameButton", "click " + Notice + "/CloseButton", "wait 1", "screen");
+    }
+
+    // Registers and signs in (the register panel logs in after its box), ending on role creation.
+    public string RegisterAndSignIn(string account, string password = "secret1")
+    {
+        ToLoginPanel();
+        Type(RegLogin, "click " + Login + "/Login/AccountBtn", "wait 1", "screen");
+        Type(Register, "click " + RegLogin + "/Form/RegisterButton", "wait 1", "screen");
+        string seen = Type("帐号注册成功:" + account, "type " + Register + "/Form/AccountInput " + account,
+            "type " + Register + "/Form/PasswordInput " + password, "type " + Register + "/Form/FirmPasswordInput " + password,
+            "click " + Register + "/Form/RegisterButton", "wait 3", "screen");
+        Type("CreateRole_Panel", "click UI_MsgBox(Clone)/ConfirmButton", "wait 3", "screen");
+        return seen;
+    }
+
+    // Creates a role of the job and enters the game, skipping the prelude: ends in the main city.
+    public void CreateAndEnter(string job = "FY/fy")
+    {
+        Type("Lv.1", "click " + Create + "/Job/" + job, "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
+        Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+    }
+
     public void Dispose()
     {
         if (!process.HasExited) { process.StandardInput.WriteLine("quit"); process.StandardInput.Close(); }
