@@ -61,9 +61,15 @@ sealed class GameSession
         PackWriter reply;
         try { reply = fn(this, new PackReader(body)); }
         catch (Exception e) { server.Log($"{name} failed: {e}"); return; }
-        if (reply == null) { server.Log($"{name} not answered (not signed in or no role)"); return; }
-        Send(reply);
+        if (reply == null && then.Count == 0) { server.Log($"{name} not answered (not signed in or no role)"); return; }
+        if (reply != null) Send(reply);
+        foreach (var p in then) Send(p);
+        then.Clear();
     }
+
+    readonly List<PackWriter> then = new List<PackWriter>();
+    /// <summary>A push that follows the reply being built (or stands alone for a request that has no reply).</summary>
+    public void Then(PackWriter p) => then.Add(p);
 
     public void Send(PackWriter p)
     {

@@ -25,6 +25,9 @@ public sealed class StandInServer : IDisposable
     public int TcpPort { get; private set; }
     internal bool Muted { get; private set; }
     internal bool IsOnline(Role r) { lock (sessions) return sessions.Any(s => s.Role == r); }
+    internal List<GameSession> Online() { lock (sessions) return sessions.Where(s => s.Role != null).ToList(); }
+    /// <summary>Pushes a packet to every client playing that role.</summary>
+    internal void PushTo(Role r, PackWriter p) { foreach (var s in Online().Where(s => s.Role == r)) s.Send(p); }
     internal int OnlineCount { get { lock (sessions) return sessions.Count(s => s.Role != null); } }
 
     /// <summary>Starts both listeners on loopback; 0 picks a free port.</summary>
