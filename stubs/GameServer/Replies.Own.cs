@@ -99,12 +99,13 @@ sealed partial class Replies
     }
 
     /// <summary>Days signed this week, when the next sign-in opens, and the seven days' rewards:
-    /// the first seven item types of itemDes, day n giving n of them.</summary>
+    /// SignRewards.</summary>
     PackWriter SigninInfo(GameSession s, PackReader r)
     {
+        if (s.Role.SignIndex >= 7 && World.Now >= s.Role.SignNext) s.Role.SignIndex = 0;   // a new week after the seventh day
         var p = P(0x0F).U8(s.Role.SignIndex).U64(s.Role.SignNext);
-        var items = db.Ids("itemDes").Take(7).ToList();
-        for (int d = 0; d < 7; d++) p.U16(items.ElementAtOrDefault(d)).U16(d < items.Count ? d + 1 : 0);
+        var items = SignRewards();
+        for (int d = 0; d < 7; d++) p.U16(items.ElementAtOrDefault(d).type).U16(items.ElementAtOrDefault(d).count);
         return p;
     }
 
