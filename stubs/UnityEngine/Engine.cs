@@ -164,15 +164,19 @@ namespace UnityEngine
             }
             return loaded[key] = o;
         }
-        // A prefab file names its root's scripts, one per line.
+        // A prefab file names its root's scripts, one per line; "child/path: Script" puts a script on a child.
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
-            foreach (string s in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
+            foreach (string line in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
             {
+                int k = line.IndexOf(':');
+                string s = line.Substring(k + 1).Trim();
+                GameObject on = k < 0 ? g : g.transform.Find(line.Substring(0, k).Trim()).gameObject;
                 Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s)).FirstOrDefault(x => x != null);
                 if (t == null) throw new TypeLoadException("prefab " + name + ": no script " + s);
-                g.AddComponent(t);
+                var c = on.AddComponent(t);
+                if (on != g) on.Wire(c);
             }
             return g;
         }

@@ -126,7 +126,7 @@ namespace UnityEngine
             return c;
         }
         // On a placeholder prefab's root, a script's empty inspector references point at placeholder children of their names.
-        void Wire(Component c)
+        internal void Wire(Component c)
         {
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

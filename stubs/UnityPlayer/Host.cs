@@ -5,7 +5,7 @@
 //   wait <seconds>        runs the game for that much frame time
 //   screen                the active hierarchy, with the text of every UILabel and UIInput
 //   quit                  Application.Quit
-// Paths are hierarchy paths as `screen` prints them.
+// Paths are hierarchy paths as `screen` prints them; a part "name#n" is the n-th active child of that name.
 using System;
 using System.Linq;
 using System.Text;
@@ -92,7 +92,13 @@ public static class Host
             if (root.name != parts[0]) continue;
             Transform t = root.transform;
             for (int i = 1; t != null && i < parts.Length; i++)
-                t = t.Cast<Transform>().FirstOrDefault(c => c.name == parts[i] && c.gameObject.activeSelf);
+            {
+                // "name#n" is the n-th active child of that name (from 1), for rows of clones.
+                int hash = parts[i].LastIndexOf('#'), n = 1;
+                string part = hash > 0 && int.TryParse(parts[i].Substring(hash + 1), out n) ? parts[i].Substring(0, hash) : parts[i];
+                if (part == parts[i]) n = 1;
+                t = t.Cast<Transform>().Where(c => c.name == part && c.gameObject.activeSelf).Skip(n - 1).FirstOrDefault();
+            }
             if (t != null) return t.gameObject;
         }
         return null;

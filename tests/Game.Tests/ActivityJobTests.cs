@@ -27,6 +27,19 @@ public class ActivityJobTests
     }
 
     [Fact]
+    public void N1_ActivityCalendarCardsAndTheirWindows()
+    {
+        using var p = InCity("cal01");
+        string cards = "UI Root/UI_Activity_Panel(Clone)/Content/Panel/Content/Activity(Clone)";
+        p.Type("nameLabel \"劫镖\"", "click " + Main + "btn_Active", "wait 2", "screen");
+        p.Type("您现在还不能去黎武城", "click " + cards + "#4/goBtn", "wait 1", "screen");
+        // The quiz runs 12:00-12:30 China time: outside it the card says whether it is still to come.
+        var now = System.DateTime.UtcNow.AddHours(8).TimeOfDay;
+        if (now < new System.TimeSpan(12, 0, 0) || now >= new System.TimeSpan(12, 31, 0))
+            p.Type(now.Hours < 12 ? "活动还没开始" : "活动结束了", "click " + cards + "#1/goBtn", "wait 1", "screen");
+    }
+
+    [Fact]
     public void N10_NewYearPanelTooEarlyToTravel()
     {
         using var p = InCity("year01");
