@@ -14,6 +14,12 @@ public partial class config : Common.Singleton<config>
 	public string purple(string s) { return "[e28be5]" + s + "[-]"; }
 
 	/// <summary>
+	/// The developer's table tool (an editor menu item in Unity): runs the four builders, each
+	/// writing its "_LDB/&lt;name&gt;.json".
+	/// </summary>
+	public void buildTables() { setItemDes(); setTaskNpcSay(); setChapterConfigInfo(); setQuestion(); }
+
+	/// <summary>
 	/// Builds every item description record, keyed by id, and writes the whole table to
 	/// "_LDB/itemDes.json". The game reads that file, so any entry left out here is missing from
 	/// the saved catalogue.

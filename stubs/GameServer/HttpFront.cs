@@ -1,5 +1,6 @@
 // Stands in for the game's web side: the sign-in service (/api/auth/user/login|quicklogin|create),
-// the resource host (game_res/notice.txt, area.txt, bundle/.../MajorVer.json and MinorVer.json) and
+// the resource host (game_res/notice.txt, area.txt, bundle/.../MajorVer.json, MinorVer.json and the
+// bundles the operator publishes) and
 // the payment page (/recharge). Plain HTTP/1.1 on 127.0.0.1, one request per connection.
 using System.Net;
 using System.Net.Sockets;
@@ -16,7 +17,20 @@ sealed class HttpFront
     TcpListener listener;
     public int Port { get; private set; }
 
-    public HttpFront(StandInServer server, World world) { this.server = server; this.world = world; }
+    // The operator's published bundles (relative path -> versionId, size), listed by MinorVer.json.
+    readonly Dictionary<string, (int ver, long size)> bundles = new Dictionary<string, (int, long)>();
+    readonly string bundleDir;
+    readonly int apkVer;
+
+    /// <summary>Every file under bundleDir is published as it is now: its time is its versionId.</summary>
+    public HttpFront(StandInServer server, World world, string bundleDir, int apkVer)
+    {
+        this.server = server; this.world = world; this.bundleDir = bundleDir; this.apkVer = apkVer;
+        if (!string.IsNullOrEmpty(bundleDir))
+            foreach (var f in new DirectoryInfo(bundleDir).GetFiles("*", SearchOption.AllDirectories))
+                bundles[Path.GetRelativePath(bundleDir, f.FullName).Replace('\\', '/')] =
+                    ((int)new DateTimeOffset(f.LastWriteTimeUtc).ToUnixTimeSeconds(), f.Length);
+    }
 
     public void Start(int port)
     {
@@ -62,9 +76,10 @@ sealed class HttpFront
                 string path = q < 0 ? target : target.Substring(0, q);
                 var form = Form(Encoding.UTF8.GetString(body));
                 foreach (var p in Form(q < 0 ? "" : target.Substring(q + 1))) form.TryAdd(p.Key, p.Value);
-                var (status, type, text) = Route(first[0], path, form);
+                byte[] bundle = Bundle(path);
+                var (status, type, text) = bundle != null ? (200, "application/octet-stream", "") : Route(first[0], path, form);
                 server.Log($"http {first[0]} {target} -> {status}");
-                byte[] payload = Encoding.UTF8.GetBytes(text);
+                byte[] payload = bundle ?? Encoding.UTF8.GetBytes(text);
                 string header = $"HTTP/1.1 {status} {(status == 200 ? "OK" : "Not Found")}\r\nContent-Type: {type}\r\nContent-Length: {payload.Length}\r\nConnection: close\r\n\r\n";
                 await s.WriteAsync(Encoding.ASCII.GetBytes(header));
                 await s.WriteAsync(payload);
@@ -87,12 +102,20 @@ sealed class HttpFront
         if (path.EndsWith("/api/auth/user/create/")) return (200, json, Register(f.GetValueOrDefault("account"), f.GetValueOrDefault("password")));
         if (file == "notice.txt") return (200, text, Notice());
         if (file == "area.txt") return (200, text, AreaList());
-        // The update check (GameUpdateModule): this host has no bundles, so the versions never move
-        // past a fresh client's and MinorVer lists nothing to fetch: the check ends in Finish/NoChange.
-        if (file == "MajorVer.json") return (200, json, "{\"apkVer\":1,\"resVer\":1}");
-        if (file == "MinorVer.json") return (200, json, "{}");
+        // The update check (GameUpdateModule): resVer is the newest bundle's versionId (1 with none).
+        if (file == "MajorVer.json") return (200, json, $"{{\"apkVer\":{apkVer},\"resVer\":{bundles.Values.Select(b => b.ver).Append(1).Max()}}}");
+        if (file == "MinorVer.json")
+            return (200, json, "{" + string.Join(",", bundles.Select(b => $"\"{b.Key}\":{{\"versionId\":{b.Value.ver},\"bundleSize\":{b.Value.size},\"bundleHash\":\"\"}}")) + "}");
         if (path == "/recharge") return (200, "text/html; charset=utf-8", Recharge(f));
         return (404, text, "not found");
+    }
+
+    /// <summary>A published bundle's bytes as the file holds them now.</summary>
+    byte[] Bundle(string path)
+    {
+        const string dir = "/game_res/bundle/android/";
+        string rel = path.StartsWith(dir) ? Uri.UnescapeDataString(path.Substring(dir.Length)) : null;
+        return rel != null && bundles.ContainsKey(rel) ? File.ReadAllBytes(Path.Combine(bundleDir, rel)) : null;
     }
 
     static string Reply(int errcode, string token = null) =>

@@ -14,10 +14,12 @@ public sealed class StandInServer : IDisposable
     readonly List<GameSession> sessions = new List<GameSession>();
     TcpListener tcp;
 
-    public StandInServer(string resourcesDir)
+    /// <summary>bundleDir: a folder of bundle files to publish for the update check (none if null);
+    /// apkVer: the client version the update check asks for.</summary>
+    public StandInServer(string resourcesDir, string bundleDir = null, int apkVer = 1)
     {
         world = new World(new Tables(resourcesDir));
-        http = new HttpFront(this, world);
+        http = new HttpFront(this, world, bundleDir, apkVer);
         replies = new Replies(world);
     }
 

@@ -186,12 +186,14 @@ namespace UnityEngine
         public static void End(string deviceName) { clip = null; }
     }
 
-    // The Android bridge: no SDK answers here, so a pay call never reports a payment.
+    // The Android bridge: no SDK answers here, so a pay call never reports a payment. Calls are logged.
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
-        public void CallStatic(string methodName, params object[] args) { }
+        readonly string className;
+        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public void Call(string methodName, params object[] args) { Log(methodName, args); }
+        public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
+        void Log(string methodName, object[] args) { Debug.Log("android " + className + "." + methodName + "(" + string.Join(", ", args) + ")"); }
         public T GetStatic<T>(string fieldName) { return default(T); }
         public void Dispose() { }
     }

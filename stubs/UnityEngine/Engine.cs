@@ -57,6 +57,15 @@ namespace UnityEngine
             foreach (var mb in PlayerLoop.roots.ToArray().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)))
                 PlayerLoop.Send(mb, "OnApplicationQuit");
         }
+        /// <summary>The player leaves the app (true) or comes back: the focus and pause messages Unity sends.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (var mb in PlayerLoop.roots.ToArray().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()))
+            {
+                PlayerLoop.Send(mb, "OnApplicationFocus", !paused);
+                PlayerLoop.Send(mb, "OnApplicationPause", paused);
+            }
+        }
         internal static string Setting(string name, string fallback)
         {
             string v = Environment.GetEnvironmentVariable(name);

@@ -518,11 +518,11 @@ namespace UnityEngine
             return messages[(type, name)] = m;
         }
 
-        internal static object Send(MonoBehaviour mb, string name)
+        internal static object Send(MonoBehaviour mb, string name, params object[] args)
         {
             MethodInfo m = Message(mb.GetType(), name);
-            if (m == null || m.GetParameters().Length != 0) return null;
-            try { return m.Invoke(mb, null); }
+            if (m == null || m.GetParameters().Length != args.Length) return null;
+            try { return m.Invoke(mb, args); }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); return null; }
         }
 

@@ -4,6 +4,7 @@
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
 //   wait <seconds>        runs the game for that much frame time
 //   screen                the active hierarchy, with the text of every UILabel and UIInput
+//   pause / resume        the player leaves the app and comes back (OnApplicationPause, OnApplicationFocus)
 //   quit                  Application.Quit
 // Paths are hierarchy paths as `screen` prints them.
 using System;
@@ -76,6 +77,11 @@ public static class Host
                 return "";
             case "screen":
                 return Screen();
+            case "pause":
+            case "resume":
+                Application.Pause(w[0] == "pause");
+                Wait(PlayerLoop.FrameTime);
+                return w[0] + "d";
             case "quit":
                 Application.Quit();
                 return "quit";
