@@ -25,7 +25,7 @@ sealed partial class Replies
         On(0x31, 0x09, (s, r) => { var p = P(0x09); foreach (int e in s.Role.Tactical) p.U32(e); return p; });
         On(0x31, 0x0A, (s, r) => P(0x0A).U16(s.Role.Practice));
         On(0x31, 0x0B, (s, r) => P(0x0B).U8(0));                   // open team-gate rooms: none are open
-        On(0x31, 0x0C, (s, r) => P(0x0C));                         // the handler reads nothing (items come as pushes)
+        On(0x31, 0x0C, ItemList);                                  // the handler reads nothing: items follow as 0x37/04 pushes (Replies.Hero.cs)
         On(0x31, 0x0D, (s, r) => P(0x0D).U32(s.Role.MapId));
         On(0x31, 0x0E, (s, r) => P(0x0E).U8(db.MaxPets(db.VipLv(s.Account.VipExp))).U8(0));
         On(0x31, 0x0F, SigninInfo);
