@@ -183,7 +183,7 @@ sealed partial class Replies
 
     // ---- I4 move, equip, use ----
 
-    /// <summary>Moves (or swaps) two slots: worn slot n takes equipment of type n the role may wear;
+    /// <summary>Moves (or swaps, or stacks) two slots: worn slot n takes equipment of type n the role may wear;
     /// warehouse slots open by page with the VIP level (lsVipLvOpenWareHouse). u8 ok, then 0x37/14.</summary>
     PackWriter ChangeSlot(GameSession s, PackReader r)
     {
@@ -194,6 +194,12 @@ sealed partial class Replies
             role.Items.TryGetValue(from, out var a); role.Items.TryGetValue(to, out var b);
             bool ok = a != null && from != to && Fits(s, a, to) && (b == null || Fits(s, b, from));
             if (!ok) return new PackWriter(0x35, 0x19).U8(0);
+            if (b != null && !a.IsEquip && b.TypeId == a.TypeId)   // the same kind stacks up
+            {
+                b.Count += a.Count; role.Items.Remove(from);
+                s.Then(CountPush(from, 0)); s.Then(ItemPush(b));
+                return new PackWriter(0x35, 0x19).U8(1);
+            }
             role.Items.Remove(from); role.Items.Remove(to);
             a.Slot = to; role.Items[to] = a;
             if (b != null) { b.Slot = from; role.Items[from] = b; }
@@ -206,6 +212,7 @@ sealed partial class Replies
     bool Fits(GameSession s, Item it, int slot)
     {
         if (InBag(slot)) return true;
+        if (slot >= Cfg("fashionIndexBegin", 100) && slot < Cfg("fashionMaxCount", 120)) return it.IType == 8;
         if (InWarehouse(slot))
         {
             var pages = db.IntList(db.Get("configInfo")?["lsVipLvOpenWareHouse"]);

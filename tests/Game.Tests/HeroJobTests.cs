@@ -1,0 +1,44 @@
+using Xunit;
+
+// Jobs I1-I11: the hero panel, items, the blacksmith, warehouse, compound and practice, typed as a
+// new player would from the program's start.
+public class HeroJobTests
+{
+    const string Hero = "UI Root/UI_RoleInfo_Panel(Clone)", Bag = Hero + "/Content/AttributeAndEquip/Backpack_Panel/Backpack/Grid/Page0",
+        Pop = "UI Root/UI_PopupInfo_Panel(Clone)";
+
+    // A new role in the main city with the hero panel's equipment and bag tab open.
+    static Player InBag(string account, Player other = null)
+    {
+        var p = other == null ? new Player() : new Player(other.Server);
+        p.RegisterAndSignIn(account);
+        p.CreateAndEnter();
+        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        p.Type(Bag + "/1/Num \"2\"", "click " + Hero + "/Equip_Toggle", "wait 1", "screen");
+        return p;
+    }
+
+    [Fact]
+    public void I1_TheHeroPanelShowsAttributesSkillsAndTheBag()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero11");
+        p.CreateAndEnter();
+        string seen = p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        Assert.Contains("BaseInfo/Point/Value \"1\"", seen);          // level 1, no point put in yet
+        Assert.Contains("Experience_Slider/Label \"0/100\"", seen);
+        p.Type(Bag + "/1/Num \"2\"", "click " + Hero + "/Equip_Toggle", "wait 1", "screen");   // the new role's two stamina potions
+        p.Type("职　　业: 符医", "click " + Bag + "/0", "wait 1", "screen");                    // its job's first weapon
+    }
+
+    [Fact]
+    public void I4_EquipAWeaponAndUseAPotion()
+    {
+        using var p = InBag("hero14");
+        p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Bag + "/0", "wait 1", "screen");
+        p.Type("Weapons/WearsEquip", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");
+        p.Type("增加6点体力", "click " + Bag + "/1", "wait 1", "screen");
+        string seen = p.Type(Bag + "/1/Num \"1\"", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 1", "screen");
+        Assert.Contains("Strength/lb_Content \"107/101\"", seen);
+    }
+}
