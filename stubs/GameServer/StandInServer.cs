@@ -73,7 +73,7 @@ public sealed class StandInServer : IDisposable
             case "mute": Muted = true; return "muted: requests get no answer";
             case "unmute": Muted = false; return "unmuted: requests are answered";
             case "who":
-                return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}")) is var t && t != "" ? t : "nobody connected";
+                return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}{(s.Role == null ? "" : $" at {MapId.Chapter(s.Role.MapId)}/{(sbyte)MapId.Gate(s.Role.MapId)}")}")) is var t && t != "" ? t : "nobody connected";
             default:
                 return "commands: say <text> | kick <account> | kickmsg <account> <text> | mute | unmute | who";
         }

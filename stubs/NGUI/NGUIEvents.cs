@@ -188,7 +188,7 @@ public class UIRoot : MonoBehaviour
 {
     static readonly List<UIRoot> mList = new List<UIRoot>();
 
-    /// <summary>The live roots; with none, the scene's "UI Root" object gets one.</summary>
+    /// <summary>The live roots; with none, the scene's "UI Root" object gets one (and its UI camera).</summary>
     public static List<UIRoot> list
     {
         get
@@ -200,6 +200,9 @@ public class UIRoot : MonoBehaviour
             UIRoot root = go.GetComponent<UIRoot>();
             if (root == null) root = go.AddComponent<UIRoot>();
             if (!mList.Contains(root)) mList.Add(root);
+            // A scene's UI Root holds the UI camera (at the root, looking at the UI).
+            if (go.GetComponentInChildren<Camera>() == null && go.transform.Find("Camera") != null)
+                UICamera.mainCamera = go.transform.Find("Camera").gameObject.GetComponent<Camera>();
             return mList;
         }
     }

@@ -117,21 +117,23 @@ namespace UnityEngine
         }
     }
 
-    // An orthographic camera of size 1 looking along +z: a screen's height spans two world units.
+    // An orthographic camera looking along +z: a screen's height spans twice its size in world units.
     public class Camera : Behaviour
     {
         public Rect rect = new Rect(0, 0, 1, 1);
+        public float orthographicSize = 1;
+        // The scene's "Main Camera" (Unity's MainCamera tag), else the first enabled camera.
         public static Camera main
         {
             get
             {
-                Camera cam = PlayerLoop.roots.ToArray().SelectMany(r => r.GetComponentsInChildren<Camera>()).FirstOrDefault(c => c.enabled);
-                if (cam != null) return cam;
-                GameObject g = GameObject.Find("Main Camera");
-                return g == null ? null : g.GetComponent<Camera>();
+                var cams = PlayerLoop.roots.ToArray().SelectMany(r => r.GetComponentsInChildren<Camera>()).Where(c => c.enabled).ToList();
+                Camera cam = cams.FirstOrDefault(c => c.name == "Main Camera");
+                GameObject g = cam != null ? null : GameObject.Find("Main Camera");
+                return cam ?? (g == null ? cams.FirstOrDefault() : g.GetComponent<Camera>());
             }
         }
-        static float Unit { get { return Screen.height / 2f; } }
+        float Unit { get { return Screen.height / 2f / orthographicSize; } }
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             return transform.position + new Vector3((p.x - Screen.width / 2f) / Unit, (p.y - Screen.height / 2f) / Unit, p.z);

@@ -275,9 +275,26 @@ namespace UnityEngine.SceneManagement
                 if (mode == LoadSceneMode.Single)
                     foreach (var g in PlayerLoop.roots.ToArray()) if (g.scene != null) g.DestroyNow();
                 active = new SceneData { name = sceneName, placeholder = true };
+                Place(sceneName);
                 op.isDone = true;
             });
             return op;
+        }
+
+        // Where a scene puts its roots, when Resources/Scenes/<scene>.txt says: lines "name: x y z",
+        // a camera's line ending "size s" (its orthographic size). The rest of a scene is made on lookup.
+        static void Place(string sceneName)
+        {
+            string file = Path.Combine(Resources.Root, "Scenes", sceneName + ".txt");
+            if (!File.Exists(file)) return;
+            foreach (string line in File.ReadAllLines(file).Where(l => l.Contains(':') && !l.StartsWith("#")))
+            {
+                string[] v = line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                GameObject g = GameObject.Find(line.Substring(0, line.IndexOf(':')).Trim());
+                g.transform.position = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture),
+                    float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
+                if (v.Length > 4) g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
+            }
         }
     }
 }

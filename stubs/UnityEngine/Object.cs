@@ -339,7 +339,7 @@ namespace UnityEngine
                 return new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z);
             }
         }
-        internal Vector3 TransformPoint(Vector3 v)
+        public Vector3 TransformPoint(Vector3 v)
         {
             Vector3 s = lossyScale;
             return position + rotation * new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);

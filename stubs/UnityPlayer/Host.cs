@@ -2,8 +2,10 @@
 // into a player's touches and eyes:
 //   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
+//   tap <x> <y>           a press and release of the mouse at that screen point (pixels from the bottom left)
 //   wait <seconds>        runs the game for that much frame time
-//   screen                the active hierarchy, with the text of every UILabel and UIInput
+//   screen                the active hierarchy, with the text of every UILabel and UIInput, and
+//                         where the main camera shows each box collider (@x,y: the point to tap)
 //   quit                  Application.Quit
 // Paths are hierarchy paths as `screen` prints them.
 using System;
@@ -71,6 +73,14 @@ public static class Host
                 go.GetComponent<UIInput>().value = rest.Substring(cut).Trim();
                 Wait(PlayerLoop.FrameTime);
                 return "typed into " + Path(go.transform);
+            case "tap":
+                string[] xy = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                Input.mousePosition = new Vector3(float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[2], System.Globalization.CultureInfo.InvariantCulture), 0);
+                Input.SetMouseButton(0, true);
+                Wait(PlayerLoop.FrameTime);
+                Input.SetMouseButton(0, false);
+                Wait(PlayerLoop.FrameTime);
+                return "tapped " + xy[1] + " " + xy[2];
             case "wait":
                 Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
                 return "";
@@ -116,6 +126,12 @@ public static class Host
         UIInput input = t.gameObject.GetComponents<UIInput>().FirstOrDefault();
         if (label != null && label.text.Length > 0) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
         if (input != null) sb.Append(" [").Append(input.value).Append(']');
+        BoxCollider box = t.gameObject.GetComponents<BoxCollider>().FirstOrDefault(b => b.enabled);
+        if (box != null && Camera.main != null)
+        {
+            Vector3 p = Camera.main.WorldToScreenPoint(t.TransformPoint(box.center));
+            sb.Append(" @").Append((int)p.x).Append(',').Append((int)p.y);
+        }
         sb.AppendLine();
         foreach (Transform c in t) if (c.gameObject.activeSelf) Print(c, sb);
     }
