@@ -6,6 +6,7 @@
 //   wait <seconds>        runs the game for that much frame time
 //   screen                the active hierarchy, with the text of every UILabel and UIInput, and
 //                         where the main camera shows each box collider (@x,y: the point to tap)
+//   pause / resume        the player leaves the app and comes back (OnApplicationPause, OnApplicationFocus)
 //   quit                  Application.Quit
 // Paths are hierarchy paths as `screen` prints them.
 using System;
@@ -86,6 +87,11 @@ public static class Host
                 return "";
             case "screen":
                 return Screen();
+            case "pause":
+            case "resume":
+                Application.Pause(w[0] == "pause");
+                Wait(PlayerLoop.FrameTime);
+                return w[0] + "d";
             case "quit":
                 Application.Quit();
                 return "quit";
