@@ -5,7 +5,7 @@ namespace GameServer;
 
 sealed partial class Role
 {
-    public int TowerChapter = 1, TowerFloor, TowerResets, TowerDay;   // monster tower: chapter, floors cleared, resets used on TowerDay
+    public int TowerFloor = 1, TowerResets, TowerDay;   // monster tower: the floor to fight, resets used on TowerDay
     public readonly List<int> TrialsBeaten = new List<int>(); public int TrialDay;
 }
 
@@ -18,12 +18,53 @@ sealed partial class Replies
     partial void Activities()
     {
         On(0x35, 0x0F, Signin);
+        On(0x35, 0x3A, ResetTower);
+        On(0x35, 0x43, (s, r) => new PackWriter(0x35, 0x43).U8(0));   // tower fights wait for the fight starter
+    }
+
+    /// <summary>The operator sets the level of an account's roles (they see it when they next enter the game).</summary>
+    internal string SetLevel(string account, short lv)
+    {
+        var roles = world.Find(account)?.Roles.Values.ToList();
+        if (roles == null || roles.Count == 0) return "no role for " + account;
+        foreach (var x in roles) x.Lv = lv;
+        return $"{account}: level {lv}";
+    }
+
+    // ---- N3 monster tower: floors of monsterTowerConfig, climbed one fight at a time; resets a day
+    // are ResetChallengeCount, one more from VIP level vipLvReset on ----
+
+    void TowerDay(Role r)
+    {
+        int today = Day(World.Now);
+        if (r.TowerDay != today) { r.TowerDay = today; r.TowerResets = 0; }
+    }
+
+    int TowerResetsADay(Account a)
+    {
+        int vip = db.Get("monsterTowerConfig")?["vipLvReset"]?.GetValue<int>() ?? 0;
+        return db.Config("ResetChallengeCount", 1) + (vip > 0 && db.VipLv(a.VipExp) >= vip ? 1 : 0);
+    }
+
+    PackWriter TowerInfo(GameSession s, PackReader r) { lock (s.Role) { TowerDay(s.Role); return P(0x24).U8(s.Role.TowerFloor).U8(s.Role.TowerResets); } }
+
+    /// <summary>Back to the first floor: u8 ok, resets used today, the floor; refused (u8 0) when today's resets are used.</summary>
+    PackWriter ResetTower(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            TowerDay(role);
+            if (role.TowerResets >= TowerResetsADay(s.Account)) return new PackWriter(0x35, 0x3A).U8(0);
+            role.TowerResets++; role.TowerFloor = 1;
+            return new PackWriter(0x35, 0x3A).U8(1).U8(role.TowerResets).U8(role.TowerFloor);
+        }
     }
 
     /// <summary>The seven days' sign-in rewards: the first seven item types of itemDes, day n giving n of them.</summary>
     List<(int type, int count)> SignRewards() => db.Ids("itemDes").Take(7).Select((t, d) => (t, d + 1)).ToList();
 
-    /// <summary>Today's sign-in: refused (u8 0) before the next sign-in opens or after the seventh day;
+    /// <summary>Today's sign-in: refused (u8 0) before the next sign-in opens, after the seventh day or with a full bag;
     /// else the day's reward goes to the bag and the next sign-in opens tomorrow.</summary>
     PackWriter Signin(GameSession s, PackReader r)
     {
@@ -31,13 +72,11 @@ sealed partial class Replies
         lock (role)
         {
             if (World.Now < role.SignNext || role.SignIndex >= rewards.Count) return new PackWriter(0x35, 0x0F).U8(0);
-            var (type, count) = rewards[role.SignIndex++];
+            var (type, count) = rewards[role.SignIndex];
+            if (!AddItem(s, (ushort)type, count)) return new PackWriter(0x35, 0x0F).U8(0);   // bag full
+            role.SignIndex++;
             role.SignNext = NextDay(World.Now);
-            GiveItem(s, type, count);
             return new PackWriter(0x35, 0x0F).U8(1).U16(type).U16(count);
         }
     }
-
-    /// <summary>Puts items into the role's bag (the bag is the hero/items group's).</summary>
-    partial void GiveItem(GameSession s, int type, int count);
 }

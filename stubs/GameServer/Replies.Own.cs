@@ -53,7 +53,7 @@ sealed partial class Replies
             return p;
         });
         On(0x31, 0x23, (s, r) => P(0x23).U16(0).U16(0));           // own coin orders: none sold, none listed
-        On(0x31, 0x24, (s, r) => P(0x24).U8(1).U8(0));             // tower: chapter 1, no floor cleared
+        On(0x31, 0x24, TowerInfo);                                  // tower: the floor to fight, resets used today
         On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
         On(0x31, 0x26, (s, r) => P(0x26).U16(0).U32(0).U8(0).U8(0).U8(0).U8(0).U8(0).U16(0).U32(0).U32(0).U32(0).U32(0).U32(0)); // no world boss up
         On(0x31, 0x27, (s, r) =>

@@ -74,12 +74,14 @@ public sealed class StandInServer : IDisposable
                 return $"kicked {hit.Count} client(s) of {w[1]}";
             case "give" when w.Length > 2 && w[2].Split(' ') is [var ty, var n] && ushort.TryParse(ty, out ushort type) && int.TryParse(n, out int count):
                 return replies.Give(this, w[1], type, count);
+            case "level" when w.Length > 2 && short.TryParse(w[2], out short lv):
+                return replies.SetLevel(w[1], lv);
             case "mute": Muted = true; return "muted: requests get no answer";
             case "unmute": Muted = false; return "unmuted: requests are answered";
             case "who":
                 return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}{(s.Role == null ? "" : $" at {MapId.Chapter(s.Role.MapId)}/{(sbyte)MapId.Gate(s.Role.MapId)}")}")) is var t && t != "" ? t : "nobody connected";
             default:
-                return "commands: say <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId> <count> | mute | unmute | who";
+                return "commands: say <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId> <count> | level <account> <lv> | mute | unmute | who";
         }
     }
 

@@ -5,11 +5,16 @@ public class ActivityJobTests
 {
     const string Main = "UI Root/UI_Main_Panel(Clone)/Right/", Sign = "UI Root/UI_SignIn_Panel(Clone)";
 
-    static Player InCity(string account)
+    // A new role in the main city; a level above 1 is the operator's, set before entering.
+    static Player InCity(string account, int level = 1)
     {
         var p = new Player();
         p.RegisterAndSignIn(account);
-        p.CreateAndEnter();
+        if (level == 1) { p.CreateAndEnter(); return p; }
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.Command($"level {account} {level}");
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
         return p;
     }
 
@@ -37,6 +42,19 @@ public class ActivityJobTests
         var now = System.DateTime.UtcNow.AddHours(8).TimeOfDay;
         if (now < new System.TimeSpan(12, 0, 0) || now >= new System.TimeSpan(12, 31, 0))
             p.Type(now.Hours < 12 ? "活动还没开始" : "活动结束了", "click " + cards + "#1/goBtn", "wait 1", "screen");
+    }
+
+    [Fact]
+    public void N3_MonsterTowerResetOnceADayWithoutVip()
+    {
+        using var p = InCity("tower01", 20);
+        const string T = "UI Root/UI_MonsterTower_Panel(Clone)";
+        p.Type(T + "/fightCountLabel \"1/1\"", "tap 580 715", "wait 6", "screen");   // the tower building (20605), open from level 20
+        p.Type("确定要重置吗?", "click " + T + "/resetBtn", "wait 1", "screen");
+        p.Type(T + "/fightCountLabel \"0/1\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
+        // The day's one reset is used: a second is refused and nothing changes.
+        string seen = p.Type(T + "/fightCountLabel \"0/1\"", "click " + T + "/resetBtn", "wait 1", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
+        Assert.Contains(T + "/topFloorLabel \"1\"", seen);
     }
 
     [Fact]
