@@ -1,12 +1,14 @@
 // Stands in for the game server's activities (jobs N1-N10): daily sign-in, the activity calendar,
 // the monster tower, the trial bosses, the arena, the world boss, the chapter boss room, escort and
 // the board game. Days turn at midnight China time (COM.ConvertTimeToDateTime adds 8 hours).
+using System.Text.Json.Nodes;
+
 namespace GameServer;
 
 sealed partial class Role
 {
     public int TowerFloor = 1, TowerResets, TowerDay;   // monster tower: the floor to fight, resets used on TowerDay
-    public readonly List<int> TrialsBeaten = new List<int>(); public int TrialDay;
+    public readonly Dictionary<int, int> TrialTimes = new Dictionary<int, int>(); public int TrialDay;   // trial boss -> fights today
 }
 
 sealed partial class Replies
@@ -19,8 +21,14 @@ sealed partial class Replies
     {
         On(0x35, 0x0F, Signin);
         On(0x35, 0x3A, ResetTower);
-        On(0x35, 0x43, (s, r) => new PackWriter(0x35, 0x43).U8(0));   // tower fights wait for the fight starter
+        On(0x35, 0x43, TowerFight);
+        On(0x31, 0x25, TrialBosses);
+        On(0x35, 0x44, TrialFight);
     }
+
+    /// <summary>Starts an activity fight of the session's role against the monsters; `end` gets whether
+    /// the role won. False when no fight could start.</summary>
+    bool Fight(GameSession s, IEnumerable<int> monsters, Action<bool> end) => false;   // the fight starter comes with the fights group
 
     /// <summary>The operator sets the level of an account's roles (they see it when they next enter the game).</summary>
     internal string SetLevel(string account, short lv)
@@ -44,6 +52,15 @@ sealed partial class Replies
     {
         int vip = db.Get("monsterTowerConfig")?["vipLvReset"]?.GetValue<int>() ?? 0;
         return db.Config("ResetChallengeCount", 1) + (vip > 0 && db.VipLv(a.VipExp) >= vip ? 1 : 0);
+    }
+
+    /// <summary>The floor's monsters (targetList); a win climbs a floor (past the top, the tower is done).</summary>
+    PackWriter TowerFight(GameSession s, PackReader r)
+    {
+        var role = s.Role; JsonNode floor;
+        lock (role) floor = db.Get("monsterTowerConfig")?["dMonster"]?[role.TowerFloor.ToString()];
+        bool ok = floor != null && Fight(s, db.IntList(floor["targetList"]), won => { if (won) lock (role) role.TowerFloor++; });
+        return new PackWriter(0x35, 0x43).U8(ok ? 1 : 0);
     }
 
     PackWriter TowerInfo(GameSession s, PackReader r) { lock (s.Role) { TowerDay(s.Role); return P(0x24).U8(s.Role.TowerFloor).U8(s.Role.TowerResets); } }
@@ -78,5 +95,46 @@ sealed partial class Replies
             role.SignNext = NextDay(World.Now);
             return new PackWriter(0x35, 0x0F).U8(1).U16(type).U16(count);
         }
+    }
+}
+
+sealed partial class Replies
+{
+    // ---- N4 trial bosses: three of trialConfig's bosses a day, turn about; each may be fought maxCount
+    // times a day; boss n is monster 20010 + n ----
+
+    List<int> TrialsToday(Role r)
+    {
+        int today = Day(World.Now);
+        if (r.TrialDay != today) { r.TrialDay = today; r.TrialTimes.Clear(); }
+        var ids = db.Ids("trialConfig");
+        return ids.Count == 0 ? ids : Enumerable.Range(0, Math.Min(3, ids.Count)).Select(i => ids[(today + i) % ids.Count]).ToList();
+    }
+
+    /// <summary>u8 count, then each boss and the fights it had today.</summary>
+    PackWriter TrialBosses(GameSession s, PackReader r)
+    {
+        lock (s.Role)
+        {
+            var ids = TrialsToday(s.Role);
+            var p = P(0x25).U8(ids.Count);
+            foreach (int id in ids) p.U8(id).U8(s.Role.TrialTimes.GetValueOrDefault(id));
+            return p;
+        }
+    }
+
+    /// <summary>A fight with one of today's bosses while it has fights left (u8 0 otherwise); the fight counts when it starts.</summary>
+    PackWriter TrialFight(GameSession s, PackReader r)
+    {
+        int boss = r.U8(); var role = s.Role;
+        bool ok;
+        lock (role)
+        {
+            int max = db.Get("trialConfig")?[boss.ToString()]?["maxCount"]?.GetValue<int>() ?? 0;
+            ok = TrialsToday(role).Contains(boss) && role.TrialTimes.GetValueOrDefault(boss) < max
+                && Fight(s, new[] { 20010 + boss }, won => { });
+            if (ok) role.TrialTimes[boss] = role.TrialTimes.GetValueOrDefault(boss) + 1;
+        }
+        return new PackWriter(0x35, 0x44).U8(ok ? 1 : 0);
     }
 }

@@ -58,6 +58,19 @@ public class ActivityJobTests
     }
 
     [Fact]
+    public void N4_TrialShowsTodaysThreeBosses()
+    {
+        using var p = InCity("trial01", 15);
+        const string T = "UI Root/UI_Trial_Panel(Clone)";
+        string seen = p.Type(T + "/Rewards/Count/Val \"2/2\"", "tap -430 464", "wait 6", "screen");   // the trial hall (20603), open from level 15
+        var slots = System.Text.RegularExpressions.Regex.Matches(seen, @"UI_Trial_Panel\(Clone\)/Content/(\d)\r?$", System.Text.RegularExpressions.RegexOptions.Multiline);
+        Assert.Equal(3, slots.Count);                  // slots are renamed to their boss ids, 1-5
+        string second = slots[1].Groups[1].Value;
+        string coin = new[] { "500", "600", "700", "800", "900" }[int.Parse(second) - 1];   // trialConfig's coins
+        p.Type(T + "/Rewards/Coin/Val \"" + coin + "\"", "click " + T + "/Content/" + second, "wait 1", "screen");
+    }
+
+    [Fact]
     public void N10_NewYearPanelTooEarlyToTravel()
     {
         using var p = InCity("year01");
