@@ -8,6 +8,7 @@ namespace GameServer;
 sealed partial class Role
 {
     public int TowerFloor = 1, TowerResets, TowerDay;   // monster tower: the floor to fight, resets used on TowerDay
+    public int ArenaWin, ArenaLoss, ArenaBest, ArenaCoins, ArenaScore;
     public readonly Dictionary<int, int> TrialTimes = new Dictionary<int, int>(); public int TrialDay;   // trial boss -> fights today
 }
 
@@ -24,6 +25,9 @@ sealed partial class Replies
         On(0x35, 0x43, TowerFight);
         On(0x31, 0x25, TrialBosses);
         On(0x35, 0x44, TrialFight);
+        On(0x35, 0x1F, IntoPvp);
+        On(0x35, 0x20, SportsFight);
+        On(0x35, 0x1C, (s, r) => { lock (pvpQueue) pvpQueue.Remove(s.Role); return new PackWriter(0x35, 0x1C).U8(1); });
     }
 
     /// <summary>Starts an activity fight of the session's role against the monsters; `end` gets whether
@@ -137,4 +141,53 @@ sealed partial class Replies
         }
         return new PackWriter(0x35, 0x44).U8(ok ? 1 : 0);
     }
+}
+
+sealed partial class Replies
+{
+    // ---- N2 arena: roles queue from 20:30 to 21:30 China time (UI_FightSport_Panel's window); a
+    // queued role asking for a match fights another queued role ----
+
+    readonly List<Role> pvpQueue = new List<Role>();
+
+    static bool ArenaOpen() { long t = (World.Now + 8 * 3600) % 86400; return t >= 20 * 3600 + 30 * 60 && t < 21 * 3600 + 30 * 60; }
+
+    PackWriter ArenaInfo(GameSession s, PackReader r) =>
+        P(0x14).U32(s.Role.ArenaWin).U32(s.Role.ArenaLoss).U32(s.Role.ArenaBest).U32(s.Role.ArenaCoins).U32(s.Role.ArenaScore);
+
+    PackWriter IntoPvp(GameSession s, PackReader r)
+    {
+        bool ok = ArenaOpen();
+        if (ok) lock (pvpQueue) if (!pvpQueue.Contains(s.Role)) pvpQueue.Add(s.Role);
+        return new PackWriter(0x35, 0x1F).U8(ok ? 1 : 0);
+    }
+
+    /// <summary>u8 1 when another queued role (online) was found and the fight with it started; u8 0 while nobody else waits.</summary>
+    PackWriter SportsFight(GameSession s, PackReader r)
+    {
+        Role other;
+        lock (pvpQueue)
+        {
+            other = pvpQueue.FirstOrDefault(x => x != s.Role && s.Server.IsOnline(x));
+            if (other == null || !pvpQueue.Contains(s.Role)) return new PackWriter(0x35, 0x20).U8(0);
+            pvpQueue.Remove(other); pvpQueue.Remove(s.Role);
+        }
+        var me = s.Role;
+        return new PackWriter(0x35, 0x20).U8(FightRole(s, other, won => { ArenaResult(s.Server, me, won); ArenaResult(s.Server, other, !won); }) ? 1 : 0);
+    }
+
+    /// <summary>UI_FightRules_Panel's rule: a win gives 3 points and 3 arena coins, a loss takes a point and gives 1 coin.</summary>
+    static void ArenaResult(StandInServer server, Role r, bool won)
+    {
+        lock (r)
+        {
+            if (won) { r.ArenaWin++; r.ArenaScore += 3; r.ArenaCoins += 3; }
+            else { r.ArenaLoss++; r.ArenaScore = Math.Max(0, r.ArenaScore - 1); r.ArenaCoins += 1; }
+            r.ArenaBest = Math.Max(r.ArenaBest, r.ArenaScore);
+        }
+        server.PushTo(r, new PackWriter(0x37, 0x03).U32(r.ArenaCoins));
+    }
+
+    /// <summary>Starts an arena fight of the session's role against another role; false when none could start.</summary>
+    bool FightRole(GameSession s, Role other, Action<bool> end) => false;   // the fight starter comes with the fights group
 }

@@ -33,7 +33,7 @@ sealed partial class Replies
         On(0x31, 0x11, EmployList);
         On(0x31, 0x12, (s, r) => P(0x12).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x13, (s, r) => P(0x13).U32(0));                  // no egg hatching
-        On(0x31, 0x14, (s, r) => P(0x14).U32(0).U32(0).U32(0).U32(0).U32(0));   // arena: win, loss, best, arena coins, score
+        On(0x31, 0x14, ArenaInfo);                                  // arena: win, loss, best, arena coins, score
         On(0x31, 0x15, (s, r) => P(0x15).U32(0).U8(0));            // trade: coins to take, own items on sale
         On(0x31, 0x16, (s, r) => P(0x16).U8(0));                   // exchange listing: nobody sells
         On(0x31, 0x17, (s, r) => P(0x17).U8(0));                   // friends

@@ -45,6 +45,19 @@ public class ActivityJobTests
     }
 
     [Fact]
+    public void N2_ArenaPanelRulesAndItsMatchWindow()
+    {
+        using var p = InCity("arena01", 12);
+        const string A = "UI Root/UI_FightSport_Panel(Clone)";
+        p.Type(A + "/LeftInfo/WinRate/Val \"0%\"", "tap -18 344", "wait 6", "screen");   // the arena (20604), open from level 12
+        p.Type("挑战胜利获得3积分", "click " + A + "/Btn_Rules", "wait 1", "screen");
+        // Matching opens 20:30-21:30 China time; outside it the panel says so.
+        var now = System.DateTime.UtcNow.AddHours(8).TimeOfDay;
+        if (now < new System.TimeSpan(20, 29, 0) || now > new System.TimeSpan(21, 31, 0))
+            p.Type("活动在20:30—21:30开启", "click " + A + "/Btn_Match", "wait 0.3", "screen");
+    }
+
+    [Fact]
     public void N3_MonsterTowerResetOnceADayWithoutVip()
     {
         using var p = InCity("tower01", 20);
