@@ -2,6 +2,7 @@
 // into a player's touches and eyes:
 //   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
+//   touch <path>          a finger on a world object: the ray event registered for its collider
 //   wait <seconds>        runs the game for that much frame time
 //   screen                the active hierarchy, with the text of every UILabel and UIInput
 //   quit                  Application.Quit
@@ -71,6 +72,16 @@ public static class Host
                 go.GetComponent<UIInput>().value = rest.Substring(cut).Trim();
                 Wait(PlayerLoop.FrameTime);
                 return "typed into " + Path(go.transform);
+            case "touch":
+                // What RayEventMgr does when the ray from that point hits the object's collider.
+                if ((go = Find(line.Trim().Substring(5).Trim())) == null) return "no object " + line.Substring(5).Trim();
+                var hit = new[] { go.transform }.Concat(go.GetComponentsInChildren<BoxCollider>().Select(b => b.transform));
+                Action up = PlayerLoop.Roots().SelectMany(r => r.GetComponentsInChildren<RayEventMgr>())
+                    .SelectMany(m => hit.Select(h => m.GetDesignUpEvent(h))).FirstOrDefault(a => a != null);
+                if (up == null) return "nothing to touch at " + Path(go.transform);
+                up();
+                Wait(PlayerLoop.FrameTime);
+                return "touched " + Path(go.transform);
             case "wait":
                 Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
                 return "";
