@@ -30,9 +30,24 @@ sealed partial class Replies
         On(0x35, 0x1C, (s, r) => { lock (pvpQueue) pvpQueue.Remove(s.Role); return new PackWriter(0x35, 0x1C).U8(1); });
     }
 
-    /// <summary>Starts an activity fight of the session's role against the monsters; `end` gets whether
-    /// the role won. False when no fight could start.</summary>
-    bool Fight(GameSession s, IEnumerable<int> monsters, Action<bool> end) => false;   // the fight starter comes with the fights group
+    /// <summary>Starts a fight (FIGHT_ROOM_TYPE `type`) of the session's role against up to three monsters
+    /// of a level; false when the role is already fighting or there is nothing to fight.</summary>
+    bool Fight(GameSession s, byte type, IEnumerable<int> monsters, int lv, Action<Fight> end)
+    {
+        var role = s.Role;
+        var blue = monsters.Take(3).Select((t, i) => Monster(t, lv, (byte)(4 + i))).ToList();
+        if (blue.Count == 0 || role.Fight != null && !role.Fight.Over) return false;
+        StartFight(s.Server, type, role.MapId, new[] { RoleFighter(role, 1) }, blue, end, asker: s);
+        return true;
+    }
+
+    /// <summary>A won activity fight's rewards, shown on the result and given: coins, exp, one of each item.</summary>
+    void Win(StandInServer server, Fight f, Role role, int coins, int exp, IEnumerable<int> items)
+    {
+        f.Coins = coins; f.Exp = exp;
+        foreach (int it in items) if (AddItem(role, (ushort)it, 1, p => server.PushTo(role, p))) f.Items.Add((it, 1));
+        Reward(server, role, coins, exp);
+    }
 
     /// <summary>The operator sets the level of an account's roles (they see it when they next enter the game).</summary>
     internal string SetLevel(string account, short lv)
@@ -63,7 +78,13 @@ sealed partial class Replies
     {
         var role = s.Role; JsonNode floor;
         lock (role) floor = db.Get("monsterTowerConfig")?["dMonster"]?[role.TowerFloor.ToString()];
-        bool ok = floor != null && Fight(s, db.IntList(floor["targetList"]), won => { if (won) lock (role) role.TowerFloor++; });
+        int n = role.TowerFloor;
+        bool ok = floor != null && Fight(s, 1, db.IntList(floor["targetList"]), 5 * n, f =>
+        {
+            if (!f.RedWon) return;
+            lock (role) if (role.TowerFloor == n) role.TowerFloor++;
+            Win(s.Server, f, role, 0, floor["exp"]?.GetValue<int>() ?? 0, db.IntList(floor["rewardList"]));
+        });
         return new PackWriter(0x35, 0x43).U8(ok ? 1 : 0);
     }
 
@@ -136,7 +157,11 @@ sealed partial class Replies
         {
             int max = db.Get("trialConfig")?[boss.ToString()]?["maxCount"]?.GetValue<int>() ?? 0;
             ok = TrialsToday(role).Contains(boss) && role.TrialTimes.GetValueOrDefault(boss) < max
-                && Fight(s, new[] { 20010 + boss }, won => { });
+                && Fight(s, 2, new[] { 20010 + boss }, role.Lv, f =>
+                {
+                    var c = db.Get("trialConfig")?[boss.ToString()];
+                    if (f.RedWon) Win(s.Server, f, role, c?["coin"]?.GetValue<int>() ?? 0, c?["exp"]?.GetValue<int>() ?? 0, db.IntList(c?["rewardList"]));
+                });
             if (ok) role.TrialTimes[boss] = role.TrialTimes.GetValueOrDefault(boss) + 1;
         }
         return new PackWriter(0x35, 0x44).U8(ok ? 1 : 0);
@@ -162,7 +187,7 @@ sealed partial class Replies
         return new PackWriter(0x35, 0x1F).U8(ok ? 1 : 0);
     }
 
-    /// <summary>u8 1 when another queued role (online) was found and the fight with it started; u8 0 while nobody else waits.</summary>
+    /// <summary>u8 1 when another queued role (online, not fighting) was found and the fight with it started; u8 0 while nobody else waits.</summary>
     PackWriter SportsFight(GameSession s, PackReader r)
     {
         Role other;
@@ -173,7 +198,13 @@ sealed partial class Replies
             pvpQueue.Remove(other); pvpQueue.Remove(s.Role);
         }
         var me = s.Role;
-        return new PackWriter(0x35, 0x20).U8(FightRole(s, other, won => { ArenaResult(s.Server, me, won); ArenaResult(s.Server, other, !won); }) ? 1 : 0);
+        if (other.Fight != null && !other.Fight.Over || me.Fight != null && !me.Fight.Over) return new PackWriter(0x35, 0x20).U8(0);
+        StartFight(s.Server, 3, me.MapId, new[] { RoleFighter(me, 1) }, new[] { RoleFighter(other, 4) }, f =>
+        {
+            f.Diamond = 3; f.Coins = 3;      // the result panel shows the winner's points and coins
+            ArenaResult(s.Server, me, f.RedWon); ArenaResult(s.Server, other, !f.RedWon);
+        }, asker: s);
+        return new PackWriter(0x35, 0x20).U8(1);
     }
 
     /// <summary>UI_FightRules_Panel's rule: a win gives 3 points and 3 arena coins, a loss takes a point and gives 1 coin.</summary>
@@ -187,7 +218,4 @@ sealed partial class Replies
         }
         server.PushTo(r, new PackWriter(0x37, 0x03).U32(r.ArenaCoins));
     }
-
-    /// <summary>Starts an arena fight of the session's role against another role; false when none could start.</summary>
-    bool FightRole(GameSession s, Role other, Action<bool> end) => false;   // the fight starter comes with the fights group
 }

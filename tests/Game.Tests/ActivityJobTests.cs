@@ -68,6 +68,7 @@ public class ActivityJobTests
         // The day's one reset is used: a second is refused and nothing changes.
         string seen = p.Type(T + "/fightCountLabel \"0/1\"", "click " + T + "/resetBtn", "wait 1", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
         Assert.Contains(T + "/topFloorLabel \"1\"", seen);
+        p.Type("fightScene/Fight_Objs/right_Objs/obj_20101", "click " + T + "/fightBtn", "wait 8", "screen");   // floor 1's monster
     }
 
     [Fact]
@@ -81,6 +82,7 @@ public class ActivityJobTests
         string second = slots[1].Groups[1].Value;
         string coin = new[] { "500", "600", "700", "800", "900" }[int.Parse(second) - 1];   // trialConfig's coins
         p.Type(T + "/Rewards/Coin/Val \"" + coin + "\"", "click " + T + "/Content/" + second, "wait 1", "screen");
+        p.Type("fightScene/Fight_Objs/right_Objs/obj_2001" + second, "click " + T + "/Btn_Start", "wait 8", "screen");   // boss n is monster 20010 + n
     }
 
     [Fact]
