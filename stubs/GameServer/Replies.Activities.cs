@@ -8,6 +8,7 @@ namespace GameServer;
 sealed partial class Role
 {
     public int TowerFloor = 1, TowerResets, TowerDay;   // monster tower: the floor to fight, resets used on TowerDay
+    public int Board = 1, BoardIdx, Dice, DiceDay, BoardScore;
     public int ArenaWin, ArenaLoss, ArenaBest, ArenaCoins, ArenaScore;
     public readonly Dictionary<int, int> TrialTimes = new Dictionary<int, int>(); public int TrialDay;   // trial boss -> fights today
 }
@@ -27,6 +28,9 @@ sealed partial class Replies
         On(0x35, 0x44, TrialFight);
         On(0x35, 0x1F, IntoPvp);
         On(0x35, 0x20, SportsFight);
+        On(0x35, 0x47, ThrowDice);
+        On(0x35, 0x48, BuyDice);
+        On(0x35, 0xF0, DiceExchange);
         On(0x35, 0x1C, (s, r) => { lock (pvpQueue) pvpQueue.Remove(s.Role); return new PackWriter(0x35, 0x1C).U8(1); });
     }
 
@@ -217,5 +221,98 @@ sealed partial class Replies
             r.ArenaBest = Math.Max(r.ArenaBest, r.ArenaScore);
         }
         server.PushTo(r, new PackWriter(0x37, 0x03).U32(r.ArenaCoins));
+    }
+}
+
+sealed partial class Replies
+{
+    // ---- N8 board game: richManMapConfig's boards; free dice a day, more for diamonds (the board's
+    // cost) or for the six dice fragments; each throw moves on (bouncing back from the last grid),
+    // gives the grid's reward and adds the roll to the score; landing on the last grid gives the
+    // board's award and starts the next board ----
+
+    const int FreeDice = 3;
+    static readonly ushort[] DiceFragments = { 13001, 13002, 13003, 13004, 13005, 13006 };   // npcSay_button's fragments
+
+    JsonNode BoardOf(Role r) => db.Get("richManMapConfig")?[r.Board.ToString()];
+
+    void DiceDay(Role r)
+    {
+        int today = Day(World.Now);
+        if (r.DiceDay != today) { r.DiceDay = today; r.Dice = Math.Max(r.Dice, FreeDice); }
+    }
+
+    PackWriter BoardInfo(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            DiceDay(role);
+            return BoardOf(role) == null ? P(0x2E).U8(0) : P(0x2E).U8(1).U32(role.BoardIdx).U32(role.Dice).U8(role.Board).U32(role.BoardScore);
+        }
+    }
+
+    /// <summary>u8 ok, dice left, the roll, the new grid, then u8 1 with the next board and the award list
+    /// at the board's end, or u8 0 with the grid's reward (type 0 for none). Refused (u8 0) without dice.</summary>
+    PackWriter ThrowDice(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            DiceDay(role);
+            var board = BoardOf(role);
+            var grids = board?["gridInfoList"] as JsonArray;
+            if (grids == null || grids.Count == 0 || role.Dice <= 0) return new PackWriter(0x35, 0x47).U8(0);
+            int roll, total = grids.Count;
+            roll = Random.Shared.Next(1, 7);
+            role.Dice--;
+            int to = role.BoardIdx + roll;
+            bool end = to == total;
+            role.BoardIdx = to > total ? total - (to - total) : to;
+            role.BoardScore += roll;
+            s.Then(new PackWriter(0x37, 0x2D).U32(role.BoardScore));
+            var p = new PackWriter(0x35, 0x47).U8(1).U32(role.Dice).U8(roll).U32(role.BoardIdx);
+            if (end)
+            {
+                var award = (board["totleAward"] as JsonArray)?.Select(a => (t: a["typeId"].GetValue<int>(), n: a["count"].GetValue<int>())).ToList() ?? new();
+                foreach (var (t, n) in award) AddItem(s, (ushort)t, n);
+                if (db.Get("richManMapConfig")?[(role.Board + 1).ToString()] != null) role.Board++; else role.Board = 1;
+                role.BoardIdx = 0;
+                p.U8(1).U8(role.Board).U8(award.Count);
+                foreach (var (t, n) in award) p.U16(t).U16(n);
+                return p;
+            }
+            var g = grids[role.BoardIdx - 1];
+            int type = g["reward"]?["typeId"]?.GetValue<int>() ?? 0, count = g["reward"]?["count"]?.GetValue<int>() ?? 0;
+            if (type == 0 || (g["rewardLv"]?.GetValue<int>() ?? 8) >= 8 || !AddItem(s, (ushort)type, count)) type = count = 0;
+            return p.U8(0).U16(type).U16(count);
+        }
+    }
+
+    /// <summary>A die for the board's cost in diamonds: u8 ok and the dice now (0x37/0F the diamonds left); refused (u8 0) when short.</summary>
+    PackWriter BuyDice(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            DiceDay(role);
+            int cost = BoardOf(role)?["cost"]?.GetValue<int>() ?? 0;
+            if (cost <= 0 || role.Diamond < cost) return new PackWriter(0x35, 0x48).U8(0);
+            role.Diamond -= cost; role.Dice++;
+            s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond));
+            return new PackWriter(0x35, 0x48).U8(1).U32(role.Dice);
+        }
+    }
+
+    /// <summary>ACTIVEEXCHANGE 1: one of each of the six dice fragments for a die; u8 ok and the type.</summary>
+    PackWriter DiceExchange(GameSession s, PackReader r)
+    {
+        byte type = r.U8(); var role = s.Role;
+        lock (role)
+        {
+            bool ok = type == 1 && DiceFragments.All(f => CountOf(role, f) > 0);
+            if (ok) { foreach (var f in DiceFragments) TakeItem(s, f, 1); DiceDay(role); role.Dice++; }
+            return new PackWriter(0x35, 0xF0).U8(ok ? 1 : 0).U8(type);
+        }
     }
 }

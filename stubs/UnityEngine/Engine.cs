@@ -295,7 +295,8 @@ namespace UnityEngine.SceneManagement
         }
 
         // Where a scene puts its roots, when Resources/Scenes/<scene>.txt says: lines "name: x y z",
-        // a camera's line ending "size s" (its orthographic size). The rest of a scene is made on lookup.
+        // a camera's line ending "size s" (its orthographic size); "name[/child]: Script" places a script
+        // there, as on a prefab. The rest of a scene is made on lookup.
         static void Place(string sceneName)
         {
             string file = Path.Combine(Resources.Root, "Scenes", sceneName + ".txt");
@@ -303,7 +304,14 @@ namespace UnityEngine.SceneManagement
             foreach (string line in File.ReadAllLines(file).Where(l => l.Contains(':') && !l.StartsWith("#")))
             {
                 string[] v = line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                GameObject g = GameObject.Find(line.Substring(0, line.IndexOf(':')).Trim());
+                string[] path = line.Substring(0, line.IndexOf(':')).Trim().Split('/', 2);
+                GameObject g = GameObject.Find(path[0]);
+                if (path.Length > 1) g = g.transform.Find(path[1]).gameObject;
+                if (!float.TryParse(v[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _))
+                {
+                    g.Wire(g.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(v[0])).First(t => t != null)));
+                    continue;
+                }
                 g.transform.position = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture),
                     float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
                 if (v.Length > 4) g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);

@@ -1,3 +1,7 @@
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using GameServer;
 using Xunit;
 
 // Activities (jobs N1-N10), each from the program's start as a new player types it.
@@ -83,6 +87,37 @@ public class ActivityJobTests
         string coin = new[] { "500", "600", "700", "800", "900" }[int.Parse(second) - 1];   // trialConfig's coins
         p.Type(T + "/Rewards/Coin/Val \"" + coin + "\"", "click " + T + "/Content/" + second, "wait 1", "screen");
         p.Type("fightScene/Fight_Objs/right_Objs/obj_2001" + second, "click " + T + "/Btn_Start", "wait 8", "screen");   // boss n is monster 20010 + n
+    }
+
+    static World WorldOf(StandInServer s) => (World)typeof(StandInServer).GetField("world", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
+
+    // A new role that stands in the practice hall (102), as one who walked there.
+    static Player InHall(string account)
+    {
+        var p = new Player();
+        p.RegisterAndSignIn(account);
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        WorldOf(p.Server).AllRoles().Single(x => WorldOf(p.Server).AccountOf(x).Name == account).MapId = MapId.Make(102, 10);
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        return p;
+    }
+
+    static string Spot(string screen, string path) =>
+        Regex.Match(screen, Regex.Escape(path) + @" @(-?\d+),(-?\d+)") is var m && m.Success ? m.Groups[1].Value + " " + m.Groups[2].Value : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
+
+    [Fact]
+    public void N8_BoardGameThrowsAndItsRefusals()
+    {
+        using var p = InHall("board01");
+        const string B = "UI Root/UI_RichMan_Panel(Clone)";
+        string seen = p.Type("20515(Clone) @", "screen");
+        p.Type("btn3/Lab \"出生地\"", "tap " + Spot(seen, "CityScene/20515(Clone)"), "wait 4", "screen");
+        p.Type(B + "/numLabel \"3\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn3", "wait 6", "screen");   // the board, three free dice
+        Assert.Contains("richManScene/15/rewardSp", seen = p.Type(B + "/numLabel \"2\"", "click " + B + "/throwDiceBtn", "wait 5", "screen"));
+        Assert.Matches(Regex.Escape(B) + "/jifenLabel \"[1-6]\"", seen);              // the roll is the score
+        p.Type("元宝不足", "click " + B + "/buyDiceBtn", "wait 0.3", "screen");            // a die costs 20 diamonds
+        p.Type("积分商店要VIP1级开放", "click " + B + "/shopBtn", "wait 0.3", "screen");
     }
 
     [Fact]
