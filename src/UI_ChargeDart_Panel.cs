@@ -71,12 +71,12 @@ public class UI_ChargeDart_Panel : _baseUi
 		var actDic = Common.Singleton<GameData>.Instance._ldb.getActivitys;
 		for (int i = 0; i < actDic.Count; i++) 
 		{
-			if (actDic [i].name == "押镖活动") 
+			if (actDic [i].name == "押镖") 
 			{
 				activityInfo1 = actDic [i];
 			}
 
-			if (actDic [i].name == "劫镖活动") 
+			if (actDic [i].name == "劫镖") 
 			{
 				activityInfo2 = actDic [i];
 			}

@@ -8,6 +8,7 @@ namespace GameServer;
 sealed partial class Role
 {
     public int TowerFloor = 1, TowerResets, TowerDay;   // monster tower: the floor to fight, resets used on TowerDay
+    public readonly int[] DartTimes = new int[3]; public int DartDay, DartType, DartCount, DartRobbed, Plunders; public long DartStart;
     public int Board = 1, BoardIdx, Dice, DiceDay, BoardScore;
     public int ArenaWin, ArenaLoss, ArenaBest, ArenaCoins, ArenaScore;
     public readonly Dictionary<int, int> TrialTimes = new Dictionary<int, int>(); public int TrialDay;   // trial boss -> fights today
@@ -31,6 +32,10 @@ sealed partial class Replies
         On(0x35, 0x47, ThrowDice);
         On(0x35, 0x48, BuyDice);
         On(0x35, 0xF0, DiceExchange);
+        On(0x35, 0x49, TakeDart);
+        On(0x35, 0x4A, FinishDart);
+        On(0x35, 0x4B, DartFight);
+        On(0x35, 0x4C, PlunderDart);
         On(0x35, 0x1C, (s, r) => { lock (pvpQueue) pvpQueue.Remove(s.Role); return new PackWriter(0x35, 0x1C).U8(1); });
     }
 
@@ -314,5 +319,106 @@ sealed partial class Replies
             if (ok) { foreach (var f in DiceFragments) TakeItem(s, f, 1); DiceDay(role); role.Dice++; }
             return new PackWriter(0x35, 0xF0).U8(ok ? 1 : 0).U8(type);
         }
+    }
+}
+
+sealed partial class Replies
+{
+    // ---- N7 escort (NPC 20515): chargeDartConfig's three carts, canUseCount of each a day; a cart runs
+    // costTime seconds with three boxes; robbers (a fight) or another role's plunder take a box;
+    // plunders a day are GameData.getMaxPlunderDartCount's six ----
+
+    const int MaxPlunders = 6;
+
+    void DartDay(Role r)
+    {
+        int today = Day(World.Now);
+        if (r.DartDay != today) { r.DartDay = today; Array.Clear(r.DartTimes); r.Plunders = 0; }
+    }
+
+    JsonNode Dart(int type) => db.Get("chargeDartConfig")?[type.ToString()];
+
+    /// <summary>The coins cart's cost and coins by level (UI_ChargeDart_Panel's steps: 500 and 3000 a ten levels, to 60).</summary>
+    static int LevelStep(int lv) => Math.Min(6, lv / 10);
+
+    PackWriter EscortInfo(GameSession s, PackReader r)
+    {
+        var x = s.Role;
+        lock (x)
+        {
+            DartDay(x);
+            return P(0x2F).U8(1).U16(x.DartTimes[0]).U16(x.DartTimes[1]).U16(x.DartTimes[2]).U64(x.DartStart)
+                .U8(x.DartCount).U8(x.DartRobbed).U8(x.DartType).U8(x.Plunders);
+        }
+    }
+
+    /// <summary>A cart of the type, paid in its price type: u8 ok, the start, boxes, times robbed, type.
+    /// Refused (u8 0) below needLevel, with a cart running, with today's carts of the type used, or short of money.</summary>
+    PackWriter TakeDart(GameSession s, PackReader r)
+    {
+        int type = r.U8(); var x = s.Role; var c = Dart(type);
+        lock (x)
+        {
+            DartDay(x);
+            int cost = type == 2 ? 500 * LevelStep(x.Lv) : c?["cost"]?.GetValue<int>() ?? 0;
+            bool diamonds = (c?["type"]?.GetValue<int>() ?? 1) == 2;
+            if (c == null || x.DartStart != 0 || x.Lv < c["needLevel"].GetValue<int>() || x.DartTimes[type] >= c["canUseCount"].GetValue<int>()
+                || (diamonds ? x.Diamond : x.Coins) < cost) return new PackWriter(0x35, 0x49).U8(0);
+            if (diamonds) { x.Diamond -= cost; s.Then(new PackWriter(0x37, 0x0F).U32(x.Diamond)); }
+            else { x.Coins -= cost; s.Then(new PackWriter(0x37, 0x01).U32(x.Coins)); }
+            x.DartStart = World.Now; x.DartType = type; x.DartCount = 3; x.DartRobbed = 0;
+            return new PackWriter(0x35, 0x49).U8(1).U64(x.DartStart).U8(x.DartCount).U8(x.DartRobbed).U8(x.DartType);
+        }
+    }
+
+    /// <summary>Ends the running cart (it counts as today's either way): after costTime with boxes left, u8 1, the type and
+    /// boxes, and the reward a box (5 diamonds, 5 stamina, or the coins of the level step); before that, u8 0 (given up).</summary>
+    PackWriter FinishDart(GameSession s, PackReader r)
+    {
+        var x = s.Role;
+        lock (x)
+        {
+            DartDay(x);
+            if (x.DartStart == 0) return new PackWriter(0x35, 0x4A).U8(0);
+            bool done = World.Now - x.DartStart >= (Dart(x.DartType)?["costTime"]?.GetValue<int>() ?? 0) && x.DartCount > 0;
+            x.DartTimes[x.DartType]++; x.DartStart = 0;
+            if (!done) return new PackWriter(0x35, 0x4A).U8(0);
+            int n = x.DartCount;
+            if (x.DartType == 0) { x.Diamond += 5 * n / 3; s.Then(new PackWriter(0x37, 0x0F).U32(x.Diamond)); }
+            else if (x.DartType == 1) { x.Strength += 5 * n / 3; Reward(s.Server, x, 0, 0); }   // pushes the stamina
+            else { x.Coins += 3000 * LevelStep(x.Lv) * n / 3; s.Then(new PackWriter(0x37, 0x01).U32(x.Coins)); }
+            return new PackWriter(0x35, 0x4A).U8(1).U8(x.DartType).U8(x.DartCount);
+        }
+    }
+
+    /// <summary>Robbers stop the running cart: a fight (FIGHT_TYPE_CHARGEDART) with two monsters of the role's level;
+    /// a lost fight costs a box. u8 1 when it started; else u8 0, the type and boxes.</summary>
+    PackWriter DartFight(GameSession s, PackReader r)
+    {
+        var x = s.Role;
+        lock (x)
+        {
+            if (x.DartStart != 0 && Fight(s, 5, new[] { 20101, 20102 }, x.Lv, f => { if (!f.RedWon) lock (x) x.DartCount = Math.Max(0, x.DartCount - 1); }))
+                return new PackWriter(0x35, 0x4B).U8(1);
+            return new PackWriter(0x35, 0x4B).U8(0).U8(x.DartType).U8(x.DartCount);
+        }
+    }
+
+    /// <summary>A fight with another role's running cart (its role defends it); a win takes a box: the plunderer
+    /// gets a third of the cart's coins step (at least 100). u8 ok and the plunders used today; u8 0 when none runs or none are left.</summary>
+    PackWriter PlunderDart(GameSession s, PackReader r)
+    {
+        var x = s.Role;
+        lock (x) DartDay(x);
+        var target = world.AllRoles().FirstOrDefault(o => o != x && o.DartStart != 0 && o.DartCount > 0 && o.DartRobbed < 2);
+        if (target == null || x.Plunders >= MaxPlunders || x.Fight != null && !x.Fight.Over) return new PackWriter(0x35, 0x4C).U8(0).U8(x.Plunders);
+        lock (x) x.Plunders++;
+        StartFight(s.Server, 5, x.MapId, new[] { RoleFighter(x, 1) }, new[] { RoleFighter(target, 4) }, f =>
+        {
+            if (!f.RedWon) return;
+            lock (target) { target.DartCount--; target.DartRobbed++; }
+            Win(s.Server, f, x, Math.Max(100, 1000 * LevelStep(target.Lv)), 0, new int[0]);
+        }, asker: s);
+        return new PackWriter(0x35, 0x4C).U8(1).U8(x.Plunders);
     }
 }

@@ -92,12 +92,13 @@ public class ActivityJobTests
     static World WorldOf(StandInServer s) => (World)typeof(StandInServer).GetField("world", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
 
     // A new role that stands in the practice hall (102), as one who walked there.
-    static Player InHall(string account)
+    static Player InHall(string account, int level = 1, int coins = 0)
     {
         var p = new Player();
         p.RegisterAndSignIn(account);
         p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        WorldOf(p.Server).AllRoles().Single(x => WorldOf(p.Server).AccountOf(x).Name == account).MapId = MapId.Make(102, 10);
+        Role r = WorldOf(p.Server).AllRoles().Single(x => WorldOf(p.Server).AccountOf(x).Name == account);
+        r.MapId = MapId.Make(102, 10); r.Lv = (short)level; r.Coins = coins;
         p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
         p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
         return p;
@@ -118,6 +119,22 @@ public class ActivityJobTests
         Assert.Matches(Regex.Escape(B) + "/jifenLabel \"[1-6]\"", seen);              // the roll is the score
         p.Type("元宝不足", "click " + B + "/buyDiceBtn", "wait 0.3", "screen");            // a die costs 20 diamonds
         p.Type("积分商店要VIP1级开放", "click " + B + "/shopBtn", "wait 0.3", "screen");
+    }
+
+    [Fact]
+    public void N7_EscortTakeACartAndTooFewDiamonds()
+    {
+        using var p = InHall("dart01", 20, 5000);
+        const string D = "UI Root/UI_ChargeDart_Panel(Clone)";
+        string seen = p.Type("20515(Clone) @", "screen");
+        p.Type("btn2/Lab \"押镖\"", "tap " + Spot(seen, "CityScene/20515(Clone)"), "wait 4", "screen");
+        p.Type(D + "/Content/yabiao/1/coin/value \"2000\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 3", "screen");
+        p.Type("确定押镖吗？", "click " + D + "/Content/yabiao/0", "wait 0.5", "screen");        // the diamonds cart: 10 diamonds
+        p.Type("元宝不足", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 0.3", "screen");
+        p.Type("确定押镖吗？", "click " + D + "/Content/yabiao/1", "wait 0.5", "screen");        // the stamina cart: 2000 coins
+        seen = p.Type("Biaoche/Time/Label \"09:", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
+        Assert.Contains(D + "/Head/Coins/Value \"3000\"", seen);
+        Assert.DoesNotContain(D + "/Content/yabiao/", seen);                                   // the cart runs: the choice is gone
     }
 
     [Fact]
