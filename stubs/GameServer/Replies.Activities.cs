@@ -9,6 +9,7 @@ sealed partial class Role
 {
     public int TowerFloor = 1, TowerResets, TowerDay;   // monster tower: the floor to fight, resets used on TowerDay
     public readonly int[] DartTimes = new int[3]; public int DartDay, DartType, DartCount, DartRobbed, Plunders; public long DartStart;
+    public int BossDay, BossFights, BossDamage; public readonly bool[] BossBoxes = new bool[3]; public bool BossRankTaken;
     public int Board = 1, BoardIdx, Dice, DiceDay, BoardScore;
     public int ArenaWin, ArenaLoss, ArenaBest, ArenaCoins, ArenaScore;
     public readonly Dictionary<int, int> TrialTimes = new Dictionary<int, int>(); public int TrialDay;   // trial boss -> fights today
@@ -36,6 +37,9 @@ sealed partial class Replies
         On(0x35, 0x4A, FinishDart);
         On(0x35, 0x4B, DartFight);
         On(0x35, 0x4C, PlunderDart);
+        On(0x35, 0x53, WorldBossFight);
+        On(0x35, 0x51, WorldBossBox);
+        On(0x35, 0x52, WorldBossRankReward);
         On(0x35, 0x1C, (s, r) => { lock (pvpQueue) pvpQueue.Remove(s.Role); return new PackWriter(0x35, 0x1C).U8(1); });
     }
 
@@ -420,5 +424,114 @@ sealed partial class Replies
             Win(s.Server, f, x, Math.Max(100, 1000 * LevelStep(target.Lv)), 0, new int[0]);
         }, asker: s);
         return new PackWriter(0x35, 0x4C).U8(1).U8(x.Plunders);
+    }
+}
+
+sealed partial class World { public int BossDay, BossLoseHp; }
+
+sealed partial class Replies
+{
+    // ---- N5 world boss: monster 20201 with BossHp a day, fought bossCount times a day in the window of
+    // activityConfig's "Boss战"; the damage all roles deal opens fightBossReward's three boxes at a
+    // quarter, half and three quarters of its hp; after the window, rankBossReward by damage rank ----
+
+    const int BossId = 20201, BossHp = 100000;
+    static readonly int[] BossBoxHp = { BossHp / 4, BossHp / 2, BossHp * 3 / 4 };
+
+    void BossDay(Role r)
+    {
+        int today = Day(World.Now);
+        lock (world) if (world.BossDay != today) { world.BossDay = today; world.BossLoseHp = 0; }
+        if (r.BossDay != today) { r.BossDay = today; r.BossFights = r.BossDamage = 0; Array.Clear(r.BossBoxes); r.BossRankTaken = false; }
+    }
+
+    /// <summary>The window of activityConfig's "Boss战" (China time): 0 before, 1 in it, 2 after.</summary>
+    int BossWindow()
+    {
+        string time = (db.Get("activityConfig") as JsonArray)?.FirstOrDefault(a => (string)a["name"] == "Boss战")?["time"]?.GetValue<string>();
+        if (time == null) return 0;
+        var t = TimeSpan.FromSeconds((World.Now + 8 * 3600) % 86400);
+        var se = time.Split('-').Select(TimeSpan.Parse).ToArray();
+        return t < se[0] ? 0 : t < se[1] ? 1 : 2;
+    }
+
+    List<Role> BossRanking() => world.AllRoles().Where(x => x.BossDay == Day(World.Now) && x.BossDamage > 0).OrderByDescending(x => x.BossDamage).ToList();
+
+    PackWriter WorldBossInfo(GameSession s, PackReader r)
+    {
+        var x = s.Role;
+        lock (x)
+        {
+            BossDay(x);
+            int rank = BossRanking().IndexOf(x) + 1;
+            var p = P(0x26).U16(rank == 0 ? 101 : rank).U32(x.BossDamage).U8(x.BossFights).U8(x.BossRankTaken ? 1 : 0);
+            foreach (bool b in x.BossBoxes) p.U8(b ? 1 : 0);
+            p.U16(BossId).U32(world.BossLoseHp);
+            foreach (int h in BossBoxHp) p.U32(h);
+            return p.U32(BossHp);
+        }
+    }
+
+    PackWriter WorldBossRank(GameSession s, PackReader r)
+    {
+        var ls = BossRanking().Take(10).ToList();
+        var p = P(0x30).U16(ls.Count);
+        foreach (var x in ls) p.U32(x.BossDamage).Str(x.Name);
+        return p;
+    }
+
+    /// <summary>A fight with the boss (FIGHT_TYPE_WORLD_BOSS) in its window while the day's fights last: the damage the
+    /// role deals counts for it and against the boss. u8 ok and the fights used.</summary>
+    PackWriter WorldBossFight(GameSession s, PackReader r)
+    {
+        var x = s.Role;
+        lock (x)
+        {
+            BossDay(x);
+            bool ok = BossWindow() == 1 && x.BossFights < db.Config("bossCount", 3) && Fight(s, 7, new[] { BossId }, 30, f =>
+            {
+                int dealt = f.All.Where(u => u.Role == x).Sum(u => u.Dealt);
+                lock (x) x.BossDamage += dealt;
+                lock (world) world.BossLoseHp = Math.Min(BossHp, world.BossLoseHp + dealt);
+            });
+            if (ok) x.BossFights++;
+            return new PackWriter(0x35, 0x53).U8(ok ? 1 : 0).U8(x.BossFights);
+        }
+    }
+
+    /// <summary>Box 1-3 once the boss lost its hp step and the role fought it today: the box's fightBossReward. u8 ok and the box.</summary>
+    PackWriter WorldBossBox(GameSession s, PackReader r)
+    {
+        int box = r.U8(); var x = s.Role;
+        lock (x)
+        {
+            BossDay(x);
+            var items = db.Get("fightBossReward")?[box.ToString()] as JsonArray;
+            bool ok = items != null && box >= 1 && box <= 3 && !x.BossBoxes[box - 1] && x.BossDamage > 0 && world.BossLoseHp >= BossBoxHp[box - 1];
+            if (ok)
+            {
+                x.BossBoxes[box - 1] = true;
+                foreach (var it in items) AddItem(s, (ushort)it["typeId"].GetValue<int>(), it["count"].GetValue<int>());
+            }
+            return new PackWriter(0x35, 0x51).U8(ok ? 1 : 0).U8(box);
+        }
+    }
+
+    /// <summary>After the window, once: rankBossReward's coins for the damage rank (1, 2-3, 4-10, the rest). u8 ok and no items.</summary>
+    PackWriter WorldBossRankReward(GameSession s, PackReader r)
+    {
+        var x = s.Role;
+        lock (x)
+        {
+            BossDay(x);
+            var table = db.Get("rankBossReward") as JsonArray;
+            int rank = BossRanking().IndexOf(x) + 1;
+            if (table == null || table.Count == 0 || BossWindow() != 2 || rank == 0 || x.BossRankTaken) return new PackWriter(0x35, 0x52).U8(0);
+            x.BossRankTaken = true;
+            int row = Math.Min(table.Count - 1, rank == 1 ? 0 : rank <= 3 ? 1 : rank <= 10 ? 2 : 3);
+            x.Coins += table[row]["coins"].GetValue<int>();
+            s.Then(new PackWriter(0x37, 0x01).U32(x.Coins));
+            return new PackWriter(0x35, 0x52).U8(1).U16(0);
+        }
     }
 }

@@ -55,7 +55,7 @@ sealed partial class Replies
         On(0x31, 0x23, (s, r) => P(0x23).U16(0).U16(0));           // own coin orders: none sold, none listed
         On(0x31, 0x24, TowerInfo);                                  // tower: the floor to fight, resets used today
         On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
-        On(0x31, 0x26, (s, r) => P(0x26).U16(0).U32(0).U8(0).U8(0).U8(0).U8(0).U8(0).U16(0).U32(0).U32(0).U32(0).U32(0).U32(0)); // no world boss up
+        On(0x31, 0x26, WorldBossInfo);                              // world boss: own rank, damage, fights, boxes; the boss
         On(0x31, 0x27, (s, r) =>
         {
             var ids = db.Ids("dailyTaskDes").Where(id => id < 256).ToList();
@@ -78,7 +78,7 @@ sealed partial class Replies
         On(0x31, 0x2D, (s, r) => P(0x2D).U32(0).U8(0));            // qihun: nothing bound
         On(0x31, 0x2E, BoardInfo);                                  // rich-man board: grid, dice, board, score
         On(0x31, 0x2F, EscortInfo);                                 // escort: carts today, the running cart, plunders
-        On(0x31, 0x30, (s, r) => P(0x30).U16(0));                  // world boss damage ranking: empty
+        On(0x31, 0x30, WorldBossRank);                              // world boss damage ranking
     }
 
     /// <summary>Branch tasks a role may take a day (no table holds it).</summary>

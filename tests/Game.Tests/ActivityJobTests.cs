@@ -138,6 +138,19 @@ public class ActivityJobTests
     }
 
     [Fact]
+    public void N5_WorldBossPanelBoxesAndNoTeam()
+    {
+        using var p = InCity("boss01");
+        const string W = "UI Root/UI_Boss_Panel(Clone)";
+        p.Type("nameLabel \"Boss战\"", "click " + Main + "btn_Active", "wait 2", "screen");
+        string go = "click UI Root/UI_Activity_Panel(Clone)/Content/Panel/Content/Activity(Clone)#3/goBtn";
+        if (System.DateTime.Now.DayOfWeek is System.DayOfWeek.Saturday or System.DayOfWeek.Sunday) { p.Type("活动只在工作日开放", go, "wait 0.3", "screen"); return; }
+        p.Type(W + "/Head/CountValue \"3\"", go, "wait 3", "screen");                  // bossCount fights a day
+        p.Type("还没有达到条件", "click " + W + "/Boss/Box1", "wait 0.3", "screen");      // the boss has lost no hp yet
+        p.Type("一个人前往还是太危险了", "click " + W + "/Btn_Challenge", "wait 0.3", "screen");
+    }
+
+    [Fact]
     public void N10_NewYearPanelTooEarlyToTravel()
     {
         using var p = InCity("year01");
