@@ -40,6 +40,8 @@ sealed partial class Replies
         On(0x35, 0x53, WorldBossFight);
         On(0x35, 0x51, WorldBossBox);
         On(0x35, 0x52, WorldBossRankReward);
+        On(0x35, 0x41, IntoBossRoom);
+        On(0x35, 0x42, (s, r) => { LeaveBossRoom(s, r.U32()); return new PackWriter(0x35, 0x42).U8(1); });
         On(0x35, 0x1C, (s, r) => { lock (pvpQueue) pvpQueue.Remove(s.Role); return new PackWriter(0x35, 0x1C).U8(1); });
     }
 
@@ -534,4 +536,42 @@ sealed partial class Replies
             return new PackWriter(0x35, 0x52).U8(1).U16(0);
         }
     }
+}
+
+sealed partial class Replies
+{
+    // ---- N6 chapter boss room: leaders queue for a chapter's boss gate (up to BossRoomMaxWait); the head of
+    // the queue is the one whose turn it is, and every waiting client hears of a new head (0x37/2A) ----
+
+    readonly Dictionary<uint, List<Role>> bossRooms = new Dictionary<uint, List<Role>>();
+
+    List<Role> BossRoom(uint map) { lock (bossRooms) return bossRooms.TryGetValue(map, out var q) ? q : bossRooms[map] = new List<Role>(); }
+
+    /// <summary>u8 ok, the number waiting, the team id (0: the leader waits alone); u8 0 when the room is full.</summary>
+    PackWriter IntoBossRoom(GameSession s, PackReader r)
+    {
+        uint map = r.U32(); var q = BossRoom(map); int n; bool head;
+        lock (q)
+        {
+            if (!q.Contains(s.Role) && q.Count >= db.Config("BossRoomMaxWait", 60)) return new PackWriter(0x35, 0x41).U8(0).U16(q.Count).U32(0);
+            if (!q.Contains(s.Role)) q.Add(s.Role);
+            n = q.Count; head = q[0] == s.Role;
+        }
+        if (head) s.Then(new PackWriter(0x37, 0x2A).U32(s.Role.Id));
+        return new PackWriter(0x35, 0x41).U8(1).U16(n).U32(0);
+    }
+
+    void LeaveBossRoom(GameSession s, uint map)
+    {
+        var q = BossRoom(map); List<Role> waiting;
+        lock (q)
+        {
+            bool wasHead = q.Count > 0 && q[0] == s.Role;
+            if (!q.Remove(s.Role) || !wasHead || q.Count == 0) return;
+            waiting = q.ToList();
+        }
+        foreach (var w in waiting) s.Server.PushTo(w, new PackWriter(0x37, 0x2A).U32(waiting[0].Id));
+    }
+
+    PackWriter BossRoomNum(GameSession s, PackReader r) { var q = BossRoom(s.Role.MapId); lock (q) return P(0x2C).U8(1).U16(q.Count); }
 }

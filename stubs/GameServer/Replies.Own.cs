@@ -74,7 +74,7 @@ sealed partial class Replies
             foreach (ushort t in s.Role.BranchTasks) p.U16(t);
             return p;
         });
-        On(0x31, 0x2C, (s, r) => P(0x2C).U8(0).U16(0));
+        On(0x31, 0x2C, BossRoomNum);                                // leaders waiting in the boss room of the role's chapter
         On(0x31, 0x2D, (s, r) => P(0x2D).U32(0).U8(0));            // qihun: nothing bound
         On(0x31, 0x2E, BoardInfo);                                  // rich-man board: grid, dice, board, score
         On(0x31, 0x2F, EscortInfo);                                 // escort: carts today, the running cart, plunders
