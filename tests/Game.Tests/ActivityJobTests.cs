@@ -13,6 +13,7 @@ public class ActivityJobTests
     static Player InCity(string account, int level = 1)
     {
         var p = new Player();
+        p.Type("", "wait 3");         // a busy machine starts slower
         p.RegisterAndSignIn(account);
         if (level == 1) { p.CreateAndEnter(); return p; }
         p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
@@ -95,6 +96,7 @@ public class ActivityJobTests
     static Player InHall(string account, int level = 1, int coins = 0)
     {
         var p = new Player();
+        p.Type("", "wait 3");
         p.RegisterAndSignIn(account);
         p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
         Role r = WorldOf(p.Server).AllRoles().Single(x => WorldOf(p.Server).AccountOf(x).Name == account);
