@@ -150,9 +150,9 @@ sealed partial class Replies
     }
 
     /// <summary>0x37/21: pet fight, map, own camp, room type, then each side's tactic and units (own side first).</summary>
-    PackWriter Setup(Fight f, Role self)
+    internal PackWriter Setup(Fight f, Role self)
     {
-        bool blue = f.All.Any(x => x.Role == self && !x.Red);
+        bool blue = self != null && f.All.Any(x => x.Role == self && !x.Red);
         var p = new PackWriter(0x37, 0x21).U8(0).U32(f.MapId).U8(blue ? 1 : 0).U8(f.Type);
         foreach (bool side in blue ? new[] { false, true } : new[] { true, false })
         {
@@ -270,7 +270,7 @@ sealed partial class Replies
     const int Skill = 0, Hurt = 4, Crit = 5, HP = 6, SP = 7, Dead = 9, CritDead = 10, Miss = 11, Transpos = 12;
     const int KeyHurt = 5, KeyMoveB = 7;
 
-    sealed class Anim { public int From, To, Key, Type, Value; public List<Anim> Subs = new List<Anim>(); }
+    internal sealed class Anim { public int From, To, Key, Type, Value; public List<Anim> Subs = new List<Anim>(); }
 
     void PlayRound(StandInServer server, Fight f)
     {
@@ -355,7 +355,7 @@ sealed partial class Replies
 
     // ---- Fight_Animation (protobuf, fields as FIGHT/fight_animation.cs declares them) ----
 
-    static byte[] Message(List<Anim> anims)
+    internal static byte[] Message(List<Anim> anims)
     {
         var o = new List<byte>();
         foreach (var a in anims) Field(o, 1, Item(a));
