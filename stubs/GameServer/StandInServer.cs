@@ -23,6 +23,7 @@ public sealed class StandInServer : IDisposable
         replies = new Replies(world);
     }
 
+    internal World World => world;
     public int HttpPort => http.Port;
     public int TcpPort { get; private set; }
     internal bool Muted { get; private set; }
