@@ -173,15 +173,17 @@ namespace UnityEngine
             }
             return loaded[key] = o;
         }
-        // A prefab file names its root's scripts, one per line.
+        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child.
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
-            foreach (string s in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
+            foreach (string l in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
             {
+                int colon = l.LastIndexOf(':');
+                string s = l.Substring(colon + 1).Trim();
                 Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s)).FirstOrDefault(x => x != null);
                 if (t == null) throw new TypeLoadException("prefab " + name + ": no script " + s);
-                g.AddComponent(t);
+                (colon < 0 ? g : g.transform.Find(l.Substring(0, colon).Trim()).gameObject).AddComponent(t);
             }
             return g;
         }

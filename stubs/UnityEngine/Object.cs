@@ -109,26 +109,23 @@ namespace UnityEngine
         internal object GetComponent(Type type)
         {
             foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
-            return placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? AddComponent(type, true) : null;
+            return placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? AddComponent(type) : null;
         }
         // Only the components the object has: placeholders make none here.
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type) { return AddComponent(type, false); }
-        // found: made on lookup, as the view holds it, so its empty inspector references are wired too.
-        Component AddComponent(Type type, bool found)
+        public Component AddComponent(Type type)
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (!components.Any(c => rc.type.IsInstanceOfType(c))) AddComponent(rc.type);
             var c = (Component)Activator.CreateInstance(type, true);
             c._go = this;
             components.Add(c);
-            if (placeholder && (found || isAsset && transform.parent == null)) Wire(c);
+            if (placeholder && isAsset) Wire(c);
             if (c is MonoBehaviour mb) PlayerLoop.Added(mb);
             return c;
         }
-        // On a placeholder prefab's root, or a placeholder's script found on lookup, a script's empty inspector
-        // references point at placeholder children of their names.
+        // In a placeholder prefab, a script's empty inspector references point at placeholder children of their names.
         void Wire(Component c)
         {
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
@@ -167,7 +164,9 @@ namespace UnityEngine
                 MethodInfo m = PlayerLoop.Message(c.GetType(), methodName);
                 if (m == null || c is Behaviour b && !b.enabled) continue;
                 var ps = m.GetParameters();
-                m.Invoke(c, ps.Length == 0 ? null : new object[] { value });
+                // As in Unity, an exception in the receiver is logged and the sender goes on.
+                try { m.Invoke(c, ps.Length == 0 ? null : new object[] { value }); }
+                catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
             }
         }
 

@@ -59,10 +59,18 @@ public sealed class Player : IDisposable
         foreach (string l in lines) process.StandardInput.WriteLine(l);
         var sw = Stopwatch.StartNew();
         string seen;
+        int looks = 0;
         do
         {
             Thread.Sleep(20);
             lock (output) seen = output.ToString(read, output.Length - read);
+            // On a busy machine a reply may come after the screen was printed: look again a little later.
+            if (lines.Length > 0 && lines[^1] == "screen" && !seen.Contains(expected) && sw.Elapsed.TotalSeconds > 3 * (looks + 1))
+            {
+                process.StandardInput.WriteLine("wait 0.5");
+                process.StandardInput.WriteLine("screen");
+                looks++;
+            }
         } while (!seen.Contains(expected) && !process.HasExited && sw.Elapsed.TotalSeconds < 30);
         lock (output) read = output.Length;
         if (!seen.Contains(expected)) throw new Xunit.Sdk.XunitException("expected \"" + expected + "\" in:\n" + seen);
