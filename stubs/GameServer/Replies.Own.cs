@@ -27,12 +27,12 @@ sealed partial class Replies
         On(0x31, 0x0B, (s, r) => P(0x0B).U8(0));                   // open team-gate rooms: none are open
         On(0x31, 0x0C, ItemList);                                  // the handler reads nothing: items follow as 0x37/04 pushes (Replies.Hero.cs)
         On(0x31, 0x0D, (s, r) => P(0x0D).U32(s.Role.MapId));
-        On(0x31, 0x0E, (s, r) => P(0x0E).U8(db.MaxPets(db.VipLv(s.Account.VipExp))).U8(0));
+        On(0x31, 0x0E, (s, r) => PetList(s));
         On(0x31, 0x0F, SigninInfo);
         On(0x31, 0x10, (s, r) => P(0x10).U8(0));                   // mail ids: none
         On(0x31, 0x11, EmployList);
         On(0x31, 0x12, (s, r) => P(0x12).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
-        On(0x31, 0x13, (s, r) => P(0x13).U32(0));                  // no egg hatching
+        On(0x31, 0x13, (s, r) => P(0x13).U32(HatchLeft(s.Role)));  // seconds left of the egg hatching
         On(0x31, 0x14, (s, r) => P(0x14).U32(0).U32(0).U32(0).U32(0).U32(0));   // arena: win, loss, best, arena coins, score
         On(0x31, 0x15, (s, r) => P(0x15).U32(0).U8(0));            // trade: coins to take, own items on sale
         On(0x31, 0x16, (s, r) => P(0x16).U8(0));                   // exchange listing: nobody sells

@@ -3,11 +3,13 @@
 //   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
 //   wait <seconds>        runs the game for that much frame time
+//   tap <path>[#n]        a finger on a scene object (the n-th of that path): mouse down and up at its screen point
 //   screen                the active hierarchy, with the text of every UILabel and UIInput
 //   pause / resume        the player leaves the app and comes back (OnApplicationPause, OnApplicationFocus)
 //   quit                  Application.Quit
 // Paths are hierarchy paths as `screen` prints them.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -72,6 +74,21 @@ public static class Host
                 go.GetComponent<UIInput>().value = rest.Substring(cut).Trim();
                 Wait(PlayerLoop.FrameTime);
                 return "typed into " + Path(go.transform);
+            case "tap":
+                // Scene objects are touched through the camera and their collider, as the spine
+                // prefabs carry one; a placeholder gets a box deep along the view, met wherever the camera stands.
+                string tp = line.Trim().Substring(3).Trim();
+                int nth = tp.Contains('#') ? int.Parse(tp.Substring(tp.LastIndexOf('#') + 1)) : 1;
+                if (tp.Contains('#')) tp = tp.Substring(0, tp.LastIndexOf('#'));
+                go = Roots().SelectMany(r => All(r.transform)).Where(t => Path(t) == tp).Skip(nth - 1).Select(t => t.gameObject).FirstOrDefault();
+                if (go == null) return "no object " + tp;
+                if (go.GetComponents<BoxCollider>().Length == 0) go.AddComponent<BoxCollider>().size = new Vector3(1, 1, 1000);
+                Input.mousePosition = Camera.main.WorldToScreenPoint(go.transform.position);
+                Input.SetMouseButton(0, true);
+                Wait(PlayerLoop.FrameTime);
+                Input.SetMouseButton(0, false);
+                Wait(PlayerLoop.FrameTime);
+                return "tapped " + tp;
             case "wait":
                 Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
                 return "";
@@ -103,6 +120,8 @@ public static class Host
         }
         return null;
     }
+
+    static IEnumerable<Transform> All(Transform t) => new[] { t }.Concat(t.Cast<Transform>().Where(c => c.gameObject.activeSelf).SelectMany(All));
 
     static GameObject[] Roots()
     {
