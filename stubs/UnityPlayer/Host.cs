@@ -2,14 +2,14 @@
 // into a player's touches and eyes:
 //   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
+//   tap <x> <y>           a press and release of the mouse at that screen point (pixels from the bottom left)
 //   wait <seconds>        runs the game for that much frame time
-//   tap <path>[#n]        a finger on a scene object (the n-th of that path): mouse down and up at its screen point
-//   screen                the active hierarchy, with the text of every UILabel and UIInput
+//   screen                the active hierarchy, with the text of every UILabel and UIInput, and
+//                         where the main camera shows each box collider (@x,y: the point to tap)
 //   pause / resume        the player leaves the app and comes back (OnApplicationPause, OnApplicationFocus)
 //   quit                  Application.Quit
 // Paths are hierarchy paths as `screen` prints them.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -75,20 +75,13 @@ public static class Host
                 Wait(PlayerLoop.FrameTime);
                 return "typed into " + Path(go.transform);
             case "tap":
-                // Scene objects are touched through the camera and their collider, as the spine
-                // prefabs carry one; a placeholder gets a box deep along the view, met wherever the camera stands.
-                string tp = line.Trim().Substring(3).Trim();
-                int nth = tp.Contains('#') ? int.Parse(tp.Substring(tp.LastIndexOf('#') + 1)) : 1;
-                if (tp.Contains('#')) tp = tp.Substring(0, tp.LastIndexOf('#'));
-                go = Roots().SelectMany(r => All(r.transform)).Where(t => Path(t) == tp).Skip(nth - 1).Select(t => t.gameObject).FirstOrDefault();
-                if (go == null) return "no object " + tp;
-                if (go.GetComponents<BoxCollider>().Length == 0) go.AddComponent<BoxCollider>().size = new Vector3(1, 1, 1000);
-                Input.mousePosition = Camera.main.WorldToScreenPoint(go.transform.position);
+                string[] xy = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                Input.mousePosition = new Vector3(float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[2], System.Globalization.CultureInfo.InvariantCulture), 0);
                 Input.SetMouseButton(0, true);
                 Wait(PlayerLoop.FrameTime);
                 Input.SetMouseButton(0, false);
                 Wait(PlayerLoop.FrameTime);
-                return "tapped " + tp;
+                return "tapped " + xy[1] + " " + xy[2];
             case "wait":
                 Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
                 return "";
@@ -121,8 +114,6 @@ public static class Host
         return null;
     }
 
-    static IEnumerable<Transform> All(Transform t) => new[] { t }.Concat(t.Cast<Transform>().Where(c => c.gameObject.activeSelf).SelectMany(All));
-
     static GameObject[] Roots()
     {
         return PlayerLoop.Roots().Where(g => g.activeSelf).ToArray();
@@ -141,6 +132,12 @@ public static class Host
         UIInput input = t.gameObject.GetComponents<UIInput>().FirstOrDefault();
         if (label != null && label.text.Length > 0) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
         if (input != null) sb.Append(" [").Append(input.value).Append(']');
+        BoxCollider box = t.gameObject.GetComponents<BoxCollider>().FirstOrDefault(b => b.enabled);
+        if (box != null && Camera.main != null)
+        {
+            Vector3 p = Camera.main.WorldToScreenPoint(t.TransformPoint(box.center));
+            sb.Append(" @").Append((int)p.x).Append(',').Append((int)p.y);
+        }
         sb.AppendLine();
         foreach (Transform c in t) if (c.gameObject.activeSelf) Print(c, sb);
     }
