@@ -121,11 +121,11 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c._go = this;
             components.Add(c);
-            if (placeholder && isAsset && transform.parent == null) Wire(c);
+            if (placeholder && isAsset) Wire(c);
             if (c is MonoBehaviour mb) PlayerLoop.Added(mb);
             return c;
         }
-        // On a placeholder prefab's root, a script's empty inspector references point at placeholder children of their names.
+        // In a placeholder prefab, a script's empty inspector references point at placeholder children of their names.
         void Wire(Component c)
         {
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
@@ -164,7 +164,9 @@ namespace UnityEngine
                 MethodInfo m = PlayerLoop.Message(c.GetType(), methodName);
                 if (m == null || c is Behaviour b && !b.enabled) continue;
                 var ps = m.GetParameters();
-                m.Invoke(c, ps.Length == 0 ? null : new object[] { value });
+                // As in Unity, an exception in the receiver is logged and the sender goes on.
+                try { m.Invoke(c, ps.Length == 0 ? null : new object[] { value }); }
+                catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
             }
         }
 
@@ -339,7 +341,7 @@ namespace UnityEngine
                 return new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z);
             }
         }
-        internal Vector3 TransformPoint(Vector3 v)
+        public Vector3 TransformPoint(Vector3 v)
         {
             Vector3 s = lossyScale;
             return position + rotation * new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
@@ -518,11 +520,11 @@ namespace UnityEngine
             return messages[(type, name)] = m;
         }
 
-        internal static object Send(MonoBehaviour mb, string name)
+        internal static object Send(MonoBehaviour mb, string name, params object[] args)
         {
             MethodInfo m = Message(mb.GetType(), name);
-            if (m == null || m.GetParameters().Length != 0) return null;
-            try { return m.Invoke(mb, null); }
+            if (m == null || m.GetParameters().Length != args.Length) return null;
+            try { return m.Invoke(mb, args); }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); return null; }
         }
 
