@@ -6,8 +6,6 @@
 // role2Attr tables. Other groups start fights with StartFight(...).
 using System.Text.Json.Nodes;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
-
 namespace GameServer;
 
 /// <summary>One unit on the stage. Pos is the server slot: red 1-3, blue 4-6 (pets +10).</summary>
@@ -174,8 +172,9 @@ sealed partial class Replies
 
     // ---- gate fights ----
 
-    static bool Cleared(Role r, byte chapter, byte gate) => chapter < r.OpenChapter || chapter == r.OpenChapter && gate < r.OpenGate;
-    static bool Opened(Role r, byte chapter, byte gate) => chapter < r.OpenChapter || chapter == r.OpenChapter && gate <= r.OpenGate;
+    // OpenGate counts the gates passed in the newest chapter (chapterScene: the next one may be fought).
+    static bool Cleared(Role r, byte chapter, byte gate) => chapter < r.OpenChapter || chapter == r.OpenChapter && gate <= r.OpenGate;
+    static bool Opened(Role r, byte chapter, byte gate) => chapter < r.OpenChapter || chapter == r.OpenChapter && gate <= r.OpenGate + 1;
 
     /// <summary>configInfo's stamina a gate costs: gate 6 the small boss, gate 7 the boss, others a plain gate.</summary>
     int GateFatigue(byte gate) => db.Config(gate == 6 ? "smallBossNeedFatigue" : gate == 7 ? "bossNeedFatigue" : "gateNeedFatigue", 0);
@@ -209,10 +208,10 @@ sealed partial class Replies
             lock (role)
             {
                 role.Strength -= GateFatigue(gate);
-                if (chapter == role.OpenChapter && gate == role.OpenGate)
+                if (chapter == role.OpenChapter && gate == role.OpenGate + 1)
                 {
                     bool last = db.Get("chapterConfigInfo")?["dChapterInfo"]?[chapter.ToString()]?[(gate + 1).ToString()] == null;
-                    if (last && chapter < 6) { role.OpenChapter++; role.OpenGate = 1; } else if (!last) role.OpenGate++;
+                    if (last && chapter < 6) { role.OpenChapter++; role.OpenGate = 0; } else role.OpenGate++;
                 }
             }
             Reward(s.Server, role, f.Coins, f.Exp);

@@ -28,7 +28,7 @@ sealed partial class Role
     public readonly int[] Tactical = new int[5];            // exp of the five tactics
     public byte Tactic; public readonly uint[] Formation = new uint[3];
     public readonly Dictionary<byte, byte> Guide = new Dictionary<byte, byte>(); // guide type -> next step
-    public byte OpenChapter = 1, OpenGate = 1;
+    public byte OpenChapter = 1, OpenGate;                 // the newest chapter opened and the gates passed in it
     public int Practice;
     public readonly List<ushort> MainTasks = new List<ushort>(), BranchTasks = new List<ushort>();
     public byte SignIndex; public long SignNext;

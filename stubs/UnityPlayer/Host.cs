@@ -3,6 +3,7 @@
 //   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
 //   tap <x> <y>           a press and release of the mouse at that screen point (pixels from the bottom left)
+//   touch <path>          a finger on a world object that RayEventMgr watches: the up event of its collider
 //   wait <seconds>        runs the game for that much frame time
 //   screen                the active hierarchy, with the text of every UILabel and UIInput, and
 //                         where the main camera shows each box collider (@x,y: the point to tap)
@@ -82,6 +83,15 @@ public static class Host
                 Input.SetMouseButton(0, false);
                 Wait(PlayerLoop.FrameTime);
                 return "tapped " + xy[1] + " " + xy[2];
+            case "touch":
+                if ((go = Find(line.Trim().Substring(5).Trim())) == null) return "no object " + line.Substring(5).Trim();
+                var hit = new[] { go.transform }.Concat(go.GetComponentsInChildren<BoxCollider>().Select(b => b.transform));
+                Action up = PlayerLoop.Roots().SelectMany(r => r.GetComponentsInChildren<RayEventMgr>())
+                    .SelectMany(m => hit.Select(h => m.GetDesignUpEvent(h))).FirstOrDefault(a => a != null);
+                if (up == null) return "nothing to touch at " + Path(go.transform);
+                up();
+                Wait(PlayerLoop.FrameTime);
+                return "touched " + Path(go.transform);
             case "wait":
                 Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
                 return "";

@@ -8,7 +8,6 @@ using static Player;
 public class FightJobTests
 {
     const string Menu = "UI_ChapterScene/mask/Gate_menu(Clone)/SkeletonUtility-SkeletonRoot/root";
-    static World WorldOf(StandInServer s) => (World)typeof(StandInServer).GetField("world", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
 
     // A new role of the job that stands in chapter 1 (as one who walked there), entering the game
     // on the chapter scene.
@@ -17,7 +16,7 @@ public class FightJobTests
         p.Type("", "wait 3");         // a busy machine starts slower
         p.RegisterAndSignIn(account);
         p.Type("Lv.1", "click " + Create + "/Job/" + job, "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        Role r = WorldOf(p.Server).AllRoles().Single(x => WorldOf(p.Server).AccountOf(x).Name == account);
+        Role r = p.Server.World.AllRoles().Single(x => p.Server.World.AccountOf(x).Name == account);
         r.MapId = MapId.Make(1, 0, 1);
         p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
         p.Type("UI_ChapterScene/gate1", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 6", "screen");
@@ -35,9 +34,9 @@ public class FightJobTests
         string won = p.Type("UI_FightResultWin_Panel(Clone)/DamageInfo", "wait 40", "screen");
         Assert.Contains("Coin/Val \"5\"", won);                   // chapter 1 gate 1: 5 coins, 60 exp
         Assert.Contains("经验+60", won);
-        Assert.Equal(2, r.OpenGate);
+        Assert.Equal(1, r.OpenGate);
         Assert.Equal(5, r.Coins);
-        p.Type("UI_ChapterScene/gate2", "click UI Root/UI_FightResultWin_Panel(Clone)/Btn_Back", "wait 5", "screen");
+        p.Type("UI_ChapterScene/gate1/tomb1", "click UI Root/UI_FightResultWin_Panel(Clone)/Btn_Back", "wait 5", "screen");
     }
 
     // G3: every skill a role of each job can choose, the pet and monster skills, and the boss
