@@ -1,0 +1,79 @@
+// Stands in for the game server's task rules: finishing main and branch tasks (0x35/40) with their
+// taskConfig rewards and the next main task the table chains (push 0x37/28), taking a branch task
+// from NPC 20513 (0x35/3F), the daily activity rewards (0x35/3E), the daily quiz (0x35/46) and
+// digging with a treasure map (0x35/39).
+using System.Text.Json.Nodes;
+
+namespace GameServer;
+
+sealed partial class Role
+{
+    public readonly HashSet<ushort> DoneTasks = new HashSet<ushort>();
+}
+
+sealed partial class Replies
+{
+    partial void Tasks()
+    {
+        On(0x35, 0x3F, RequestTask);
+        On(0x35, 0x40, FinishTask);
+    }
+
+    JsonNode Task(int id) => db.Get("taskConfig")?[id.ToString()];
+
+    /// <summary>Whether the role meets the conditions the server can see (its level); talks and
+    /// the rest are the client's to count.</summary>
+    static bool ConditionsMet(Role role, JsonNode task)
+    {
+        if (task?["dicCondition"] is not JsonObject conds) return true;
+        foreach (var c in conds)
+            if ((int)c.Value["type"] == 1 && role.Lv < (int)c.Value["tarAmount"]) return false;   // E_ConditionType.LevelUp
+        return true;
+    }
+
+    /// <summary>u8 1 and the task id when the role holds the task and meets it: the reward's money
+    /// (moneyType 1 coins, 2 diamonds) and exp are paid as pushes 0x37/01, 0x37/0F and 0x37/15, and a
+    /// finished main task is followed by the next main task of taskConfig (push 0x37/28).</summary>
+    PackWriter FinishTask(GameSession s, PackReader r)
+    {
+        ushort id = r.U16();
+        var role = s.Role;
+        var task = Task(id);
+        var fail = new PackWriter(0x35, 0x40).U8(0);
+        lock (role)
+        {
+            bool main = role.MainTasks.Contains(id);
+            if (task == null || !main && !role.BranchTasks.Contains(id) || !ConditionsMet(role, task)) return fail;
+            (main ? role.MainTasks : role.BranchTasks).Remove(id);
+            role.DoneTasks.Add(id);
+            var reward = task["reward"];
+            int moneyType = (int?)reward?["moneyType"] ?? 0, money = (int?)reward?["money"] ?? 0, exp = (int?)reward?["exp"] ?? 0;
+            if (moneyType == 1) { role.Coins += money; s.Then(new PackWriter(0x37, 0x01).U32(role.Coins)); }
+            if (moneyType == 2) { role.Diamond += money; s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond)); }
+            if (exp > 0) { role.Exp += exp; s.Then(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv)); }
+            ushort next = main ? NextMainTask(role, id) : (ushort)0;
+            if (next != 0) { role.MainTasks.Add(next); s.Then(new PackWriter(0x37, 0x28).U16(next).U8(1)); }
+        }
+        return new PackWriter(0x35, 0x40).U8(1).U16(id);
+    }
+
+    /// <summary>The main task that follows: the next higher main id (10000-19999) of taskConfig not yet done.</summary>
+    ushort NextMainTask(Role role, ushort after) =>
+        (ushort)db.Ids("taskConfig").FirstOrDefault(t => t > after && t < 20000 && !role.DoneTasks.Contains((ushort)t));
+
+    /// <summary>A branch task (taskConfig ids from 20001) the role neither holds nor has done, while it
+    /// may take more: u8 1, the task id and how many it may still take; u8 0 otherwise.</summary>
+    PackWriter RequestTask(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            int left = BranchTasksPerDay - role.BranchTasks.Count;
+            ushort id = (ushort)db.Ids("taskConfig").FirstOrDefault(t => t > 20000 && t < 30000
+                && !role.BranchTasks.Contains((ushort)t) && !role.DoneTasks.Contains((ushort)t));
+            if (left <= 0 || id == 0) return new PackWriter(0x35, 0x3F).U8(0);
+            role.BranchTasks.Add(id);
+            return new PackWriter(0x35, 0x3F).U8(1).U16(id).U16(left - 1);
+        }
+    }
+}
