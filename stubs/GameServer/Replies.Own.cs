@@ -56,13 +56,7 @@ sealed partial class Replies
         On(0x31, 0x24, (s, r) => P(0x24).U8(1).U8(0));             // tower: chapter 1, no floor cleared
         On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
         On(0x31, 0x26, (s, r) => P(0x26).U16(0).U32(0).U8(0).U8(0).U8(0).U8(0).U8(0).U16(0).U32(0).U32(0).U32(0).U32(0).U32(0)); // no world boss up
-        On(0x31, 0x27, (s, r) =>
-        {
-            var ids = db.Ids("dailyTaskDes").Where(id => id < 256).ToList();
-            var p = P(0x27).U8(ids.Count);
-            foreach (int id in ids) p.U8(id).U16(0);
-            return p.U32(0);                                        // quiz answers today
-        });
+        On(0x31, 0x27, DayTasks);                                  // Replies.Tasks.cs
         On(0x31, 0x28, (s, r) => P(0x28).U8(1).U8(s.Role.Guide.GetValueOrDefault((byte)1)));   // NEWGUIDE_TYPE.GUIDE_TYPE_1: 0 = prelude not done
         On(0x31, 0x29, (s, r) => P(0x29).U8(0));                   // not in a fight
         On(0x31, 0x2A, (s, r) => P(0x2A).U8(0));                   // weapon resets used today

@@ -9,6 +9,8 @@ namespace GameServer;
 sealed partial class Role
 {
     public readonly HashSet<ushort> DoneTasks = new HashSet<ushort>();
+    public readonly Dictionary<int, short> Daily = new Dictionary<int, short>();   // daily task -> progress today, -1 once its reward is taken
+    public int DailyDay, QuizAnswered;
 }
 
 sealed partial class Replies
@@ -17,6 +19,7 @@ sealed partial class Replies
     {
         On(0x35, 0x3F, RequestTask);
         On(0x35, 0x40, FinishTask);
+        On(0x35, 0x3E, DayTaskReward);
     }
 
     JsonNode Task(int id) => db.Get("taskConfig")?[id.ToString()];
@@ -53,6 +56,7 @@ sealed partial class Replies
             if (exp > 0) { role.Exp += exp; s.Then(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv)); }
             ushort next = main ? NextMainTask(role, id) : (ushort)0;
             if (next != 0) { role.MainTasks.Add(next); s.Then(new PackWriter(0x37, 0x28).U16(next).U8(1)); }
+            DailyDeed(s, DailyTaskDeed);
         }
         return new PackWriter(0x35, 0x40).U8(1).U16(id);
     }
@@ -75,5 +79,61 @@ sealed partial class Replies
             role.BranchTasks.Add(id);
             return new PackWriter(0x35, 0x3F).U8(1).U16(id).U16(left - 1);
         }
+    }
+
+    // The deed each daily task (dailyTaskDes) counts; no table holds it.
+    const int DailyTaskDeed = 1, DailyQuizDeed = 2;
+
+    /// <summary>The role's daily progress, started afresh on a new day.</summary>
+    static Dictionary<int, short> Today(Role role)
+    {
+        int day = (int)(World.Now / 86400);
+        if (role.DailyDay != day) { role.DailyDay = day; role.Daily.Clear(); role.QuizAnswered = 0; }
+        return role.Daily;
+    }
+
+    /// <summary>One more of a daily task's deed, pushed as 0x37/1D while its reward is not taken.</summary>
+    void DailyDeed(GameSession s, int id)
+    {
+        var daily = Today(s.Role);
+        short now = daily.GetValueOrDefault(id);
+        if (now < 0 || db.Get("dailyTaskDes")?[id.ToString()] == null) return;
+        daily[id] = ++now;
+        s.Then(new PackWriter(0x37, 0x1D).U16(id).U16(now));
+    }
+
+    /// <summary>Each daily task of dailyTaskDes (ids below 256) with today's progress, then the quiz answers today.</summary>
+    PackWriter DayTasks(GameSession s, PackReader r)
+    {
+        lock (s.Role)
+        {
+            var daily = Today(s.Role);
+            var ids = db.Ids("dailyTaskDes").Where(id => id < 256).ToList();
+            var p = P(0x27).U8(ids.Count);
+            foreach (int id in ids) p.U8(id).U16(daily.GetValueOrDefault(id));
+            return p.U32(s.Role.QuizAnswered);
+        }
+    }
+
+    /// <summary>A daily task's reward once its progress reached tarVal and it was not taken: u8 1, the
+    /// money (coinsType 1 coins, 2 diamonds) and exp as pushes, and 0x37/1D with progress -1 (taken); u8 0 otherwise.</summary>
+    PackWriter DayTaskReward(GameSession s, PackReader r)
+    {
+        int id = r.U16();
+        var role = s.Role;
+        var des = db.Get("dailyTaskDes")?[id.ToString()];
+        lock (role)
+        {
+            var daily = Today(role);
+            short now = daily.GetValueOrDefault(id);
+            if (des == null || now < 0 || now < (int)des["tarVal"]) return new PackWriter(0x35, 0x3E).U8(0);
+            daily[id] = -1;
+            int type = (int)des["coinsType"], coins = (int)des["coins"], exp = (int)des["exp"];
+            if (type == 1) { role.Coins += coins; s.Then(new PackWriter(0x37, 0x01).U32(role.Coins)); }
+            if (type == 2) { role.Diamond += coins; s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond)); }
+            if (exp > 0) { role.Exp += exp; s.Then(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv)); }
+            s.Then(new PackWriter(0x37, 0x1D).U16(id).U16(0xFFFF));
+        }
+        return new PackWriter(0x35, 0x3E).U8(1);
     }
 }

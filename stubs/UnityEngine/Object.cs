@@ -109,23 +109,25 @@ namespace UnityEngine
         internal object GetComponent(Type type)
         {
             foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
-            return placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? AddComponent(type) : null;
+            return placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? AddComponent(type, true) : null;
         }
         // Only the components the object has: placeholders make none here.
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        public Component AddComponent(Type type) { return AddComponent(type, false); }
+        // A component found on a placeholder stands for one the view was made with: its references are wired.
+        Component AddComponent(Type type, bool found)
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (!components.Any(c => rc.type.IsInstanceOfType(c))) AddComponent(rc.type);
             var c = (Component)Activator.CreateInstance(type, true);
             c._go = this;
             components.Add(c);
-            if (placeholder && isAsset && transform.parent == null) Wire(c);
+            if (placeholder && (isAsset || found)) Wire(c);
             if (c is MonoBehaviour mb) PlayerLoop.Added(mb);
             return c;
         }
-        // On a placeholder prefab's root, a script's empty inspector references point at placeholder children of their names.
+        // In a placeholder prefab, a script's empty inspector references point at placeholder children of their names.
         void Wire(Component c)
         {
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
@@ -258,6 +260,7 @@ namespace UnityEngine
                     object v = f.GetValue(c);
                     if (v is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
                     else if (v is Delegate) f.SetValue(c, null);
+                    else if (v is IDictionary) f.SetValue(c, Activator.CreateInstance(v.GetType()));   // Unity serializes no dictionaries: a copy starts empty
                     else if (v is Array a) f.SetValue(c, RemapList((IList)a.Clone(), map));
                     else if (v is ICollection && v.GetType().Namespace == "System.Collections.Generic")
                         f.SetValue(c, RemapList(Activator.CreateInstance(v.GetType(), v), map));

@@ -19,4 +19,28 @@ public class TaskJobTests
         Assert.Contains("LeftTask/content/item(Clone)/name \"击败边春滩的虾兵\"", seen);
         p.Type("Gold/lb_Content \"100\"", "wait 3", "screen");   // the reward's coins, counted up
     }
+
+    [Fact]
+    public void F2_ADailyTaskReachedPaysOnceAndAnUnreachedOneCannotBeTaken()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task02");
+        p.CreateAndEnter();
+        FinishFirstTask(p);
+        string daily = "UI Root/UI_Task_Panel(Clone)/dailyPanel/item(Clone)";
+        string seen = p.Type("nameLabel \"每日答题\"", "click " + Main + "/Down/btn_Task", "wait 2", "screen");
+        Assert.Contains(daily + "/progressLabel \"0/5\"", seen);     // the quiz task: not reached, no reward to take
+        p.Type("clicked", "click " + daily + "/cangetPic", "wait 2");
+        seen = p.Type("progressLabel \"已完成\"", "screen");
+        Assert.DoesNotContain(daily + "/cangetPic", seen);                    // taken: nothing left to take
+        p.Type("Gold/lb_Content \"400\"", "wait 3", "screen");         // 100 for the task, 300 for the daily task
+    }
+
+    // F1's way through the first task: the guide's words, the task bar's path to 午初, her talk and 完成.
+    static void FinishFirstTask(Player p)
+    {
+        p.Type("LeftTask/content/item(Clone)/name \"与午初对话\"", "click " + Talk + "/BG", "wait 1", "screen");
+        p.Type("btn1/Lab \"完成\"", "click " + Main + "/LeftTask/content/item(Clone)", "wait 6", "screen");
+        p.Type("taskName \"初试身手\"", "click " + Talk + "/btn1", "wait 3", "screen");
+    }
 }
