@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Tasks, the daily quiz, the treasure map, the prelude and the guide (jobs C5, F1-F4, P1-P2),
@@ -42,5 +43,26 @@ public class TaskJobTests
         p.Type("LeftTask/content/item(Clone)/name \"与午初对话\"", "click " + Talk + "/BG", "wait 1", "screen");
         p.Type("btn1/Lab \"完成\"", "click " + Main + "/LeftTask/content/item(Clone)", "wait 6", "screen");
         p.Type("taskName \"初试身手\"", "click " + Talk + "/btn1", "wait 3", "screen");
+    }
+
+    [Fact]
+    public void P1_TheGuideLeadsANewRoleStepByStepTo午初()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task03");
+        p.CreateAndEnter();
+        string seen = p.Type("xszyClickGround @", "click " + Talk + "/BG", "wait 1", "screen");   // step 0 said: the ground to tap shows
+        Assert.Contains("GuideMask(Clone)/Mask/Hand", seen);
+        seen = p.Type("我在这儿呢", Tap(seen, "MainScene/xszyClickGround"), "wait 5", "screen");       // step 1: the role walks there
+        seen = p.Type("20502(Clone) @", "click " + Talk + "/BG", "wait 1", "screen");                // step 2 said
+        seen = p.Type("btn1/Lab \"完成\"", Tap(seen, "MainScene/20502(Clone)"), "wait 5", "screen");   // step 3: 午初 tapped, her task talk
+        Assert.DoesNotContain("GuideMask(Clone)/Mask", seen);                                       // the guide is over
+    }
+
+    // A tap on the screen point `screen` shows for the object's collider.
+    static string Tap(string screen, string path)
+    {
+        var m = Regex.Matches(screen, Regex.Escape(path) + @" @(-?\d+),(-?\d+)");
+        return "tap " + m[^1].Groups[1].Value + " " + m[^1].Groups[2].Value;
     }
 }
