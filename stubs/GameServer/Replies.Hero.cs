@@ -275,7 +275,8 @@ sealed partial class Replies
             int cost = need.Count == 0 ? 0 : need[Math.Clamp((int)role.Lv, 0, need.Count - 1)];
             if (role.Exp < cost || role.Lv >= Cfg("roleMaxLv", 60)) return new PackWriter(0x35, 0x1A).U8(0);
             role.Lv++;
-            Pay(s, 0, cost);
+            role.Exp -= cost;
+            s.Send(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv));   // before the reply: its handler reads the new level
             var p = new PackWriter(0x35, 0x1A).U8(1);
             foreach (float a in role.Attrs) p.F32(a);
             return p;

@@ -13,6 +13,12 @@ sealed partial class Role
     public int DailyDay, QuizAnswered;
 }
 
+sealed partial class World
+{
+    /// <summary>Seconds the server's clock runs ahead of this machine's (the operator's `clock`).</summary>
+    public static long ClockShift;
+}
+
 sealed partial class Replies
 {
     partial void Tasks()
@@ -135,5 +141,27 @@ sealed partial class Replies
             s.Then(new PackWriter(0x37, 0x1D).U16(id).U16(0xFFFF));
         }
         return new PackWriter(0x35, 0x3E).U8(1);
+    }
+
+    /// <summary>An operator's gift of exp to the account's first role, pushed as 0x37/15 (the client levels
+    /// up by itself below level 10).</summary>
+    internal string GiveExp(StandInServer server, string account, int exp)
+    {
+        var role = world.Find(account)?.Roles.Values.FirstOrDefault();
+        if (role == null) return "no role for " + account;
+        lock (role) role.Exp += exp;
+        server.PushTo(role, new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv));
+        return $"{role.Name}: exp {role.Exp}";
+    }
+
+    /// <summary>The operator sets the server's clock to a time of day (China time, as the client shows
+    /// it, e.g. 12:05), or back to this machine's with `off`.</summary>
+    internal static string SetClock(string hhmm)
+    {
+        if (hhmm == "off") { World.ClockShift = 0; return "clock: this machine's"; }
+        if (!TimeSpan.TryParse(hhmm, out var want)) return "clock <hh:mm> | clock off";
+        long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), day = (now + 8 * 3600) % 86400;
+        World.ClockShift = ((long)want.TotalSeconds - day + 86400) % 86400;
+        return "clock: " + hhmm;
     }
 }

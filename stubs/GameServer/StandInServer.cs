@@ -76,6 +76,10 @@ public sealed class StandInServer : IDisposable
                 return replies.Give(this, w[1], type, count);
             case "mute": Muted = true; return "muted: requests get no answer";
             case "unmute": Muted = false; return "unmuted: requests are answered";
+            case "exp" when w.Length > 2 && int.TryParse(w[2], out int exp):
+                return replies.GiveExp(this, w[1], exp);
+            case "clock" when w.Length > 1:
+                return Replies.SetClock(w[1]);
             case "who":
                 return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}{(s.Role == null ? "" : $" at {MapId.Chapter(s.Role.MapId)}/{(sbyte)MapId.Gate(s.Role.MapId)}")}")) is var t && t != "" ? t : "nobody connected";
             default:

@@ -52,7 +52,7 @@ sealed partial class World
     ulong nextNum = 100001; uint nextRole = 1001;
     public World(Tables db) { Db = db; }
 
-    public static long Now => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    public static long Now => DateTimeOffset.UtcNow.ToUnixTimeSeconds() + ClockShift;
 
     public Account Find(string name) { lock (this) return accounts.GetValueOrDefault(name); }
     public Account Create(string name, string password)

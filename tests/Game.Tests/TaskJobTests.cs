@@ -5,7 +5,7 @@ using Xunit;
 // from the program's start as a new player types them.
 public class TaskJobTests
 {
-    const string Main = "UI Root/UI_Main_Panel(Clone)", Talk = "UI Root/UI_NPCTalk_Panel(Clone)";
+    const string Main = "UI Root/UI_Main_Panel(Clone)", Talk = "UI Root/UI_NPCTalk_Panel(Clone)", Hero = "UI Root/UI_RoleInfo_Panel(Clone)";
 
     [Fact]
     public void F1_TheFirstTaskIsTalkedThroughAndTheNextOneFollows()
@@ -57,6 +57,23 @@ public class TaskJobTests
         seen = p.Type("20502(Clone) @", "click " + Talk + "/BG", "wait 1", "screen");                // step 2 said
         seen = p.Type("btn1/Lab \"完成\"", Tap(seen, "MainScene/20502(Clone)"), "wait 5", "screen");   // step 3: 午初 tapped, her task talk
         Assert.DoesNotContain("GuideMask(Clone)/Mask", seen);                                       // the guide is over
+    }
+
+    [Fact]
+    public void P2_TheArenaUnlockShowsAtItsLevelOnly()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task04");
+        p.CreateAndEnter();
+        p.Server.Command("exp task04 50600");   // the operator's exp: the client levels up by itself to 10
+        string up = "click " + Hero + "/Content/AttributeAndEquip/Equipment_Panel/Exp/Upgrade_Button", yes = "click UI_MsgBox(Clone)/TwoButton/ConfirmButton";
+        p.Type("LV_Lab \"10\"", "wait 3", "click " + Main + "/Down/btn_Hero", "wait 2", "screen");
+        string seen = p.Type("LV_Lab \"11\"", up, "wait 1", yes, "wait 2", "screen");
+        Assert.DoesNotContain("UI_Deblocking_Panel", seen);                      // level 11 opens nothing
+        p.Type("完成竞技场任务可获得丰厚奖励", up, "wait 1", yes, "wait 3", "screen");  // 12 opens the arena
+        p.Type("clicked", "click UI Root/UI_Deblocking_Panel(Clone)/Mask", "wait 1");
+        seen = p.Type("升级经验不够", up, "wait 1", "screen");                        // no exp left for 13
+        Assert.DoesNotContain("UI_Deblocking_Panel", seen);
     }
 
     // A tap on the screen point `screen` shows for the object's collider.
