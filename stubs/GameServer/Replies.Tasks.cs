@@ -10,7 +10,7 @@ sealed partial class Role
 {
     public readonly HashSet<ushort> DoneTasks = new HashSet<ushort>();
     public readonly Dictionary<int, short> Daily = new Dictionary<int, short>();   // daily task -> progress today, -1 once its reward is taken
-    public int DailyDay, QuizAnswered;
+    public int DailyDay, QuizAnswered, QuizCombo;
 }
 
 sealed partial class World
@@ -26,6 +26,7 @@ sealed partial class Replies
         On(0x35, 0x3F, RequestTask);
         On(0x35, 0x40, FinishTask);
         On(0x35, 0x3E, DayTaskReward);
+        On(0x35, 0x46, AnswerCorrect);
     }
 
     JsonNode Task(int id) => db.Get("taskConfig")?[id.ToString()];
@@ -94,7 +95,7 @@ sealed partial class Replies
     static Dictionary<int, short> Today(Role role)
     {
         int day = (int)(World.Now / 86400);
-        if (role.DailyDay != day) { role.DailyDay = day; role.Daily.Clear(); role.QuizAnswered = 0; }
+        if (role.DailyDay != day) { role.DailyDay = day; role.Daily.Clear(); role.QuizAnswered = role.QuizCombo = 0; }
         return role.Daily;
     }
 
@@ -163,5 +164,24 @@ sealed partial class Replies
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), day = (now + 8 * 3600) % 86400;
         World.ClockShift = ((long)want.TotalSeconds - day + 86400) % 86400;
         return "clock: " + hhmm;
+    }
+
+    /// <summary>A right answer to the daily quiz (the client sends only those), up to questionMaxCount a day:
+    /// u8 ok, u32 answers today, i32 the exp it gives (ten a level, pushed as 0x37/15), i16 right answers in a row.</summary>
+    PackWriter AnswerCorrect(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            Today(role);
+            if (role.QuizAnswered >= db.Config("questionMaxCount", 20))
+                return new PackWriter(0x35, 0x46).U8(0).U32(role.QuizAnswered).U32(0).U16(role.QuizCombo);
+            role.QuizAnswered++; role.QuizCombo++;
+            int exp = 10 * role.Lv;
+            role.Exp += exp;
+            s.Then(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv));
+            DailyDeed(s, DailyQuizDeed);
+            return new PackWriter(0x35, 0x46).U8(1).U32(role.QuizAnswered).U32(exp).U16(role.QuizCombo);
+        }
     }
 }

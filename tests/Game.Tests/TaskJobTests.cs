@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -76,10 +80,47 @@ public class TaskJobTests
         Assert.DoesNotContain("UI_Deblocking_Panel", seen);
     }
 
+    [Fact]
+    public void F3_TheDailyQuizInItsHourTakesARightAnswerAndShowsAWrongOne()
+    {
+        using var p = new Player();
+        p.Server.Command("clock 12:05");   // the quiz's hour (activityConfig 答题), China time
+        try
+        {
+            p.RegisterAndSignIn("task05");
+            p.CreateAndEnter();
+            p.Server.Command("exp task05 28500");   // level 10, where the quiz opens
+            string bubble = "MainScene/obj_20002/bubble(Clone)", quiz = "UI Root/UI_Question_Panel(Clone)/Question";
+            string seen = p.Type("Head/LV \"10\"", "wait 22", "screen");             // the bubble's count-down runs out
+            seen = p.Type(quiz + "/Question \"", Tap(seen, bubble, 0.5f), "wait 1", "screen");
+            p.Type("Result/correct", "click " + Answer(seen, true), "wait 0.5", "screen");
+            seen = p.Type(bubble + " @", "wait 22", "screen");                            // and again after the cool-down
+            seen = p.Type(quiz + "/Question \"", Tap(seen, bubble, 0.5f), "wait 1", "screen");
+            p.Type("clicked", "click " + Answer(seen, false), "wait 0.5");
+            seen = p.Type("Result/error", "screen");
+            Assert.DoesNotContain("Result/correct", seen);
+            // The daily quiz task counted the right answer only.
+            p.Type("progressLabel \"1/5\"", "wait 2", "click " + Main + "/Down/btn_Task", "wait 2", "screen");
+        }
+        finally { p.Server.Command("clock off"); }
+    }
+
+    // The quiz's right (or a wrong) answer button, by questionConfig's answer to the question shown.
+    static string Answer(string screen, bool right)
+    {
+        string q = "UI Root/UI_Question_Panel(Clone)/Question";
+        string topic = Regex.Matches(screen, Regex.Escape(q) + "/Question \"(.*)\"")[^1].Groups[1].Value;
+        var all = JsonDocument.Parse(File.ReadAllText(Path.Combine(Player.Repo, "Resources/LDB/questionConfig.json"))).RootElement;
+        string answer = all.EnumerateArray().First(x => x.GetProperty("topic").GetString() == topic).GetProperty("answer").GetString();
+        var labels = Regex.Matches(screen, Regex.Escape(q) + "/Answer/(\\w)/Lab \"(.*)\"").Cast<Match>();
+        return q + "/Answer/" + labels.Last(m => (m.Groups[2].Value == answer) == right).Groups[1].Value;
+    }
+
     // A tap on the screen point `screen` shows for the object's collider.
-    static string Tap(string screen, string path)
+    // (plus a half pixel to the centre of a tiny collider's pixel).
+    static string Tap(string screen, string path, float half = 0)
     {
         var m = Regex.Matches(screen, Regex.Escape(path) + @" @(-?\d+),(-?\d+)");
-        return "tap " + m[^1].Groups[1].Value + " " + m[^1].Groups[2].Value;
+        return FormattableString.Invariant($"tap {int.Parse(m[^1].Groups[1].Value) + half} {int.Parse(m[^1].Groups[2].Value) + half}");
     }
 }
