@@ -27,6 +27,7 @@ sealed partial class Replies
         On(0x35, 0x40, FinishTask);
         On(0x35, 0x3E, DayTaskReward);
         On(0x35, 0x46, AnswerCorrect);
+        On(0x35, 0x39, UseTreasureMap);
     }
 
     JsonNode Task(int id) => db.Get("taskConfig")?[id.ToString()];
@@ -182,6 +183,27 @@ sealed partial class Replies
             s.Then(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv));
             DailyDeed(s, DailyQuizDeed);
             return new PackWriter(0x35, 0x46).U8(1).U32(role.QuizAnswered).U32(exp).U16(role.QuizCombo);
+        }
+    }
+
+    /// <summary>Digs with the treasure map in `slot`: the map of the chapter the role is in (11301 for
+    /// chapter 1 on, ITEM_NUMBER.TREASURE1) is used up. What turns up follows the map's star as the client
+    /// places the chest ((n³·5/2) % 6 + 1 for n maps): stars 1-6 are finds TYPE1-6, worth 50 coins a star.
+    /// u8 1 and the E_TREASURE_EFFECT; u8 0 for anything but that map.</summary>
+    PackWriter UseTreasureMap(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16();
+        var role = s.Role;
+        lock (role)
+        {
+            byte chapter = MapId.Chapter(role.MapId);
+            if (chapter < 1 || chapter > 6 || !role.Items.TryGetValue(slot, out var map) || map.TypeId != 11301 + chapter - 1)
+                return new PackWriter(0x35, 0x39).U8(0);
+            int n = map.Count, star = n * n * n * 5 / 2 % 6 + 1;
+            TakeSlot(role, slot, 1, s.Then);
+            role.Coins += 50 * star;
+            s.Then(new PackWriter(0x37, 0x01).U32(role.Coins));
+            return new PackWriter(0x35, 0x39).U8(1).U8(star);
         }
     }
 }
