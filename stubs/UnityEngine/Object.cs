@@ -260,6 +260,7 @@ namespace UnityEngine
                     object v = f.GetValue(c);
                     if (v is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
                     else if (v is Delegate) f.SetValue(c, null);
+                    else if (v is IDictionary) f.SetValue(c, Activator.CreateInstance(v.GetType()));   // Unity serializes no dictionaries: a copy starts empty
                     else if (v is Array a) f.SetValue(c, RemapList((IList)a.Clone(), map));
                     else if (v is ICollection && v.GetType().Namespace == "System.Collections.Generic")
                         f.SetValue(c, RemapList(Activator.CreateInstance(v.GetType(), v), map));

@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Tasks, the daily quiz, the treasure map, the prelude and the guide (jobs C5, F1-F4, P1-P2),
+// from the program's start as a new player types them.
+public class TaskJobTests
+{
+    const string Main = "UI Root/UI_Main_Panel(Clone)", Talk = "UI Root/UI_NPCTalk_Panel(Clone)", Hero = "UI Root/UI_RoleInfo_Panel(Clone)";
+
+    [Fact]
+    public void F1_TheFirstTaskIsTalkedThroughAndTheNextOneFollows()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task01");
+        p.CreateAndEnter();
+        // The guide's first words, then the task bar walks the role to 午初, whose talk finishes the task.
+        p.Type("LeftTask/content/item(Clone)/name \"与午初对话\"", "click " + Talk + "/BG", "wait 1", "screen");
+        p.Type("btn1/Lab \"完成\"", "click " + Main + "/LeftTask/content/item(Clone)", "wait 6", "screen");
+        string seen = p.Type("taskName \"初试身手\"", "click " + Talk + "/btn1", "wait 4", "screen");
+        Assert.Contains("LeftTask/content/item(Clone)/name \"击败边春滩的虾兵\"", seen);
+        p.Type("Gold/lb_Content \"100\"", "wait 3", "screen");   // the reward's coins, counted up
+    }
+
+    [Fact]
+    public void F2_ADailyTaskReachedPaysOnceAndAnUnreachedOneCannotBeTaken()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task02");
+        p.CreateAndEnter();
+        FinishFirstTask(p);
+        string daily = "UI Root/UI_Task_Panel(Clone)/dailyPanel/item(Clone)";
+        string seen = p.Type("nameLabel \"每日答题\"", "click " + Main + "/Down/btn_Task", "wait 2", "screen");
+        Assert.Contains(daily + "/progressLabel \"0/5\"", seen);     // the quiz task: not reached, no reward to take
+        p.Type("clicked", "click " + daily + "/cangetPic", "wait 2");
+        seen = p.Type("progressLabel \"已完成\"", "screen");
+        Assert.DoesNotContain(daily + "/cangetPic", seen);                    // taken: nothing left to take
+        p.Type("Gold/lb_Content \"400\"", "wait 3", "screen");         // 100 for the task, 300 for the daily task
+    }
+
+    // F1's way through the first task: the guide's words, the task bar's path to 午初, her talk and 完成.
+    static void FinishFirstTask(Player p)
+    {
+        p.Type("LeftTask/content/item(Clone)/name \"与午初对话\"", "click " + Talk + "/BG", "wait 1", "screen");
+        p.Type("btn1/Lab \"完成\"", "click " + Main + "/LeftTask/content/item(Clone)", "wait 6", "screen");
+        p.Type("taskName \"初试身手\"", "click " + Talk + "/btn1", "wait 3", "screen");
+    }
+
+    [Fact]
+    public void P1_TheGuideLeadsANewRoleStepByStepTo午初()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task03");
+        p.CreateAndEnter();
+        string seen = p.Type("xszyClickGround @", "click " + Talk + "/BG", "wait 1", "screen");   // step 0 said: the ground to tap shows
+        Assert.Contains("GuideMask(Clone)/Mask/Hand", seen);
+        seen = p.Type("我在这儿呢", Tap(seen, "MainScene/xszyClickGround"), "wait 5", "screen");       // step 1: the role walks there
+        seen = p.Type("20502(Clone) @", "click " + Talk + "/BG", "wait 1", "screen");                // step 2 said
+        seen = p.Type("btn1/Lab \"完成\"", Tap(seen, "MainScene/20502(Clone)"), "wait 5", "screen");   // step 3: 午初 tapped, her task talk
+        Assert.DoesNotContain("GuideMask(Clone)/Mask", seen);                                       // the guide is over
+    }
+
+    [Fact]
+    public void P2_TheArenaUnlockShowsAtItsLevelOnly()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task04");
+        p.CreateAndEnter();
+        p.Server.Command("exp task04 50600");   // the operator's exp: the client levels up by itself to 10
+        string up = "click " + Hero + "/Content/AttributeAndEquip/Equipment_Panel/Exp/Upgrade_Button", yes = "click UI_MsgBox(Clone)/TwoButton/ConfirmButton";
+        p.Type("LV_Lab \"10\"", "wait 3", "click " + Main + "/Down/btn_Hero", "wait 2", "screen");
+        string seen = p.Type("LV_Lab \"11\"", up, "wait 1", yes, "wait 2", "screen");
+        Assert.DoesNotContain("UI_Deblocking_Panel", seen);                      // level 11 opens nothing
+        p.Type("完成竞技场任务可获得丰厚奖励", up, "wait 1", yes, "wait 3", "screen");  // 12 opens the arena
+        p.Type("clicked", "click UI Root/UI_Deblocking_Panel(Clone)/Mask", "wait 1");
+        seen = p.Type("升级经验不够", up, "wait 1", "screen");                        // no exp left for 13
+        Assert.DoesNotContain("UI_Deblocking_Panel", seen);
+    }
+
+    [Fact]
+    public void F3_TheDailyQuizInItsHourTakesARightAnswerAndShowsAWrongOne()
+    {
+        using var p = new Player();
+        p.Server.Command("clock 12:05");   // the quiz's hour (activityConfig 答题), China time
+        try
+        {
+            p.RegisterAndSignIn("task05");
+            p.CreateAndEnter();
+            p.Server.Command("exp task05 28500");   // level 10, where the quiz opens
+            string bubble = "MainScene/obj_20002/bubble(Clone)", quiz = "UI Root/UI_Question_Panel(Clone)/Question";
+            string seen = p.Type("Head/LV \"10\"", "wait 22", "screen");             // the bubble's count-down runs out
+            seen = p.Type(quiz + "/Question \"", Tap(seen, bubble, 0.5f), "wait 1", "screen");
+            p.Type("Result/correct", "click " + Answer(seen, true), "wait 0.5", "screen");
+            seen = p.Type(bubble + " @", "wait 22", "screen");                            // and again after the cool-down
+            seen = p.Type(quiz + "/Question \"", Tap(seen, bubble, 0.5f), "wait 1", "screen");
+            p.Type("clicked", "click " + Answer(seen, false), "wait 0.5");
+            seen = p.Type("Result/error", "screen");
+            Assert.DoesNotContain("Result/correct", seen);
+            // The daily quiz task counted the right answer only.
+            p.Type("progressLabel \"1/5\"", "wait 2", "click " + Main + "/Down/btn_Task", "wait 2", "screen");
+        }
+        finally { p.Server.Command("clock off"); }
+    }
+
+    // The quiz's right (or a wrong) answer button, by questionConfig's answer to the question shown.
+    static string Answer(string screen, bool right)
+    {
+        string q = "UI Root/UI_Question_Panel(Clone)/Question";
+        string topic = Regex.Matches(screen, Regex.Escape(q) + "/Question \"(.*)\"")[^1].Groups[1].Value;
+        var all = JsonDocument.Parse(File.ReadAllText(Path.Combine(Player.Repo, "Resources/LDB/questionConfig.json"))).RootElement;
+        string answer = all.EnumerateArray().First(x => x.GetProperty("topic").GetString() == topic).GetProperty("answer").GetString();
+        var labels = Regex.Matches(screen, Regex.Escape(q) + "/Answer/(\\w)/Lab \"(.*)\"").Cast<Match>();
+        return q + "/Answer/" + labels.Last(m => (m.Groups[2].Value == answer) == right).Groups[1].Value;
+    }
+
+    // A tap on the screen point `screen` shows for the object's collider.
+    // (plus a half pixel to the centre of a tiny collider's pixel).
+    static string Tap(string screen, string path, float half = 0)
+    {
+        var m = Regex.Matches(screen, Regex.Escape(path) + @" @(-?\d+),(-?\d+)");
+        return FormattableString.Invariant($"tap {int.Parse(m[^1].Groups[1].Value) + half} {int.Parse(m[^1].Groups[2].Value) + half}");
+    }
+}
