@@ -3365,8 +3365,8 @@ public class deal_recv
     public void fn_0x39_0x01(ParsePack pk, uint size)
     {
         var err=(Byte)pk.getByte();
-        // 0 means not online, 1 means already friends, and anything else is treated as the player
-        // not existing.
+        // 0 means not online, 1 means already friends, 2 means the request was sent, and anything
+        // else is treated as the player not existing.
         switch (err)
         {
             case 0:
@@ -3374,6 +3374,9 @@ public class deal_recv
                 break;
             case 1:
                 DDOLSingleton<UI_MsgBox>.Instance.NewBox("已经是好友");
+                break;
+            case 2:
+                DDOLSingleton<UI_MsgBox>.Instance.NewBox("好友申请已发送");
                 break;
             default:
                 DDOLSingleton<UI_MsgBox>.Instance.NewBox(dataDefine.ERROR.NEWFRIEND_NOTEXITS);
