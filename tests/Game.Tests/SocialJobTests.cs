@@ -11,9 +11,16 @@ public class SocialJobTests
     // Both players register and enter the city; returns b's role id as shown on its main screen.
     static string Enter(Player a, string accA, Player b, string accB)
     {
+        Notice(a); Notice(b);
         a.RegisterAndSignIn(accA); a.CreateAndEnter();
         b.RegisterAndSignIn(accB); b.CreateAndEnter("JJ/jj");
         return Regex.Match(b.Type("Set/ID", "screen"), "Set/ID \"(\\d+)\"").Groups[1].Value;
+    }
+
+    // On a busy machine the notice may take more than the 3 s of frame time ToLoginPanel gives it.
+    static void Notice(Player p)
+    {
+        for (int i = 0; i < 20 && !p.Type("> wait 0", "wait 1", "screen", "wait 0").Contains("Content \""); i++) { }
     }
 
     static void Say(Player p, string text) =>
@@ -40,5 +47,30 @@ public class SocialJobTests
         b.Type("ChannelLabel", "click " + Info + "/Right/Btn_sl", "wait 2", "screen");
         Say(b, "你好啊");
         a.Type("PrivateChatBrand/BigChatItem(Clone)/ChatLabel \"你好啊\"", "wait 1", "screen");
+    }
+
+    [Fact]
+    public void M1_AFriendIsFoundAskedAcceptedAndDeleted()
+    {
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        string idB = Enter(a, "friend01", b, "friend02");
+        a.Type(Friend, "click " + Main + "/Down/btn_Friend", "wait 1", "screen");
+        a.Type("ID:99999不存在", "type " + Friend + "/searchInput 99999", "click " + Friend + "/searchBtn", "wait 1", "screen");
+        a.Type(Info, "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
+        a.Type("好友申请已发送", "click " + Info + "/Left/Btn_JHY", "wait 1", "screen");
+        const string Ask = Friend + "/applyFriendPanel/applyFriendItem(Clone)";
+        b.Type(Ask + "/Name", "wait 1", "click " + Main + "/Down/btn_Friend", "wait 2", "screen");
+        string seen = b.Type("applyFriendPanel", "click " + Ask + "/Btn_Refuse", "wait 0.5", "screen");
+        Assert.DoesNotContain(Ask + "/Name", seen);
+        // Asked again, b agrees: each finds the other in the friend list.
+        a.Type("好友申请已发送", "wait 1", "click " + Info + "/Left/Btn_JHY", "wait 1", "screen");
+        b.Type("myFriendPanel/myFriendItem(Clone)/Name", "wait 1", "click " + Ask + "/Btn_Agree", "wait 2", "screen");
+        const string Row = Friend + "/myFriendPanel/myFriendItem(Clone)";
+        a.Type(Row + "/Name", "click " + Info + "/Btn_Close", "wait 1", "screen");
+        a.Type("Left/Btn_SHY", "click " + Row, "wait 2", "screen");
+        a.Type("确认删除好友吗", "click " + Info + "/Left/Btn_SHY", "wait 0.5", "screen");
+        seen = a.Type(Friend, "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
+        Assert.DoesNotContain(Row + "/Name", seen);
     }
 }
