@@ -73,4 +73,19 @@ public class SocialJobTests
         seen = a.Type(Friend, "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
         Assert.DoesNotContain(Row + "/Name", seen);
     }
+
+    [Fact]
+    public void M2_AnotherPlayersCardShowsThemAndWhenTheyLeft()
+    {
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        string idB = Enter(a, "card01", b, "card02");
+        string name = Regex.Match(b.Type("Head/Name", "screen"), "Head/Name \"(.+?)\"").Groups[1].Value;
+        a.Type(Friend, "click " + Main + "/Down/btn_Friend", "wait 1", "screen");
+        string seen = a.Type(Info + "/Right/ID/Lab \"" + idB + "\"", "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
+        Assert.Contains("Left/Name \"" + name + "\"", seen);
+        Assert.DoesNotContain("Left/OffLineDes", seen);
+        b.Dispose();
+        a.Type("Left/OffLineDes \"", "click " + Info + "/Btn_Close", "wait 0.5", "click " + Friend + "/searchBtn", "wait 2", "screen");
+    }
 }
