@@ -29,7 +29,7 @@ sealed partial class Replies
         On(0x31, 0x0D, (s, r) => P(0x0D).U32(s.Role.MapId));
         On(0x31, 0x0E, (s, r) => P(0x0E).U8(db.MaxPets(db.VipLv(s.Account.VipExp))).U8(0));
         On(0x31, 0x0F, SigninInfo);
-        On(0x31, 0x10, (s, r) => P(0x10).U8(0));                   // mail ids: none
+        On(0x31, 0x10, MailList);
         On(0x31, 0x11, EmployList);
         On(0x31, 0x12, (s, r) => P(0x12).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x13, (s, r) => P(0x13).U32(0));                  // no egg hatching

@@ -11,6 +11,11 @@ sealed partial class Replies
         On(0x39, 0x01, AskFriend);
         On(0x39, 0x02, AcceptFriend);
         On(0x39, 0x03, DeleteFriend);
+        On(0x33, 0x03, (s, r) => MailCard(s.Role, r.U32()));
+        On(0x35, 0x1D, ReadMail);
+        On(0x35, 0x1E, DeleteMail);
+        On(0x35, 0x3B, TakeAttachment);
+        On(0x39, 0x05, SendMail);
         On(0x33, 0x06, (s, r) =>
         {
             var x = world.RoleById(r.U32());
@@ -81,6 +86,82 @@ sealed partial class Replies
         return new PackWriter(0x39, 0x03).U8(1).U32(id);
     }
 
+    // ---- mail ----
+
+    PackWriter MailList(GameSession s, PackReader r)
+    {
+        List<uint> ids; lock (s.Role) ids = s.Role.Mails.Keys.ToList();
+        var p = new PackWriter(0x31, 0x10).U8(ids.Count);
+        foreach (uint id in ids) p.U32(id);
+        return p;
+    }
+
+    /// <summary>One letter as fn_0x33_0x03 reads it (an unknown id gives an empty letter of that id).</summary>
+    static PackWriter MailCard(Role role, uint id)
+    {
+        Mail m; lock (role) m = role.Mails.GetValueOrDefault(id) ?? new Mail { Id = id };
+        return new PackWriter(0x33, 0x03).U32(m.Id).U64(m.Time).Str(m.Sender).Str(m.Text).U8(m.Read ? 1 : 0).U16(m.TypeId).U16(m.Count);
+    }
+
+    PackWriter ReadMail(GameSession s, PackReader r)
+    {
+        uint id = r.U32();
+        lock (s.Role)
+        {
+            if (!s.Role.Mails.TryGetValue(id, out var m)) return new PackWriter(0x35, 0x1D).U8(0);
+            m.Read = true;
+        }
+        return new PackWriter(0x35, 0x1D).U8(1).U32(id);
+    }
+
+    /// <summary>Deletes a letter; one still holding its attachment is kept (u8 0).</summary>
+    PackWriter DeleteMail(GameSession s, PackReader r)
+    {
+        uint id = r.U32();
+        lock (s.Role)
+            if (!s.Role.Mails.TryGetValue(id, out var m) || m.TypeId != 0 || !s.Role.Mails.Remove(id)) return new PackWriter(0x35, 0x1E).U8(0);
+        return new PackWriter(0x35, 0x1E).U8(1).U32(id);
+    }
+
+    /// <summary>Puts the attachment in the bag and, as the client does, drops the letter; a full bag refuses (u8 0).</summary>
+    PackWriter TakeAttachment(GameSession s, PackReader r)
+    {
+        uint id = r.U32();
+        lock (s.Role)
+        {
+            if (!s.Role.Mails.TryGetValue(id, out var m) || m.TypeId == 0 || !AddItem(s, m.TypeId, m.Count)) return new PackWriter(0x35, 0x3B).U8(0);
+            s.Role.Mails.Remove(id);
+            return new PackWriter(0x35, 0x3B).U8(1).U32(id).U16(m.TypeId).U16(m.Count);
+        }
+    }
+
+    /// <summary>A letter to a friend, with count items of a bag slot when count > 0: that costs one
+    /// sendMailItemNeedItem. Refused (u8 0) for a player who is not a friend, a full mailbox
+    /// (mailMaxCount), an empty letter, or items the sender lacks. The receiver gets push 0x37/10.</summary>
+    PackWriter SendMail(GameSession s, PackReader r)
+    {
+        uint to = r.U32();
+        string text = r.Str();
+        ushort slot = r.U16(), count = r.U16();
+        var x = world.RoleById(to);
+        var no = new PackWriter(0x39, 0x05).U8(0);
+        ushort pigeon = (ushort)Cfg("sendMailItemNeedItem", 0);
+        lock (world)
+            if (x == null || !s.Role.Friends.Contains(to) || x.Mails.Count >= Cfg("mailMaxCount", 50)) return no;
+        if (count == 0 && text.Trim() == "") return no;
+        Item it;
+        lock (s.Role)
+        {
+            s.Role.Items.TryGetValue(slot, out it);
+            if (count > 0 && (it == null || !InBag(slot) || it.TypeId == pigeon || it.Count < count || CountOf(s.Role, pigeon) < 1)) return no;
+            if (count > 0) { TakeItem(s, pigeon, 1); TakeSlot(s.Role, slot, count, s.Then); }
+        }
+        var m = new Mail { Sender = s.Role.Name, Text = text, Time = World.Now, TypeId = count > 0 ? it.TypeId : (ushort)0, Count = count };
+        lock (x) { m.Id = world.NewMailId(); x.Mails[m.Id] = m; }
+        s.Server.PushTo(x, new PackWriter(0x37, 0x10).U32(m.Id));
+        return new PackWriter(0x39, 0x05).U8(1);
+    }
+
     /// <summary>CHAT_TYPE: 1 private, 2 world, 3 guild, 4 team. A line goes to everyone it is meant for
     /// (world: every player in the game; private: sender and receiver, who must be on line); guild
     /// and team lines are refused (u8 0): this server keeps no guilds, and nobody is in a team.</summary>
@@ -118,7 +199,23 @@ sealed partial class Replies
     static PackWriter ChatOk(bool ok) => new PackWriter(0x39, 0x04).U8(ok ? 1 : 0);
 }
 
+sealed class Mail
+{
+    public uint Id;
+    public long Time;
+    public string Sender = "", Text = "";
+    public bool Read;
+    public ushort TypeId, Count;     // the attachment, none when TypeId is 0
+}
+
+sealed partial class World
+{
+    uint lastMail;
+    public uint NewMailId() { lock (this) return ++lastMail; }
+}
+
 sealed partial class Role
 {
+    public readonly SortedDictionary<uint, Mail> Mails = new SortedDictionary<uint, Mail>();
     public readonly HashSet<uint> Friends = new HashSet<uint>(), FriendAsks = new HashSet<uint>(); // friends; players asking to be one
 }

@@ -6,7 +6,9 @@ using Xunit;
 public class SocialJobTests
 {
     const string Main = "UI Root/UI_Main_Panel(Clone)", Big = "UI Root/UI_Chat_Big(Clone)",
-        Friend = "UI Root/UI_Friend_Panel(Clone)", Info = "UI Root/UI_PlayerInfo_Panel(Clone)";
+        Friend = "UI Root/UI_Friend_Panel(Clone)", Info = "UI Root/UI_PlayerInfo_Panel(Clone)",
+        Ask = Friend + "/applyFriendPanel/applyFriendItem(Clone)", Row = Friend + "/myFriendPanel/myFriendItem(Clone)",
+        Send = "UI Root/UI_SendMail_Panel(Clone)", Mail = "UI Root/UI_Mail_Panel(Clone)";
 
     // Both players register and enter the city; returns b's role id as shown on its main screen.
     static string Enter(Player a, string accA, Player b, string accB)
@@ -21,6 +23,16 @@ public class SocialJobTests
     static void Notice(Player p)
     {
         for (int i = 0; i < 20 && !p.Type("> wait 0", "wait 1", "screen", "wait 0").Contains("Content \""); i++) { }
+    }
+
+    // a finds b by id and asks; b agrees. a is left on b's card, b on its friend list.
+    static void Befriend(Player a, Player b, string idB)
+    {
+        a.Type(Friend, "click " + Main + "/Down/btn_Friend", "wait 1", "screen");
+        a.Type(Info, "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
+        a.Type("好友申请已发送", "click " + Info + "/Left/Btn_JHY", "wait 1", "screen");
+        b.Type(Ask + "/Name", "wait 1", "click " + Main + "/Down/btn_Friend", "wait 2", "screen");
+        b.Type(Row + "/Name", "click " + Ask + "/Btn_Agree", "wait 2", "screen");
     }
 
     static void Say(Player p, string text) =>
@@ -59,14 +71,12 @@ public class SocialJobTests
         a.Type("ID:99999不存在", "type " + Friend + "/searchInput 99999", "click " + Friend + "/searchBtn", "wait 1", "screen");
         a.Type(Info, "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
         a.Type("好友申请已发送", "click " + Info + "/Left/Btn_JHY", "wait 1", "screen");
-        const string Ask = Friend + "/applyFriendPanel/applyFriendItem(Clone)";
         b.Type(Ask + "/Name", "wait 1", "click " + Main + "/Down/btn_Friend", "wait 2", "screen");
         string seen = b.Type("applyFriendPanel", "click " + Ask + "/Btn_Refuse", "wait 0.5", "screen");
         Assert.DoesNotContain(Ask + "/Name", seen);
         // Asked again, b agrees: each finds the other in the friend list.
         a.Type("好友申请已发送", "wait 1", "click " + Info + "/Left/Btn_JHY", "wait 1", "screen");
         b.Type("myFriendPanel/myFriendItem(Clone)/Name", "wait 1", "click " + Ask + "/Btn_Agree", "wait 2", "screen");
-        const string Row = Friend + "/myFriendPanel/myFriendItem(Clone)";
         a.Type(Row + "/Name", "click " + Info + "/Btn_Close", "wait 1", "screen");
         a.Type("Left/Btn_SHY", "click " + Row, "wait 2", "screen");
         a.Type("确认删除好友吗", "click " + Info + "/Left/Btn_SHY", "wait 0.5", "screen");
@@ -87,5 +97,33 @@ public class SocialJobTests
         Assert.DoesNotContain("Left/OffLineDes", seen);
         b.Dispose();
         a.Type("Left/OffLineDes \"", "click " + Info + "/Btn_Close", "wait 0.5", "click " + Friend + "/searchBtn", "wait 2", "screen");
+    }
+
+    [Fact]
+    public void L2_L1_LettersArriveAndAreReadTakenAndDeleted()
+    {
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        string idB = Enter(a, "mail01", b, "mail02");
+        Befriend(a, b, idB);
+        // Without a carrier pigeon (sendMailItemNeedItem) the letter has no room for an item.
+        a.Type("Right/Btn_yj", "click " + Info + "/Btn_Close", "wait 0.5", "click " + Row, "wait 2", "screen");
+        string seen = a.Type(Send, "click " + Info + "/Right/Btn_yj", "wait 2", "screen");
+        Assert.DoesNotMatch(Regex.Escape(Send + "/itemContent") + "\\s", seen);
+        a.Type("邮件发送成功", "type " + Send + "/contentInput 你好", "click " + Send + "/sendBtn", "wait 1", "screen");
+        a.Server.Command("give mail01 11095 1");
+        a.Type("Right/Btn_yj", "click " + Row, "wait 2", "screen");
+        a.Type(Send + "/itemContent", "click " + Info + "/Right/Btn_yj", "wait 2", "screen");
+        a.Type("邮件发送成功", "type " + Send + "/contentInput 送你一件", "click " + Send + "/backbagPanel/scrollView/BackbagItem", "wait 0.5",
+            "click " + Send + "/sendBtn", "wait 1", "screen");
+        // b reads the newest letter, may not delete the one with an item, takes the item, deletes the other.
+        const string List = Mail + "/Content/MailScrollView/MailItem(Clone)";
+        seen = b.Type("LetterLabel \"[9B6051]送你一件[-]\"", "click " + Friend + "/closeBtn", "wait 0.5", "click " + Main + "/Down/btn_Email", "wait 2", "screen");
+        Assert.Equal(2, Regex.Matches(seen, Regex.Escape(List) + "/nameLabel").Count);
+        b.Type("您有附件无法删除", "click " + Mail + "/Content/DeleteBtn", "wait 0.5", "screen");
+        seen = b.Type("LetterLabel \"[9B6051]你好[-]\"", "click UI_MsgBox(Clone)/ConfirmButton", "click " + Mail + "/Content/FujianContent/GetBtn", "wait 1", "screen");
+        Assert.Single(Regex.Matches(seen, Regex.Escape(List) + "/nameLabel"));
+        seen = b.Type(Mail, "click " + Mail + "/Content/DeleteBtn", "wait 1", "screen");
+        Assert.DoesNotContain(List, seen);
     }
 }
