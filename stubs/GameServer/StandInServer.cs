@@ -67,6 +67,10 @@ public sealed class StandInServer : IDisposable
                 string text = line.Trim().Substring(3).Trim();
                 foreach (var s in all) s.Send(new PackWriter(0x10, 0x01).Str(text));
                 return $"said to {all.Count} client(s): {text}";
+            case "notice" when w.Length > 1:     // a system line (0x37/09): the chat's system channel and the broadcast bar
+                string line9 = line.Trim().Substring(6).Trim();
+                foreach (var s in Online()) s.Send(new PackWriter(0x37, 0x09).U8(0).Str(line9));
+                return $"noticed to {OnlineCount} player(s): {line9}";
             case "kick" when w.Length > 1:
             case "kickmsg" when w.Length > 2:
                 var hit = all.Where(s => s.Account != null && (s.Account.Name == w[1] || s.Role?.Name == w[1])).ToList();
@@ -79,7 +83,7 @@ public sealed class StandInServer : IDisposable
             case "who":
                 return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}{(s.Role == null ? "" : $" at {MapId.Chapter(s.Role.MapId)}/{(sbyte)MapId.Gate(s.Role.MapId)}")}")) is var t && t != "" ? t : "nobody connected";
             default:
-                return "commands: say <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId> <count> | mute | unmute | who";
+                return "commands: say <text> | notice <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId> <count> | mute | unmute | who";
         }
     }
 

@@ -126,4 +126,21 @@ public class SocialJobTests
         seen = b.Type(Mail, "click " + Mail + "/Content/DeleteBtn", "wait 1", "screen");
         Assert.DoesNotContain(List, seen);
     }
+
+    [Fact]
+    public void E3_SystemLinesCrossTheBroadcastBarOneAfterAnother()
+    {
+        using var p = new Player();
+        Notice(p);
+        p.RegisterAndSignIn("bar01");
+        p.CreateAndEnter();
+        p.Server.Command("notice 今晚八点双倍经验");
+        p.Type("UI_Broadcast(Clone)/TextContent/Label \"[d9c297]今晚八点双倍经验[-]\"", "wait 1", "screen");
+        // A second line waits in the queue while the first crosses the bar; chat shows both at once.
+        p.Server.Command("notice 明早维护");
+        string seen = p.Type("SmallChatItem(Clone)/ChatLabel \"[fffc00]明早维护[-]\"", "wait 1", "screen");
+        Assert.DoesNotContain("Label \"[d9c297]明早维护[-]\"", seen);
+        Assert.Contains("Label \"[d9c297]今晚八点双倍经验[-]\"", seen);
+        p.Type("UI_Broadcast(Clone)/TextContent/Label \"[d9c297]明早维护[-]\"", "wait 8", "screen");
+    }
 }
