@@ -121,12 +121,13 @@ sealed partial class Replies
     /// <summary>A plain fight value: 100 a level, 10 a skill level and 10 an attribute point.</summary>
     static int FightVal(Role x) => 100 * x.Lv + 10 * x.Skills.Sum(l => l) + (int)(10 * x.Attrs.Sum());
 
-    /// <summary>RANK_TYPE 1 level, 2 arena score, 3 fight value: every role, best first, top 50.</summary>
+    /// <summary>RANK_TYPE 1 level, 2 arena score, 3 fight value: the top 50 roles, best last (the client
+    /// ranks by place in the packet and UI_Rank_Panel shows the highest place first).</summary>
     PackWriter Rank(GameSession s, PackReader r)
     {
         byte type = r.U8();
         Func<Role, int> val = type == 1 ? x => x.Lv : type == 3 ? FightVal : x => 0;
-        var ls = world.AllRoles().OrderByDescending(val).ThenBy(x => x.Id).Take(50).ToList();
+        var ls = world.AllRoles().OrderByDescending(val).ThenBy(x => x.Id).Take(50).Reverse().ToList();
         var p = P(0x1A).U8(type).U8(ls.Count);
         foreach (var x in ls) p.U32(x.Id).U32(val(x));
         return p;

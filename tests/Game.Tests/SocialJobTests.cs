@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -13,16 +14,9 @@ public class SocialJobTests
     // Both players register and enter the city; returns b's role id as shown on its main screen.
     static string Enter(Player a, string accA, Player b, string accB)
     {
-        Notice(a); Notice(b);
         a.RegisterAndSignIn(accA); a.CreateAndEnter();
         b.RegisterAndSignIn(accB); b.CreateAndEnter("JJ/jj");
         return Regex.Match(b.Type("Set/ID", "screen"), "Set/ID \"(\\d+)\"").Groups[1].Value;
-    }
-
-    // On a busy machine the notice may take more than the 3 s of frame time ToLoginPanel gives it.
-    static void Notice(Player p)
-    {
-        for (int i = 0; i < 20 && !p.Type("> wait 0", "wait 1", "screen", "wait 0").Contains("Content \""); i++) { }
     }
 
     // a finds b by id and asks; b agrees. a is left on b's card, b on its friend list.
@@ -131,7 +125,6 @@ public class SocialJobTests
     public void E3_SystemLinesCrossTheBroadcastBarOneAfterAnother()
     {
         using var p = new Player();
-        Notice(p);
         p.RegisterAndSignIn("bar01");
         p.CreateAndEnter();
         p.Server.Command("notice 今晚八点双倍经验");
@@ -142,5 +135,27 @@ public class SocialJobTests
         Assert.DoesNotContain("Label \"[d9c297]明早维护[-]\"", seen);
         Assert.Contains("Label \"[d9c297]今晚八点双倍经验[-]\"", seen);
         p.Type("UI_Broadcast(Clone)/TextContent/Label \"[d9c297]明早维护[-]\"", "wait 8", "screen");
+    }
+
+    [Fact]
+    public void M3_RankingsListThePlayersBestFirst()
+    {
+        // The rankings hall opens at level 10 (configInfo dOpenLv 20602): this role is already 12, another 15.
+        using var a = new Player();
+        a.RegisterAndSignIn("rank01");
+        a.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        a.Server.World.AllRoles().Last().Lv = 12;
+        a.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        a.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        var w = a.Server.World;
+        w.NewRole(w.Create("rank02", "secret1"), 1, 2, 1, "排行老二").Lv = 15;
+        string seen = a.Type("20602(Clone) @", "tap 40 200", "wait 3", "tap 40 200", "wait 3", "screen");
+        var m = Regex.Match(seen, "20602\\(Clone\\) @(-?\\d+),(-?\\d+)");
+        const string List = "UI Root/UI_Rank_Panel(Clone)/Right/Content/List/Item";
+        seen = a.Type(List + "1/Name", "tap " + m.Groups[1].Value + " " + m.Groups[2].Value, "wait 4", "screen");
+        Assert.Contains(List + "0/Name \"排行老二\"", seen);
+        seen = a.Type(List + "0/Val \"15\"", "click UI Root/UI_Rank_Panel(Clone)/Left/Btn_Level", "wait 1", "screen");
+        Assert.Contains(List + "1/Val \"12\"", seen);
+        Assert.Contains("SelfRank/Lab \"2\"", seen);
     }
 }
