@@ -29,14 +29,14 @@ sealed partial class Replies
         On(0x31, 0x0D, (s, r) => P(0x0D).U32(s.Role.MapId));
         On(0x31, 0x0E, (s, r) => PetList(s));
         On(0x31, 0x0F, SigninInfo);
-        On(0x31, 0x10, (s, r) => P(0x10).U8(0));                   // mail ids: none
+        On(0x31, 0x10, MailList);
         On(0x31, 0x11, EmployList);
         On(0x31, 0x12, (s, r) => P(0x12).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x13, (s, r) => P(0x13).U32(HatchLeft(s.Role)));  // seconds left of the egg hatching
         On(0x31, 0x14, (s, r) => P(0x14).U32(0).U32(0).U32(0).U32(0).U32(0));   // arena: win, loss, best, arena coins, score
         On(0x31, 0x15, (s, r) => P(0x15).U32(0).U8(0));            // trade: coins to take, own items on sale
         On(0x31, 0x16, (s, r) => P(0x16).U8(0));                   // exchange listing: nobody sells
-        On(0x31, 0x17, (s, r) => P(0x17).U8(0));                   // friends
+        On(0x31, 0x17, Friends);
         On(0x31, 0x18, (s, r) => P(0x18).U8(0).U8(0));             // not exploring
         On(0x31, 0x19, (s, r) => { var p = P(0x19); for (int i = 0; i < db.Config("roleMaxVIPLv", 0); i++) p.U8(s.Role.VipBoxes.ElementAtOrDefault(i) ? 1 : 0); return p; });
         On(0x31, 0x1A, Rank);
@@ -115,12 +115,13 @@ sealed partial class Replies
     /// <summary>A plain fight value: 100 a level, 10 a skill level and 10 an attribute point.</summary>
     static int FightVal(Role x) => 100 * x.Lv + 10 * x.Skills.Sum(l => l) + (int)(10 * x.Attrs.Sum());
 
-    /// <summary>RANK_TYPE 1 level, 2 arena score, 3 fight value: every role, best first, top 50.</summary>
+    /// <summary>RANK_TYPE 1 level, 2 arena score, 3 fight value: the top 50 roles, best last (the client
+    /// ranks by place in the packet and UI_Rank_Panel shows the highest place first).</summary>
     PackWriter Rank(GameSession s, PackReader r)
     {
         byte type = r.U8();
         Func<Role, int> val = type == 1 ? x => x.Lv : type == 3 ? FightVal : x => 0;
-        var ls = world.AllRoles().OrderByDescending(val).ThenBy(x => x.Id).Take(50).ToList();
+        var ls = world.AllRoles().OrderByDescending(val).ThenBy(x => x.Id).Take(50).Reverse().ToList();
         var p = P(0x1A).U8(type).U8(ls.Count);
         foreach (var x in ls) p.U32(x.Id).U32(val(x));
         return p;
