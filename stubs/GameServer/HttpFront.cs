@@ -145,13 +145,16 @@ sealed class HttpFront
             $"port1={server.TcpPort}", $"status1={status}" }.Select(l => l + "\r\n"));
     }
 
-    /// <summary>The payment page: shows the order and never pays (it sends no "finished" event).</summary>
-    static string Recharge(Dictionary<string, string> f)
+    /// <summary>The payment page: takes the order and sends the form's "finished" event; the order goes
+    /// to the pay SDK, which never pays (StandInServer.TakeOrder).</summary>
+    string Recharge(Dictionary<string, string> f)
     {
         string v(string k) => WebUtility.HtmlEncode(f.GetValueOrDefault(k, ""));
+        string order = server.TakeOrder(f);
         return "<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>充值</title></head><body>" +
                $"<h3>{v("game")} 充值</h3><p>区 {v("area")}，角色 {v("player")}</p>" +
                $"<p>{v("item")} × {v("count")}，金额 {v("money")} 元（类型 {v("type")}）</p>" +
+               (order == null ? "<p>订单无效。</p>" : $"<p>订单 {order}，<a href=\"uniwebview://event?ev=finished\">前往支付</a></p>") +
                "<p>测试服务器不接受付款，本订单不会完成。</p></body></html>";
     }
 }

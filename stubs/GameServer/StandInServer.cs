@@ -6,7 +6,7 @@ using System.Net.Sockets;
 
 namespace GameServer;
 
-public sealed class StandInServer : IDisposable
+public sealed partial class StandInServer : IDisposable
 {
     readonly World world;
     readonly HttpFront http;
