@@ -10,9 +10,8 @@ sealed partial class Replies
     partial void Shops()
     {
         On(0x35, 0x12, BuyStrength);
+        On(0x35, 0x4E, BuyVipBox);
     }
-
-    int Cfg(string key, int dflt) => db.Config(key, dflt);
 
     /// <summary>Buys are counted a day: one plus the VIP level.</summary>
     int StrengthBuysLeft(Account a, Role role)
@@ -30,15 +29,37 @@ sealed partial class Replies
         lock (role)
         {
             world.Regain(s.Account, role);
-            int left = StrengthBuysLeft(s.Account, role), cost = Cfg("buyFatigueNeedDiamond", 20);
+            int left = StrengthBuysLeft(s.Account, role), cost = db.Config("buyFatigueNeedDiamond", 20);
             bool ok = left > 0 && role.Diamond >= cost;
             if (ok)
             {
-                role.Diamond -= cost; role.Strength += Cfg("buyFatigue", 50); role.StrengthBuys++;
+                role.Diamond -= cost; role.Strength += db.Config("buyFatigue", 50); role.StrengthBuys++;
                 s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond));
                 s.Then(new PackWriter(0x37, 0x11).U16(role.Strength).U64(role.FatigueTime).U16(left - 1));
             }
             return new PackWriter(0x35, 0x12).U8(ok ? 1 : 0);
+        }
+    }
+
+    /// <summary>The VIP box of a level (VipPrivilege): once per role, at or above that VIP level, for its
+    /// price in diamonds (0x37/0F). Reply u8 1/0 and the level.</summary>
+    PackWriter BuyVipBox(GameSession s, PackReader r)
+    {
+        byte lv = r.U8();
+        var box = db.Get("VipPrivilege")?[lv.ToString()];
+        var role = s.Role;
+        lock (role)
+        {
+            int price = (int?)box?["price"] ?? 0;
+            bool ok = box != null && lv >= 1 && lv <= role.VipBoxes.Length && !role.VipBoxes[lv - 1]
+                      && db.VipLv(s.Account.VipExp) >= lv && role.Diamond >= price;
+            if (ok)
+            {
+                role.VipBoxes[lv - 1] = true;
+                role.Diamond -= price;
+                s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond));
+            }
+            return new PackWriter(0x35, 0x4E).U8(ok ? 1 : 0).U8(lv);
         }
     }
 }

@@ -6,7 +6,7 @@ using Xunit;
 public class ShopJobTests
 {
     const string Main = "UI Root/UI_Main_Panel(Clone)", Vit = "UI Root/UI_BuyVit_Panel(Clone)",
-        Diamond = "UI Root/UI_BuyDiamond_Panel(Clone)";
+        Diamond = "UI Root/UI_BuyDiamond_Panel(Clone)", VipInfo = "UI Root/UI_VipInfo_Panel(Clone)";
 
     // Types the lines, then looks at the screen each game second until it shows the text.
     static string Until(Player p, string expected, params string[] lines)
@@ -28,12 +28,10 @@ public class ShopJobTests
     }
 
     // Picks an amount on the diamond page: the page takes the order, the pay SDK is called, no diamonds.
-    static void OrderSixYuan(Player p)
+    static void Order(Player p, string item)
     {
-        Until(p, "开始调用", "click " + Diamond + "/Right/Content/6", "wait 1");
-        string seen = Until(p, Diamond, "wait 1");
-        Assert.DoesNotContain("ui_waiting(Clone)", seen);
-        Assert.Contains("Data/Diamond/lb_Content \"0\"", seen);
+        Until(p, "开始调用", "click " + Diamond + item, "wait 1");
+        Assert.DoesNotContain("ui_waiting(Clone)", Until(p, Diamond, "wait 1"));
     }
 
     [Fact]
@@ -43,11 +41,48 @@ public class ShopJobTests
         Until(p, Vit + "/CanBuyValue \"1\"", "click " + Main + "/Data/Strength/btn_Plus", "wait 1");
         Until(p, "元宝不足，是否前往充值", "click " + Vit + "/Btn_QR", "wait 1");
         Until(p, Diamond + "/Right/Content/6", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2");
-        OrderSixYuan(p);
+        Order(p, "/Right/Content/6");
         Assert.True(p.Server.MarkPaid("shopk4"));
         Until(p, "Data/Diamond/lb_Content \"60\"", "wait 1");
         Until(p, "购买体力成功", "click " + Diamond + "/Top/back", "click " + Vit + "/Btn_QR", "wait 1");
         Until(p, "Data/Strength/lb_Content \"151/101\"", "click UI_MsgBox(Clone)/ConfirmButton", "wait 1");
         Until(p, "兑换次数已达上限", "click " + Vit + "/Btn_QR", "wait 1");
+    }
+
+    [Fact]
+    public void O1_ThePayPageNeverPaysAndOnlyAPaidOrderCredits()
+    {
+        using var p = InCity("shopo1");
+        Until(p, Diamond + "/Right/Content/6", "click " + Main + "/Data/Diamond/btn_Plus", "wait 2");
+        Assert.False(p.Server.MarkPaid("shopo1"));          // nothing ordered yet
+        Order(p, "/Right/Content/6");
+        Assert.Contains("Data/Diamond/lb_Content \"0\"", Until(p, Diamond, "wait 2"));   // unpaid
+        Assert.True(p.Server.MarkPaid("shopo1"));
+        Assert.False(p.Server.MarkPaid("shopo1"));          // paid once only
+        string seen = Until(p, "Data/Diamond/lb_Content \"60\"", "wait 1");
+        Assert.Contains("UI_paySuccess_Panel(Clone)", seen);
+        Assert.Contains("Exp/ExpLab \"60/100\"", seen);
+        // The month card: its order, paid, adds 30 days of membership.
+        Until(p, Diamond + "/CardInfo/Btn_Buy", "click " + Diamond + "/LeftUp", "wait 1");
+        Order(p, "/CardInfo/Btn_Buy");
+        Assert.True(p.Server.MarkPaid("shopo1"));
+        Until(p, "VIPLab/Day \"30天\"", "wait 1");
+    }
+
+    [Fact]
+    public void O4_VipBoxesAboveTheLevelAreRefused()
+    {
+        using var p = InCity("shopo4");
+        Until(p, Diamond + "/Right/Content/30", "click " + Main + "/Data/Diamond/btn_Plus", "wait 2");
+        Until(p, VipInfo + "/Up/CurVipLab \"VIP 0\"", "click " + Diamond + "/LeftDown/Btn_Vip", "wait 2");
+        Until(p, "VIP等级不足", "click " + VipInfo + "/Down/1/Right/Btn_Buy", "wait 1");
+        Order(p, "/Right/Content/30");
+        Assert.True(p.Server.MarkPaid("shopo4"));            // 300 diamonds, VIP 2
+        Until(p, "Data/Diamond/lb_Content \"300\"", "wait 1");
+        Until(p, VipInfo + "/Up/CurVipLab \"VIP 2\"", "click UI_MsgBox(Clone)/ConfirmButton", "click " + VipInfo + "/Btn_Close",
+            "wait 1", "click " + Diamond + "/LeftDown/Btn_Vip", "wait 2");
+        string seen = Until(p, VipInfo + "/Down/1/Right/Bought", "click " + VipInfo + "/Down/1/Right/Btn_Buy", "wait 1");
+        Until(p, "Data/Diamond/lb_Content \"250\"", "wait 1");
+        Until(p, "VIP等级不足", "click " + VipInfo + "/Down/3/Right/Btn_Buy", "wait 1");
     }
 }
