@@ -42,7 +42,7 @@ sealed partial class Replies
         On(0x31, 0x1A, Rank);
         On(0x31, 0x1C, (s, r) => P(0x1C).U8(1).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x1D, (s, r) => P(0x1D).U8(0));                   // not waiting in a boss room
-        On(0x31, 0x1E, (s, r) => P(0x1E).U16(0));                  // coin orders on the market
+        On(0x31, 0x1E, CoinOrders);                                // coin orders on the market (Replies.Shops.cs)
         On(0x31, 0x1F, (s, r) => P(0x1F).U8(0).U16(0));            // team list: no teams
         On(0x31, 0x20, (s, r) => P(0x20).U8(0));                   // not in a team: the client then raises gd_selfTeam
         On(0x31, 0x21, (s, r) => P(0x21).U16(0));                  // join requests
@@ -52,7 +52,7 @@ sealed partial class Replies
             for (int i = 0; i < 3; i++) p.U32(s.Role.Formation[i]).U8(i + 1);
             return p;
         });
-        On(0x31, 0x23, (s, r) => P(0x23).U16(0).U16(0));           // own coin orders: none sold, none listed
+        On(0x31, 0x23, SelfCoinOrders);                            // own coin orders (Replies.Shops.cs)
         On(0x31, 0x24, (s, r) => P(0x24).U8(1).U8(0));             // tower: chapter 1, no floor cleared
         On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
         On(0x31, 0x26, (s, r) => P(0x26).U16(0).U32(0).U8(0).U8(0).U8(0).U8(0).U8(0).U16(0).U32(0).U32(0).U32(0).U32(0).U32(0)); // no world boss up

@@ -11,6 +11,9 @@ sealed partial class Replies
     {
         On(0x35, 0x12, BuyStrength);
         On(0x35, 0x4E, BuyVipBox);
+        On(0x35, 0x4F, SellCoins);
+        On(0x35, 0x50, TakeBackCoins);
+        On(0x35, 0x11, BuyCoins);
     }
 
     /// <summary>Buys are counted a day: one plus the VIP level.</summary>
@@ -62,7 +65,107 @@ sealed partial class Replies
             return new PackWriter(0x35, 0x4E).U8(ok ? 1 : 0).U8(lv);
         }
     }
+
+    // ---- K3 the coin order market: a lot is `ratio` coins for one diamond (GameData.getEarningsOfCoins) ----
+
+    List<CoinOrder> OrdersOf(Role r) { lock (world.CoinOrders) return world.CoinOrders.Where(o => o.Seller == r).ToList(); }
+    int LotsOf(Role r) => OrdersOf(r).Sum(o => o.Count);
+    int LotsAt(Role r, int ratio) => OrdersOf(r).Where(o => o.Ratio == ratio).Sum(o => o.Count);
+
+    /// <summary>0x31/1E: the other sellers' lots, summed by ratio, most coins a diamond first.</summary>
+    PackWriter CoinOrders(GameSession s, PackReader r)
+    {
+        List<(int Ratio, int Count)> ls;
+        lock (world.CoinOrders)
+            ls = world.CoinOrders.Where(o => o.Seller != s.Role && o.Count > 0).GroupBy(o => o.Ratio)
+                .Select(g => (g.Key, g.Sum(o => o.Count))).OrderByDescending(x => x.Item1).ToList();
+        var p = new PackWriter(0x31, 0x1E).U16(ls.Count);
+        foreach (var (ratio, count) in ls) p.U32(ratio).U16(count);
+        return p;
+    }
+
+    /// <summary>0x31/23: the lots the role has on sale, then each ratio with its lots.</summary>
+    PackWriter SelfCoinOrders(GameSession s, PackReader r)
+    {
+        var ls = OrdersOf(s.Role).GroupBy(o => o.Ratio).Select(g => (g.Key, g.Sum(o => o.Count))).ToList();
+        var p = new PackWriter(0x31, 0x23).U16(ls.Sum(x => x.Item2)).U16(ls.Count);
+        foreach (var (ratio, count) in ls) p.U32(ratio).U16(count);
+        return p;
+    }
+
+    /// <summary>Lists count lots of ratio coins: VIP only, at most lsCoinsOrderCount[VIP-1] lots on sale,
+    /// the coins paid at once (0x37/01). The panel's minus button stops at 10000; any positive ratio
+    /// typed is taken. Reply u8 ok, ratio, the lots now at that ratio.</summary>
+    PackWriter SellCoins(GameSession s, PackReader r)
+    {
+        int ratio = (int)r.U32(); ushort count = r.U16();
+        var role = s.Role;
+        int vip = db.VipLv(s.Account.VipExp);
+        var limits = db.IntList(db.Get("configInfo")?["lsCoinsOrderCount"]);
+        lock (world.CoinOrders) lock (role)     // market first, then roles, as BuyCoins
+        {
+            long cost = (long)ratio * count;
+            bool ok = vip > 0 && ratio > 0 && count > 0 && LotsOf(role) + count <= limits.ElementAtOrDefault(Math.Min(vip, limits.Count) - 1)
+                      && role.Coins >= cost;
+            if (ok)
+            {
+                role.Coins -= (int)cost;
+                world.CoinOrders.Add(new CoinOrder { Seller = role, Ratio = ratio, Count = count });
+                s.Then(new PackWriter(0x37, 0x01).U32(role.Coins));
+            }
+            return new PackWriter(0x35, 0x4F).U8(ok ? 1 : 0).U32(ratio).U16(LotsAt(role, ratio));
+        }
+    }
+
+    /// <summary>Takes back the role's unsold lots of a ratio, coins returned (0x37/01); u8 0 when none are left.</summary>
+    PackWriter TakeBackCoins(GameSession s, PackReader r)
+    {
+        int ratio = (int)r.U32();
+        var role = s.Role;
+        lock (world.CoinOrders) lock (role)
+        {
+            int lots = LotsAt(role, ratio);
+            world.CoinOrders.RemoveAll(o => o.Seller == role && o.Ratio == ratio);
+            if (lots > 0) { role.Coins += ratio * lots; s.Then(new PackWriter(0x37, 0x01).U32(role.Coins)); }
+            return new PackWriter(0x35, 0x50).U8(lots > 0 ? 1 : 0).U32(ratio);
+        }
+    }
+
+    /// <summary>Buys count lots of ratio from the other sellers, oldest first: one diamond a lot (0x37/0F),
+    /// ratio coins a lot (0x37/01); each seller gets its diamonds (0x37/0F to it). u8 0 when fewer lots are
+    /// left or diamonds are short. Reply u8 ok, ratio, count.</summary>
+    PackWriter BuyCoins(GameSession s, PackReader r)
+    {
+        int ratio = (int)r.U32(); ushort count = r.U16();
+        var role = s.Role;
+        var fail = new PackWriter(0x35, 0x11).U8(0).U32(ratio).U16(count);
+        lock (world.CoinOrders)
+        {
+            var from = world.CoinOrders.Where(o => o.Seller != role && o.Ratio == ratio).ToList();
+            lock (role) if (count == 0 || from.Sum(o => o.Count) < count || role.Diamond < count) return fail;
+            int left = count;
+            foreach (var o in from)
+            {
+                int n = Math.Min(left, o.Count);
+                if (n == 0) break;
+                o.Count -= n; left -= n;
+                if (o.Count == 0) world.CoinOrders.Remove(o);
+                lock (o.Seller) o.Seller.Diamond += n;
+                s.Server.PushTo(o.Seller, new PackWriter(0x37, 0x0F).U32(o.Seller.Diamond));
+            }
+            lock (role)
+            {
+                role.Diamond -= count; role.Coins += ratio * count;
+                s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond));
+                s.Then(new PackWriter(0x37, 0x01).U32(role.Coins));
+            }
+        }
+        return new PackWriter(0x35, 0x11).U8(1).U32(ratio).U16(count);
+    }
 }
+
+/// <summary>Lots of coins a role put on the market, each sold for one diamond.</summary>
+sealed class CoinOrder { public Role Seller; public int Ratio; public int Count; }
 
 /// <summary>A recharge the payment page took: unpaid until the billing side says otherwise.</summary>
 sealed class Order
@@ -74,6 +177,7 @@ sealed class Order
 sealed partial class World
 {
     public readonly List<Order> Orders = new List<Order>();
+    public readonly List<CoinOrder> CoinOrders = new List<CoinOrder>();
 }
 
 public sealed partial class StandInServer

@@ -19,6 +19,9 @@ public class ShopJobTests
         }
     }
 
+    // Whether the screen printed in seen shows the object at that path.
+    static bool Shown(string seen, string path) => seen.Split('\n').Any(l => l.TrimEnd() == path || l.StartsWith(path + " "));
+
     static Player InCity(string account)
     {
         var p = new Player();
@@ -31,7 +34,7 @@ public class ShopJobTests
     static void Order(Player p, string item)
     {
         Until(p, "开始调用", "click " + Diamond + item, "wait 1");
-        Assert.DoesNotContain("ui_waiting(Clone)", Until(p, Diamond, "wait 1"));
+        Assert.False(Shown(Until(p, Diamond, "wait 1"), "UI Root/ui_waiting(Clone)"));
     }
 
     [Fact]
@@ -84,5 +87,29 @@ public class ShopJobTests
         string seen = Until(p, VipInfo + "/Down/1/Right/Bought", "click " + VipInfo + "/Down/1/Right/Btn_Buy", "wait 1");
         Until(p, "Data/Diamond/lb_Content \"250\"", "wait 1");
         Until(p, "VIP等级不足", "click " + VipInfo + "/Down/3/Right/Btn_Buy", "wait 1");
+    }
+
+    [Fact]
+    public void O2_TheFirstChargePanelOpensAndItsChargeButtonTakesNoOrder()
+    {
+        using var p = InCity("shopo2");
+        const string F = "UI Root/UI_FirstCharge_Panel(Clone)";
+        Until(p, F + "/btnCharge", "click " + Main + "/Right/btn_FirstCharge", "wait 1");
+        Until(p, F, "click " + F + "/btnCharge", "wait 1");
+        Assert.False(p.Server.MarkPaid("shopo2"));           // its charge callback is empty: no order
+        Assert.False(Shown(Until(p, "Data/Diamond/lb_Content \"0\"", "click " + F + "/btnClose", "wait 1"), F));
+    }
+
+    [Fact]
+    public void O3_ThePaySuccessPanelClosesOnlyAfterItsAnimation()
+    {
+        using var p = InCity("shopo3");
+        const string S = "UI Root/UI_paySuccess_Panel(Clone)";
+        Until(p, Diamond + "/Right/Content/98", "click " + Main + "/Data/Diamond/btn_Plus", "wait 2");
+        Order(p, "/Right/Content/98");
+        Assert.True(p.Server.MarkPaid("shopo3"));
+        Until(p, "type/val \"1000\"", "wait 0.2");
+        Assert.True(Shown(Until(p, Diamond, "click " + S), S));          // too early: the tap is not taken yet
+        Assert.False(Shown(Until(p, Diamond, "wait 2", "click " + S, "wait 1"), S));
     }
 }
