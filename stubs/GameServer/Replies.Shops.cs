@@ -9,11 +9,67 @@ sealed partial class Replies
 {
     partial void Shops()
     {
+        On(0x35, 0x22, ShopBuy);
+        On(0x35, 0x21, ShopSell);
         On(0x35, 0x12, BuyStrength);
         On(0x35, 0x4E, BuyVipBox);
         On(0x35, 0x4F, SellCoins);
         On(0x35, 0x50, TakeBackCoins);
         On(0x35, 0x11, BuyCoins);
+    }
+
+    // ---- K1, K5 shops ----
+
+    /// <summary>The shop's entry for a type: dataDefine.SHOP 0 the NPC shops (shopItemConfig, GroceriesConfig),
+    /// 1 the arena shop (PKShopConfig), 2 the board-game shop (RMShopConfig).</summary>
+    JsonNode ShopEntry(int shop, int typeId)
+    {
+        string[] tables = shop == 0 ? new[] { "shopItemConfig", "GroceriesConfig" } : shop == 1 ? new[] { "PKShopConfig" } : shop == 2 ? new[] { "RMShopConfig" } : new string[0];
+        return tables.SelectMany(t => (db.Get(t) as JsonObject)?.SelectMany(c => c.Value as JsonArray ?? new JsonArray()) ?? Enumerable.Empty<JsonNode>())
+            .FirstOrDefault(e => (int?)e?["typeId"] == typeId);
+    }
+
+    /// <summary>Buys cnt of a shop's type at the table's price (the request's price and kind must match it;
+    /// equipment one at a time), paid in coins (0x37/01) or diamonds (0x37/0F), into the bag (0x37/04).
+    /// Reply u8 1, type, count; u8 0 when money is short, the bag is full or the shop has no such ware.</summary>
+    PackWriter ShopBuy(GameSession s, PackReader r)
+    {
+        byte shop = r.U8(); ushort typeId = r.U16(), cnt = r.U16(); int price = (int)r.U32(); byte kind = r.U8();
+        var e = ShopEntry(shop, typeId);
+        var role = s.Role;
+        var fail = new PackWriter(0x35, 0x22).U8(0);
+        lock (role)
+        {
+            int cost = price * cnt;
+            if (e == null || (int)e["price"] != price || (int)e["pType"] != kind || cnt == 0 || (bool?)e["isEquip"] == true && cnt != 1) return fail;
+            if (kind == 1 ? role.Coins < cost : kind == 2 ? role.Diamond < cost : !ShopCurrency(s, kind, cost, false)) return fail;
+            if (!AddItem(role, typeId, cnt, s.Then)) return fail;
+            if (kind == 1) { role.Coins -= cost; s.Then(new PackWriter(0x37, 0x01).U32(role.Coins)); }
+            else if (kind == 2) { role.Diamond -= cost; s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond)); }
+            else ShopCurrency(s, kind, cost, true);
+            return new PackWriter(0x35, 0x22).U8(1).U16(typeId).U16(cnt);
+        }
+    }
+
+    /// <summary>Arena coins (3) and board-game points (4): whether the role has cost of them, and when take
+    /// is set, takes them. Nobody earns them here yet, so none are had.</summary>
+    bool ShopCurrency(GameSession s, byte kind, int cost, bool take) => cost <= 0;
+
+    /// <summary>Sells count of a bag slot at the item's price in coins. The slot's new count (0x37/02) and the
+    /// coins (0x37/01) go before the reply, which the panel reads against its bag. u8 1, or 0 when the slot
+    /// holds fewer or the item has no price.</summary>
+    PackWriter ShopSell(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16(), count = r.U16();
+        var role = s.Role;
+        lock (role)
+        {
+            role.Items.TryGetValue(slot, out var it);
+            bool ok = it != null && it.Price > 0 && count > 0 && slot >= db.Config("bagIndexBegin", 20)
+                      && slot < db.Config("bagIndexBegin", 20) + db.Config("maxBagCount", 40) && TakeSlot(role, slot, count, s.Send);
+            if (ok) { role.Coins += it.Price * count; s.Send(new PackWriter(0x37, 0x01).U32(role.Coins)); }
+            return new PackWriter(0x35, 0x21).U8(ok ? 1 : 0);
+        }
     }
 
     /// <summary>Buys are counted a day: one plus the VIP level.</summary>

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Shops, exchange, coin market, stamina, payment and VIP (jobs K1-K5, O1-O4), from the program's start.
@@ -6,7 +7,8 @@ using Xunit;
 public class ShopJobTests
 {
     const string Main = "UI Root/UI_Main_Panel(Clone)", Vit = "UI Root/UI_BuyVit_Panel(Clone)",
-        Diamond = "UI Root/UI_BuyDiamond_Panel(Clone)", VipInfo = "UI Root/UI_VipInfo_Panel(Clone)";
+        Diamond = "UI Root/UI_BuyDiamond_Panel(Clone)", VipInfo = "UI Root/UI_VipInfo_Panel(Clone)",
+        Shop = "UI Root/UI_Shop_Panel(Clone)";
 
     // Types the lines, then looks at the screen each game second until it shows the text.
     static string Until(Player p, string expected, params string[] lines)
@@ -22,6 +24,14 @@ public class ShopJobTests
     // Whether the screen printed in seen shows the object at that path.
     static bool Shown(string seen, string path) => seen.Split('\n').Any(l => l.TrimEnd() == path || l.StartsWith(path + " "));
 
+    // Taps the NPC where the screen shows it and opens its shop (the talk's second button).
+    static void OpenShop(Player p, string npc)
+    {
+        var m = Regex.Match(Until(p, npc + "(Clone) @", "wait 0"), Regex.Escape(npc) + @"\(Clone\) @(-?\d+),(-?\d+)");
+        Until(p, "btn2/Lab \"商店\"", $"tap {m.Groups[1].Value} {m.Groups[2].Value}", "wait 4");
+        Until(p, Shop + "/buySell_script/itemNameLabel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2");
+    }
+
     static Player InCity(string account)
     {
         var p = new Player();
@@ -35,6 +45,23 @@ public class ShopJobTests
     {
         Until(p, "开始调用", "click " + Diamond + item, "wait 1");
         Assert.False(Shown(Until(p, Diamond, "wait 1"), "UI Root/ui_waiting(Clone)"));
+    }
+
+    [Fact]
+    public void K1_SellTheKitAndBuyPotionsAtTheShopRefusedWithTooFewCoins()
+    {
+        using var p = InCity("shopk1");
+        OpenShop(p, "MainScene/20501");
+        string buy = "click " + Shop + "/buySell_script/btn";
+        Until(p, "铜钱不足!", buy, "wait 1");                                   // the iron weapon: 100 coins
+        Until(p, "selfCoinLabel \"20\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1", buy, "wait 1");   // the weapon
+        Until(p, "selfCoinLabel \"30\"", buy, "wait 1");                       // one of the two potions
+        Until(p, "itemNameLabel \"体力药水(小)\"", "click " + Shop + "/BuySel_Menu/Btn_Buy", "click " + Shop + "/药品", "wait 1");
+        Until(p, "selfCoinLabel \"15\"", buy, "wait 1");
+        string seen = Until(p, "selfCoinLabel \"0\"", buy, "wait 1");
+        Assert.Contains("Data/Gold/lb_Content \"0\"", seen);
+        Until(p, "铜钱不足!", buy, "wait 1");
+        Until(p, "packageItem(Clone)/numLabel \"3\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1");
     }
 
     [Fact]
