@@ -16,7 +16,8 @@ public class ShopJobTests
         for (int i = 0; ; i++)
         {
             string seen = p.Type("> wait 0", lines.Concat(new[] { "screen", "wait 0" }).ToArray());
-            if (seen.Contains(expected) || i >= 8) { Assert.Contains(expected, seen); return seen; }
+            if (seen.Contains(expected)) return seen;
+            if (i >= 8) throw new Xunit.Sdk.XunitException("expected \"" + expected + "\" in:\n" + seen);
             lines = new[] { "wait 1" };
         }
     }
