@@ -8,7 +8,7 @@ public class ShopJobTests
 {
     const string Main = "UI Root/UI_Main_Panel(Clone)", Vit = "UI Root/UI_BuyVit_Panel(Clone)",
         Diamond = "UI Root/UI_BuyDiamond_Panel(Clone)", VipInfo = "UI Root/UI_VipInfo_Panel(Clone)",
-        Shop = "UI Root/UI_Shop_Panel(Clone)";
+        Shop = "UI Root/UI_Shop_Panel(Clone)", Coin = "UI Root/UI_BuyCoin_Panel(Clone)";
 
     // Types the lines, then looks at the screen each game second until it shows the text.
     static string Until(Player p, string expected, params string[] lines)
@@ -33,9 +33,9 @@ public class ShopJobTests
         Until(p, Shop + "/buySell_script/itemNameLabel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2");
     }
 
-    static Player InCity(string account)
+    static Player InCity(string account, Player first = null)
     {
-        var p = new Player();
+        var p = new Player(first?.Server);
         p.RegisterAndSignIn(account);
         p.CreateAndEnter();
         return p;
@@ -63,6 +63,41 @@ public class ShopJobTests
         Assert.Contains("Data/Gold/lb_Content \"0\"", seen);
         Until(p, "铜钱不足!", buy, "wait 1");
         Until(p, "packageItem(Clone)/numLabel \"3\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1");
+    }
+
+    // Pays for an amount on the diamond page (the test's own call) and goes back to the city.
+    static void Paid(Player p, string account, string amount)
+    {
+        Until(p, Diamond + "/Right/Content/" + amount, "click " + Main + "/Data/Diamond/btn_Plus", "wait 2");
+        Order(p, "/Right/Content/" + amount);
+        Assert.True(p.Server.MarkPaid(account));
+        Until(p, Main, "click " + Diamond + "/Top/back", "wait 1");
+    }
+
+    [Fact]
+    public void K3_CoinsListedTakenBackAndBoughtByAnotherPlayerForDiamondsVipOnly()
+    {
+        using var a = InCity("shopk3a");
+        Until(a, "VIP才可寄卖", "click " + Main + "/Data/Gold/btn_Plus", "wait 2", "click " + Coin + "/btn_sell", "wait 1");
+        Until(a, Main, "click " + Coin + "/mask", "wait 1");
+        Paid(a, "shopk3a", "30");                                                   // VIP 2
+        OpenShop(a, "MainScene/20501");
+        Until(a, "selfCoinLabel \"20\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1", "click " + Shop + "/buySell_script/btn", "wait 1");
+        string[] list = { "click " + Coin + "/btn_sell", "wait 1", "type " + Coin + "/sellPanel/input 20", "click " + Coin + "/sellPanel/btn_ok", "wait 1" };
+        Until(a, "Data/Gold/lb_Content \"0\"", new[] { "click " + Shop + "/BG/Btn_Close", "click " + Main + "/Data/Gold/btn_Plus", "wait 2" }.Concat(list).ToArray());
+        Until(a, "baseItem(Clone)/val \"20\"", "click " + Coin + "/btn_soldList", "wait 1");
+        Until(a, "确定下架吗?", "click " + Coin + "/contentPanel/baseItem(Clone)/btn_getBack", "wait 1");
+        Until(a, "Data/Gold/lb_Content \"20\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 1");
+        Until(a, "Data/Gold/lb_Content \"0\"", list);
+
+        using var b = InCity("shopk3b", a);
+        Paid(b, "shopk3b", "6");
+        string row = Coin + "/contentPanel/baseItem(Clone)";
+        Until(b, row + "/val \"20\"", "click " + Main + "/Data/Gold/btn_Plus", "wait 2");
+        Until(b, row + "/buyPanel/get \"20\"", "click " + row + "/btn_buy", "wait 1");
+        Until(b, "Data/Gold/lb_Content \"20\"", "click " + row + "/buyPanel/btn_ok", "wait 1");
+        Until(b, "Data/Diamond/lb_Content \"59\"", "wait 0");
+        Until(a, "Data/Diamond/lb_Content \"301\"", "wait 0");               // the seller's diamond
     }
 
     [Fact]
