@@ -11,6 +11,14 @@ sealed partial class Replies
     {
         On(0x35, 0x22, ShopBuy);
         On(0x35, 0x21, ShopSell);
+        On(0x33, 0x01, TradeItem);
+        On(0x33, 0x04, TradeInfo);
+        On(0x35, 0x05, PutOnSale);
+        On(0x35, 0x0B, ExchangeBuy);
+        On(0x35, 0x0C, TakeTradeCoins);
+        On(0x35, 0x0D, (s, r) => OwnListing(s, r, 0x0D, l => l.State == 0, l => l.State = 2));   // put off: TRADESTATE_TIMEOUT
+        On(0x35, 0x07, (s, r) => OwnListing(s, r, 0x07, l => l.State == 2, l => { l.State = 0; l.End = World.Now + db.Config("tradeKeepTime", 86400); }));
+        On(0x35, 0x09, (s, r) => OwnListing(s, r, 0x09, l => ReturnItem(s, l.Item, l.Count), l => { lock (world.Listings) world.Listings.Remove(l); }));
         On(0x35, 0x12, BuyStrength);
         On(0x35, 0x4E, BuyVipBox);
         On(0x35, 0x4F, SellCoins);
@@ -122,6 +130,143 @@ sealed partial class Replies
         }
     }
 
+    // ---- K2 the player exchange: listings of bag items, sold for coins less tradeWithdrawDeposit ----
+
+    /// <summary>A listing as the role sees it: past its end time a waiting one has run out (TRADESTATE_TIMEOUT).</summary>
+    static byte ListingState(Listing l) => l.State == 0 && l.End <= World.Now ? (byte)2 : l.State;
+    List<Listing> ListingsOf(Role r) { lock (world.Listings) return world.Listings.Where(l => l.Seller == r).ToList(); }
+
+    /// <summary>0x31/15: coins waiting to be taken, then the role's listings (id, count, end, price, state).</summary>
+    PackWriter SaleItems(GameSession s, PackReader r)
+    {
+        var ls = ListingsOf(s.Role);
+        var p = new PackWriter(0x31, 0x15).U32(s.Role.TradeCoins).U8(ls.Count);
+        foreach (var l in ls) p.U32(l.Id).U16(l.Count).U64(l.End).U32(l.Price).U8(ListingState(l));
+        return p;
+    }
+
+    /// <summary>0x31/16: ids of the other sellers' running listings of an item kind, 21 from the index on.</summary>
+    PackWriter ExchangeItems(GameSession s, PackReader r)
+    {
+        byte type = r.U8(); int from = (int)r.U32();
+        List<uint> ids;
+        lock (world.Listings) ids = world.Listings.Where(l => l.Seller != s.Role && ListingState(l) == 0 && l.Item.IType == type)
+            .Skip(from).Take(21).Select(l => l.Id).ToList();
+        var p = new PackWriter(0x31, 0x16).U8(ids.Count);
+        foreach (uint id in ids) p.U32(id);
+        return p;
+    }
+
+    Listing ListingById(uint id) { lock (world.Listings) return world.Listings.FirstOrDefault(l => l.Id == id); }
+
+    /// <summary>0x33/01: a listed item by the listing's id, laid out as fn_0x33_0x01 reads it.</summary>
+    PackWriter TradeItem(GameSession s, PackReader r)
+    {
+        uint id = r.U32();
+        var it = ListingById(id)?.Item ?? new Item();
+        var p = new PackWriter(0x33, 0x01).U32(id).U8(it.IsEquip ? 1 : 0).U8(it.IType).U16(it.TypeId);
+        if (!it.IsEquip) return p;
+        p.U8(it.Job).U16(it.Lv);
+        for (int i = 0; i < 4; i++) p.U16(it.Val[i]).U8(it.Attr[i]);
+        return p.U16(it.Quality).Str(it.Maker);
+    }
+
+    /// <summary>0x33/04: a listing for buyers: id, colour, strengthening, type, count left, item id, price, end.</summary>
+    PackWriter TradeInfo(GameSession s, PackReader r)
+    {
+        uint id = r.U32();
+        var l = ListingById(id);
+        return new PackWriter(0x33, 0x04).U32(id).U8(0).U8(0).U16(l?.Item.TypeId ?? 0).U16(l?.Count ?? 0).U32(id).U32(l?.Price ?? 0).U64(l?.End ?? 0);
+    }
+
+    /// <summary>Lists count of a bag slot at a unit price, for tradeKeepTime: members only (month card running),
+    /// one listing a lsVipLvOpenSaleCount level reached. The bag's count (0x37/02) goes first.
+    /// Reply u8 1, id, count, type, price.</summary>
+    PackWriter PutOnSale(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16(); short count = (short)r.U16(); int price = (int)r.U32();
+        var role = s.Role;
+        int vip = db.VipLv(s.Account.VipExp);
+        int open = db.IntList(db.Get("configInfo")?["lsVipLvOpenSaleCount"]).Count(lv => lv <= vip);
+        lock (role)
+        {
+            role.Items.TryGetValue(slot, out var it);
+            if (it == null || !InBag(slot) || count <= 0 || price <= 0 || s.Account.VipEndTime <= World.Now || ListingsOf(role).Count >= open)
+                return new PackWriter(0x35, 0x05).U8(0);
+            var copy = it.IsEquip ? it : new Item { TypeId = it.TypeId, IType = it.IType, Price = it.Price };
+            if (!TakeSlot(role, slot, count, s.Send)) return new PackWriter(0x35, 0x05).U8(0);
+            var l = new Listing { Seller = role, Item = copy, Count = count, Price = price, End = World.Now + db.Config("tradeKeepTime", 86400) };
+            lock (world.Listings) { l.Id = world.NextListing++; world.Listings.Add(l); }
+            return new PackWriter(0x35, 0x05).U8(1).U32(l.Id).U16(count).U16(it.TypeId).U32(price);
+        }
+    }
+
+    /// <summary>Puts a listed item back in a bag: the same piece of equipment into a free slot, else onto the stack.</summary>
+    bool ReturnItem(GameSession s, Item it, int count)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            if (!it.IsEquip) return AddItem(role, it.TypeId, count, s.Send);
+            int slot = FreeBagSlot(role);
+            if (slot < 0) return false;
+            it.Slot = (ushort)slot; role.Items[it.Slot] = it;
+            s.Send(ItemPush(it));
+            return true;
+        }
+    }
+
+    /// <summary>Buys count of another seller's running listing at its price: coins (0x37/01), the item into the
+    /// bag, the seller's takings less tradeWithdrawDeposit. Reply u8 1, id, type, u8 count left.</summary>
+    PackWriter ExchangeBuy(GameSession s, PackReader r)
+    {
+        uint id = r.U32(); ushort typeId = r.U16(); short count = (short)r.U16(); int price = (int)r.U32();
+        var role = s.Role;
+        var fail = new PackWriter(0x35, 0x0B).U8(0);
+        lock (world.Listings) lock (role)
+        {
+            var l = world.Listings.FirstOrDefault(x => x.Id == id);
+            int cost = price * count;
+            if (l == null || l.Seller == role || ListingState(l) != 0 || l.Item.TypeId != typeId || l.Price != price || count <= 0 || count > l.Count
+                || role.Coins < cost || l.Item.IsEquip && FreeBagSlot(role) < 0) return fail;
+            if (!ReturnItem(s, l.Item, count)) return fail;
+            role.Coins -= cost;
+            s.Send(new PackWriter(0x37, 0x01).U32(role.Coins));
+            l.Count -= count;
+            if (l.Count == 0) world.Listings.Remove(l);
+            double fee = 0.1;
+            try { fee = db.Get("configInfo")?["tradeWithdrawDeposit"]?.GetValue<double>() ?? 0.1; } catch { }
+            lock (l.Seller) l.Seller.TradeCoins += (int)(cost * (1 - fee));
+            return new PackWriter(0x35, 0x0B).U8(1).U32(id).U16(typeId).U8(l.Count);
+        }
+    }
+
+    /// <summary>Takes the exchange's takings into coins (0x37/01); u8 0 when there are none.</summary>
+    PackWriter TakeTradeCoins(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            int c = role.TradeCoins;
+            if (c <= 0) return new PackWriter(0x35, 0x0C).U8(0);
+            role.TradeCoins = 0; role.Coins += c;
+            s.Then(new PackWriter(0x37, 0x01).U32(role.Coins));
+            return new PackWriter(0x35, 0x0C).U8(1).U32(c);
+        }
+    }
+
+    /// <summary>Put off (0x0D), sell again (0x07) or take back (0x09) one of the role's listings, when its
+    /// state allows. Reply u8 1 and the id, or u8 0.</summary>
+    PackWriter OwnListing(GameSession s, PackReader r, byte sub, Func<Listing, bool> can, Action<Listing> act)
+    {
+        uint id = r.U32();
+        var l = ListingById(id);
+        if (l != null && l.End <= World.Now && l.State == 0) l.State = 2;
+        bool ok = l != null && l.Seller == s.Role && can(l);
+        if (ok) act(l);
+        return ok ? new PackWriter(0x35, sub).U8(1).U32(id) : new PackWriter(0x35, sub).U8(0);
+    }
+
     // ---- K3 the coin order market: a lot is `ratio` coins for one diamond (GameData.getEarningsOfCoins) ----
 
     List<CoinOrder> OrdersOf(Role r) { lock (world.CoinOrders) return world.CoinOrders.Where(o => o.Seller == r).ToList(); }
@@ -220,6 +365,11 @@ sealed partial class Replies
     }
 }
 
+/// <summary>Count of an item a role put on the exchange at a unit price; State is dataDefine.TRADESTATE.</summary>
+sealed class Listing { public uint Id; public Role Seller; public Item Item; public short Count; public int Price; public long End; public byte State; }
+
+sealed partial class Role { public int TradeCoins; }
+
 /// <summary>Lots of coins a role put on the market, each sold for one diamond.</summary>
 sealed class CoinOrder { public Role Seller; public int Ratio; public int Count; }
 
@@ -234,6 +384,8 @@ sealed partial class World
 {
     public readonly List<Order> Orders = new List<Order>();
     public readonly List<CoinOrder> CoinOrders = new List<CoinOrder>();
+    public readonly List<Listing> Listings = new List<Listing>();
+    public uint NextListing = 5001;
 }
 
 public sealed partial class StandInServer

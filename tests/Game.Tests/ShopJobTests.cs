@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using GameServer;
 using Xunit;
 
 // Shops, exchange, coin market, stamina, payment and VIP (jobs K1-K5, O1-O4), from the program's start.
@@ -8,7 +9,8 @@ public class ShopJobTests
 {
     const string Main = "UI Root/UI_Main_Panel(Clone)", Vit = "UI Root/UI_BuyVit_Panel(Clone)",
         Diamond = "UI Root/UI_BuyDiamond_Panel(Clone)", VipInfo = "UI Root/UI_VipInfo_Panel(Clone)",
-        Shop = "UI Root/UI_Shop_Panel(Clone)", Coin = "UI Root/UI_BuyCoin_Panel(Clone)";
+        Shop = "UI Root/UI_Shop_Panel(Clone)", Coin = "UI Root/UI_BuyCoin_Panel(Clone)",
+        Ex = "UI Root/UI_Exchange_Panel(Clone)", Choose = "UI Root/UI_ItemChoose_Panel(Clone)";
 
     // Types the lines, then looks at the screen each game second until it shows the text.
     static string Until(Player p, string expected, params string[] lines)
@@ -25,12 +27,25 @@ public class ShopJobTests
     // Whether the screen printed in seen shows the object at that path.
     static bool Shown(string seen, string path) => seen.Split('\n').Any(l => l.TrimEnd() == path || l.StartsWith(path + " "));
 
-    // Taps the NPC where the screen shows it and opens its shop (the talk's second button).
-    static void OpenShop(Player p, string npc)
+    // Taps the NPC where the screen shows it and opens its shop or exchange (the talk's second button).
+    static void OpenShop(Player p, string npc, string button = "商店", string panel = Shop + "/buySell_script/itemNameLabel")
     {
         var m = Regex.Match(Until(p, npc + "(Clone) @", "wait 0"), Regex.Escape(npc) + @"\(Clone\) @(-?\d+),(-?\d+)");
-        Until(p, "btn2/Lab \"商店\"", $"tap {m.Groups[1].Value} {m.Groups[2].Value}", "wait 4");
-        Until(p, Shop + "/buySell_script/itemNameLabel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2");
+        Until(p, "btn2/Lab \"" + button + "\"", $"tap {m.Groups[1].Value} {m.Groups[2].Value}", "wait 4");
+        Until(p, panel, "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2");
+    }
+
+    // A new role that enters the game in the practice hall, as one that left the game there (the main
+    // task that opens its door is the tasks' job).
+    static Player InHall(string account, Player first = null)
+    {
+        var p = new Player(first?.Server);
+        p.RegisterAndSignIn(account);
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.World.Find(account).Roles.Values.First().MapId = MapId.Make(102, unchecked((byte)-10));
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        return p;
     }
 
     static Player InCity(string account, Player first = null)
@@ -68,10 +83,32 @@ public class ShopJobTests
     // Pays for an amount on the diamond page (the test's own call) and goes back to the city.
     static void Paid(Player p, string account, string amount)
     {
-        Until(p, Diamond + "/Right/Content/" + amount, "click " + Main + "/Data/Diamond/btn_Plus", "wait 2");
-        Order(p, "/Right/Content/" + amount);
+        Until(p, Diamond + "/Right/Content/6", "click " + Main + "/Data/Diamond/btn_Plus", "wait 2", "click " + Diamond + "/LeftUp", "wait 1");
+        Order(p, amount == "month" ? "/CardInfo/Btn_Buy" : "/Right/Content/" + amount);
         Assert.True(p.Server.MarkPaid(account));
         Until(p, Main, "click " + Diamond + "/Top/back", "wait 1");
+    }
+
+    [Fact]
+    public void K2_ListAnItemMembersOnlyPutItOffTakeItBackAndAnotherPlayerBuys()
+    {
+        using var a = InHall("shopk2a");
+        OpenShop(a, "CityScene/20514", "兑换", Ex + "/btn_sale");
+        string bag = Ex + "/salePanel/backpackPanel/Grid/20", put = "click " + Choose + "/btn_Put";
+        string[] choose = { "click " + bag, "click " + Ex + "/salePanel/btn_salething", "wait 1" };
+        // The view's price input starts empty, not at the 0 the panel parses: the first opening stops
+        // there; closed once, the panel sets it to 0.
+        Until(a, Choose, new[] { "click " + Ex + "/btn_sale", "wait 1" }.Concat(choose).ToArray());
+        Until(a, Choose + "/btn_Put", new[] { "click " + Choose + "/btn_Cancel", "wait 1" }.Concat(choose).ToArray());
+        Until(a, "会员才可寄售商品", "type " + Choose + "/input 10", put, "wait 1");
+        Paid(a, "shopk2a", "month");                                                 // a month card: VIP 2, one listing
+        Until(a, Choose + "/btn_Put", new[] { "click " + Choose + "/btn_Cancel", "wait 1" }.Concat(choose).ToArray());
+        string slot = Ex + "/salePanel/itemsPanel/Grid/5001";
+        Until(a, slot + "/price/val \"10\"", "type " + Choose + "/input 10", put, "wait 1");
+        Until(a, "是否下架该物品?", "click " + slot, "wait 1");
+        Until(a, slot + "/state \"未出售\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 1");
+        Until(a, Ex + "/getBackOrReSale/btn_getBack", "click " + slot, "wait 1");
+        Until(a, Ex + "/salePanel/backpackPanel/Grid/20", "click " + Ex + "/getBackOrReSale/btn_getBack", "wait 1", "click " + Ex + "/btn_buy", "click " + Ex + "/btn_sale", "wait 1");
     }
 
     [Fact]
