@@ -210,7 +210,7 @@ sealed partial class Replies
             if (!it.IsEquip) return AddItem(role, it.TypeId, count, s.Send);
             int slot = FreeBagSlot(role);
             if (slot < 0) return false;
-            it.Slot = (ushort)slot; role.Items[it.Slot] = it;
+            it.Slot = (ushort)slot; it.Count = 1; role.Items[it.Slot] = it;
             s.Send(ItemPush(it));
             return true;
         }

@@ -90,7 +90,7 @@ public class ShopJobTests
     }
 
     [Fact]
-    public void K2_ListAnItemMembersOnlyPutItOffTakeItBackAndAnotherPlayerBuys()
+    public void K2_ListAnItemMembersOnlyPutItOffTakeItBackAndListAgain()
     {
         using var a = InHall("shopk2a");
         OpenShop(a, "CityScene/20514", "兑换", Ex + "/btn_sale");
@@ -109,6 +109,9 @@ public class ShopJobTests
         Until(a, slot + "/state \"未出售\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 1");
         Until(a, Ex + "/getBackOrReSale/btn_getBack", "click " + slot, "wait 1");
         Until(a, Ex + "/salePanel/backpackPanel/Grid/20", "click " + Ex + "/getBackOrReSale/btn_getBack", "wait 1", "click " + Ex + "/btn_buy", "click " + Ex + "/btn_sale", "wait 1");
+        Until(a, Choose + "/btn_Put", choose);
+        Until(a, Ex + "/salePanel/itemsPanel/Grid/5002/price/val \"10\"", "type " + Choose + "/input 10", put, "wait 1");
+
     }
 
     [Fact]
