@@ -6,8 +6,6 @@
 // role2Attr tables. Other groups start fights with StartFight(...).
 using System.Text.Json.Nodes;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
-
 namespace GameServer;
 
 /// <summary>One unit on the stage. Pos is the server slot: red 1-3, blue 4-6 (pets +10).</summary>
@@ -150,9 +148,9 @@ sealed partial class Replies
     }
 
     /// <summary>0x37/21: pet fight, map, own camp, room type, then each side's tactic and units (own side first).</summary>
-    PackWriter Setup(Fight f, Role self)
+    internal PackWriter Setup(Fight f, Role self)
     {
-        bool blue = f.All.Any(x => x.Role == self && !x.Red);
+        bool blue = self != null && f.All.Any(x => x.Role == self && !x.Red);
         var p = new PackWriter(0x37, 0x21).U8(0).U32(f.MapId).U8(blue ? 1 : 0).U8(f.Type);
         foreach (bool side in blue ? new[] { false, true } : new[] { true, false })
         {
@@ -174,8 +172,9 @@ sealed partial class Replies
 
     // ---- gate fights ----
 
-    static bool Cleared(Role r, byte chapter, byte gate) => chapter < r.OpenChapter || chapter == r.OpenChapter && gate < r.OpenGate;
-    static bool Opened(Role r, byte chapter, byte gate) => chapter < r.OpenChapter || chapter == r.OpenChapter && gate <= r.OpenGate;
+    // OpenGate counts the gates passed in the newest chapter (chapterScene: the next one may be fought).
+    static bool Cleared(Role r, byte chapter, byte gate) => chapter < r.OpenChapter || chapter == r.OpenChapter && gate <= r.OpenGate;
+    static bool Opened(Role r, byte chapter, byte gate) => chapter < r.OpenChapter || chapter == r.OpenChapter && gate <= r.OpenGate + 1;
 
     /// <summary>configInfo's stamina a gate costs: gate 6 the small boss, gate 7 the boss, others a plain gate.</summary>
     int GateFatigue(byte gate) => db.Config(gate == 6 ? "smallBossNeedFatigue" : gate == 7 ? "bossNeedFatigue" : "gateNeedFatigue", 0);
@@ -209,10 +208,10 @@ sealed partial class Replies
             lock (role)
             {
                 role.Strength -= GateFatigue(gate);
-                if (chapter == role.OpenChapter && gate == role.OpenGate)
+                if (chapter == role.OpenChapter && gate == role.OpenGate + 1)
                 {
                     bool last = db.Get("chapterConfigInfo")?["dChapterInfo"]?[chapter.ToString()]?[(gate + 1).ToString()] == null;
-                    if (last && chapter < 6) { role.OpenChapter++; role.OpenGate = 1; } else if (!last) role.OpenGate++;
+                    if (last && chapter < 6) { role.OpenChapter++; role.OpenGate = 0; } else role.OpenGate++;
                 }
             }
             Reward(s.Server, role, f.Coins, f.Exp);
@@ -270,7 +269,7 @@ sealed partial class Replies
     const int Skill = 0, Hurt = 4, Crit = 5, HP = 6, SP = 7, Dead = 9, CritDead = 10, Miss = 11, Transpos = 12;
     const int KeyHurt = 5, KeyMoveB = 7;
 
-    sealed class Anim { public int From, To, Key, Type, Value; public List<Anim> Subs = new List<Anim>(); }
+    internal sealed class Anim { public int From, To, Key, Type, Value; public List<Anim> Subs = new List<Anim>(); }
 
     void PlayRound(StandInServer server, Fight f)
     {
@@ -355,7 +354,7 @@ sealed partial class Replies
 
     // ---- Fight_Animation (protobuf, fields as FIGHT/fight_animation.cs declares them) ----
 
-    static byte[] Message(List<Anim> anims)
+    internal static byte[] Message(List<Anim> anims)
     {
         var o = new List<byte>();
         foreach (var a in anims) Field(o, 1, Item(a));

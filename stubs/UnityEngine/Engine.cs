@@ -173,19 +173,17 @@ namespace UnityEngine
             }
             return loaded[key] = o;
         }
-        // A prefab file names its root's scripts, one per line; "child/path: Script" puts a script on a child.
+        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child.
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
-            foreach (string line in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
+            foreach (string l in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
             {
-                int k = line.IndexOf(':');
-                string s = line.Substring(k + 1).Trim();
-                GameObject on = k < 0 ? g : g.transform.Find(line.Substring(0, k).Trim()).gameObject;
+                int colon = l.LastIndexOf(':');
+                string s = l.Substring(colon + 1).Trim();
                 Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s)).FirstOrDefault(x => x != null);
                 if (t == null) throw new TypeLoadException("prefab " + name + ": no script " + s);
-                var c = on.AddComponent(t);
-                if (on != g) on.Wire(c);
+                (colon < 0 ? g : g.transform.Find(l.Substring(0, colon).Trim()).gameObject).AddComponent(t);
             }
             return g;
         }

@@ -121,11 +121,11 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c._go = this;
             components.Add(c);
-            if (placeholder && isAsset && transform.parent == null) Wire(c);
+            if (placeholder && isAsset) Wire(c);
             if (c is MonoBehaviour mb) PlayerLoop.Added(mb);
             return c;
         }
-        // On a placeholder prefab's root, a script's empty inspector references point at placeholder children of their names.
+        // In a placeholder prefab, a script's empty inspector references point at placeholder children of their names.
         internal void Wire(Component c)
         {
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
@@ -164,7 +164,9 @@ namespace UnityEngine
                 MethodInfo m = PlayerLoop.Message(c.GetType(), methodName);
                 if (m == null || c is Behaviour b && !b.enabled) continue;
                 var ps = m.GetParameters();
-                m.Invoke(c, ps.Length == 0 ? null : new object[] { value });
+                // As in Unity, an exception in the receiver is logged and the sender goes on.
+                try { m.Invoke(c, ps.Length == 0 ? null : new object[] { value }); }
+                catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
             }
         }
 
@@ -258,6 +260,7 @@ namespace UnityEngine
                     object v = f.GetValue(c);
                     if (v is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
                     else if (v is Delegate) f.SetValue(c, null);
+                    else if (v is IDictionary) f.SetValue(c, Activator.CreateInstance(v.GetType()));   // Unity serializes no dictionaries: a copy starts empty
                     else if (v is Array a) f.SetValue(c, RemapList((IList)a.Clone(), map));
                     else if (v is ICollection && v.GetType().Namespace == "System.Collections.Generic")
                         f.SetValue(c, RemapList(Activator.CreateInstance(v.GetType(), v), map));

@@ -3,7 +3,7 @@
 //   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
 //   tap <x> <y>           a press and release of the mouse at that screen point (pixels from the bottom left)
-//   touch <path>          a finger on a world object: the ray event registered for its collider
+//   touch <path>          a finger on a world object that RayEventMgr watches: the up event of its collider
 //   wait <seconds>        runs the game for that much frame time
 //   screen                the active hierarchy, with the text of every UILabel and UIInput, and
 //                         where the main camera shows each box collider (@x,y: the point to tap)
@@ -84,7 +84,6 @@ public static class Host
                 Wait(PlayerLoop.FrameTime);
                 return "tapped " + xy[1] + " " + xy[2];
             case "touch":
-                // What RayEventMgr does when the ray from that point hits the object's collider.
                 if ((go = Find(line.Trim().Substring(5).Trim())) == null) return "no object " + line.Substring(5).Trim();
                 var hit = new[] { go.transform }.Concat(go.GetComponentsInChildren<BoxCollider>().Select(b => b.transform));
                 Action up = PlayerLoop.Roots().SelectMany(r => r.GetComponentsInChildren<RayEventMgr>())
