@@ -10,9 +10,9 @@ public class ActivityJobTests
     const string Main = "UI Root/UI_Main_Panel(Clone)/Right/", Sign = "UI Root/UI_SignIn_Panel(Clone)";
 
     // A new role in the main city; a level above 1 is the operator's, set before entering.
-    static Player InCity(string account, int level = 1)
+    static Player InCity(string account, int level = 1, StandInServer server = null)
     {
-        var p = new Player();
+        var p = new Player(server);
         p.Type("", "wait 3");         // a busy machine starts slower
         p.RegisterAndSignIn(account);
         if (level == 1) { p.CreateAndEnter(); return p; }
@@ -39,14 +39,18 @@ public class ActivityJobTests
     [Fact]
     public void N1_ActivityCalendarCardsAndTheirWindows()
     {
-        using var p = InCity("cal01");
-        string cards = "UI Root/UI_Activity_Panel(Clone)/Content/Panel/Content/Activity(Clone)";
-        p.Type("nameLabel \"劫镖\"", "click " + Main + "btn_Active", "wait 2", "screen");
-        p.Type("您现在还不能去黎武城", "click " + cards + "#4/goBtn", "wait 1", "screen");
-        // The quiz runs 12:00-12:30 China time: outside it the card says whether it is still to come.
-        var now = System.DateTime.UtcNow.AddHours(8).TimeOfDay;
-        if (now < new System.TimeSpan(12, 0, 0) || now >= new System.TimeSpan(12, 31, 0))
-            p.Type(now.Hours < 12 ? "活动还没开始" : "活动结束了", "click " + cards + "#1/goBtn", "wait 1", "screen");
+        using var server = Player.NewServer();
+        server.Command("clock 10:00");                      // the client reads the day's time at entry
+        try
+        {
+            using var p = InCity("cal01", 1, server);
+            string cards = "UI Root/UI_Activity_Panel(Clone)/Content/Panel/Content/Activity(Clone)";
+            p.Type("nameLabel \"劫镖\"", "click " + Main + "btn_Active", "wait 2", "screen");
+            p.Type("您现在还不能去黎武城", "click " + cards + "#4/goBtn", "wait 1", "screen");
+            // The quiz runs 12:00-12:30 China time: before it the card says it is still to come.
+            p.Type("活动还没开始", "click " + cards + "#1/goBtn", "wait 1", "screen");
+        }
+        finally { server.Command("clock off"); }
     }
 
     [Fact]
@@ -56,10 +60,29 @@ public class ActivityJobTests
         const string A = "UI Root/UI_FightSport_Panel(Clone)";
         p.Type(A + "/LeftInfo/WinRate/Val \"0%\"", "tap -18 344", "wait 6", "screen");   // the arena (20604), open from level 12
         p.Type("挑战胜利获得3积分", "click " + A + "/Btn_Rules", "wait 1", "screen");
-        // Matching opens 20:30-21:30 China time; outside it the panel says so.
-        var now = System.DateTime.UtcNow.AddHours(8).TimeOfDay;
-        if (now < new System.TimeSpan(20, 29, 0) || now > new System.TimeSpan(21, 31, 0))
-            p.Type("活动在20:30—21:30开启", "click " + A + "/Btn_Match", "wait 0.3", "screen");
+        // Matching opens 20:30-21:30 China time (the server's clock); outside it the panel says so.
+        p.Server.Command("clock 19:00");
+        try { p.Type("活动在20:30—21:30开启", "click " + A + "/Btn_Match", "wait 0.3", "screen"); }
+        finally { p.Server.Command("clock off"); }
+    }
+
+    [Fact]
+    public void N2_TwoRolesMatchInTheArenaWindowAndFight()
+    {
+        const string A = "UI Root/UI_FightSport_Panel(Clone)";
+        using var first = InCity("arenaA", 12);
+        first.Server.Command("clock 21:00");                 // in the match window (20:30-21:30 China time)
+        try
+        {
+            using var second = InCity("arenaB", 12, first.Server);
+            foreach (var p in new[] { first, second }) p.Type(A + "/LeftInfo/WinRate/Val", "tap -18 344", "wait 6", "screen");
+            first.Type("clicked", "click " + A + "/Btn_Match", "wait 1");
+            second.Type("clicked", "click " + A + "/Btn_Match", "wait 1");
+            // Every ten seconds a waiting client asks for an opponent: the two roles fight each other.
+            first.Type("Fight_Objs/right_Objs/obj_20002", "wait 14", "screen");      // the other role (a talisman healer too)
+            second.Type("Fight_Objs/right_Objs/obj_20002", "wait 1", "screen");
+        }
+        finally { first.Server.Command("clock off"); }
     }
 
     [Fact]
