@@ -160,6 +160,10 @@ public class ActivityJobTests
         seen = p.Type("Biaoche/Time/Label \"09:", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
         Assert.Contains(D + "/Head/Coins/Value \"3000\"", seen);
         Assert.DoesNotContain(D + "/Content/yabiao/", seen);                                   // the cart runs: the choice is gone
+        // Giving the cart up to plunder: nobody else escorts, so there is nothing to plunder.
+        p.Type("确认放弃当前镖车去劫镖吗", "click " + D + "/Toggle/jiebiao", "wait 0.5", "screen");
+        p.Type(D + "/Buttom/KaiShiYaBiao", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 1", "screen");
+        p.Type("没有可劫的镖", "click " + D + "/Buttom/KaiShiYaBiao", "wait 0.5", "screen");
     }
 
     [Fact]
