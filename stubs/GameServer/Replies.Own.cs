@@ -33,7 +33,7 @@ sealed partial class Replies
         On(0x31, 0x11, EmployList);
         On(0x31, 0x12, (s, r) => P(0x12).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x13, (s, r) => P(0x13).U32(HatchLeft(s.Role)));  // seconds left of the egg hatching
-        On(0x31, 0x14, (s, r) => P(0x14).U32(0).U32(0).U32(0).U32(0).U32(0));   // arena: win, loss, best, arena coins, score
+        On(0x31, 0x14, ArenaInfo);                                  // arena: win, loss, best, arena coins, score
         On(0x31, 0x15, SaleItems);                                 // trade: coins to take, own items on sale (Replies.Shops.cs)
         On(0x31, 0x16, ExchangeItems);                             // exchange listing of a kind (Replies.Shops.cs)
         On(0x31, 0x17, Friends);
@@ -53,9 +53,9 @@ sealed partial class Replies
             return p;
         });
         On(0x31, 0x23, SelfCoinOrders);                            // own coin orders (Replies.Shops.cs)
-        On(0x31, 0x24, (s, r) => P(0x24).U8(1).U8(0));             // tower: chapter 1, no floor cleared
+        On(0x31, 0x24, TowerInfo);                                  // tower: the floor to fight, resets used today
         On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
-        On(0x31, 0x26, (s, r) => P(0x26).U16(0).U32(0).U8(0).U8(0).U8(0).U8(0).U8(0).U16(0).U32(0).U32(0).U32(0).U32(0).U32(0)); // no world boss up
+        On(0x31, 0x26, WorldBossInfo);                              // world boss: own rank, damage, fights, boxes; the boss
         On(0x31, 0x27, DayTasks);                                  // Replies.Tasks.cs
         On(0x31, 0x28, (s, r) => P(0x28).U8(1).U8(s.Role.Guide.GetValueOrDefault((byte)1)));   // NEWGUIDE_TYPE.GUIDE_TYPE_1: 0 = prelude not done
         On(0x31, 0x29, IsFighting);                                // Replies.Fights.cs
@@ -68,11 +68,11 @@ sealed partial class Replies
             foreach (ushort t in s.Role.BranchTasks) p.U16(t);
             return p;
         });
-        On(0x31, 0x2C, (s, r) => P(0x2C).U8(0).U16(0));
+        On(0x31, 0x2C, BossRoomNum);                                // leaders waiting in the boss room of the role's chapter
         On(0x31, 0x2D, (s, r) => P(0x2D).U32(0).U8(0));            // qihun: nothing bound
-        On(0x31, 0x2E, (s, r) => P(0x2E).U8(0));                   // rich-man board: not open
-        On(0x31, 0x2F, (s, r) => P(0x2F).U8(0));                   // escort: none running
-        On(0x31, 0x30, (s, r) => P(0x30).U16(0));                  // world boss damage ranking: empty
+        On(0x31, 0x2E, BoardInfo);                                  // rich-man board: grid, dice, board, score
+        On(0x31, 0x2F, EscortInfo);                                 // escort: carts today, the running cart, plunders
+        On(0x31, 0x30, WorldBossRank);                              // world boss damage ranking
     }
 
     /// <summary>Branch tasks a role may take a day (no table holds it).</summary>
@@ -93,12 +93,13 @@ sealed partial class Replies
     }
 
     /// <summary>Days signed this week, when the next sign-in opens, and the seven days' rewards:
-    /// the first seven item types of itemDes, day n giving n of them.</summary>
+    /// SignRewards.</summary>
     PackWriter SigninInfo(GameSession s, PackReader r)
     {
+        if (s.Role.SignIndex >= 7 && World.Now >= s.Role.SignNext) s.Role.SignIndex = 0;   // a new week after the seventh day
         var p = P(0x0F).U8(s.Role.SignIndex).U64(s.Role.SignNext);
-        var items = db.Ids("itemDes").Take(7).ToList();
-        for (int d = 0; d < 7; d++) p.U16(items.ElementAtOrDefault(d)).U16(d < items.Count ? d + 1 : 0);
+        var items = SignRewards();
+        for (int d = 0; d < 7; d++) p.U16(items.ElementAtOrDefault(d).type).U16(items.ElementAtOrDefault(d).count);
         return p;
     }
 
