@@ -173,15 +173,17 @@ namespace UnityEngine
             }
             return loaded[key] = o;
         }
-        // A prefab file names its root's scripts, one per line.
+        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child.
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
-            foreach (string s in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
+            foreach (string l in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
             {
+                int colon = l.LastIndexOf(':');
+                string s = l.Substring(colon + 1).Trim();
                 Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s)).FirstOrDefault(x => x != null);
                 if (t == null) throw new TypeLoadException("prefab " + name + ": no script " + s);
-                g.AddComponent(t);
+                (colon < 0 ? g : g.transform.Find(l.Substring(0, colon).Trim()).gameObject).AddComponent(t);
             }
             return g;
         }
@@ -284,9 +286,26 @@ namespace UnityEngine.SceneManagement
                 if (mode == LoadSceneMode.Single)
                     foreach (var g in PlayerLoop.roots.ToArray()) if (g.scene != null) g.DestroyNow();
                 active = new SceneData { name = sceneName, placeholder = true };
+                Place(sceneName);
                 op.isDone = true;
             });
             return op;
+        }
+
+        // Where a scene puts its roots, when Resources/Scenes/<scene>.txt says: lines "name: x y z",
+        // a camera's line ending "size s" (its orthographic size). The rest of a scene is made on lookup.
+        static void Place(string sceneName)
+        {
+            string file = Path.Combine(Resources.Root, "Scenes", sceneName + ".txt");
+            if (!File.Exists(file)) return;
+            foreach (string line in File.ReadAllLines(file).Where(l => l.Contains(':') && !l.StartsWith("#")))
+            {
+                string[] v = line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                GameObject g = GameObject.Find(line.Substring(0, line.IndexOf(':')).Trim());
+                g.transform.position = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture),
+                    float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
+                if (v.Length > 4) g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
+            }
         }
     }
 }
