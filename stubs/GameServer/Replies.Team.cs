@@ -23,7 +23,7 @@ sealed partial class World
 
 sealed partial class Replies
 {
-    const int TeamsPerPage = 10;
+    const int TeamsPerPage = 1;   // TeamListPanel.ShowTeam shows one team a reply, then asks for the next page
 
     partial void Team()
     {
@@ -71,14 +71,14 @@ sealed partial class Replies
         return new PackWriter(0x35, 0x26).U8(1).Str(des);
     }
 
-    /// <summary>A page of the teams whose leader is on line (onLine 1) or not (0), with whether a next page exists.</summary>
+    /// <summary>A page of the teams whose leader is on line (onLine 1) or not (0), the flag sent back first.</summary>
     PackWriter TeamList(GameSession s, PackReader r)
     {
         byte page = r.U8(), onLine = r.U8();
         List<Team> all; lock (world) all = world.Teams.Values.OrderBy(t => t.Id).ToList();
         var ls = all.Where(t => world.RoleById(t.Id) is Role l && s.Server.IsOnline(l) == (onLine == 1)).ToList();
         var shown = ls.Skip(page * TeamsPerPage).Take(TeamsPerPage).ToList();
-        var p = new PackWriter(0x31, 0x1F).U8(ls.Count > (page + 1) * TeamsPerPage ? 1 : 0).U16(shown.Count);
+        var p = new PackWriter(0x31, 0x1F).U8(onLine).U16(shown.Count);
         foreach (var t in shown)
         {
             var leader = world.RoleById(t.Id);

@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using GameServer;
+using static Player;
+using Xunit;
+
+// Jobs H1-H4: teams at NPC 20516 in the practice hall, mercenaries, the team gate lobby, formations.
+public class TeamJobTests
+{
+    const string Team = "UI Root/UI_CreateTeam_Panel(Clone)";
+    static string Tap(string screen, string path) =>
+        Regex.Match(screen, Regex.Escape(path) + @" @(-?\d+),(-?\d+)") is var m && m.Success
+            ? "tap " + Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value
+            : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
+
+    // A new role entering the game in the practice hall beside NPC 20516, its team panel open.
+    static string AtTeamNpc(Player p, string account)
+    {
+        p.RegisterAndSignIn(account);
+        p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.World.AllRoles().Last().MapId = MapId.Make(102, 6);
+        p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
+        string seen = p.Type("CityScene/20516(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        seen = p.Type("押镖路险", Tap(seen, "CityScene/20516(Clone)"), "wait 3", "screen");
+        return p.Type("UI_CreateTeam_Panel(Clone)", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+    }
+
+    // The leader creates a team; another player asks to join from the list and is taken in.
+    static void Join(Player a, Player b)
+    {
+        AtTeamNpc(a, "team01");
+        a.Type("clicked", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 1");
+        a.Type("的队伍", "type " + Team + "/CreateTeamPanel/desc 一起打怪", "click " + Team + "/CreateTeamPanel/createBtn", "wait 2", "screen");
+        AtTeamNpc(b, "team02");
+        b.Type("teamItem(Clone)/desLabel \"一起打怪\"", "wait 1", "screen");
+        b.Type("clicked", "click " + Team + "/TeamListPanel/leaderOnLineContent/teamItem(Clone)/jionBtn", "wait 1");
+        a.Type("applyItem(Clone)/nameLabel", "wait 2", "screen");
+        a.Type("clicked", "click " + Team + "/TeamListPanel/applyItemParent/applyItem(Clone)/agreeBtn", "wait 2");
+    }
+
+    static int Members(Player p) => p.Server.World.Teams.Values.Single().Slots.Count(id => id != 0);
+
+    [Fact]
+    public void H1_CreateJoinLeaveAndARefusedRequest()
+    {
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        Join(a, b);
+        string leader = a.Server.World.AllRoles().First().Name, member = a.Server.World.AllRoles().Last().Name;
+        b.Type("player(Clone)/nameLabel \"" + leader + "\"", "wait 1", "screen");
+        Assert.Equal(2, Members(a));
+        a.Type("player(Clone)/nameLabel \"" + member + "\"", "wait 1", "screen");
+
+        b.Type("clicked", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 2");
+        Assert.Equal(1, Members(a));
+        string seen = a.Type("MidContent", "wait 2", "screen");
+        Assert.DoesNotContain("nameLabel \"" + member + "\"", seen);
+
+        b.Type("clicked", "wait 2", "click " + Team + "/TeamListPanel/leaderOnLineContent/teamItem(Clone)/jionBtn", "wait 1");
+        a.Type("applyItem(Clone)/nameLabel", "wait 2", "screen");
+        a.Type("clicked", "click " + Team + "/TeamListPanel/ClearAllApplyBtn", "wait 2");   // refused
+        Assert.Equal(1, Members(a));
+        Assert.Empty(a.Server.World.Teams.Values.Single().Applicants);
+    }
+}
