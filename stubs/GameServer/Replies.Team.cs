@@ -188,7 +188,8 @@ sealed partial class Replies
         return p;
     }
 
-    /// <summary>The leader hires another account's role into a free slot, with that role's full stamina.</summary>
+    /// <summary>The leader hires another account's role into a free slot for 500 coins a level (EmployItem's
+    /// price; push 0x37/01), with that role's full stamina.</summary>
     PackWriter Employ(GameSession s, PackReader r)
     {
         uint id = r.U32();
@@ -197,11 +198,14 @@ sealed partial class Replies
         int pos;
         lock (world)
         {
-            if (t == null || x == null || s.Account.Roles.ContainsValue(x) || t.Slots.Contains(id) || (pos = Array.IndexOf(t.Slots, 0u)) < 0)
+            if (t == null || x == null || s.Account.Roles.ContainsValue(x) || t.Slots.Contains(id) || (pos = Array.IndexOf(t.Slots, 0u)) < 0
+                || s.Role.Coins < x.Lv * 500)
                 return new PackWriter(0x35, 0x06).U8(0);
+            s.Role.Coins -= x.Lv * 500;
             t.Slots[pos] = id; t.Hired[pos] = true;
             t.HiredVit[pos] = db.MaxFatigue(x.Lv, db.VipLv(world.AccountOf(x)?.VipExp ?? 0));
         }
+        s.Then(new PackWriter(0x37, 0x01).U32(s.Role.Coins));
         TellTeam(s, t, new PackWriter(0x37, 0x16).U32(id).U8(pos + 1).U8(1).U8(0), null);
         return new PackWriter(0x35, 0x06).U8(1);
     }

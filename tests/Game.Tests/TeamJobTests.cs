@@ -15,11 +15,13 @@ public class TeamJobTests
             : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
 
     // A new role entering the game in the practice hall beside NPC 20516, its team panel open.
-    static string AtTeamNpc(Player p, string account)
+    static string AtTeamNpc(Player p, string account, int coins = 0)
     {
         p.RegisterAndSignIn(account);
         p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        p.Server.World.AllRoles().Last().MapId = MapId.Make(102, 6);
+        var role = p.Server.World.AllRoles().Last();
+        role.MapId = MapId.Make(102, 6);
+        role.Coins = coins;
         p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
         string seen = p.Type("CityScene/20516(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
         seen = p.Type("押镖路险", Tap(seen, "CityScene/20516(Clone)"), "wait 3", "screen");
@@ -62,5 +64,27 @@ public class TeamJobTests
         a.Type("clicked", "click " + Team + "/TeamListPanel/ClearAllApplyBtn", "wait 2");   // refused
         Assert.Equal(1, Members(a));
         Assert.Empty(a.Server.World.Teams.Values.Single().Applicants);
+    }
+
+    [Fact]
+    public void H2_HireAMercenaryForCoinsOnce()
+    {
+        using var a = new Player();
+        using (var b = new Player(a.Server))
+        {
+            b.RegisterAndSignIn("team03");
+            b.Type("Lv.1", "click " + Create + "/Job/JJ/jj", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        }
+        string hired = a.Server.World.AllRoles().Single().Name;
+        AtTeamNpc(a, "team04", coins: 800);
+        a.Type("clicked", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 1");
+        a.Type("的队伍", "click " + Team + "/CreateTeamPanel/createBtn", "wait 2", "screen");
+        string item = Team + "/TeamListPanel/employPanel/EmployItemParent/employItem(Clone)";
+        a.Type(item + "/nameLabel \"" + hired + "\"", "click " + Team + "/TeamListPanel/employBtn", "wait 2", "screen");
+        a.Type("雇佣", "click " + item + "/employBtn", "wait 1", "screen");
+        a.Type("player(Clone)/nameLabel \"" + hired + "\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
+        Assert.Equal(300, a.Server.World.AllRoles().Last().Coins);
+        string seen = a.Type(item + "/flagPic", "wait 1", "screen");          // hired: no second hire offered
+        Assert.DoesNotContain(item + "/employBtn", seen);
     }
 }
