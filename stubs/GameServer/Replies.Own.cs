@@ -43,9 +43,6 @@ sealed partial class Replies
         On(0x31, 0x1C, (s, r) => P(0x1C).U8(1).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x1D, (s, r) => P(0x1D).U8(0));                   // not waiting in a boss room
         On(0x31, 0x1E, CoinOrders);                                // coin orders on the market (Replies.Shops.cs)
-        On(0x31, 0x1F, (s, r) => P(0x1F).U8(0).U16(0));            // team list: no teams
-        On(0x31, 0x20, (s, r) => P(0x20).U8(0));                   // not in a team: the client then raises gd_selfTeam
-        On(0x31, 0x21, (s, r) => P(0x21).U16(0));                  // join requests
         On(0x31, 0x22, (s, r) =>
         {
             var p = P(0x22).U8(s.Role.Tactic);
@@ -54,7 +51,6 @@ sealed partial class Replies
         });
         On(0x31, 0x23, SelfCoinOrders);                            // own coin orders (Replies.Shops.cs)
         On(0x31, 0x24, TowerInfo);                                  // tower: the floor to fight, resets used today
-        On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
         On(0x31, 0x26, WorldBossInfo);                              // world boss: own rank, damage, fights, boxes; the boss
         On(0x31, 0x27, DayTasks);                                  // Replies.Tasks.cs
         On(0x31, 0x28, (s, r) => P(0x28).U8(1).U8(s.Role.Guide.GetValueOrDefault((byte)1)));   // NEWGUIDE_TYPE.GUIDE_TYPE_1: 0 = prelude not done
