@@ -180,14 +180,14 @@ sealed partial class Replies
     }
 
     /// <summary>Lists count of a bag slot at a unit price, for tradeKeepTime: members only (month card running),
-    /// one listing a lsVipLvOpenSaleCount level reached. The bag's count (0x37/02) goes first.
+    /// as many listings as the panel opens for the VIP level. The bag's count (0x37/02) goes first.
     /// Reply u8 1, id, count, type, price.</summary>
     PackWriter PutOnSale(GameSession s, PackReader r)
     {
         ushort slot = r.U16(); short count = (short)r.U16(); int price = (int)r.U32();
         var role = s.Role;
         int vip = db.VipLv(s.Account.VipExp);
-        int open = db.IntList(db.Get("configInfo")?["lsVipLvOpenSaleCount"]).Count(lv => lv <= vip);
+        int open = vip == 0 ? 0 : Math.Min(5, vip / 3 + 1);          // UI_Exchange_Panel.setOpenItems: VIP 1-2 one, then one more every 3 levels
         lock (role)
         {
             role.Items.TryGetValue(slot, out var it);
