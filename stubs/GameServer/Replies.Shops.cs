@@ -59,9 +59,18 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>Arena coins (3) and board-game points (4): whether the role has cost of them, and when take
-    /// is set, takes them. Nobody earns them here yet, so none are had.</summary>
-    bool ShopCurrency(GameSession s, byte kind, int cost, bool take) => cost <= 0;
+    /// <summary>Arena coins (3, push 0x37/03) and board-game points (4, push 0x37/2D): whether the role has
+    /// cost of them, and when take is set, takes them.</summary>
+    bool ShopCurrency(GameSession s, byte kind, int cost, bool take)
+    {
+        var role = s.Role;
+        int have = kind == 3 ? role.ArenaCoins : kind == 4 ? role.BoardScore : 0;
+        if (kind < 3 || kind > 4 || have < cost) return false;
+        if (!take) return true;
+        if (kind == 3) { role.ArenaCoins -= cost; s.Then(new PackWriter(0x37, 0x03).U32(role.ArenaCoins)); }
+        else { role.BoardScore -= cost; s.Then(new PackWriter(0x37, 0x2D).U32(role.BoardScore)); }
+        return true;
+    }
 
     /// <summary>Sells count of a bag slot at the item's price in coins. The slot's new count (0x37/02) and the
     /// coins (0x37/01) go before the reply, which the panel reads against its bag. u8 1, or 0 when the slot

@@ -28,21 +28,23 @@ public class ShopJobTests
     static bool Shown(string seen, string path) => seen.Split('\n').Any(l => l.TrimEnd() == path || l.StartsWith(path + " "));
 
     // Taps the NPC where the screen shows it and opens its shop or exchange (the talk's second button).
-    static void OpenShop(Player p, string npc, string button = "商店", string panel = Shop + "/buySell_script/itemNameLabel")
+    static void OpenShop(Player p, string npc, string button = "商店", string panel = Shop + "/buySell_script/itemNameLabel", string btn = "btn2")
     {
         var m = Regex.Match(Until(p, npc + "(Clone) @", "wait 0"), Regex.Escape(npc) + @"\(Clone\) @(-?\d+),(-?\d+)");
-        Until(p, "btn2/Lab \"" + button + "\"", $"tap {m.Groups[1].Value} {m.Groups[2].Value}", "wait 4");
-        Until(p, panel, "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2");
+        Until(p, btn + "/Lab \"" + button + "\"", $"tap {m.Groups[1].Value} {m.Groups[2].Value}", "wait 4");
+        Until(p, panel, "click UI Root/UI_NPCTalk_Panel(Clone)/" + btn, "wait 6");
     }
 
     // A new role that enters the game in the practice hall, as one that left the game there (the main
     // task that opens its door is the tasks' job).
-    static Player InHall(string account, Player first = null)
+    // A level above 1 is the operator's, set before entering.
+    static Player InHall(string account, Player first = null, int level = 1, bool hall = true)
     {
         var p = new Player(first?.Server);
         p.RegisterAndSignIn(account);
         p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        p.Server.World.Find(account).Roles.Values.First().MapId = MapId.Make(102, unchecked((byte)-10));
+        if (hall) p.Server.World.Find(account).Roles.Values.First().MapId = MapId.Make(102, unchecked((byte)-10));
+        if (level > 1) p.Server.Command($"level {account} {level}");
         p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
         p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
         return p;
@@ -138,6 +140,25 @@ public class ShopJobTests
         Until(b, "Data/Gold/lb_Content \"20\"", "click " + row + "/buyPanel/btn_ok", "wait 1");
         Until(b, "Data/Diamond/lb_Content \"59\"", "wait 0");
         Until(a, "Data/Diamond/lb_Content \"301\"", "wait 0");               // the seller's diamond
+    }
+
+    [Fact]
+    public void K5_TheArenaShopWantsArenaCoinsAndTheBoardGameShopSellsForPoints()
+    {
+        using var a = InHall("shopk5a", level: 12, hall: false);
+        const string F = "UI Root/UI_FightSport_Panel(Clone)";
+        Until(a, F + "/Btn_Store", "tap -18 344", "wait 6");                           // the arena (20604)
+        Until(a, Shop + "/buySell_script/itemNameLabel \"生命水(中)\"", "click " + F + "/Btn_Store", "wait 2");
+        Until(a, "擂台币不足!", "click " + Shop + "/buySell_script/btn", "wait 1");     // a new role has no arena coins
+
+        using var b = InHall("shopk5b", a);
+        const string B = "UI Root/UI_RichMan_Panel(Clone)";
+        Paid(b, "shopk5b", "30");                                                     // VIP 2: the points shop opens from VIP 1
+        OpenShop(b, "CityScene/20515", "出生地", B + "/numLabel \"3\"", "btn3");         // the board, three free dice
+        Until(b, B + "/numLabel \"2\"", "click " + B + "/throwDiceBtn", "wait 5");     // a roll of 1-6 points
+        string seen = Until(b, Shop + "/buySell_script/itemNameLabel \"体力药水(小)\"", "click " + B + "/shopBtn", "wait 2");
+        int points = int.Parse(Regex.Match(seen, "selfYGF_BLabel \"(\\d)\"").Groups[1].Value);
+        Until(b, "selfYGF_BLabel \"" + (points - 1) + "\"", "click " + Shop + "/buySell_script/btn", "wait 2");   // one point spent
     }
 
     [Fact]
