@@ -92,7 +92,7 @@ public class ShopJobTests
     }
 
     [Fact]
-    public void K2_ListAnItemMembersOnlyPutItOffTakeItBackAndListAgain()
+    public void K2_ListAnItemMembersOnlyPutItOffTakeItBackAndListAgainThenTheGrocery()
     {
         using var a = InHall("shopk2a");
         OpenShop(a, "CityScene/20514", "兑换", Ex + "/btn_sale");
@@ -113,6 +113,11 @@ public class ShopJobTests
         Until(a, Ex + "/salePanel/backpackPanel/Grid/20", "click " + Ex + "/getBackOrReSale/btn_getBack", "wait 1", "click " + Ex + "/btn_buy", "click " + Ex + "/btn_sale", "wait 1");
         Until(a, Choose + "/btn_Put", choose);
         Until(a, Ex + "/salePanel/itemsPanel/Grid/5002/price/val \"10\"", "type " + Choose + "/input 10", put, "wait 1");
+        // The hall's grocery (20512): the kit's potions sold, ore bought.
+        Until(a, Main, "click " + Ex + "/btn_close", "wait 1");
+        OpenShop(a, "CityScene/20512");
+        Until(a, "selfCoinLabel \"10\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1", "click " + Shop + "/buySell_script/btn", "wait 1");
+        Until(a, "selfCoinLabel \"5\"", "click " + Shop + "/BuySel_Menu/Btn_Buy", "wait 1", "click " + Shop + "/buySell_script/btn", "wait 1");
 
     }
 
