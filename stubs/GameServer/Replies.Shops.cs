@@ -410,7 +410,7 @@ public sealed partial class StandInServer
         var buy = world.Db.Get("buyDiamondConfig");
         bool month = f.GetValueOrDefault("type") == world.Db.Get("configInfo")?["monthCard"]?.ToString()
                      && money == buy?["monthCard"]?.ToString();
-        if (role == null || !float.TryParse(money, out float amount) || !month && buy?["dDiamondBuy"]?[money] == null) return null;
+        if (role == null || !float.TryParse(money, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float amount) || !month && buy?["dDiamondBuy"]?[money] == null) return null;
         var o = new Order { Role = role, Account = world.AccountOf(role), Money = money, MonthCard = month };
         lock (world.Orders) { o.Id = "R" + (10001 + world.Orders.Count); world.Orders.Add(o); }
         // Its own thread: a pool thread may be slow to come while the game's own work holds the pool.
@@ -440,7 +440,7 @@ public sealed partial class StandInServer
             int days = (int)(buy?["day"]?.GetValue<double>() ?? 30);
             lock (a) a.VipEndTime = Math.Max(a.VipEndTime, World.Now) + days * 86400L;
             PushTo(role, new PackWriter(0x37, 0x5C).U64(a.VipEndTime));
-            exp = (int)(float.Parse(o.Money) * 10);
+            exp = (int)(float.Parse(o.Money, System.Globalization.CultureInfo.InvariantCulture) * 10);
         }
         else
         {
