@@ -118,7 +118,8 @@ sealed partial class Replies
     }
 
     /// <summary>The VIP box of a level (VipPrivilege): once per role, at or above that VIP level, for its
-    /// price in diamonds (0x37/0F). Reply u8 1/0 and the level.</summary>
+    /// price in diamonds (0x37/0F), its items into the bag (0x37/04; refused when the bag has too few free
+    /// slots). Reply u8 1/0 and the level.</summary>
     PackWriter BuyVipBox(GameSession s, PackReader r)
     {
         byte lv = r.U8();
@@ -127,13 +128,16 @@ sealed partial class Replies
         lock (role)
         {
             int price = (int?)box?["price"] ?? 0;
+            var items = (box?["Items"] as JsonObject)?.FirstOrDefault().Value as JsonArray ?? new JsonArray();
+            int free = Enumerable.Range(db.Config("bagIndexBegin", 20), db.Config("maxBagCount", 40)).Count(i => !role.Items.ContainsKey((ushort)i));
             bool ok = box != null && lv >= 1 && lv <= role.VipBoxes.Length && !role.VipBoxes[lv - 1]
-                      && db.VipLv(s.Account.VipExp) >= lv && role.Diamond >= price;
+                      && db.VipLv(s.Account.VipExp) >= lv && role.Diamond >= price && free >= items.Count;
             if (ok)
             {
                 role.VipBoxes[lv - 1] = true;
                 role.Diamond -= price;
                 s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond));
+                foreach (var it in items) AddItem(role, (ushort)(int)it["typeId"], (int)it["count"], s.Then);
             }
             return new PackWriter(0x35, 0x4E).U8(ok ? 1 : 0).U8(lv);
         }
