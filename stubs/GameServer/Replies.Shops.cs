@@ -59,9 +59,18 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>Arena coins (3) and board-game points (4): whether the role has cost of them, and when take
-    /// is set, takes them. Nobody earns them here yet, so none are had.</summary>
-    bool ShopCurrency(GameSession s, byte kind, int cost, bool take) => cost <= 0;
+    /// <summary>Arena coins (3, push 0x37/03) and board-game points (4, push 0x37/2D): whether the role has
+    /// cost of them, and when take is set, takes them.</summary>
+    bool ShopCurrency(GameSession s, byte kind, int cost, bool take)
+    {
+        var role = s.Role;
+        int have = kind == 3 ? role.ArenaCoins : kind == 4 ? role.BoardScore : 0;
+        if (kind < 3 || kind > 4 || have < cost) return false;
+        if (!take) return true;
+        if (kind == 3) { role.ArenaCoins -= cost; s.Then(new PackWriter(0x37, 0x03).U32(role.ArenaCoins)); }
+        else { role.BoardScore -= cost; s.Then(new PackWriter(0x37, 0x2D).U32(role.BoardScore)); }
+        return true;
+    }
 
     /// <summary>Sells count of a bag slot at the item's price in coins. The slot's new count (0x37/02) and the
     /// coins (0x37/01) go before the reply, which the panel reads against its bag. u8 1, or 0 when the slot
@@ -109,7 +118,8 @@ sealed partial class Replies
     }
 
     /// <summary>The VIP box of a level (VipPrivilege): once per role, at or above that VIP level, for its
-    /// price in diamonds (0x37/0F). Reply u8 1/0 and the level.</summary>
+    /// price in diamonds (0x37/0F), its items into the bag (0x37/04; refused when the bag has too few free
+    /// slots). Reply u8 1/0 and the level.</summary>
     PackWriter BuyVipBox(GameSession s, PackReader r)
     {
         byte lv = r.U8();
@@ -118,13 +128,16 @@ sealed partial class Replies
         lock (role)
         {
             int price = (int?)box?["price"] ?? 0;
+            var items = (box?["Items"] as JsonObject)?.FirstOrDefault().Value as JsonArray ?? new JsonArray();
+            int free = Enumerable.Range(db.Config("bagIndexBegin", 20), db.Config("maxBagCount", 40)).Count(i => !role.Items.ContainsKey((ushort)i));
             bool ok = box != null && lv >= 1 && lv <= role.VipBoxes.Length && !role.VipBoxes[lv - 1]
-                      && db.VipLv(s.Account.VipExp) >= lv && role.Diamond >= price;
+                      && db.VipLv(s.Account.VipExp) >= lv && role.Diamond >= price && free >= items.Count;
             if (ok)
             {
                 role.VipBoxes[lv - 1] = true;
                 role.Diamond -= price;
                 s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond));
+                foreach (var it in items) AddItem(role, (ushort)(int)it["typeId"], (int)it["count"], s.Then);
             }
             return new PackWriter(0x35, 0x4E).U8(ok ? 1 : 0).U8(lv);
         }
@@ -180,14 +193,14 @@ sealed partial class Replies
     }
 
     /// <summary>Lists count of a bag slot at a unit price, for tradeKeepTime: members only (month card running),
-    /// one listing a lsVipLvOpenSaleCount level reached. The bag's count (0x37/02) goes first.
+    /// as many listings as the panel opens for the VIP level. The bag's count (0x37/02) goes first.
     /// Reply u8 1, id, count, type, price.</summary>
     PackWriter PutOnSale(GameSession s, PackReader r)
     {
         ushort slot = r.U16(); short count = (short)r.U16(); int price = (int)r.U32();
         var role = s.Role;
         int vip = db.VipLv(s.Account.VipExp);
-        int open = db.IntList(db.Get("configInfo")?["lsVipLvOpenSaleCount"]).Count(lv => lv <= vip);
+        int open = vip == 0 ? 0 : Math.Min(5, vip / 3 + 1);          // UI_Exchange_Panel.setOpenItems: VIP 1-2 one, then one more every 3 levels
         lock (role)
         {
             role.Items.TryGetValue(slot, out var it);
@@ -401,7 +414,7 @@ public sealed partial class StandInServer
         var buy = world.Db.Get("buyDiamondConfig");
         bool month = f.GetValueOrDefault("type") == world.Db.Get("configInfo")?["monthCard"]?.ToString()
                      && money == buy?["monthCard"]?.ToString();
-        if (role == null || !float.TryParse(money, out float amount) || !month && buy?["dDiamondBuy"]?[money] == null) return null;
+        if (role == null || !float.TryParse(money, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float amount) || !month && buy?["dDiamondBuy"]?[money] == null) return null;
         var o = new Order { Role = role, Account = world.AccountOf(role), Money = money, MonthCard = month };
         lock (world.Orders) { o.Id = "R" + (10001 + world.Orders.Count); world.Orders.Add(o); }
         // Its own thread: a pool thread may be slow to come while the game's own work holds the pool.
@@ -431,7 +444,7 @@ public sealed partial class StandInServer
             int days = (int)(buy?["day"]?.GetValue<double>() ?? 30);
             lock (a) a.VipEndTime = Math.Max(a.VipEndTime, World.Now) + days * 86400L;
             PushTo(role, new PackWriter(0x37, 0x5C).U64(a.VipEndTime));
-            exp = (int)(float.Parse(o.Money) * 10);
+            exp = (int)(float.Parse(o.Money, System.Globalization.CultureInfo.InvariantCulture) * 10);
         }
         else
         {
