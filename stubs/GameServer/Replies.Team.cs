@@ -1,6 +1,6 @@
 // Stands in for the game server's teams: creating, listing, joining and leaving one (0x35/26-2A,
 // 0x31/1F-21, 0x33/07, 0x33/0A; pushes 0x37/16, 0x37/25), hired mercenaries (0x35/06, 0x35/08) and the
-// formations and tactics (0x35/2B, 0x35/2D). A team's id is its leader's role id.
+// formations and tactics (0x35/2B, 0x35/2D, tactic books 0x35/0A, push 0x37/1A). A team's id is its leader's role id.
 namespace GameServer;
 
 sealed class Team
@@ -53,6 +53,21 @@ sealed partial class Replies
         On(0x35, 0x08, BuyEmployerVit);
         On(0x35, 0x2B, (s, r) => SaveFormation(s, r, 0x2B));
         On(0x35, 0x2D, (s, r) => SaveFormation(s, r, 0x2D));
+        On(0x35, 0x0A, UseTacticalBook);
+    }
+
+    /// <summary>The book in a bag slot (tactic n's is TacBookBegin + n - 1) is used up and lifts tactic n to
+    /// the next level of tacticalExp (push 0x37/1A).</summary>
+    PackWriter UseTacticalBook(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16();
+        Item it; lock (s.Role) it = s.Role.Items.GetValueOrDefault(slot);
+        int n = it == null ? 0 : it.TypeId - db.Config("TacBookBegin", 0) + 1;
+        if (n < 1 || n > s.Role.Tactical.Length || !TakeSlot(s.Role, slot, 1, s.Then)) return new PackWriter(0x35, 0x0A).U8(0);
+        var need = db.IntList(db.Get("tacticalExp"));
+        lock (s.Role) s.Role.Tactical[n - 1] = need.FirstOrDefault(e => e > s.Role.Tactical[n - 1], need.LastOrDefault());
+        s.Then(new PackWriter(0x37, 0x1A).U8(n).U32(s.Role.Tactical[n - 1]));
+        return new PackWriter(0x35, 0x0A).U8(1);
     }
 
     Team LedTeam(Role r) { lock (world) return world.Teams.GetValueOrDefault(r.Id); }

@@ -87,4 +87,22 @@ public class TeamJobTests
         string seen = a.Type(item + "/flagPic", "wait 1", "screen");          // hired: no second hire offered
         Assert.DoesNotContain(item + "/employBtn", seen);
     }
+
+    [Fact]
+    public void H4_ATacticBookLiftsATacticThatTheFormationThenKeeps()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("team05");
+        p.CreateAndEnter();
+        p.Server.Command("give team05 11081 1");
+        const string Tac = "UI Root/UI_Tactical_Panel(Clone)", List = "UI Root/UI_TacticalInfo_Panel(Clone)/Content/Left/List/";
+        p.Type(Tac, "click UI Root/UI_Main_Panel(Clone)/Down/btn_Tac", "wait 2", "screen");
+        p.Type(List + "1/Study(Clone)/Lv/Val \"1\"", "click " + Tac + "/Right/BtnBg/Btn_TacInfo", "wait 2", "screen");
+        p.Type("背包中没有该阵法书", "click " + List + "2/Study(Clone)/Up", "wait 1", "screen");
+        p.Type(List + "1/Study(Clone)/Lv/Val \"2\"", "click UI_MsgBox(Clone)/ConfirmButton", "click " + List + "1/Study(Clone)/Up", "wait 2", "screen");
+        Assert.Equal(100, p.Server.World.AllRoles().Single().Tactical[0]);
+        p.Type("保存成功", "click UI Root/UI_TacticalInfo_Panel(Clone)/Content/Btn_Close", "click " + Tac + "/Right/SelectTac/1",
+            "click " + Tac + "/Right/BtnShadow/Btn_Save", "wait 1", "screen");
+        Assert.Equal(1, p.Server.World.AllRoles().Single().Tactic);
+    }
 }
