@@ -24,7 +24,6 @@ sealed partial class Replies
         On(0x31, 0x08, (s, r) => { var p = P(0x08); foreach (short l in s.Role.Skills) p.U16(l); return p; });
         On(0x31, 0x09, (s, r) => { var p = P(0x09); foreach (int e in s.Role.Tactical) p.U32(e); return p; });
         On(0x31, 0x0A, (s, r) => P(0x0A).U16(s.Role.Practice));
-        On(0x31, 0x0B, (s, r) => P(0x0B).U8(0));                   // open team-gate rooms: none are open
         On(0x31, 0x0C, ItemList);                                  // the handler reads nothing: items follow as 0x37/04 pushes (Replies.Hero.cs)
         On(0x31, 0x0D, (s, r) => P(0x0D).U32(s.Role.MapId));
         On(0x31, 0x0E, (s, r) => PetList(s));

@@ -1,6 +1,8 @@
 // Stands in for the game server's teams: creating, listing, joining and leaving one (0x35/26-2A,
 // 0x31/1F-21, 0x33/07, 0x33/0A; pushes 0x37/16, 0x37/25), hired mercenaries (0x35/06, 0x35/08) and the
-// formations and tactics (0x35/2B, 0x35/2D, tactic books 0x35/0A, push 0x37/1A). A team's id is its leader's role id.
+// formations and tactics (0x35/2B, 0x35/2D, tactic books 0x35/0A, push 0x37/1A), and the team gate lobby: a leader
+// entering a team gate opens a room the members are asked to (0x37/18), join (0x35/31, push 0x37/19), leave
+// (0x35/2F) and see (0x31/0B), until the leader starts the fight (0x35/30). A team's id is its leader's role id.
 namespace GameServer;
 
 sealed class Team
@@ -12,6 +14,8 @@ sealed class Team
     public readonly bool[] Hired = new bool[3];        // a mercenary, not a member
     public readonly int[] HiredVit = new int[3];
     public readonly List<uint> Applicants = new List<uint>();
+    public uint RoomMap;                               // the team gate the leader opened a room for, 0 none
+    public readonly List<uint> Joined = new List<uint>();
 }
 
 sealed partial class World
@@ -54,6 +58,63 @@ sealed partial class Replies
         On(0x35, 0x2B, (s, r) => SaveFormation(s, r, 0x2B));
         On(0x35, 0x2D, (s, r) => SaveFormation(s, r, 0x2D));
         On(0x35, 0x0A, UseTacticalBook);
+        On(0x31, 0x0B, (s, r) =>
+        {
+            var t = world.TeamOf(s.Role);
+            List<uint> ids; lock (world) ids = t?.RoomMap > 0 ? t.Joined.ToList() : new List<uint>();
+            var p = new PackWriter(0x31, 0x0B).U8(ids.Count);
+            foreach (uint id in ids) p.U32(id);
+            return p;
+        });
+        On(0x35, 0x31, (s, r) => new PackWriter(0x35, 0x31).U8(RoomCall(s, true) ? 1 : 0));
+        On(0x35, 0x2F, (s, r) => new PackWriter(0x35, 0x2F).U8(RoomCall(s, false) ? 1 : 0));
+        On(0x35, 0x30, StartGateFight);
+    }
+
+    /// <summary>The leader's team gate: a room its on-line members are asked to (0x37/18); false when the role leads no team.</summary>
+    bool OpenGateRoom(GameSession s, uint map)
+    {
+        var t = LedTeam(s.Role);
+        if (t == null) return false;
+        lock (world) { t.RoomMap = map; t.Joined.Clear(); t.Joined.Add(s.Role.Id); }
+        for (int i = 0; i < 3; i++)
+            if (!t.Hired[i] && t.Slots[i] != s.Role.Id && world.RoleById(t.Slots[i]) is Role m) s.Server.PushTo(m, new PackWriter(0x37, 0x18).U32(map));
+        return true;
+    }
+
+    /// <summary>A member joins the open room (refused once the fight started or with none open) or leaves it;
+    /// the leader leaving closes it. The room hears of it (0x37/19).</summary>
+    bool RoomCall(GameSession s, bool join)
+    {
+        var t = world.TeamOf(s.Role);
+        lock (world)
+        {
+            if (t == null || t.RoomMap == 0 || join == t.Joined.Contains(s.Role.Id)) return false;
+            if (join) t.Joined.Add(s.Role.Id);
+            else if (s.Role.Id == t.Id) { t.RoomMap = 0; t.Joined.Clear(); }
+            else t.Joined.Remove(s.Role.Id);
+        }
+        TellTeam(s, t, new PackWriter(0x37, 0x19).U8(join ? 1 : 0).U32(s.Role.Id), null);
+        return true;
+    }
+
+    /// <summary>The leader starts the gate fight with the members in the room, at their team positions.</summary>
+    PackWriter StartGateFight(GameSession s, PackReader r)
+    {
+        var t = LedTeam(s.Role);
+        uint map; List<Role> roles;
+        lock (world)
+        {
+            map = t?.RoomMap ?? 0;
+            if (map == 0) return new PackWriter(0x35, 0x30).U8(0);
+            roles = t.Joined.Select(world.RoleById).Where(x => x != null).ToList();
+            t.RoomMap = 0; t.Joined.Clear();
+        }
+        byte chapter = MapId.Chapter(map), gate = MapId.Gate(map);
+        foreach (var m in roles) m.MapId = map;
+        StartFight(s.Server, 0, map, roles.Select(m => RoleFighter(m, (byte)(Array.IndexOf(t.Slots, m.Id) + 1))).ToList(),
+            GateMonsters(chapter, gate), f => GateEnd(s, f, chapter, gate), t.Tactic, asker: s);
+        return new PackWriter(0x35, 0x30).U8(1);
     }
 
     /// <summary>The book in a bag slot (tactic n's is TacBookBegin + n - 1) is used up and lifts tactic n to

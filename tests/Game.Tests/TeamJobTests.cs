@@ -8,7 +8,7 @@ using Xunit;
 // Jobs H1-H4: teams at NPC 20516 in the practice hall, mercenaries, the team gate lobby, formations.
 public class TeamJobTests
 {
-    const string Team = "UI Root/UI_CreateTeam_Panel(Clone)";
+    const string Team = "UI Root/UI_CreateTeam_Panel(Clone)", Menu = "UI_ChapterScene/mask/Gate_menu(Clone)/SkeletonUtility-SkeletonRoot/root";
     static string Tap(string screen, string path) =>
         Regex.Match(screen, Regex.Escape(path) + @" @(-?\d+),(-?\d+)") is var m && m.Success
             ? "tap " + Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value
@@ -104,5 +104,34 @@ public class TeamJobTests
         p.Type("保存成功", "click UI Root/UI_TacticalInfo_Panel(Clone)/Content/Btn_Close", "click " + Tac + "/Right/SelectTac/1",
             "click " + Tac + "/Right/BtnShadow/Btn_Save", "wait 1", "screen");
         Assert.Equal(1, p.Server.World.AllRoles().Single().Tactic);
+    }
+
+    [Fact]
+    public void H3_TheLeaderOpensATeamGateTheMemberJoinsAndTheFightStartsForBoth()
+    {
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        var w = a.Server.World;
+        a.RegisterAndSignIn("team06");
+        a.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        b.RegisterAndSignIn("team07");
+        b.Type("Lv.1", "click " + Create + "/Job/JJ/jj", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        Role leader = w.AllRoles().First(), member = w.AllRoles().Last();
+        var t = new GameServer.Team { Id = leader.Id, Des = "" };             // a team as H1 makes one
+        t.Slots[0] = leader.Id; t.Slots[1] = member.Id;
+        w.Teams[t.Id] = t;
+        leader.MapId = MapId.Make(1, 0, 2);                                   // on chapter 1 in team mode
+        b.Type("UI_Main_Panel(Clone)", "click " + Select + "/Right/EnterGame", "wait 5", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        a.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
+        a.Type("UI_ChapterScene/gate1", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 6", "screen");
+        a.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
+        a.Type("UI_TeamWait_Panel(Clone)", "touch " + Menu + "/1/menu_fight(Clone)", "wait 3", "screen");
+        b.Type("是否加入房间?", "wait 1", "screen");
+        b.Type("UI_TeamWait_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
+        Assert.Equal(2, t.Joined.Count);
+        a.Type("clicked", "click UI Root/UI_TeamWait_Panel(Clone)/Btn_Start", "wait 1");
+        a.Type("fightScene/Fight_Objs", "wait 6", "screen");
+        b.Type("fightScene/Fight_Objs", "wait 6", "screen");
+        Assert.Equal(2, leader.Fight.Players.Count());
     }
 }
