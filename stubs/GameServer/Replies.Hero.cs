@@ -162,23 +162,30 @@ sealed partial class Replies
     }
     internal bool TakeItem(GameSession s, ushort typeId, int count) => TakeItem(s.Role, typeId, count, s.Then);
 
-    /// <summary>Coins and exp changes, with their pushes 0x37/01 and 0x37/15.</summary>
-    static void Pay(GameSession s, int coins, int exp)
+    /// <summary>Coins and exp spent, with their pushes 0x37/01 and 0x37/15 sent ahead of the reply
+    /// (the replies' handlers read the new values).</summary>
+    internal static void Pay(GameSession s, int coins, int exp)
     {
         var r = s.Role;
-        if (coins != 0) { r.Coins -= coins; s.Then(new PackWriter(0x37, 0x01).U32(r.Coins)); }
-        if (exp != 0) { r.Exp -= exp; s.Then(new PackWriter(0x37, 0x15).U32(r.Exp).U16(r.Lv)); }
+        if (coins != 0) { r.Coins -= coins; s.Send(new PackWriter(0x37, 0x01).U32(r.Coins)); }
+        if (exp != 0) { r.Exp -= exp; s.Send(new PackWriter(0x37, 0x15).U32(r.Exp).U16(r.Lv)); }
     }
 
-    /// <summary>An operator's gift: count of the type into the account's first role's bag.</summary>
-    internal string Give(StandInServer server, string account, ushort typeId, int count)
+    /// <summary>An operator's gift to the account's first role: count of an item type into its bag,
+    /// or exp or coins (pushed as the game pushes them).</summary>
+    internal string Give(StandInServer server, string account, string what, int count)
     {
         var role = world.Find(account)?.Roles.Values.FirstOrDefault();
         if (role == null) return "no role for " + account;
         var pushes = new List<PackWriter>();
-        if (!AddItem(role, typeId, count, pushes.Add)) return "cannot give " + typeId + " (unknown type or bag full)";
+        lock (role)
+        {
+            if (what == "exp") { role.Exp += count; pushes.Add(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv)); }
+            else if (what == "coins") { role.Coins += count; pushes.Add(new PackWriter(0x37, 0x01).U32(role.Coins)); }
+            else if (!ushort.TryParse(what, out ushort type) || !AddItem(role, type, count, pushes.Add)) return "cannot give " + what + " (unknown type or bag full)";
+        }
         foreach (var p in pushes) server.PushTo(role, p);
-        return $"gave {count} x {typeId} to {role.Name}";
+        return $"gave {count} {what} to {role.Name}";
     }
 
     // ---- I4 move, equip, use ----

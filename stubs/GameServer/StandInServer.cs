@@ -70,14 +70,14 @@ public sealed class StandInServer : IDisposable
                 var hit = all.Where(s => s.Account != null && (s.Account.Name == w[1] || s.Role?.Name == w[1])).ToList();
                 foreach (var s in hit) s.Send(cmd == "kick" ? new PackWriter(0x10, 0x02) : new PackWriter(0x10, 0x03).Str(w[2]));
                 return $"kicked {hit.Count} client(s) of {w[1]}";
-            case "give" when w.Length > 2 && w[2].Split(' ') is [var ty, var n] && ushort.TryParse(ty, out ushort type) && int.TryParse(n, out int count):
-                return replies.Give(this, w[1], type, count);
+            case "give" when w.Length > 2 && w[2].Split(' ') is [var what, var n] && int.TryParse(n, out int count):
+                return replies.Give(this, w[1], what, count);
             case "mute": Muted = true; return "muted: requests get no answer";
             case "unmute": Muted = false; return "unmuted: requests are answered";
             case "who":
                 return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}")) is var t && t != "" ? t : "nobody connected";
             default:
-                return "commands: say <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId> <count> | mute | unmute | who";
+                return "commands: say <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId|exp|coins> <count> | mute | unmute | who";
         }
     }
 

@@ -161,6 +161,7 @@ namespace UnityEngine
             {
                 o = (Object)Activator.CreateInstance(type, true);
                 o.name = Path.GetFileName(path);
+                if (o is Sprite sp) sp.texture = new Texture { name = o.name };   // a sprite's image, named as its file
             }
             return loaded[key] = o;
         }

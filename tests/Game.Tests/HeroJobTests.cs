@@ -41,4 +41,22 @@ public class HeroJobTests
         string seen = p.Type(Bag + "/1/Num \"1\"", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 1", "screen");
         Assert.Contains("Strength/lb_Content \"107/101\"", seen);
     }
+
+    [Fact]
+    public void I2_LevelUpTheRoleAndASkillButNotWithoutTheExp()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero12");
+        p.CreateAndEnter();
+        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        p.Type("升级经验不够!!!", "click " + Hero + "/Content/AttributeAndEquip/Equipment_Panel/Exp/Upgrade_Button", "wait 1", "screen");
+        p.Server.Command("give hero12 exp 620");      // 100 for level 2, 400 for level 3, 120 left
+        p.Server.Command("give hero12 coins 250");
+        p.Type("Exp/LV_Lab \"3\"", "wait 2", "screen");
+        const string skills = Hero + "/Content/Skill_Panel";
+        p.Type("Value_Coins \"200\"", "click " + Hero + "/Skill_Toggle", "wait 1", "click " + skills + "/SkillIcon_List/Skill1", "wait 1", "screen");
+        p.Type("Skill1/LvSprite/LV_Label \"2\"", "click " + skills + "/Upgrade_Button", "wait 1", "screen");
+        string seen = p.Type("你的金币不足", "click " + skills + "/Upgrade_Button", "wait 1", "screen");   // 50 coins left, 300 needed
+        Assert.Contains("Data/Gold/lb_Content \"50\"", seen);
+    }
 }
