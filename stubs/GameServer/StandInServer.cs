@@ -14,10 +14,12 @@ public sealed class StandInServer : IDisposable
     readonly List<GameSession> sessions = new List<GameSession>();
     TcpListener tcp;
 
-    public StandInServer(string resourcesDir)
+    /// <summary>bundleDir: a folder of bundle files to publish for the update check (none if null);
+    /// apkVer: the client version the update check asks for.</summary>
+    public StandInServer(string resourcesDir, string bundleDir = null, int apkVer = 1)
     {
         world = new World(new Tables(resourcesDir));
-        http = new HttpFront(this, world);
+        http = new HttpFront(this, world, bundleDir, apkVer);
         replies = new Replies(world);
     }
 
@@ -75,7 +77,7 @@ public sealed class StandInServer : IDisposable
             case "mute": Muted = true; return "muted: requests get no answer";
             case "unmute": Muted = false; return "unmuted: requests are answered";
             case "who":
-                return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}")) is var t && t != "" ? t : "nobody connected";
+                return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}{(s.Role == null ? "" : $" at {MapId.Chapter(s.Role.MapId)}/{(sbyte)MapId.Gate(s.Role.MapId)}")}")) is var t && t != "" ? t : "nobody connected";
             default:
                 return "commands: say <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId|exp|coins> <count> | mute | unmute | who";
         }
