@@ -88,7 +88,7 @@ namespace Spine.Unity {
 	/// under its own boneRoot.
 	/// </summary>
 	public class SkeletonUtility : MonoBehaviour {
-		public Transform boneRoot;
+		[HideInInspector] public Transform boneRoot;
 		public List<SkeletonUtilityBone> utilityBones = new List<SkeletonUtilityBone> ();
 
 		void Awake () {

@@ -128,13 +128,13 @@ namespace UnityEngine
             return c;
         }
         // On a placeholder prefab's root, or a placeholder's script found on lookup, a script's empty inspector
-        // references point at placeholder children of their names.
+        // references (not hidden ones) point at placeholder children of their names.
         void Wire(Component c)
         {
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || f.GetValue(c) != null) continue;
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || f.IsDefined(typeof(HideInInspector), false) || f.GetValue(c) != null) continue;
                     if (f.FieldType == typeof(GameObject)) f.SetValue(c, transform.Find(f.Name).gameObject);
                     else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
                         f.SetValue(c, transform.Find(f.Name).gameObject.GetComponent(f.FieldType));

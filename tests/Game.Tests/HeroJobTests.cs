@@ -59,4 +59,16 @@ public class HeroJobTests
         string seen = p.Type("你的金币不足", "click " + skills + "/Upgrade_Button", "wait 1", "screen");   // 50 coins left, 300 needed
         Assert.Contains("Data/Gold/lb_Content \"50\"", seen);
     }
+
+    [Fact]
+    public void I6_BreakDownEquipmentIntoOreButNotAFirstLevelPiece()
+    {
+        using var p = InBag("hero16");
+        p.Type("职　　业: 符医", "click " + Bag + "/0", "wait 1", "screen");
+        p.Type("该物品不能被分解", "click " + Pop + "/UseEquipBG_p/Two/Split", "wait 1", "screen");     // the level-1 weapon
+        p.Server.Command("give hero16 10022 1");                                                    // a level-10 weapon into slot 2
+        p.Type("分水犀", "click UI_MsgBox(Clone)/ConfirmButton", "wait 1", "click " + Bag + "/2", "wait 1", "screen");
+        p.Type("确定分解该物品吗", "click " + Pop + "/UseEquipBG_p/Two/Split", "wait 1", "screen");
+        p.Type(Bag + "/2/Num \"2\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 1", "screen");   // two grade-2 ores
+    }
 }
