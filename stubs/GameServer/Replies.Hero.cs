@@ -84,7 +84,7 @@ sealed partial class Replies
     internal int CountOf(Role r, ushort typeId) { lock (r) return r.Items.Values.Where(i => i.TypeId == typeId && InBag(i.Slot)).Sum(i => i.Count); }
 
     bool InBag(int slot) => slot >= Cfg("bagIndexBegin", 20) && slot < Cfg("bagIndexBegin", 20) + Cfg("maxBagCount", 40);
-    bool InWarehouse(int slot) => slot >= Cfg("wareHouseIndexBegin", 60) && slot < Cfg("wareHouseIndexBegin", 60) + Cfg("maxWareHouseCount", 40);
+    bool InWarehouse(int slot) => slot >= Cfg("wareHouseIndexBegin", 120) && slot < Cfg("wareHouseIndexBegin", 120) + Cfg("maxWareHouseCount", 80);
     int FreeBagSlot(Role r)
     {
         int b = Cfg("bagIndexBegin", 20);
@@ -223,7 +223,7 @@ sealed partial class Replies
         if (InWarehouse(slot))
         {
             var pages = db.IntList(db.Get("configInfo")?["lsVipLvOpenWareHouse"]);
-            int page = (slot - Cfg("wareHouseIndexBegin", 60)) / 20;   // UI_Warehouse_Panel shows 20 cells a page
+            int page = (slot - Cfg("wareHouseIndexBegin", 120)) / 20;   // UI_Warehouse_Panel shows 20 cells a page
             return page < pages.Count && db.VipLv(s.Account.VipExp) >= pages[page];
         }
         return slot >= 1 && slot <= 8 && it.IsEquip && it.IType == slot && (it.Job == 0 || it.Job == s.Role.Job) && it.Lv <= s.Role.Lv;

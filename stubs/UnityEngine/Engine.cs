@@ -291,8 +291,8 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        // Where a scene puts its roots, when Resources/Scenes/<scene>.txt says: lines "name: x y z",
-        // a camera's line ending "size s" (its orthographic size). The rest of a scene is made on lookup.
+        // Where a scene puts its roots (or a root's child, "root/child"), when Resources/Scenes/<scene>.txt says:
+        // lines "name: x y z", a camera's line ending "size s" (its orthographic size), one a tap hits ending "box". The rest of a scene is made on lookup.
         static void Place(string sceneName)
         {
             string file = Path.Combine(Resources.Root, "Scenes", sceneName + ".txt");
@@ -300,9 +300,12 @@ namespace UnityEngine.SceneManagement
             foreach (string line in File.ReadAllLines(file).Where(l => l.Contains(':') && !l.StartsWith("#")))
             {
                 string[] v = line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                GameObject g = GameObject.Find(line.Substring(0, line.IndexOf(':')).Trim());
+                string name = line.Substring(0, line.IndexOf(':')).Trim();
+                int slash = name.IndexOf('/');
+                GameObject g = slash < 0 ? GameObject.Find(name) : GameObject.Find(name.Substring(0, slash)).transform.Find(name.Substring(slash + 1)).gameObject;
                 g.transform.position = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture),
                     float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
+                if (v.Contains("box")) g.AddComponent<BoxCollider>();
                 if (v.Length > 4) g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
             }
         }

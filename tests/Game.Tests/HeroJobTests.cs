@@ -18,6 +18,17 @@ public class HeroJobTests
         return p;
     }
 
+    // A new role walked from the main city's floor to the home door and into its home.
+    static Player AtHome(string account)
+    {
+        var p = new Player();
+        p.RegisterAndSignIn(account);
+        p.CreateAndEnter();
+        p.Type("homeScene/House @", "tap 20 200", "wait 4", "tap 20 200", "wait 4", "tap 20 200", "wait 4", "tap 20 200", "wait 4",
+            "tap 99 151", "wait 8", "screen");
+        return p;
+    }
+
     [Fact]
     public void I1_TheHeroPanelShowsAttributesSkillsAndTheBag()
     {
@@ -70,5 +81,16 @@ public class HeroJobTests
         p.Type("分水犀", "click UI_MsgBox(Clone)/ConfirmButton", "wait 1", "click " + Bag + "/2", "wait 1", "screen");
         p.Type("确定分解该物品吗", "click " + Pop + "/UseEquipBG_p/Two/Split", "wait 1", "screen");
         p.Type(Bag + "/2/Num \"2\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 1", "screen");   // two grade-2 ores
+    }
+
+    [Fact]
+    public void I9_PutItemsInTheHomeWarehouseButAVaultNeedsItsVipLevel()
+    {
+        using var p = AtHome("hero19");
+        const string w = "UI Root/UI_Warehouse_Panel(Clone)";
+        p.Type(w + "/Right/RightScroll/RightGrid/item1/Num \"2\"", "tap 999 420", "wait 5", "screen");    // the house is the warehouse
+        p.Type("增加6点体力", "click " + w + "/Right/RightScroll/RightGrid/item1", "wait 1", "screen");
+        p.Type(w + "/Left/LeftScroll/LeftGrid/item0/Num \"2\"", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 1", "screen");
+        p.Type("VIP3开放", "click " + w + "/Left/Btn_Bank2", "wait 1", "screen");                        // a VIP 0 role has one vault
     }
 }
