@@ -174,12 +174,13 @@ namespace UnityEngine
             }
             return loaded[key] = o;
         }
-        // A prefab file names its root's scripts, one per line.
+        // A prefab file names its root's scripts, one per line, and "!name" for a child its root has not (the code adds it).
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
             foreach (string s in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
             {
+                if (s.StartsWith("!")) { (g.absent ??= new HashSet<string>()).Add(s.Substring(1)); continue; }   // "!name": no such child
                 Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s)).FirstOrDefault(x => x != null);
                 if (t == null) throw new TypeLoadException("prefab " + name + ": no script " + s);
                 g.AddComponent(t);

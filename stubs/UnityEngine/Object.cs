@@ -70,6 +70,7 @@ namespace UnityEngine
         internal bool _active = true;
         // Placeholder objects hold whatever the code looks up: missing children and components are made on first lookup.
         internal bool placeholder;
+        internal HashSet<string> absent;   // names a placeholder view has no child of (its code makes them)
         // Assets (loaded prefabs) live in no scene and get no messages.
         internal bool isAsset;
         // The scene a root object belongs to; null for DontDestroyOnLoad objects.
@@ -234,7 +235,7 @@ namespace UnityEngine
         }
         GameObject CopyTree(Transform parent, string newName, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(newName, SceneManagement.SceneManager.active, false) { _active = _active, layer = layer, placeholder = placeholder };
+            var g = new GameObject(newName, SceneManagement.SceneManager.active, false) { _active = _active, layer = layer, placeholder = placeholder, absent = absent };
             map[this] = g;
             map[transform] = g.transform;
             Transform t = g.transform, src = transform;
@@ -411,7 +412,7 @@ namespace UnityEngine
                 Transform next = t.children.FirstOrDefault(c => c.name == part);
                 if (next == null)
                 {
-                    if (!t.gameObject.placeholder) return null;
+                    if (!t.gameObject.placeholder || t.gameObject.absent?.Contains(part) == true) return null;
                     next = t.MakeChild(part);
                 }
                 t = next;

@@ -93,4 +93,19 @@ public class HeroJobTests
         p.Type(w + "/Left/LeftScroll/LeftGrid/item0/Num \"2\"", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 1", "screen");
         p.Type("VIP3开放", "click " + w + "/Left/Btn_Bank2", "wait 1", "screen");                        // a VIP 0 role has one vault
     }
+
+    [Fact]
+    public void I10_CompoundOreAtHomeButNotWithTooFewMaterials()
+    {
+        using var p = AtHome("hero20");
+        const string c = "UI Root/UI_Compound_Panel(Clone)";
+        p.Server.Command("give hero20 12001 7");
+        p.Server.Command("give hero20 coins 500");
+        p.Type("合成", "tap 1179 420", "wait 5", "screen");                                          // the living quarters' NPC
+        p.Type("Right/NeedNum \"2\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");  // seven slag make two ores at most
+        string seen = p.Type("Grid/12002/Num \"2\"", "click " + c + "/Right/Btn_Compound", "wait 3", "screen");
+        Assert.Contains("Grid/12001/Num \"1\"", seen);
+        Assert.Contains("Gold/lb_Content \"300\"", seen);
+        p.Type("不合法的数量", "click " + c + "/Right/Btn_Compound", "wait 1", "screen");               // one slag left: nothing to make
+    }
 }
