@@ -366,20 +366,23 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>One practice: pays weaponLearnConfig's price in the slot's item (武学残卷) and counts one
-    /// more practice, up to the last level's total. u8 ok, u16 practice count.</summary>
+    /// <summary>Practice (UI_KongFuStudy_Panel): one of the level's needItem from the slot counts one
+    /// practice; a nonzero `price` buys that many practices at weaponLearnConfig's price in diamonds.
+    /// Refused past the last level. u8 ok, u16 practice count.</summary>
     PackWriter PracticeUp(GameSession s, PackReader r)
     {
-        ushort slot = r.U16(), price = r.U16();
+        ushort slot = r.U16(), buy = r.U16();
         var role = s.Role;
         lock (role)
         {
-            var ls = db.Get("weaponLearnConfig")?["lsWeapinLearnConfig"] as JsonArray;
-            int max = (int?)ls?.LastOrDefault()?["needItem"]?["count"] ?? 0;
-            int cost = Math.Max(1, (int?)db.Get("weaponLearnConfig")?["price"] ?? 1);
-            if (role.Practice >= max || !role.Items.TryGetValue(slot, out var it) || !InBag(slot) || !TakeSlot(role, slot, cost, s.Then))
-                return new PackWriter(0x35, 0x02).U8(0);
-            role.Practice++;
+            var ls = (db.Get("weaponLearnConfig")?["lsWeapinLearnConfig"] as JsonArray)?.Select(e => e["needItem"]).ToList() ?? new List<JsonNode>();
+            var next = ls.FirstOrDefault(n => (int)n["count"] > role.Practice);
+            int cost = buy * ((int?)db.Get("weaponLearnConfig")?["price"] ?? 2);
+            bool ok = next != null && (buy > 0 ? role.Diamond >= cost
+                : role.Items.TryGetValue(slot, out var it) && InBag(slot) && it.TypeId == (int)next["typeId"] && TakeSlot(role, slot, 1, s.Then));
+            if (!ok) return new PackWriter(0x35, 0x02).U8(0);
+            if (buy > 0) { role.Diamond -= cost; s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond)); }
+            role.Practice += Math.Max(1, (int)buy);
             return new PackWriter(0x35, 0x02).U8(1).U16(role.Practice);
         }
     }

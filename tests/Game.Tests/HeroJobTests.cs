@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Jobs I1-I11: the hero panel, items, the blacksmith, warehouse, compound and practice, typed as a
@@ -28,6 +29,11 @@ public class HeroJobTests
             "tap 99 151", "wait 8", "screen");
         return p;
     }
+
+    // A tap where the last `screen` shows the object at that path ("path @x,y").
+    static string TapOn(string screen, string path) =>
+        System.Text.RegularExpressions.Regex.Matches(screen, System.Text.RegularExpressions.Regex.Escape(path) + @" @(-?\d+),(-?\d+)").LastOrDefault() is { } m
+            ? "tap " + m.Groups[1].Value + " " + m.Groups[2].Value : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
 
     [Fact]
     public void I1_TheHeroPanelShowsAttributesSkillsAndTheBag()
@@ -107,5 +113,18 @@ public class HeroJobTests
         Assert.Contains("Grid/12001/Num \"1\"", seen);
         Assert.Contains("Gold/lb_Content \"300\"", seen);
         p.Type("不合法的数量", "click " + c + "/Right/Btn_Compound", "wait 1", "screen");               // one slag left: nothing to make
+    }
+
+    [Fact]
+    public void I11_PracticeAtHomeWithItsScrollsAndNoneLeftAsksForDiamonds()
+    {
+        using var p = AtHome("hero21");
+        const string k = "UI Root/UI_KongFuStudy_Panel(Clone)/Content";
+        p.Server.Command("give hero21 11093 1");
+        p.Type("tapped 1200 200", "tap 1200 200");                                                      // walk right, the study comes into view
+        string seen = p.Type("homeScene/Study/20609(Clone) @", "wait 3", "screen");
+        p.Type(k + "/Cost/Val \"0/5\"", TapOn(seen, "homeScene/Study/20609(Clone)"), "wait 5", "screen");
+        p.Type(k + "/Cost/Val \"1/5\"", "click " + k + "/Btn_Study", "wait 2", "screen");
+        p.Type("材料不足,是否花费8元宝", "click " + k + "/Btn_Study", "wait 1", "screen");                 // four practices left at 2 diamonds
     }
 }
