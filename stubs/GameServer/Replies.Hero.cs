@@ -40,6 +40,11 @@ sealed partial class Replies
         On(0x35, 0x15, EquipSplit);
         On(0x35, 0x10, Compound);
         On(0x35, 0x02, PracticeUp);
+        On(0x35, 0x16, MakeEquip);
+        On(0x35, 0x13, Strengthen);
+        On(0x35, 0x14, ResetAttr);
+        On(0x35, 0x24, QualityUp);
+        On(0x35, 0x25, QualityMove);
     }
 
     static readonly Random Rnd = new Random();
@@ -384,6 +389,136 @@ sealed partial class Replies
             if (buy > 0) { role.Diamond -= cost; s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond)); }
             role.Practice += Math.Max(1, (int)buy);
             return new PackWriter(0x35, 0x02).U8(1).U16(role.Practice);
+        }
+    }
+
+    // ---- I7 the blacksmith ----
+
+    /// <summary>Makes equipMakeBook's item from the book in a bag slot, for its materials, coins and stamina;
+    /// a weapon comes with one or two random skill strengthens (FuncA-G) at level 0. u8 ok, u16 book,
+    /// u16 item made, u8 its colour.</summary>
+    PackWriter MakeEquip(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16();
+        var role = s.Role;
+        var fail = new PackWriter(0x35, 0x16).U8(0);
+        lock (role)
+        {
+            if (!role.Items.TryGetValue(slot, out var book) || !InBag(slot)) return fail;
+            var cfg = db.Get("equipMakeBook")?[book.TypeId.ToString()];
+            if (cfg == null) return fail;
+            var need = (cfg["lsNeedItem"] as JsonArray).Select(n => ((ushort)(int)n["typeId"], (int)n["count"])).ToList();
+            int coins = (int)cfg["needCoins"], fatigue = (int)cfg["needFatigue"];
+            world.Regain(s.Account, role);
+            if (role.Coins < coins || role.Strength < fatigue || need.Any(n => CountOf(role, n.Item1) < n.Item2) || FreeBagSlot(role) < 0) return fail;
+            ushort bookType = book.TypeId, made = (ushort)(int)cfg["toItemTypeId"];
+            TakeSlot(role, slot, 1, s.Then);
+            foreach (var (t, c) in need) TakeItem(s, t, c);
+            role.Strength -= fatigue;
+            s.Then(new PackWriter(0x37, 0x11).U16(role.Strength).U64(role.FatigueTime).U16(Math.Max(0, 1 + db.VipLv(s.Account.VipExp) - role.StrengthBuys)));
+            var pushes = new List<PackWriter>();
+            AddItem(role, made, 1, pushes.Add);
+            var it = role.Items.Values.Last(i => i.TypeId == made);
+            if (it.IType == 1) { lock (Rnd) { it.Attr[2] = (byte)(81 + Rnd.Next(7)); if (Rnd.Next(2) == 1) it.Attr[3] = (byte)(81 + Rnd.Next(7)); } }
+            it.Maker = role.Name;
+            s.Then(ItemPush(it));
+            Pay(s, coins, 0);
+            return new PackWriter(0x35, 0x16).U8(1).U16(bookType).U16(made).U8(it.Attr.Skip(2).Count(a => a != 0));
+        }
+    }
+
+    /// <summary>Raises a weapon's skill strengthen `idx` (1, 2) one level for weaponStrengthenConfig's
+    /// scrolls (lv/10) and two stones (needStone + level), and strengthenNeedCoins; refused past the
+    /// weapon's strengthens (GameData.getWeaponStrongCount). u8 ok; then 0x37/12.</summary>
+    PackWriter Strengthen(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16(); byte idx = r.U8();
+        var role = s.Role;
+        var fail = new PackWriter(0x35, 0x13).U8(0);
+        lock (role)
+        {
+            if (!role.Items.TryGetValue(slot, out var w) || w.IType != 1 || idx < 1 || idx > 2 || w.Attr[idx + 1] == 0) return fail;
+            var cfg = db.Get("weaponStrengthenConfig");
+            string func = ((ATTR)w.Attr[idx + 1]).ToString();
+            int lv = w.Val[idx + 1], coins = Cfg("strengthenNeedCoins", 1000);
+            ushort scroll = (ushort)((int?)cfg?["dAttrTypeNeedItem"]?[func] ?? 0), stone = (ushort)(((int?)cfg?["needStone"] ?? 0) + Math.Min(lv, 5));
+            int left = 2 * (w.Lv / 10 + 1) - w.Val[2] - w.Val[3];
+            if (scroll == 0 || left <= 0 || role.Coins < coins || CountOf(role, scroll) < w.Lv / 10 || CountOf(role, stone) < 2) return fail;
+            TakeItem(s, scroll, w.Lv / 10); TakeItem(s, stone, 2);
+            w.Val[idx + 1]++;
+            Pay(s, coins, 0);
+            s.Then(AttrPush(w));
+            return new PackWriter(0x35, 0x13).U8(1);
+        }
+    }
+    enum ATTR : byte { FuncA = 81, FuncB, FuncC, FuncD, FuncE, FuncF, FuncG }
+
+    static PackWriter AttrPush(Item w)
+    {
+        var p = new PackWriter(0x37, 0x12).U16(w.Slot);
+        for (int i = 0; i < 4; i++) p.U16(w.Val[i]).U8(w.Attr[i]);
+        return p;
+    }
+
+    /// <summary>Draws a weapon's base attributes again within EquipAttrRange, for GameData's
+    /// 10 × (resets today + 1) diamonds. u8 ok; then 0x37/12.</summary>
+    PackWriter ResetAttr(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16();
+        var role = s.Role;
+        lock (role)
+        {
+            int today = (int)(World.Now / 86400);
+            if (role.WeaponResetDay != today) { role.WeaponResetDay = today; role.WeaponResets = 0; }
+            int cost = 10 * (role.WeaponResets + 1);
+            var range = role.Items.TryGetValue(slot, out var w) ? db.Get("EquipAttrRange")?[w.TypeId.ToString()] : null;
+            if (range == null || role.Diamond < cost) return new PackWriter(0x35, 0x14).U8(0);
+            for (int k = 0; k < 2; k++)
+                lock (Rnd) w.Val[k] = (short)Rnd.Next((int)range["attr" + (k + 1)]["minVal"], (int)range["attr" + (k + 1)]["maxVal"] + 1);
+            role.Diamond -= cost; role.WeaponResets++;
+            s.Send(new PackWriter(0x37, 0x0F).U32(role.Diamond));
+            s.Then(AttrPush(w));
+            return new PackWriter(0x35, 0x14).U8(1);
+        }
+    }
+
+    /// <summary>Weapon resets made today (0x31/2A).</summary>
+    PackWriter WeaponResets(GameSession s, PackReader r) =>
+        P(0x2A).U8(s.Role.WeaponResetDay == (int)(World.Now / 86400) ? s.Role.WeaponResets : 0);
+
+    /// <summary>One quality level more on a piece of equipment for strengthenNeedCoins × the new level
+    /// (GameData.getEquipQualityUpNeedCoins). u8 ok; then 0x37/13.</summary>
+    PackWriter QualityUp(GameSession s, PackReader r)
+    {
+        ushort slot = r.U8();
+        var role = s.Role;
+        lock (role)
+        {
+            int cost = Cfg("strengthenNeedCoins", 1000) * ((role.Items.TryGetValue(slot, out var e) ? e.Quality : 0) + 1);
+            if (e == null || !e.IsEquip || role.Coins < cost) return new PackWriter(0x35, 0x24).U8(0);
+            e.Quality++;
+            Pay(s, cost, 0);
+            s.Then(new PackWriter(0x37, 0x13).U16(slot).U16(e.Quality));
+            return new PackWriter(0x35, 0x24).U8(1);
+        }
+    }
+
+    /// <summary>Moves one piece's quality level onto another of the same kind, for strengthenNeedCoins ×
+    /// that level: the source drops to 0. u8 ok; then 0x37/13 for both.</summary>
+    PackWriter QualityMove(GameSession s, PackReader r)
+    {
+        ushort from = r.U8(), to = r.U8();
+        var role = s.Role;
+        lock (role)
+        {
+            role.Items.TryGetValue(from, out var a); role.Items.TryGetValue(to, out var b);
+            int cost = Cfg("strengthenNeedCoins", 1000) * (a?.Quality ?? 0);
+            if (a == null || b == null || from == to || !a.IsEquip || !b.IsEquip || a.IType != b.IType || a.Quality == 0 || role.Coins < cost)
+                return new PackWriter(0x35, 0x25).U8(0);
+            b.Quality = a.Quality; a.Quality = 0;
+            Pay(s, cost, 0);
+            s.Then(new PackWriter(0x37, 0x13).U16(from).U16(0)); s.Then(new PackWriter(0x37, 0x13).U16(to).U16(b.Quality));
+            return new PackWriter(0x35, 0x25).U8(1);
         }
     }
 }

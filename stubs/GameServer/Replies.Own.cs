@@ -65,7 +65,7 @@ sealed partial class Replies
         });
         On(0x31, 0x28, (s, r) => P(0x28).U8(1).U8(s.Role.Guide.GetValueOrDefault((byte)1)));   // NEWGUIDE_TYPE.GUIDE_TYPE_1: 0 = prelude not done
         On(0x31, 0x29, (s, r) => P(0x29).U8(0));                   // not in a fight
-        On(0x31, 0x2A, (s, r) => P(0x2A).U8(0));                   // weapon resets used today
+        On(0x31, 0x2A, WeaponResets);                              // weapon resets used today (Replies.Hero.cs)
         On(0x31, 0x2B, (s, r) =>
         {
             var p = P(0x2B).U16(BranchTasksPerDay - s.Role.BranchTasks.Count).U8(1).U16(s.Role.MainTasks.Count);

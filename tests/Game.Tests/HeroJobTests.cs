@@ -127,4 +127,24 @@ public class HeroJobTests
         p.Type(k + "/Cost/Val \"1/5\"", "click " + k + "/Btn_Study", "wait 2", "screen");
         p.Type("材料不足,是否花费8元宝", "click " + k + "/Btn_Study", "wait 1", "screen");                 // four practices left at 2 diamonds
     }
+
+    [Fact]
+    public void I7_TheBlacksmithMakesAWeaponFromABookButNotWithoutTheCoins()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero17");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // last seen in the practice hall
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        string seen = p.Type("CityScene/20511(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.Server.Command("give hero17 11121 1");       // the book of 分水犀
+        p.Server.Command("give hero17 12002 2");
+        p.Server.Command("give hero17 coins 300");
+        p.Type("铁匠", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
+        const string make = "UI Root/UI_Blacksmith_Panel(Clone)/weaponMakePanel";
+        p.Type(make + "/needItem(Clone)/numLabel \"[ffffff]2/2[-]\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+        p.Type("makeOkWeaponLabel \"", "click " + make + "/makeBtn", "wait 3", "screen");
+        p.Server.Command("give hero17 11121 1");
+        p.Type("铜钱不足", "click " + make + "/makeBtn", "wait 1", "screen");   // a second book, but 100 coins left of the 200 it needs
+    }
 }
