@@ -24,8 +24,8 @@ sealed partial class Role
     public readonly SortedDictionary<ushort, Item> Items = new SortedDictionary<ushort, Item>(); // slot -> item
     public bool KitGiven;
     public int WeaponResets, WeaponResetDay;
-    public uint QihunCoef;
-    public readonly SortedDictionary<byte, ushort> Qihun = new SortedDictionary<byte, ushort>();      // soul level -> item type bound
+    public uint QihunCoef = 10;                               // soul binding's hold, in percent (xfsAdd_Panel: 10 to 60)
+    public readonly SortedDictionary<byte, Item> Qihun = new SortedDictionary<byte, Item>();          // soul level (10, 20 …) -> weapon bound
 }
 
 sealed partial class Replies
@@ -45,6 +45,8 @@ sealed partial class Replies
         On(0x35, 0x14, ResetAttr);
         On(0x35, 0x24, QualityUp);
         On(0x35, 0x25, QualityMove);
+        On(0x35, 0x0E, Qihun);
+        On(0x35, 0x18, QihunStone);
     }
 
     static readonly Random Rnd = new Random();
@@ -519,6 +521,55 @@ sealed partial class Replies
             Pay(s, cost, 0);
             s.Then(new PackWriter(0x37, 0x13).U16(from).U16(0)); s.Then(new PackWriter(0x37, 0x13).U16(to).U16(b.Quality));
             return new PackWriter(0x35, 0x25).U8(1);
+        }
+    }
+
+    // ---- I5 soul binding ----
+
+    /// <summary>0x31/2D: the hold and the bound weapons, as QihunEntry lays each out.</summary>
+    PackWriter QihunInfo(GameSession s, PackReader r)
+    {
+        var p = P(0x2D).U32(s.Role.QihunCoef).U8(s.Role.Qihun.Count);
+        foreach (var (lv, w) in s.Role.Qihun) QihunEntry(p, lv, w, s.Role.QihunCoef);
+        return p;
+    }
+    static void QihunEntry(PackWriter p, byte lv, Item w, uint coef)
+    {
+        p.U8(lv).U16(w.TypeId);
+        for (int k = 0; k < 2; k++) p.U16((int)(w.Val[k] * coef / 100)).U8(w.Attr[k]);
+    }
+
+    /// <summary>Binds the worn weapon (level 10 and up) into the soul level of its tens, replacing what
+    /// was there; the weapon is used up. u8 ok, then the entry.</summary>
+    PackWriter Qihun(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            if (!role.Items.TryGetValue(1, out var w) || w.Lv < 10) return new PackWriter(0x35, 0x0E).U8(0);
+            byte lv = (byte)(w.Lv / 10 * 10);
+            role.Qihun[lv] = w;
+            role.Items.Remove(1); role.Weapon = 0;
+            s.Then(CountPush(1, 0));
+            var p = new PackWriter(0x35, 0x0E).U8(1);
+            QihunEntry(p, lv, w, role.QihunCoef);
+            return p;
+        }
+    }
+
+    /// <summary>Uses a soul stone from a bag slot: its itemDes effect is added to the hold, up to 60.
+    /// u8 ok, u32 hold.</summary>
+    PackWriter QihunStone(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16();
+        var role = s.Role;
+        lock (role)
+        {
+            int effect = role.Items.TryGetValue(slot, out var st) && InBag(slot) && (string)Des(st.TypeId)?["func"] == "功能: 用于器魂强化" ? (int)Des(st.TypeId)["effect"] : 0;
+            if (effect == 0 || role.QihunCoef >= 60) return new PackWriter(0x35, 0x18).U8(0);
+            TakeSlot(role, slot, 1, s.Then);
+            role.QihunCoef = (uint)Math.Min(60, role.QihunCoef + effect);
+            return new PackWriter(0x35, 0x18).U8(1).U32(role.QihunCoef);
         }
     }
 }

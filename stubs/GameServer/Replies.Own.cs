@@ -75,7 +75,7 @@ sealed partial class Replies
             return p;
         });
         On(0x31, 0x2C, (s, r) => P(0x2C).U8(0).U16(0));
-        On(0x31, 0x2D, (s, r) => P(0x2D).U32(0).U8(0));            // qihun: nothing bound
+        On(0x31, 0x2D, QihunInfo);                                 // soul binding (Replies.Hero.cs)
         On(0x31, 0x2E, (s, r) => P(0x2E).U8(0));                   // rich-man board: not open
         On(0x31, 0x2F, (s, r) => P(0x2F).U8(0));                   // escort: none running
         On(0x31, 0x30, (s, r) => P(0x30).U16(0));                  // world boss damage ranking: empty
