@@ -8,12 +8,14 @@ public class HeroJobTests
     const string Hero = "UI Root/UI_RoleInfo_Panel(Clone)", Bag = Hero + "/Content/AttributeAndEquip/Backpack_Panel/Backpack/Grid/Page0",
         Pop = "UI Root/UI_PopupInfo_Panel(Clone)";
 
-    // A new role in the main city with the hero panel's equipment and bag tab open.
-    static Player InBag(string account, Player other = null)
+    // A new role in the main city, given the items (operator lines "<itemId> <count>"), with the hero
+    // panel's equipment and bag tab open.
+    static Player InBag(string account, params string[] gifts)
     {
-        var p = other == null ? new Player() : new Player(other.Server);
+        var p = new Player();
         p.RegisterAndSignIn(account);
         p.CreateAndEnter();
+        foreach (string g in gifts) p.Server.Command("give " + account + " " + g);
         p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
         p.Type(Bag + "/1/Num \"2\"", "click " + Hero + "/Equip_Toggle", "wait 1", "screen");
         return p;
@@ -51,12 +53,14 @@ public class HeroJobTests
     [Fact]
     public void I4_EquipAWeaponAndUseAPotion()
     {
-        using var p = InBag("hero14");
+        using var p = InBag("hero14", "10022 1");                                                    // and a level-10 weapon
         p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Bag + "/0", "wait 1", "screen");
         p.Type("Weapons/WearsEquip", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");
         p.Type("增加6点体力", "click " + Bag + "/1", "wait 1", "screen");
         string seen = p.Type(Bag + "/1/Num \"1\"", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 1", "screen");
         Assert.Contains("Strength/lb_Content \"107/101\"", seen);
+        p.Type("分水犀", "click " + Bag + "/2", "wait 1", "screen");
+        p.Type("等级不足", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");        // the role is level 1
     }
 
     [Fact]
