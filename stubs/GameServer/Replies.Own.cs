@@ -55,7 +55,7 @@ sealed partial class Replies
         On(0x31, 0x27, DayTasks);                                  // Replies.Tasks.cs
         On(0x31, 0x28, (s, r) => P(0x28).U8(1).U8(s.Role.Guide.GetValueOrDefault((byte)1)));   // NEWGUIDE_TYPE.GUIDE_TYPE_1: 0 = prelude not done
         On(0x31, 0x29, IsFighting);                                // Replies.Fights.cs
-        On(0x31, 0x2A, (s, r) => P(0x2A).U8(0));                   // weapon resets used today
+        On(0x31, 0x2A, WeaponResets);                              // weapon resets used today (Replies.Hero.cs)
         On(0x31, 0x2B, (s, r) =>
         {
             var p = P(0x2B).U16(BranchTasksPerDay - s.Role.BranchTasks.Count).U8(1).U16(s.Role.MainTasks.Count);
@@ -65,7 +65,7 @@ sealed partial class Replies
             return p;
         });
         On(0x31, 0x2C, BossRoomNum);                                // leaders waiting in the boss room of the role's chapter
-        On(0x31, 0x2D, (s, r) => P(0x2D).U32(0).U8(0));            // qihun: nothing bound
+        On(0x31, 0x2D, QihunInfo);                                 // soul binding (Replies.Hero.cs)
         On(0x31, 0x2E, BoardInfo);                                  // rich-man board: grid, dice, board, score
         On(0x31, 0x2F, EscortInfo);                                 // escort: carts today, the running cart, plunders
         On(0x31, 0x30, WorldBossRank);                              // world boss damage ranking

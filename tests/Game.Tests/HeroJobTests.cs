@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Jobs I1-I11: the hero panel, items, the blacksmith, warehouse, compound and practice, typed as a
@@ -7,16 +8,34 @@ public class HeroJobTests
     const string Hero = "UI Root/UI_RoleInfo_Panel(Clone)", Bag = Hero + "/Content/AttributeAndEquip/Backpack_Panel/Backpack/Grid/Page0",
         Pop = "UI Root/UI_PopupInfo_Panel(Clone)";
 
-    // A new role in the main city with the hero panel's equipment and bag tab open.
-    static Player InBag(string account, Player other = null)
+    // A new role in the main city, given the items (operator lines "<itemId> <count>"), with the hero
+    // panel's equipment and bag tab open.
+    static Player InBag(string account, params string[] gifts)
     {
-        var p = other == null ? new Player() : new Player(other.Server);
+        var p = new Player();
         p.RegisterAndSignIn(account);
         p.CreateAndEnter();
+        foreach (string g in gifts) p.Server.Command("give " + account + " " + g);
         p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
         p.Type(Bag + "/1/Num \"2\"", "click " + Hero + "/Equip_Toggle", "wait 1", "screen");
         return p;
     }
+
+    // A new role walked from the main city's floor to the home door and into its home.
+    static Player AtHome(string account)
+    {
+        var p = new Player();
+        p.RegisterAndSignIn(account);
+        p.CreateAndEnter();
+        p.Type("homeScene/House @", "tap 20 200", "wait 4", "tap 20 200", "wait 4", "tap 20 200", "wait 4", "tap 20 200", "wait 4",
+            "tap 99 151", "wait 8", "screen");
+        return p;
+    }
+
+    // A tap where the last `screen` shows the object at that path ("path @x,y").
+    static string TapOn(string screen, string path) =>
+        System.Text.RegularExpressions.Regex.Matches(screen, System.Text.RegularExpressions.Regex.Escape(path) + @" @(-?\d+),(-?\d+)").LastOrDefault() is { } m
+            ? "tap " + m.Groups[1].Value + " " + m.Groups[2].Value : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
 
     [Fact]
     public void I1_TheHeroPanelShowsAttributesSkillsAndTheBag()
@@ -34,11 +53,102 @@ public class HeroJobTests
     [Fact]
     public void I4_EquipAWeaponAndUseAPotion()
     {
-        using var p = InBag("hero14");
+        using var p = InBag("hero14", "10022 1");                                                    // and a level-10 weapon
         p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Bag + "/0", "wait 1", "screen");
         p.Type("Weapons/WearsEquip", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");
         p.Type("增加6点体力", "click " + Bag + "/1", "wait 1", "screen");
         string seen = p.Type(Bag + "/1/Num \"1\"", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 1", "screen");
         Assert.Contains("Strength/lb_Content \"107/101\"", seen);
+        p.Type("分水犀", "click " + Bag + "/2", "wait 1", "screen");
+        p.Type("等级不足", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");        // the role is level 1
+    }
+
+    [Fact]
+    public void I2_LevelUpTheRoleAndASkillButNotWithoutTheExp()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero12");
+        p.CreateAndEnter();
+        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        p.Type("升级经验不够!!!", "click " + Hero + "/Content/AttributeAndEquip/Equipment_Panel/Exp/Upgrade_Button", "wait 1", "screen");
+        p.Server.Command("give hero12 exp 620");      // 100 for level 2, 400 for level 3, 120 left
+        p.Server.Command("give hero12 coins 250");
+        p.Type("Exp/LV_Lab \"3\"", "wait 2", "screen");
+        const string skills = Hero + "/Content/Skill_Panel";
+        p.Type("Value_Coins \"200\"", "click " + Hero + "/Skill_Toggle", "wait 1", "click " + skills + "/SkillIcon_List/Skill1", "wait 1", "screen");
+        p.Type("Skill1/LvSprite/LV_Label \"2\"", "click " + skills + "/Upgrade_Button", "wait 1", "screen");
+        string seen = p.Type("你的金币不足", "click " + skills + "/Upgrade_Button", "wait 1", "screen");   // 50 coins left, 300 needed
+        Assert.Contains("Data/Gold/lb_Content \"50\"", seen);
+    }
+
+    [Fact]
+    public void I6_BreakDownEquipmentIntoOreButNotAFirstLevelPiece()
+    {
+        using var p = InBag("hero16");
+        p.Type("职　　业: 符医", "click " + Bag + "/0", "wait 1", "screen");
+        p.Type("该物品不能被分解", "click " + Pop + "/UseEquipBG_p/Two/Split", "wait 1", "screen");     // the level-1 weapon
+        p.Server.Command("give hero16 10022 1");                                                    // a level-10 weapon into slot 2
+        p.Type("分水犀", "click UI_MsgBox(Clone)/ConfirmButton", "wait 1", "click " + Bag + "/2", "wait 1", "screen");
+        p.Type("确定分解该物品吗", "click " + Pop + "/UseEquipBG_p/Two/Split", "wait 1", "screen");
+        p.Type(Bag + "/2/Num \"2\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 1", "screen");   // two grade-2 ores
+    }
+
+    [Fact]
+    public void I9_PutItemsInTheHomeWarehouseButAVaultNeedsItsVipLevel()
+    {
+        using var p = AtHome("hero19");
+        const string w = "UI Root/UI_Warehouse_Panel(Clone)";
+        p.Type(w + "/Right/RightScroll/RightGrid/item1/Num \"2\"", "tap 999 420", "wait 5", "screen");    // the house is the warehouse
+        p.Type("增加6点体力", "click " + w + "/Right/RightScroll/RightGrid/item1", "wait 1", "screen");
+        p.Type(w + "/Left/LeftScroll/LeftGrid/item0/Num \"2\"", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 1", "screen");
+        p.Type("VIP3开放", "click " + w + "/Left/Btn_Bank2", "wait 1", "screen");                        // a VIP 0 role has one vault
+    }
+
+    [Fact]
+    public void I10_CompoundOreAtHomeButNotWithTooFewMaterials()
+    {
+        using var p = AtHome("hero20");
+        const string c = "UI Root/UI_Compound_Panel(Clone)";
+        p.Server.Command("give hero20 12001 7");
+        p.Server.Command("give hero20 coins 500");
+        p.Type("合成", "tap 1179 420", "wait 5", "screen");                                          // the living quarters' NPC
+        p.Type("Right/NeedNum \"2\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");  // seven slag make two ores at most
+        string seen = p.Type("Grid/12002/Num \"2\"", "click " + c + "/Right/Btn_Compound", "wait 3", "screen");
+        Assert.Contains("Grid/12001/Num \"1\"", seen);
+        Assert.Contains("Gold/lb_Content \"300\"", seen);
+        p.Type("不合法的数量", "click " + c + "/Right/Btn_Compound", "wait 1", "screen");               // one slag left: nothing to make
+    }
+
+    [Fact]
+    public void I11_PracticeAtHomeWithItsScrollsAndNoneLeftAsksForDiamonds()
+    {
+        using var p = AtHome("hero21");
+        const string k = "UI Root/UI_KongFuStudy_Panel(Clone)/Content";
+        p.Server.Command("give hero21 11093 1");
+        p.Type("tapped 1200 200", "tap 1200 200");                                                      // walk right, the study comes into view
+        string seen = p.Type("homeScene/Study/20609(Clone) @", "wait 3", "screen");
+        p.Type(k + "/Cost/Val \"0/5\"", TapOn(seen, "homeScene/Study/20609(Clone)"), "wait 5", "screen");
+        p.Type(k + "/Cost/Val \"1/5\"", "click " + k + "/Btn_Study", "wait 2", "screen");
+        p.Type("材料不足,是否花费8元宝", "click " + k + "/Btn_Study", "wait 1", "screen");                 // four practices left at 2 diamonds
+    }
+
+    [Fact]
+    public void I7_TheBlacksmithMakesAWeaponFromABookButNotWithoutTheCoins()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero17");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // last seen in the practice hall
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        string seen = p.Type("CityScene/20511(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.Server.Command("give hero17 11121 1");       // the book of 分水犀
+        p.Server.Command("give hero17 12002 2");
+        p.Server.Command("give hero17 coins 300");
+        p.Type("铁匠", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
+        const string make = "UI Root/UI_Blacksmith_Panel(Clone)/weaponMakePanel";
+        p.Type(make + "/needItem(Clone)/numLabel \"[ffffff]2/2[-]\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+        p.Type("makeOkWeaponLabel \"", "click " + make + "/makeBtn", "wait 3", "screen");
+        p.Server.Command("give hero17 11121 1");
+        p.Type("铜钱不足", "click " + make + "/makeBtn", "wait 1", "screen");   // a second book, but 100 coins left of the 200 it needs
     }
 }
