@@ -292,8 +292,9 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        // Where a scene puts its roots, when Resources/Scenes/<scene>.txt says: lines "name: x y z",
-        // a camera's line ending "size s" (its orthographic size). The rest of a scene is made on lookup.
+        // Where a scene puts its objects, when Resources/Scenes/<scene>.txt says: lines "path: x y z",
+        // then "size s" for a camera (its orthographic size) or "box" for an object taps hit (a
+        // BoxCollider). The rest of a scene is made on lookup.
         static void Place(string sceneName)
         {
             string file = Path.Combine(Resources.Root, "Scenes", sceneName + ".txt");
@@ -301,10 +302,13 @@ namespace UnityEngine.SceneManagement
             foreach (string line in File.ReadAllLines(file).Where(l => l.Contains(':') && !l.StartsWith("#")))
             {
                 string[] v = line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                GameObject g = GameObject.Find(line.Substring(0, line.IndexOf(':')).Trim());
+                string[] path = line.Substring(0, line.IndexOf(':')).Trim().Split('/', 2);
+                GameObject g = GameObject.Find(path[0]);
+                if (path.Length > 1) g = g.transform.Find(path[1]).gameObject;
                 g.transform.position = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture),
                     float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
-                if (v.Length > 4) g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
+                if (v.Length > 4 && v[3] == "size") g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
+                if (v.Last() == "box") g.GetComponent<BoxCollider>();
             }
         }
     }

@@ -12,7 +12,7 @@ public class CityJobTests
     // A tap on the object at that path, at the point `screen` gives for it ("path @x,y"), kept on the
     // screen for an object half off its edge.
     static string Tap(string screen, string path, int nth = 0) =>
-        Regex.Matches(screen, Regex.Escape(path) + @" @(-?\d+),(-?\d+)").ElementAtOrDefault(nth) is Match m
+        Regex.Matches(screen.Substring(Math.Max(0, screen.LastIndexOf("> screen"))), Regex.Escape(path) + @" @(-?\d+),(-?\d+)").ElementAtOrDefault(nth) is Match m
             ? "tap " + Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value
             : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
 
@@ -27,9 +27,9 @@ public class CityJobTests
         Assert.Contains("at 101/10", Where(p));
         p.Type("tapped", "tap 300 650", "wait 2");                 // the sky above the floor: no move
         Assert.Contains("at 101/10", Where(p));
-        p.Type("tapped", "tap 300 200", "wait 3");
+        p.Type("tapped", "tap 300 120", "wait 3");
         Assert.Contains("at 101/5", Where(p));
-        string seen = p.Type("20501(Clone) @", "tap 40 200", "wait 3", "screen");
+        string seen = p.Type("20501(Clone) @", "tap 40 120", "wait 3", "screen");
         p.Type("NpcName \"秦师傅\"", Tap(seen, "MainScene/20501(Clone)"), "wait 3", "screen");
     }
 
@@ -52,10 +52,36 @@ public class CityJobTests
         seen = p.Type("MainScene/20501", Tap(seen, "CityScene/door(Clone)"), "wait 6", "screen");          // the hall's left door
         Assert.Contains("at 101/10", Where(p));
         p.Type("暂时还有其他事情没完成", Tap(seen, "MainScene/door(Clone)", 2), "wait 0.3", "screen");   // the hall's door: main task too early
-        seen = p.Type("MainScene/door(Clone) @", "tap 40 200", "wait 2", "tap 40 200", "wait 2", "tap 40 200", "wait 2", "tap 40 200", "wait 2", "screen");
+        seen = p.Type("MainScene/door(Clone) @", "tap 40 120", "wait 2", "tap 40 120", "wait 2", "tap 40 120", "wait 2", "tap 40 120", "wait 2", "screen");
         seen = p.Type("homeScene/door(Clone) @", Tap(seen, "MainScene/door(Clone)", 1), "wait 6", "screen");        // home's door on the city's left
         Assert.Contains("at 103/-10", Where(p));
         p.Type("MainScene/20501", Tap(seen, "homeScene/door(Clone)"), "wait 6", "screen");
         Assert.Contains("at 101/-11", Where(p));
+    }
+
+    const string Talk = "UI Root/UI_NPCTalk_Panel(Clone)";
+
+    // Taps the town NPC (walking there first), checks its name on the talk panel and clicks the button with that label.
+    static string TalkTo(Player p, string npc, string name, string button, string expected, string screen)
+    {
+        string talk = p.Type("NpcName \"" + name + "\"", Tap(screen, npc), "wait 2", "screen");
+        if (button == null) return talk;
+        int n = Enumerable.Range(1, 4).FirstOrDefault(i => talk.Contains(Talk + "/btn" + i + "/Lab \"" + button + "\""));
+        Assert.True(n > 0, talk);
+        return p.Type(expected, "click " + Talk + "/btn" + n, "wait 1", "screen");
+    }
+
+    [Fact]
+    public void D5_EachPracticeHallNpcOpensItsPanelAndEscortsWantLevelTen()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("city05");
+        EnterAt(p, 102, -10);
+        string seen = p.Type("CityScene/20512(Clone) @", "screen");
+        seen = TalkTo(p, "CityScene/20512(Clone)", "杂货商", "商店", "UI_Shop_Panel(Clone)", seen);
+        seen = TalkTo(p, "CityScene/20513(Clone)", "城主", null, null, seen);        // tasks: only after the main task
+        seen = TalkTo(p, "CityScene/20515(Clone)", "神秘人", "押镖", "您未满10级", seen);    // no dice fragments: no exchange button
+        seen = TalkTo(p, "CityScene/20514(Clone)", "钱庄掌柜", "兑换", "UI_Exchange_Panel(Clone)", p.Type("@", "wait 3", "screen"));
+        TalkTo(p, "CityScene/20516(Clone)", "镖头", "组队", "UI_CreateTeam_Panel(Clone)", seen);
     }
 }
