@@ -84,4 +84,20 @@ public class CityJobTests
         seen = TalkTo(p, "CityScene/20514(Clone)", "钱庄掌柜", "兑换", "UI_Exchange_Panel(Clone)", p.Type("@", "wait 3", "screen"));
         TalkTo(p, "CityScene/20516(Clone)", "镖头", "组队", "UI_CreateTeam_Panel(Clone)", seen);
     }
+
+    [Fact]
+    public void D4_TheWorldMapLeadsToAnOpenedChapterAndBackButNotToALockedOne()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("city04");
+        p.CreateAndEnter();
+        string map = p.Type("gate2/Lv/LvPrefab(Clone) \"[C2D027]( 11-22 )\"", "click UI Root/UI_Main_Panel(Clone)/Head/btn_map", "wait 3", "screen");
+        p.Type("tapped", Tap(map, "WorldMap/gate2"), "wait 2");                         // chapter 2 is not opened yet
+        Assert.Contains("at 101/10", Where(p));
+        p.Type("UI_Chapter(Clone)/MapList/List/Grid/2/Lv", Tap(map, "WorldMap/gate1"), "wait 4", "screen");
+        Assert.Contains("at 1/0", Where(p));
+        map = p.Type("WorldMap/gate0 @", "click UI Root/UI_Chapter(Clone)/Btn_World/btn", "wait 3", "screen");
+        p.Type("MainScene/20501(Clone) @", Tap(map, "WorldMap/gate0"), "wait 5", "screen");
+        Assert.Contains("at 101/10", Where(p));
+    }
 }
