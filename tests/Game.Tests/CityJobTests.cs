@@ -100,4 +100,19 @@ public class CityJobTests
         p.Type("MainScene/20501(Clone) @", Tap(map, "WorldMap/gate0"), "wait 5", "screen");
         Assert.Contains("at 101/10", Where(p));
     }
+
+    [Fact]
+    public void D2_APlayerWalkingInTheCityIsSeenByAnotherThere()
+    {
+        using var first = new Player();
+        first.RegisterAndSignIn("city02a");
+        first.CreateAndEnter();
+        using var second = new Player(first.Server);
+        second.RegisterAndSignIn("city02b");
+        second.CreateAndEnter("JJ/jj");
+        string name = first.Server.World.AllRoles().Last().Name;
+        Assert.DoesNotContain("\"" + name + "\"", first.Type("MainScene", "screen"));
+        second.Type("tapped", "tap 300 120", "wait 2");
+        first.Type("/name \"" + name + "\"", "wait 2", "screen");
+    }
 }
