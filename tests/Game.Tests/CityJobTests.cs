@@ -115,4 +115,18 @@ public class CityJobTests
         second.Type("tapped", "tap 300 120", "wait 2");
         first.Type("/name \"" + name + "\"", "wait 2", "screen");
     }
+
+    [Fact]
+    public void D6_OnTheDreamLandTaskTheRoleWakesInTheDreamLandAndMeetsItsFormerLife()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("city06");
+        p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        var role = p.Server.World.AllRoles().Last();
+        role.MainTasks.Clear(); role.MainTasks.Add(10236);
+        role.Guide[1] = 1;                                          // the prelude was played
+        string seen = p.Type("SkeletonRoot/root @", "click " + Select + "/Right/EnterGame", "wait 8", "screen");
+        Assert.Contains("dreamLand/obj_", seen);
+        p.Type("Content \"你就是我的前世么。\"", Tap(seen, "SkeletonRoot/root"), "wait 4", "screen");   // the former life, at the path's end
+    }
 }
