@@ -19,7 +19,7 @@ public class CityJobTests
     static string Where(Player p) => p.Server.Command("who");
 
     [Fact]
-    public void D1_ATapOnTheFloorWalksThereAndATapOnAnNpcWalksToItAndTalks()
+    public void D1_ATapOnTheFloorWalksThereATapOnAnNpcTalksAndTheTaskLeadsToItsNpc()
     {
         using var p = new Player();
         p.RegisterAndSignIn("city01");
@@ -31,6 +31,9 @@ public class CityJobTests
         Assert.Contains("at 101/5", Where(p));
         string seen = p.Type("20501(Clone) @", "tap 40 120", "wait 3", "screen");
         p.Type("NpcName \"秦师傅\"", Tap(seen, "MainScene/20501(Clone)"), "wait 3", "screen");
+        // The task tracker's auto path leads back to the task's NPC, whose task talk opens.
+        p.Type("Content \"你醒了？\"", "click UI Root/UI_Main_Panel(Clone)/LeftTask/content/item(Clone)", "wait 4", "screen");
+        Assert.Contains("at 101/5", Where(p));
     }
 
     // Creates a role and enters the game where the server says it was last (chapter, gate).
