@@ -132,4 +132,14 @@ public class CityJobTests
         Assert.Contains("dreamLand/obj_", seen);
         p.Type("Content \"你就是我的前世么。\"", Tap(seen, "SkeletonRoot/root"), "wait 4", "screen");   // the former life, at the path's end
     }
+
+    [Fact]
+    public void D5_AtHomeTheLivingQuarterTalksAndItsCompoundWantsMaterials()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("city15");
+        EnterAt(p, 103, -10);
+        string seen = p.Type("homeScene/Live @", "wait 2", "screen");
+        TalkTo(p, "homeScene/Live", p.Server.World.AllRoles().Last().Name, "合成", "您当前无材料可合成", seen);   // the role itself speaks
+    }
 }
