@@ -89,6 +89,16 @@ public class CityJobTests
     }
 
     [Fact]
+    public void D5_TheMysteriousManLeadsToTheBoardGame()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("city25");
+        EnterAt(p, 102, 3);
+        string seen = p.Type("CityScene/20515(Clone) @", "wait 2", "screen");
+        TalkTo(p, "CityScene/20515(Clone)", "神秘人", "出生地", "\nrichManScene", seen);
+    }
+
+    [Fact]
     public void D4_TheWorldMapLeadsToAnOpenedChapterAndBackButNotToALockedOne()
     {
         using var p = new Player();
