@@ -24,7 +24,8 @@ sealed partial class Replies
         On(0x21, 0x05, SelectRole, role: false);
         OwnData();
         Actions();
-        City(); Tasks(); Fights(); Hero(); Pets(); Team(); Social(); Shops(); Activities();
+        Tasks(); Fights(); Hero(); Pets(); Team(); Social(); Shops(); Activities();
+        City();   // last: it tells others of what earlier replies change (moves, weapons)
     }
 
     // Each job group's replies, in its own file Replies.<Group>.cs.
