@@ -133,7 +133,9 @@ public static class Host
         if (label != null && label.text.Length > 0) sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
         if (input != null) sb.Append(" [").Append(input.value).Append(']');
         BoxCollider box = t.gameObject.GetComponents<BoxCollider>().FirstOrDefault(b => b.enabled);
-        if (box != null && Camera.main != null)
+        Transform top = t;
+        while (top.parent != null) top = top.parent;
+        if (box != null && top.gameObject.GetComponents<UIRoot>().Length == 0 && Camera.main != null)   // the UI camera shows the UI Root
         {
             Vector3 p = Camera.main.WorldToScreenPoint(t.TransformPoint(box.center));
             sb.Append(" @").Append((int)p.x).Append(',').Append((int)p.y);
