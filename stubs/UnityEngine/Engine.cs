@@ -294,7 +294,8 @@ namespace UnityEngine.SceneManagement
 
         // Where a scene puts its objects, when Resources/Scenes/<scene>.txt says: lines "path: x y z",
         // then "size s" for a camera (its orthographic size) or "box" for an object taps hit (a
-        // BoxCollider). The rest of a scene is made on lookup.
+        // BoxCollider); "name[/child]: Script" places a script there, as on a prefab. The rest of a
+        // scene is made on lookup.
         static void Place(string sceneName)
         {
             string file = Path.Combine(Resources.Root, "Scenes", sceneName + ".txt");
@@ -305,6 +306,11 @@ namespace UnityEngine.SceneManagement
                 string[] path = line.Substring(0, line.IndexOf(':')).Trim().Split('/', 2);
                 GameObject g = GameObject.Find(path[0]);
                 if (path.Length > 1) g = g.transform.Find(path[1]).gameObject;
+                if (!float.TryParse(v[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _))
+                {
+                    g.Wire(g.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(v[0])).First(t => t != null)));
+                    continue;
+                }
                 g.transform.position = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture),
                     float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
                 if (v.Length > 4 && v[3] == "size") g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);

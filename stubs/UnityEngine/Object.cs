@@ -126,7 +126,7 @@ namespace UnityEngine
             return c;
         }
         // In a placeholder prefab, a script's empty inspector references point at placeholder children of their names.
-        void Wire(Component c)
+        internal void Wire(Component c)
         {
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -260,6 +260,7 @@ namespace UnityEngine
                     object v = f.GetValue(c);
                     if (v is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
                     else if (v is Delegate) f.SetValue(c, null);
+                    else if (v is IDictionary) f.SetValue(c, Activator.CreateInstance(v.GetType()));   // Unity serializes no dictionaries: a copy starts empty
                     else if (v is Array a) f.SetValue(c, RemapList((IList)a.Clone(), map));
                     else if (v is ICollection && v.GetType().Namespace == "System.Collections.Generic")
                         f.SetValue(c, RemapList(Activator.CreateInstance(v.GetType(), v), map));
