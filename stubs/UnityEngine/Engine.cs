@@ -295,9 +295,10 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        // Where a scene puts its roots, when Resources/Scenes/<scene>.txt says: lines "name: x y z",
-        // a camera's line ending "size s" (its orthographic size); "name[/child]: Script" places a script
-        // there, as on a prefab. The rest of a scene is made on lookup.
+        // Where a scene puts its objects, when Resources/Scenes/<scene>.txt says: lines "path: x y z",
+        // then "size s" for a camera (its orthographic size) or "box" for an object taps hit (a
+        // BoxCollider); "name[/child]: Script" places a script there, as on a prefab. The rest of a
+        // scene is made on lookup.
         static void Place(string sceneName)
         {
             string file = Path.Combine(Resources.Root, "Scenes", sceneName + ".txt");
@@ -315,7 +316,8 @@ namespace UnityEngine.SceneManagement
                 }
                 g.transform.position = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture),
                     float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
-                if (v.Length > 4) g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
+                if (v.Length > 4 && v[3] == "size") g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
+                if (v.Last() == "box") g.GetComponent<BoxCollider>();
             }
         }
     }
