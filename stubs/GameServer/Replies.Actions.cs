@@ -7,7 +7,7 @@ sealed partial class Replies
     void Actions()
     {
         On(0x33, 0x05, PlayerInfo);
-        On(0x33, 0x0B, ChapterProgress);
+        On(0x33, 0x0B, ChapterProgress);                           // Replies.Fights.cs
         On(0x35, 0x01, MoveTo);
         On(0x35, 0x3C, FinishGuide);
     }
@@ -28,15 +28,6 @@ sealed partial class Replies
              .U8(x.Job).U8(x.Sex).U16(x.Lv).U8(x.WLight).U16(x.Weapon).U16(x.Ornament).U16(x.Fashion)
              .Str(x.Name).U32(FightVal(x)).U32(0).U32(0).U32(x.MapId);
         }
-        return p;
-    }
-
-    /// <summary>A chapter's box progress: the next box, whether it is open, and six counters (nothing fought yet).</summary>
-    PackWriter ChapterProgress(GameSession s, PackReader r)
-    {
-        byte chapter = r.U8();
-        var p = new PackWriter(0x33, 0x0B).U8(chapter).U8(1).U8(0);
-        for (int i = 0; i < 6; i++) p.U32(0);
         return p;
     }
 

@@ -38,7 +38,12 @@ sealed class Fight
     public IEnumerable<Role> Players => All.Where(f => f.Role != null && f.ObjType == 0).Select(f => f.Role);
 }
 
-sealed partial class Role { public Fight Fight; }
+sealed partial class Role
+{
+    public Fight Fight;
+    public readonly Dictionary<(byte chapter, byte gate), int> Clears = new Dictionary<(byte, byte), int>(); // gate wins and sweeps
+    public readonly Dictionary<byte, byte> Boxes = new Dictionary<byte, byte>();                            // chapter -> boxes opened
+}
 
 static class FightPack
 {
@@ -61,6 +66,8 @@ sealed partial class Replies
         On(0x41, 0x03, (s, r) => { byte round = r.U8(); Choose(s, round, 0, r.U8()); return null; });
         On(0x35, 0x23, (s, r) => { var f = s.Role.Fight; if (f != null && f.Over) s.Role.Fight = null; return new PackWriter(0x35, 0x23).U8(1).U32(f?.Id ?? 0); });
         On(0x33, 0x08, Replay);
+        On(0x35, 0x3D, GateSweep);
+        On(0x35, 0x45, OpenChapterBox);
 
 
     }
@@ -205,8 +212,10 @@ sealed partial class Replies
         if (items.Count > 0) f.Items.Add((items[f.Rnd.Next(items.Count)], 1));
         foreach (var role in f.Players)
         {
+            foreach (var (item, n) in f.Items) AddItem(role, (ushort)item, n, p => s.Server.PushTo(role, p));
             lock (role)
             {
+                role.Clears[(chapter, gate)] = role.Clears.GetValueOrDefault((chapter, gate)) + 1;
                 role.Strength -= GateFatigue(gate);
                 if (chapter == role.OpenChapter && gate == role.OpenGate + 1)
                 {
@@ -372,6 +381,59 @@ sealed partial class Replies
     static void Varint(List<byte> o, ulong v) { do { byte b = (byte)(v & 0x7F); v >>= 7; o.Add(v != 0 ? (byte)(b | 0x80) : b); } while (v != 0); }
 
     // ---- replay, sweep, chapter boxes ----
+
+    /// <summary>0x35/3D: a passed gate cleared again at once for a sweep token (item 11096) and its stamina:
+    /// u8 1, the map, exp, coins, bound coins (none) and the items, as chapterScene.CbSweepResult reads them; u8 0 otherwise.</summary>
+    PackWriter GateSweep(GameSession s, PackReader r)
+    {
+        uint map = r.U32();
+        byte chapter = MapId.Chapter(map), gate = MapId.Gate(map);
+        var role = s.Role;
+        var reward = db.Get("chapterConfigInfo")?["dChapterInfo"]?[chapter.ToString()]?[gate.ToString()]?["gateReward"];
+        lock (role) world.Regain(s.Account, role);
+        if (reward == null || gate == 0 || !Cleared(role, chapter, gate) || role.Strength < GateFatigue(gate) || CountOf(role, 11096) == 0)
+            return new PackWriter(0x35, 0x3D).U8(0);
+        TakeItem(s, 11096, 1);
+        var items = db.IntList(reward["lsSingleReward"]);
+        int item = items.Count > 0 ? items[new Random().Next(items.Count)] : 0;
+        if (item != 0) AddItem(s, (ushort)item, 1);
+        int coins = (int)reward["coin"].GetValue<double>(), exp = (int)reward["exp"].GetValue<double>();
+        lock (role) { role.Strength -= GateFatigue(gate); role.Clears[(chapter, gate)] = role.Clears.GetValueOrDefault((chapter, gate)) + 1; }
+        Reward(s.Server, role, coins, exp);
+        var p = new PackWriter(0x35, 0x3D).U8(1).U32(map).U32(exp).U32(coins).U32(0).U8(item != 0 ? 1 : 0);
+        if (item != 0) p.U16(item).U16(1);
+        return p;
+    }
+
+    /// <summary>A chapter's next box (ChapterProgressConfig: rows of the clears each of gates 1-6 needs, and
+    /// the rewards), whether it is open, and the role's clears of gates 1-6 (0x33/0B).</summary>
+    internal PackWriter ChapterProgress(GameSession s, PackReader r)
+    {
+        byte chapter = r.U8();
+        var rows = db.Get("ChapterProgressConfig")?[chapter.ToString()] as JsonArray;
+        int opened = s.Role.Boxes.GetValueOrDefault(chapter), box = Math.Min(opened + 1, Math.Max(1, rows?.Count ?? 1));
+        var p = new PackWriter(0x33, 0x0B).U8(chapter).U8(box).U8(opened >= box ? 1 : 0);
+        for (byte g = 1; g <= 6; g++) p.U32(s.Role.Clears.GetValueOrDefault((chapter, g)));
+        return p;
+    }
+
+    /// <summary>0x35/45: opens the chapter's next box when every gate has its clears: u8 1 and the rewards given; u8 0 otherwise.</summary>
+    PackWriter OpenChapterBox(GameSession s, PackReader r)
+    {
+        byte chapter = r.U8();
+        var role = s.Role;
+        var rows = db.Get("ChapterProgressConfig")?[chapter.ToString()] as JsonArray;
+        int opened = role.Boxes.GetValueOrDefault(chapter);
+        var row = rows != null && opened < rows.Count ? rows[opened] : null;
+        if (row == null || Enumerable.Range(1, 6).Any(g => role.Clears.GetValueOrDefault((chapter, (byte)g)) < (int)row["gate_" + g].GetValue<double>()))
+            return new PackWriter(0x35, 0x45).U8(0).U8(0);
+        var rewards = (row["rewards"] as JsonArray ?? new JsonArray()).Select(x => ((int)x["typeId"].GetValue<double>(), (int)x["count"].GetValue<double>())).ToList();
+        foreach (var (item, n) in rewards) AddItem(s, (ushort)item, n);
+        lock (role) role.Boxes[chapter] = (byte)(opened + 1);
+        var p = new PackWriter(0x35, 0x45).U8(1).U8(rewards.Count);
+        foreach (var (item, n) in rewards) p.U16(item).U16(n);
+        return p;
+    }
 
     /// <summary>0x33/08: the record of a fight by id: winner, rounds, both sides, damage totals, each round's message.</summary>
     PackWriter Replay(GameSession s, PackReader r)

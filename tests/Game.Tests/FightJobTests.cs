@@ -11,13 +11,14 @@ public class FightJobTests
 
     // A new role of the job that stands in chapter 1 (as one who walked there), entering the game
     // on the chapter scene.
-    static Role IntoChapter(Player p, string account, string job = "FY/fy")
+    static Role IntoChapter(Player p, string account, string job = "FY/fy", System.Action<Role> setup = null)
     {
         p.Type("", "wait 3");         // a busy machine starts slower
         p.RegisterAndSignIn(account);
         p.Type("Lv.1", "click " + Create + "/Job/" + job, "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
         Role r = p.Server.World.AllRoles().Single(x => p.Server.World.AccountOf(x).Name == account);
         r.MapId = MapId.Make(1, 0, 1);
+        setup?.Invoke(r);
         p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
         p.Type("UI_ChapterScene/gate1", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 6", "screen");
         return r;
@@ -37,6 +38,44 @@ public class FightJobTests
         Assert.Equal(1, r.OpenGate);
         Assert.Equal(5, r.Coins);
         p.Type("UI_ChapterScene/gate1/tomb1", "click UI Root/UI_FightResultWin_Panel(Clone)/Btn_Back", "wait 5", "screen");
+    }
+
+    [Fact]
+    public void G7_SweepAPassedGateAndNoSweepForTheNext()
+    {
+        using var p = new Player();
+        Role r = IntoChapter(p, "sweeper1", setup: x =>
+        {
+            x.OpenGate = 1;                                                   // gate 1 passed, a sweep token in the bag
+            x.Items[20] = new Item { Slot = 20, TypeId = 11096, IType = 20, Count = 2 };
+        });
+        int strength = r.Strength;
+        p.Type("menu_wipe(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
+        p.Type("UI_ItemPlus_Panel(Clone)/ItemParent/Item(Clone)", "touch " + Menu + "/3/menu_wipe(Clone)", "wait 3", "screen");
+        Assert.Equal(5, r.Coins);                                              // gate 1's coins, a token and 6 stamina spent
+        Assert.Equal(1, r.Items[20].Count);
+        Assert.Equal(strength - 6, r.Strength);
+        // gate 2 is not passed yet: its menu offers the fight but no sweep
+        string seen = p.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate2", "wait 5", "screen");
+        Assert.DoesNotContain("menu_wipe(Clone)", seen);
+    }
+
+    [Fact]
+    public void G8_GateInfoAndTheChapterBox()
+    {
+        using var p = new Player();
+        Role r = IntoChapter(p, "boxer1", setup: x =>
+        {
+            x.OpenGate = 6;
+            for (byte g = 1; g <= 6; g++) x.Clears[(1, g)] = 1;
+        });
+        p.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
+        p.Type("UI_gateInfo_Panel(Clone)/coin/val \"5\"", "touch " + Menu + "/2/Menu_Info(Clone)", "wait 2", "screen");
+        p.Type("UI_gateInfo_Panel", "click UI Root/UI_gateInfo_Panel(Clone)/mask", "wait 1", "screen");
+        p.Type("ChapterList/1/Slider/Label \"1/1\"", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Info", "wait 2", "screen");
+        p.Type("UI Root/Level_rewards(Clone)(Clone)", "click UI Root/UI_IntoChapter_panel(Clone)/Content/Btn", "wait 2", "screen");
+        Assert.Equal(1, r.Boxes[1]);                                          // the first box: 1 of item 11001, 1 sweep token
+        Assert.Contains(r.Items.Values, i => i.TypeId == 11096 && i.Count == 1);
     }
 
     // G3: every skill a role of each job can choose, the pet and monster skills, and the boss
