@@ -41,6 +41,31 @@ public class FightJobTests
     }
 
     [Fact]
+    public void G5_LogInAgainIntoTheRunningFight()
+    {
+        var server = Player.NewServer();
+        string dir;
+        Role r;
+        using (var p = new Player(server))
+        {
+            r = IntoChapter(p, "rejoin1");
+            p.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
+            p.Type("fightScene/Fight_Objs/right_Objs/obj_20101", "touch " + Menu + "/1/menu_fight(Clone)", "wait 3", "screen");
+            dir = p.DataDir;
+        }
+        Assert.NotNull(r.Fight);                                               // the fight goes on without the player
+        using var q = new Player(server, dir);
+        q.ToLoginPanel();
+        q.Type(RegLogin, "click " + Login + "/Login/AccountBtn", "wait 1", "screen");
+        q.Type("EnterGame", "type " + RegLogin + "/Form/AccountInput rejoin1", "type " + RegLogin + "/Form/PasswordInput secret1",
+            "click " + RegLogin + "/Form/LoginButton", "wait 4", "screen");
+        q.Type("fightScene/Fight_Objs/right_Objs/obj_20101", "click " + Select + "/Right/EnterGame", "wait 8", "screen");
+        q.Type("UI_FightResultWin_Panel(Clone)/DamageInfo", "wait 40", "screen");
+        Assert.Null(r.Fight);
+        server.Dispose();
+    }
+
+    [Fact]
     public void G7_SweepAPassedGateAndNoSweepForTheNext()
     {
         using var p = new Player();
