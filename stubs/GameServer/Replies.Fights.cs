@@ -280,7 +280,7 @@ sealed partial class Replies
 
     internal sealed class Anim { public int From, To, Key, Type, Value; public List<Anim> Subs = new List<Anim>(); }
 
-    void PlayRound(StandInServer server, Fight f)
+    internal void PlayRound(StandInServer server, Fight f)
     {
         f.Round++;
         var anims = new List<Anim>();
@@ -436,7 +436,7 @@ sealed partial class Replies
     }
 
     /// <summary>0x33/08: the record of a fight by id: winner, rounds, both sides, damage totals, each round's message.</summary>
-    PackWriter Replay(GameSession s, PackReader r)
+    internal PackWriter Replay(GameSession s, PackReader r)
     {
         uint id = r.U32();
         Fight f; lock (world) f = world.Records.GetValueOrDefault(id);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using GameServer;
@@ -118,7 +119,7 @@ public class FightJobTests
         .Select(g => g.GetComponents<fightScene>().FirstOrDefault()).FirstOrDefault(x => x != null);
 
     static int Hp(byte pos) => ((System.Collections.Generic.Dictionary<byte, FIGHT_OBJECT_INFO>)typeof(fightScene)
-        .GetField("dObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scene()))[pos].hp;
+        .GetField("dObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scene())).GetValueOrDefault(pos)?.hp ?? -1;
 
     static string PlayRounds(Replies rp, System.Collections.Generic.IEnumerable<(int from, int to, int skill)> acts, int sub = 4, int key = 5, int value = -1)
     {
@@ -168,5 +169,28 @@ public class FightJobTests
         Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 7, 7));
         Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 9, 5, -100));
         Assert.Equal(0, Hp(4));
+    }
+
+    // G6: nothing in the game asks for a record (GetVedioInfo has no caller); the test plays one as
+    // cg_fightScene.setVedioInfo implies: the server's record of a fight it ran (0x33/08) is read by
+    // deal_recv and replayed round by round in the fight scene, to every blue unit down.
+    [Fact]
+    public void G6_AFightRecordIsReplayed()
+    {
+        new GameDataTests().ExpNeededToLevelUpComesFromTheRoleExpTable();
+        Common.Singleton<GameData>.Instance._roleInfo.playerid = 9001;        // the player watches a fight of its own
+        var rp = new Replies(new World(new Tables(System.IO.Path.Combine(Repo, "Resources"))));
+        var f = rp.StartFight(null, 0, MapId.Make(1, 2), new[] { new Fighter { Id = 9001, Pos = 1, TypeId = 20001, Hp = 500, HpMax = 500, Atk = 40, Exact = 100, Name = "a", Skills = { 1101 } } },
+            rp.GateMonsters(1, 2));
+        while (!f.Over) rp.PlayRound(null, f);
+        var pk = new ParsePack(rp.Replay(null, new PackReader(System.BitConverter.GetBytes(f.Id))).ToArray());
+        pk.addMove(7);
+        FIGHT.fightRecord record = new deal_recv().fn_0x33_0x08(pk, 0);
+        Assert.Equal(f.Rounds.Count, record.lsCmd.Count);
+        Common.Singleton<LoadingMgr>.Instance.Show(ShowLoadingType.EFF_RAIN, () =>       // as 0x37/21 enters a fight
+            Common.DDOLSingleton<changeScreen>.Instance.change<cg_fightScene>("fightScene").setVedioInfo(record, 1, 2));
+        Frames(() => Scene() != null && Hp(4) == 0 && Hp(5) == 0, 6000);
+        Assert.Equal(0, Hp(4) + Hp(5));
+        Assert.InRange(Hp(1), 1, 499);                                        // the monsters hit back, the player stood
     }
 }
