@@ -118,18 +118,19 @@ public class FightJobTests
     static fightScene Scene() => UnityEngine.PlayerLoop.Roots().Where(g => g.name == "fightScene")
         .Select(g => g.GetComponents<fightScene>().FirstOrDefault()).FirstOrDefault(x => x != null);
 
-    static int Hp(byte pos) => ((System.Collections.Generic.Dictionary<byte, FIGHT_OBJECT_INFO>)typeof(fightScene)
-        .GetField("dObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scene())).GetValueOrDefault(pos)?.hp ?? -1;
+    static FIGHT_OBJECT_INFO At(byte pos) => ((Dictionary<byte, FIGHT_OBJECT_INFO>)typeof(fightScene)
+        .GetField("dObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scene())).GetValueOrDefault(pos);
+    static int Hp(byte pos) => At(pos)?.hp ?? -1;
 
-    static string PlayRounds(Replies rp, System.Collections.Generic.IEnumerable<(int from, int to, int skill)> acts, int sub = 4, int key = 5, int value = -1)
+    static string PlayRounds(Replies rp, System.Collections.Generic.IEnumerable<(int from, int to, int skill)> acts, int sub = 4, int key = 5, int value = -1, int type = 0)
     {
         var stuck = new System.Collections.Generic.List<string>();
         var scene = Scene();
         var playing = typeof(fightScene).GetField("playAnimIng", BindingFlags.NonPublic | BindingFlags.Instance);
         foreach (var (from, to, skill) in acts)
         {
-            var a = new Replies.Anim { From = from, To = to, Type = 0, Value = skill };
-            a.Subs.Add(new Replies.Anim { From = sub == 7 ? from : to, To = from, Key = key, Type = sub, Value = value });
+            var a = new Replies.Anim { From = from, To = to, Type = type, Value = skill };
+            if (sub >= 0) a.Subs.Add(new Replies.Anim { From = sub == 7 ? from : to, To = from, Key = key, Type = sub, Value = value });
             byte[] msg = Replies.Message(new System.Collections.Generic.List<Replies.Anim> { a });
             var pk = new ParsePack(new PackWriter(0x37, 0x23).U8(0).U16(msg.Length).Bytes(msg).ToArray());
             pk.addMove(7);
@@ -147,7 +148,8 @@ public class FightJobTests
         Common.Singleton<GameData>.Instance._roleInfo.playerid = 9001;     // the player is the red unit at slot 1
         var rp = new Replies(new World(new Tables(System.IO.Path.Combine(Repo, "Resources"))));
         var f = new Fight(1) { Id = 1 };
-        f.All.Add(new Fighter { Id = 9001, Pos = 1, TypeId = 20001, Hp = 500, HpMax = 500, Name = "a" });
+        f.All.Add(new Fighter { Id = 9001, Pos = 1, TypeId = 20001, Hp = 500, HpMax = 500, Name = "a",
+            Pet = new Fighter { Id = 9101, Pos = 11, ObjType = 1, TypeId = 30001, Hp = 100, HpMax = 100, Name = "p" } });
         f.All.Add(new Fighter { Id = 9002, Pos = 2, TypeId = 20004, Hp = 500, HpMax = 500, Name = "b" });
         f.All.Add(rp.Monster(20101, 1, 4));
         f.All.Add(rp.Monster(20027, 10, 5));
@@ -169,6 +171,16 @@ public class FightJobTests
         Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 7, 7));
         Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 9, 5, -100));
         Assert.Equal(0, Hp(4));
+        // the pet's skills from its slot (11), buffs put on and taken off, and a change of places
+        int[] pet = { 11501, 11502, 11503, 11504, 11505, 11511, 11512, 11513, 11514, 11515, 11516, 11517, 11518, 11521, 11522, 11523, 11524, 11525, 11526, 11527 };
+        Assert.Equal("", PlayRounds(rp, pet.Select(s => (11, 5, s))));
+        int[] add = { 13501, 13002, 13003, 13004, 13009, 13010, 13011, 13015, 10001, 10002, 10003, 10004, 10005, 10006, 12002, 11002, 13019, 10202,
+            12028, 12036, 10151, 10152, 11003, 10159, 10160, 10112, 10102, 10117, 10157, 10013, 10011 };
+        Assert.Equal("", PlayRounds(rp, add.Select(b => (2, 2, b)), -1, type: 2));
+        int[] del = { 10153, 10158, 10201, 11003, 12008, 12011, 12013, 12015, 12016, 12019, 12025, 12026, 12030, 12031, 12034, 13005, 13006, 13002 };
+        Assert.Equal("", PlayRounds(rp, del.Select(b => (2, 2, b)), -1, type: 3));
+        Assert.Equal("", PlayRounds(rp, new[] { (1, 1, 1 << 16 | 2) }, -1, type: 12));
+        Assert.Equal(9001u, At(2).id);                                        // the unit from slot 1 now stands at slot 2
     }
 
     // G6: nothing in the game asks for a record (GetVedioInfo has no caller); the test plays one as
