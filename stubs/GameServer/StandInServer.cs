@@ -6,7 +6,7 @@ using System.Net.Sockets;
 
 namespace GameServer;
 
-public sealed class StandInServer : IDisposable
+public sealed partial class StandInServer : IDisposable
 {
     readonly World world;
     readonly HttpFront http;
@@ -68,6 +68,10 @@ public sealed class StandInServer : IDisposable
                 string text = line.Trim().Substring(3).Trim();
                 foreach (var s in all) s.Send(new PackWriter(0x10, 0x01).Str(text));
                 return $"said to {all.Count} client(s): {text}";
+            case "notice" when w.Length > 1:     // a system line (0x37/09): the chat's system channel and the broadcast bar
+                string line9 = line.Trim().Substring(6).Trim();
+                foreach (var s in Online()) s.Send(new PackWriter(0x37, 0x09).U8(0).Str(line9));
+                return $"noticed to {OnlineCount} player(s): {line9}";
             case "kick" when w.Length > 1:
             case "kickmsg" when w.Length > 2:
                 var hit = all.Where(s => s.Account != null && (s.Account.Name == w[1] || s.Role?.Name == w[1])).ToList();
@@ -75,12 +79,18 @@ public sealed class StandInServer : IDisposable
                 return $"kicked {hit.Count} client(s) of {w[1]}";
             case "give" when w.Length > 2 && w[2].Split(' ') is [var ty, var n] && ushort.TryParse(ty, out ushort type) && int.TryParse(n, out int count):
                 return replies.Give(this, w[1], type, count);
+            case "level" when w.Length > 2 && short.TryParse(w[2], out short lv):
+                return replies.SetLevel(w[1], lv);
             case "mute": Muted = true; return "muted: requests get no answer";
             case "unmute": Muted = false; return "unmuted: requests are answered";
+            case "exp" when w.Length > 2 && int.TryParse(w[2], out int exp):
+                return replies.GiveExp(this, w[1], exp);
+            case "clock" when w.Length > 1:
+                return Replies.SetClock(w[1]);
             case "who":
                 return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}{(s.Role == null ? "" : $" at {MapId.Chapter(s.Role.MapId)}/{(sbyte)MapId.Gate(s.Role.MapId)}")}")) is var t && t != "" ? t : "nobody connected";
             default:
-                return "commands: say <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId> <count> | mute | unmute | who";
+                return "commands: say <text> | notice <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId> <count> | level <account> <lv> | mute | unmute | who";
         }
     }
 
