@@ -94,9 +94,12 @@ public class FightJobTests
         {
             x.OpenGate = 6;
             for (byte g = 1; g <= 6; g++) x.Clears[(1, g)] = 1;
+            x.Strength = 3;                                                   // a gate takes 6
         });
         p.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
         p.Type("UI_gateInfo_Panel(Clone)/coin/val \"5\"", "touch " + Menu + "/2/Menu_Info(Clone)", "wait 2", "screen");
+        p.Type("UI_MsgBox(Clone)/Msg \"体力不足\"", "click UI Root/UI_gateInfo_Panel(Clone)/btn_fight", "wait 1", "screen");
+        Assert.Null(r.Fight);
         p.Type("UI_gateInfo_Panel", "click UI Root/UI_gateInfo_Panel(Clone)/mask", "wait 1", "screen");
         p.Type("ChapterList/1/Slider/Label \"1/1\"", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Info", "wait 2", "screen");
         p.Type("UI Root/Level_rewards(Clone)(Clone)", "click UI Root/UI_IntoChapter_panel(Clone)/Content/Btn", "wait 2", "screen");
