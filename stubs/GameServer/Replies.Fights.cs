@@ -84,7 +84,8 @@ sealed partial class Replies
 
     static readonly string[] Jobs = { "", "JOB_JJ", "JOB_FY", "JOB_SR", "JOB_YH" };
 
-    /// <summary>A role as a fighter at a slot: its job's attributes at its level, its learnt skills (JobSkills order).</summary>
+    /// <summary>A role as a fighter at a slot: its job's attributes at its level, its learnt skills (JobSkills order),
+    /// and its fighting pet beside it (half its hp and attack, the pet's active skill or the plain pet attack 1002).</summary>
     internal Fighter RoleFighter(Role r, byte pos)
     {
         var a = Attrs(Jobs[r.Job], r.Lv);
@@ -97,6 +98,14 @@ sealed partial class Replies
             Skills = skills.Where((id, i) => i < r.Skills.Length && r.Skills[i] > 0).ToList(),
         };
         f.Hp = f.HpMax;
+        var pet = r.Pets.FirstOrDefault(x => x.Fight);
+        if (pet != null)
+            f.Pet = new Fighter
+            {
+                Id = pet.Id, Pos = (byte)(pos + 10), ObjType = 1, Lv = (short)PetLv(pet.Exp), TypeId = pet.Type, Role = r, Hp = f.HpMax / 2, HpMax = f.HpMax / 2,
+                Atk = f.Atk / 2, Def = f.Def, Speed = f.Speed - 2, Crit = f.Crit, Exact = f.Exact, Dodge = f.Dodge,
+                Skills = { pet.Active != 0 && pet.Active != Pet.Locked ? pet.Active : 1002 },
+            };
         return f;
     }
 
@@ -197,8 +206,26 @@ sealed partial class Replies
         if (monsters.Count == 0 || !Opened(role, chapter, gate) || role.Strength < GateFatigue(gate) || role.Fight != null && !role.Fight.Over)
             return new PackWriter(0x35, 0x2E).U8(0);
         role.MapId = map;
-        StartFight(s.Server, 0, map, new[] { RoleFighter(role, 1) }, monsters, f => GateEnd(s, f, chapter, gate), asker: s);
+        StartFight(s.Server, 0, map, GateSide(role, map), monsters, f => GateEnd(s, f, chapter, gate), asker: s);
         return new PackWriter(0x35, 0x2E).U8(1);
+    }
+
+    /// <summary>The red side of a gate fight: the role at slot 1, or, in a team gate (map flag 2) its leader
+    /// brings, every member at its team slot (a hired mercenary fights without a player behind it).</summary>
+    List<Fighter> GateSide(Role role, uint map)
+    {
+        var t = (map >> 8 & 0xFF) == 2 ? LedTeam(role) : null;
+        if (t == null) return new List<Fighter> { RoleFighter(role, 1) };
+        var side = new List<Fighter>();
+        for (int i = 0; i < 3; i++)
+        {
+            var x = t.Slots[i] != 0 ? world.RoleById(t.Slots[i]) : null;
+            if (x == null) continue;
+            var f = RoleFighter(x, (byte)(i + 1));
+            if (t.Hired[i]) f.Role = null;
+            side.Add(f);
+        }
+        return side;
     }
 
     /// <summary>A won gate: chapterConfigInfo's coins and exp, one of its reward items, its stamina, and the next gate opened.</summary>
@@ -286,13 +313,13 @@ sealed partial class Replies
         var anims = new List<Anim>();
         foreach (var x in f.Units.Where(u => u.Hp > 0).OrderByDescending(u => u.Speed).ThenBy(u => u.Pos).ToList())
         {
-            if (x.Hp <= 0 || f.Over) continue;
+            if (x.Hp <= 0 || f.Over || f.All.Any(o => o.Pet == x && o.Hp <= 0)) continue;     // a pet falls out with its owner
             if (x.Chosen < 0) { anims.Add(Swap(f, x, -x.Chosen)); continue; }
             anims.Add(Act(f, x));
-            f.Over = !f.Units.Any(u => u.Red && u.Hp > 0) || !f.Units.Any(u => !u.Red && u.Hp > 0);
+            f.Over = !f.All.Any(u => u.Red && u.Hp > 0) || !f.All.Any(u => !u.Red && u.Hp > 0);   // pets are not hit
         }
         foreach (var x in f.All) x.Chosen = 0;
-        f.RedWon = f.Over && f.Units.Any(u => u.Red && u.Hp > 0);
+        f.RedWon = f.Over && f.All.Any(u => u.Red && u.Hp > 0);
         byte[] msg = Message(anims);
         f.Rounds.Add(msg);
         foreach (var r in f.Players)
