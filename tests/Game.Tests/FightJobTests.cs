@@ -29,7 +29,12 @@ public class FightJobTests
     public void G1_G4_FightTheFirstGateWinAndGoBack()
     {
         using var p = new Player();
-        Role r = IntoChapter(p, "fighter1");
+        p.Type("", "wait 3");
+        p.RegisterAndSignIn("fighter1");
+        p.CreateAndEnter();                                                   // the city; the world map, chapter 1
+        Role r = p.Server.World.AllRoles().Single(x => x.Name != null && p.Server.World.AccountOf(x).Name == "fighter1");
+        p.Type("WorldMap/gate1", "click UI Root/UI_Main_Panel(Clone)/Head/btn_map", "wait 4", "screen");
+        p.Type("UI_ChapterScene/gate1/20101(Clone)", "touch WorldMap/gate1", "wait 6", "screen");
         p.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
         p.Type("fightScene/Fight_Objs/right_Objs/obj_20101", "touch " + Menu + "/1/menu_fight(Clone)", "wait 6", "screen");
         // rounds run on their own (the first skill after each round's banner) until the monsters are down
