@@ -173,7 +173,8 @@ namespace UnityEngine
             }
             return loaded[key] = o;
         }
-        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child.
+        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child,
+        // "child/path: inactive" leaves that child switched off, as the view keeps it until the code shows it.
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
@@ -181,6 +182,7 @@ namespace UnityEngine
             {
                 int colon = l.LastIndexOf(':');
                 string s = l.Substring(colon + 1).Trim();
+                if (s == "inactive") { g.transform.Find(l.Substring(0, colon).Trim()).gameObject.SetActive(false); continue; }
                 Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s)).FirstOrDefault(x => x != null);
                 if (t == null) throw new TypeLoadException("prefab " + name + ": no script " + s);
                 (colon < 0 ? g : g.transform.Find(l.Substring(0, colon).Trim()).gameObject).AddComponent(t);

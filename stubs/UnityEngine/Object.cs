@@ -252,12 +252,20 @@ namespace UnityEngine
             return g;
         }
         // Collections are copied too, so the copy shares none with the original; handlers are not copied.
+        // A hidden field holding a plain object starts as a new script's does, as Unity copies only what it serializes.
         static void Remap(Component c, Dictionary<Object, Object> map)
         {
+            Component fresh = null;
             for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     object v = f.GetValue(c);
+                    if (v != null && v.GetType().IsClass && !(v is Object) && !(v is Delegate) && !(v is string) && !f.IsPublic
+                        && !f.IsDefined(typeof(SerializeField), false) && v.GetType().Namespace?.StartsWith("System") != true)
+                    {
+                        f.SetValue(c, f.GetValue(fresh ??= (Component)Activator.CreateInstance(c.GetType(), true)));
+                        continue;
+                    }
                     if (v is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
                     else if (v is Delegate) f.SetValue(c, null);
                     else if (v is Array a) f.SetValue(c, RemapList((IList)a.Clone(), map));

@@ -158,4 +158,29 @@ public class SocialJobTests
         Assert.Contains(List + "1/Val \"12\"", seen);
         Assert.Contains("SelfRank/Lab \"2\"", seen);
     }
+
+    [Fact]
+    public void M4_RedDotsShowAFriendRequestAndNewMailUntilSeen()
+    {
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        string idB = Enter(a, "dot01", b, "dot02");
+        string FriendDot = Main + "/Down/btn_Friend/0", MailDot = Main + "/Down/btn_Email/0";
+        Assert.DoesNotContain(FriendDot, b.Type(Main, "screen"));
+        a.Type(Friend, "click " + Main + "/Down/btn_Friend", "wait 1", "screen");
+        a.Type(Info, "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
+        a.Type("好友申请已发送", "click " + Info + "/Left/Btn_JHY", "wait 1", "screen");
+        string seen = b.Type(FriendDot, "wait 1", "screen");
+        Assert.DoesNotContain(MailDot, seen);
+        b.Type(Ask + "/Name", "click " + Main + "/Down/btn_Friend", "wait 2", "screen");
+        b.Type(Row + "/Name", "click " + Ask + "/Btn_Agree", "wait 2", "screen");
+        seen = b.Type(Friend, "click " + Friend + "/myFriendMenu", "wait 0.5", "click " + Friend + "/closeBtn", "wait 0.5", "screen");
+        Assert.DoesNotContain(FriendDot, seen);
+        // A letter lights the mail button until it is read.
+        a.Type("Right/Btn_yj", "click " + Info + "/Btn_Close", "wait 0.5", "click " + Row, "wait 2", "screen");
+        a.Type("邮件发送成功", "click " + Info + "/Right/Btn_yj", "wait 2", "type " + Send + "/contentInput 在吗", "click " + Send + "/sendBtn", "wait 1", "screen");
+        b.Type(MailDot, "wait 1", "screen");
+        seen = b.Type("LetterLabel", "click " + Main + "/Down/btn_Email", "wait 2", "screen");
+        Assert.DoesNotContain(MailDot, seen);
+    }
 }
