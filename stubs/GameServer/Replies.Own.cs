@@ -33,38 +33,28 @@ sealed partial class Replies
         On(0x31, 0x11, EmployList);
         On(0x31, 0x12, (s, r) => P(0x12).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x13, (s, r) => P(0x13).U32(HatchLeft(s.Role)));  // seconds left of the egg hatching
-        On(0x31, 0x14, (s, r) => P(0x14).U32(0).U32(0).U32(0).U32(0).U32(0));   // arena: win, loss, best, arena coins, score
-        On(0x31, 0x15, (s, r) => P(0x15).U32(0).U8(0));            // trade: coins to take, own items on sale
-        On(0x31, 0x16, (s, r) => P(0x16).U8(0));                   // exchange listing: nobody sells
+        On(0x31, 0x14, ArenaInfo);                                  // arena: win, loss, best, arena coins, score
+        On(0x31, 0x15, SaleItems);                                 // trade: coins to take, own items on sale (Replies.Shops.cs)
+        On(0x31, 0x16, ExchangeItems);                             // exchange listing of a kind (Replies.Shops.cs)
         On(0x31, 0x17, Friends);
         On(0x31, 0x18, (s, r) => P(0x18).U8(0).U8(0));             // not exploring
         On(0x31, 0x19, (s, r) => { var p = P(0x19); for (int i = 0; i < db.Config("roleMaxVIPLv", 0); i++) p.U8(s.Role.VipBoxes.ElementAtOrDefault(i) ? 1 : 0); return p; });
         On(0x31, 0x1A, Rank);
         On(0x31, 0x1C, (s, r) => P(0x1C).U8(1).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x1D, (s, r) => P(0x1D).U8(0));                   // not waiting in a boss room
-        On(0x31, 0x1E, (s, r) => P(0x1E).U16(0));                  // coin orders on the market
-        On(0x31, 0x1F, (s, r) => P(0x1F).U8(0).U16(0));            // team list: no teams
-        On(0x31, 0x20, (s, r) => P(0x20).U8(0));                   // not in a team: the client then raises gd_selfTeam
-        On(0x31, 0x21, (s, r) => P(0x21).U16(0));                  // join requests
+        On(0x31, 0x1E, CoinOrders);                                // coin orders on the market (Replies.Shops.cs)
         On(0x31, 0x22, (s, r) =>
         {
             var p = P(0x22).U8(s.Role.Tactic);
             for (int i = 0; i < 3; i++) p.U32(s.Role.Formation[i]).U8(i + 1);
             return p;
         });
-        On(0x31, 0x23, (s, r) => P(0x23).U16(0).U16(0));           // own coin orders: none sold, none listed
-        On(0x31, 0x24, (s, r) => P(0x24).U8(1).U8(0));             // tower: chapter 1, no floor cleared
-        On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
-        On(0x31, 0x26, (s, r) => P(0x26).U16(0).U32(0).U8(0).U8(0).U8(0).U8(0).U8(0).U16(0).U32(0).U32(0).U32(0).U32(0).U32(0)); // no world boss up
-        On(0x31, 0x27, (s, r) =>
-        {
-            var ids = db.Ids("dailyTaskDes").Where(id => id < 256).ToList();
-            var p = P(0x27).U8(ids.Count);
-            foreach (int id in ids) p.U8(id).U16(0);
-            return p.U32(0);                                        // quiz answers today
-        });
+        On(0x31, 0x23, SelfCoinOrders);                            // own coin orders (Replies.Shops.cs)
+        On(0x31, 0x24, TowerInfo);                                  // tower: the floor to fight, resets used today
+        On(0x31, 0x26, WorldBossInfo);                              // world boss: own rank, damage, fights, boxes; the boss
+        On(0x31, 0x27, DayTasks);                                  // Replies.Tasks.cs
         On(0x31, 0x28, (s, r) => P(0x28).U8(1).U8(s.Role.Guide.GetValueOrDefault((byte)1)));   // NEWGUIDE_TYPE.GUIDE_TYPE_1: 0 = prelude not done
-        On(0x31, 0x29, (s, r) => P(0x29).U8(0));                   // not in a fight
+        On(0x31, 0x29, IsFighting);                                // Replies.Fights.cs
         On(0x31, 0x2A, (s, r) => P(0x2A).U8(0));                   // weapon resets used today
         On(0x31, 0x2B, (s, r) =>
         {
@@ -74,11 +64,11 @@ sealed partial class Replies
             foreach (ushort t in s.Role.BranchTasks) p.U16(t);
             return p;
         });
-        On(0x31, 0x2C, (s, r) => P(0x2C).U8(0).U16(0));
+        On(0x31, 0x2C, BossRoomNum);                                // leaders waiting in the boss room of the role's chapter
         On(0x31, 0x2D, (s, r) => P(0x2D).U32(0).U8(0));            // qihun: nothing bound
-        On(0x31, 0x2E, (s, r) => P(0x2E).U8(0));                   // rich-man board: not open
-        On(0x31, 0x2F, (s, r) => P(0x2F).U8(0));                   // escort: none running
-        On(0x31, 0x30, (s, r) => P(0x30).U16(0));                  // world boss damage ranking: empty
+        On(0x31, 0x2E, BoardInfo);                                  // rich-man board: grid, dice, board, score
+        On(0x31, 0x2F, EscortInfo);                                 // escort: carts today, the running cart, plunders
+        On(0x31, 0x30, WorldBossRank);                              // world boss damage ranking
     }
 
     /// <summary>Branch tasks a role may take a day (no table holds it).</summary>
@@ -99,12 +89,13 @@ sealed partial class Replies
     }
 
     /// <summary>Days signed this week, when the next sign-in opens, and the seven days' rewards:
-    /// the first seven item types of itemDes, day n giving n of them.</summary>
+    /// SignRewards.</summary>
     PackWriter SigninInfo(GameSession s, PackReader r)
     {
+        if (s.Role.SignIndex >= 7 && World.Now >= s.Role.SignNext) s.Role.SignIndex = 0;   // a new week after the seventh day
         var p = P(0x0F).U8(s.Role.SignIndex).U64(s.Role.SignNext);
-        var items = db.Ids("itemDes").Take(7).ToList();
-        for (int d = 0; d < 7; d++) p.U16(items.ElementAtOrDefault(d)).U16(d < items.Count ? d + 1 : 0);
+        var items = SignRewards();
+        for (int d = 0; d < 7; d++) p.U16(items.ElementAtOrDefault(d).type).U16(items.ElementAtOrDefault(d).count);
         return p;
     }
 

@@ -3,12 +3,13 @@
 //   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
 //   tap <x> <y>           a press and release of the mouse at that screen point (pixels from the bottom left)
+//   touch <path>          a finger on a world object that RayEventMgr watches: the up event of its collider
 //   wait <seconds>        runs the game for that much frame time
 //   screen                the active hierarchy, with the text of every UILabel and UIInput, and
 //                         where the main camera shows each box collider (@x,y: the point to tap)
 //   pause / resume        the player leaves the app and comes back (OnApplicationPause, OnApplicationFocus)
 //   quit                  Application.Quit
-// Paths are hierarchy paths as `screen` prints them.
+// Paths are hierarchy paths as `screen` prints them; a part "name#n" is the n-th active child of that name.
 using System;
 using System.Linq;
 using System.Text;
@@ -82,6 +83,15 @@ public static class Host
                 Input.SetMouseButton(0, false);
                 Wait(PlayerLoop.FrameTime);
                 return "tapped " + xy[1] + " " + xy[2];
+            case "touch":
+                if ((go = Find(line.Trim().Substring(5).Trim())) == null) return "no object " + line.Substring(5).Trim();
+                var hit = new[] { go.transform }.Concat(go.GetComponentsInChildren<BoxCollider>().Select(b => b.transform));
+                Action up = PlayerLoop.Roots().SelectMany(r => r.GetComponentsInChildren<RayEventMgr>())
+                    .SelectMany(m => hit.Select(h => m.GetDesignUpEvent(h))).FirstOrDefault(a => a != null);
+                if (up == null) return "nothing to touch at " + Path(go.transform);
+                up();
+                Wait(PlayerLoop.FrameTime);
+                return "touched " + Path(go.transform);
             case "wait":
                 Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
                 return "";
@@ -108,7 +118,13 @@ public static class Host
             if (root.name != parts[0]) continue;
             Transform t = root.transform;
             for (int i = 1; t != null && i < parts.Length; i++)
-                t = t.Cast<Transform>().FirstOrDefault(c => c.name == parts[i] && c.gameObject.activeSelf);
+            {
+                // "name#n" is the n-th active child of that name (from 1), for rows of clones.
+                int hash = parts[i].LastIndexOf('#'), n = 1;
+                string part = hash > 0 && int.TryParse(parts[i].Substring(hash + 1), out n) ? parts[i].Substring(0, hash) : parts[i];
+                if (part == parts[i]) n = 1;
+                t = t.Cast<Transform>().Where(c => c.name == part && c.gameObject.activeSelf).Skip(n - 1).FirstOrDefault();
+            }
             if (t != null) return t.gameObject;
         }
         return null;
