@@ -171,19 +171,20 @@ namespace UnityEngine
     public static class Microphone
     {
         static AudioClip clip;
-        static float started;
+        // The device records in real time, apart from the frame clock, as a phone's microphone does.
+        static readonly System.Diagnostics.Stopwatch started = new System.Diagnostics.Stopwatch();
         static int frequency;
         public static string[] devices { get { return new[] { "stand-in microphone" }; } }
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int freq)
         {
             frequency = freq;
-            started = Time.time;
+            started.Restart();
             return clip = AudioClip.Create(lengthSec * freq);
         }
         public static bool IsRecording(string deviceName) { return clip != null; }
         public static int GetPosition(string deviceName)
         {
-            return clip == null ? 0 : Math.Min(clip.samples, (int)((Time.time - started) * frequency));
+            return clip == null ? 0 : Math.Min(clip.samples, (int)(started.Elapsed.TotalSeconds * frequency));
         }
         public static void End(string deviceName) { clip = null; }
     }

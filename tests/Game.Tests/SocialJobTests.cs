@@ -183,4 +183,18 @@ public class SocialJobTests
         seen = b.Type("LetterLabel", "click " + Main + "/Down/btn_Email", "wait 2", "screen");
         Assert.DoesNotContain(MailDot, seen);
     }
+
+    [Fact]
+    public void E2_AVoiceLineReachesTheOtherPlayerWhoPlaysIt()
+    {
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        Enter(a, "voice01", b, "voice02");
+        b.Type(Big, "click UI Root/UI_Chat_Small(Clone)/Content/Bg", "wait 2", "screen");
+        a.Type(Big, "click UI Root/UI_Chat_Small(Clone)/Content/Bg", "wait 2", "screen");
+        // A press and release of the microphone records (the stand-in device hands over silence) and sends it.
+        a.Type("SoundChatItem(Clone)/Name \"[我]\"", "click " + Big + "/microPhone", "wait 2", "screen");
+        b.Type("WorldChatBrand/SoundChatItem(Clone)/Name", "wait 1", "screen");
+        Assert.DoesNotContain("Error", b.Type("> wait 1", "click " + Big + "/WorldChatBrand/SoundChatItem(Clone)/Sound", "wait 1"));
+    }
 }
