@@ -163,8 +163,9 @@ sealed partial class Replies
     }
 
     /// <summary>CHAT_TYPE: 1 private, 2 world, 3 guild, 4 team. A line goes to everyone it is meant for
-    /// (world: every player in the game; private: sender and receiver, who must be on line); guild
-    /// and team lines are refused (u8 0): this server keeps no guilds, and nobody is in a team.</summary>
+    /// (world: every player in the game; private: sender and receiver, who must be on line; team: the
+    /// team's members, also in a fight's FightChat); guild lines and team lines from outside a team
+    /// are refused (u8 0): this server keeps no guilds.</summary>
     PackWriter Chat(GameSession s, PackReader r)
     {
         bool voice = r.U8() == 1;
@@ -192,6 +193,9 @@ sealed partial class Replies
                 if (x == null || x == s.Role || !s.Server.IsOnline(x)) return ChatOk(false);
                 s.Server.PushTo(x, Line(0x0B, true));
                 s.Then(Line(0x0B, true));
+                return ChatOk(true);
+            case 4 when world.TeamOf(s.Role) is Team t:
+                TellTeam(s, t, Line(0x07, false), null);
                 return ChatOk(true);
             default: return ChatOk(false);
         }

@@ -197,4 +197,34 @@ public class SocialJobTests
         b.Type("WorldChatBrand/SoundChatItem(Clone)/Name", "wait 1", "screen");
         Assert.DoesNotContain("Error", b.Type("> wait 1", "click " + Big + "/WorldChatBrand/SoundChatItem(Clone)/Sound", "wait 1"));
     }
+
+    [Fact]
+    public void E1_ATeamLineReachesTheTeam()
+    {
+        // a leads a team at NPC 20516 in the practice hall and takes b in, as TeamJobTests do.
+        const string Team = "UI Root/UI_CreateTeam_Panel(Clone)";
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        foreach (var (p, acct) in new[] { (a, "tchat01"), (b, "tchat02") })
+        {
+            p.RegisterAndSignIn(acct);
+            p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+            a.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(102, 6);
+            p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+            var m = Regex.Match(p.Type("CityScene/20516(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen"), "20516\\(Clone\\) @(-?\\d+),(-?\\d+)");
+            p.Type("押镖路险", "tap " + System.Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value, "wait 3", "screen");
+            p.Type(Team, "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+            if (p != a) continue;
+            a.Type("clicked", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 1");
+            a.Type("的队伍", "type " + Team + "/CreateTeamPanel/desc 一起打怪", "click " + Team + "/CreateTeamPanel/createBtn", "wait 2", "screen");
+        }
+        b.Type("teamItem(Clone)/desLabel", "wait 1", "screen");
+        b.Type("clicked", "click " + Team + "/TeamListPanel/leaderOnLineContent/teamItem(Clone)/jionBtn", "wait 1");
+        a.Type("applyItem(Clone)/nameLabel", "wait 2", "screen");
+        a.Type("clicked", "click " + Team + "/TeamListPanel/applyItemParent/applyItem(Clone)/agreeBtn", "wait 2");
+        b.Type(Big, "wait 1", "click UI Root/UI_Chat_Small(Clone)/Content/Bg", "wait 2", "screen");
+        b.Type("TeamChatBrand/MyChatItem(Clone)/ChatLabel \"跟我来\"", "click " + Big + "/Content/MsgTypes/Btn_Team", "wait 0.5",
+            "type " + Big + "/ChatInput 跟我来", "click " + Big + "/Content/Bottom/Btn_Send", "wait 1", "screen");
+        a.Type("SmallChatItem(Clone)/ChatLabel \"跟我来\"", "wait 1", "screen");
+    }
 }
