@@ -26,6 +26,25 @@ public class TaskJobTests
     }
 
     [Fact]
+    public void C5_ThePreludeRefusedToSkipPlaysItsThreeRoundsIntoTheCity()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task07");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("师兄,山下的精怪越来越多了", "click UI_MsgBox(Clone)/TwoButton/CancelButton", "wait 17", "screen");
+        string bone = "UI Root/ui_skill/SkeletonUtility-Root/root/bone/", pos = "UI Root/ui_change/changePos/SkeletonUtility-Root/root/bone/";
+        var talks = Enumerable.Repeat(new[] { "click " + Talk + "/BG", "wait 3" }, 10).SelectMany(x => x).ToList();
+        p.Type("GuideMask(Clone)/Mask/Hand", talks.Concat(new[] { "wait 10", "screen" }).ToArray());           // round 1: a skill, then its target
+        string seen = p.Type("Mask/BlackBg", "click " + bone + "skill_4", "wait 1", "click UI Root/round1Tar", "wait 20", "screen");
+        p.Type("tapped", "click " + pos + "3/head", "wait 0.2", Tap(seen, pos + "1/head"));                // round 2: drag slot 3 onto 1
+        p.Type("clicked UI Root/round3Tar", "wait 20", "click " + bone + "skill_1", "wait 1", "click UI Root/round3Tar");   // round 3
+        p.Type("精怪已退", talks.Take(10).Concat(new[] { "wait 10", "screen" }).ToArray());
+        p.Type("UI_Main_Panel(Clone)", talks.Take(6).Concat(new[] { "wait 8", "screen" }).ToArray());
+        Assert.Equal(1, p.Server.World.AllRoles().Last().Guide[1]);   // FinishGuide: the prelude is done
+    }
+
+    [Fact]
     public void F2_ADailyTaskReachedPaysOnceAndAnUnreachedOneCannotBeTaken()
     {
         using var p = new Player();
