@@ -124,6 +124,25 @@ public class TaskJobTests
         finally { p.Server.Command("clock off"); }
     }
 
+    [Fact]
+    public void F4_DigWithATreasureMapAndTheChestMovesOn()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task06");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(1, 0, 1);   // last seen in chapter 1, alone
+        p.Server.Command("give task06 11301 5");                                  // five maps: the chest at gate 1
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("gate1/treasure(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        string menu = "UI_ChapterScene/mask/Gate_menu(Clone)/SkeletonUtility-SkeletonRoot/root";
+        string seen = p.Type("menu_treasure", "touch UI_ChapterScene/gate1", "wait 3", "screen");
+        string dig = Regex.Match(seen, Regex.Escape(menu) + @"/\d+/menu_treasure\(Clone\)").Value;
+        seen = p.Type("好像挖到了什么金属", "touch " + dig, "wait 4", "screen");   // a one-star find: 50 coins
+        Assert.Contains("gate5/treasure(Clone)", seen);                           // four maps left: the chest at gate 5
+        p.Type("请先通关前一关卡", "click " + Talk + "/BG", "wait 1", "touch UI_ChapterScene/gate5", "wait 1", "screen");
+        Assert.Equal(50, p.Server.World.AllRoles().Last().Coins);
+    }
+
     // The quiz's right (or a wrong) answer button, by questionConfig's answer to the question shown.
     static string Answer(string screen, bool right)
     {
