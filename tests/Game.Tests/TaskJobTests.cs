@@ -26,6 +26,26 @@ public class TaskJobTests
     }
 
     [Fact]
+    public void F1_ABranchTaskIsTakenFrom李大闯AndHandedIn()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task08");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        var r = p.Server.World.AllRoles().Last();
+        r.MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // in the practice hall, main task 10113 reached
+        r.MainTasks.Clear(); r.MainTasks.Add(10113);
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("CityScene/20513(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        string seen = p.Type("可领任务次数: 3", "touch CityScene/20513(Clone)", "wait 4", "screen");
+        string take = Regex.Match(seen, Regex.Escape(Talk) + @"/btn\d+(?=/Lab ""任务"")").Value;
+        p.Type("taskName \"城中委托\"", "click " + take, "wait 2", "screen");          // 0x35/3F: the branch task
+        p.Type("btn1/Lab \"完成\"", "touch CityScene/20513(Clone)", "wait 4", "screen");  // back to him: hand it in
+        p.Type("clicked", "click " + Talk + "/btn1", "wait 2");
+        Assert.Equal(200, p.Server.World.AllRoles().Last().Coins);
+        Assert.Empty(p.Server.World.AllRoles().Last().BranchTasks);
+    }
+
+    [Fact]
     public void C5_ThePreludeRefusedToSkipPlaysItsThreeRoundsIntoTheCity()
     {
         using var p = new Player();
