@@ -43,7 +43,7 @@ sealed partial class Replies
     }
 
     /// <summary>u8 1 and the task id when the role holds the task and meets it: the reward's money
-    /// (moneyType 1 coins, 2 diamonds) and exp are paid as pushes 0x37/01, 0x37/0F and 0x37/15, and a
+    /// (moneyType 1 coins, 2 diamonds), exp and the item for the role's job are paid as pushes, and a
     /// finished main task is followed by the next main task of taskConfig (push 0x37/28).</summary>
     PackWriter FinishTask(GameSession s, PackReader r)
     {
@@ -62,6 +62,7 @@ sealed partial class Replies
             if (moneyType == 1) { role.Coins += money; s.Then(new PackWriter(0x37, 0x01).U32(role.Coins)); }
             if (moneyType == 2) { role.Diamond += money; s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond)); }
             if (exp > 0) { role.Exp += exp; s.Then(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv)); }
+            if (reward?["dicItems"]?[role.Job.ToString()] is JsonNode item) AddItem(s, (ushort)(int)item["typeId"], (int)item["count"]);   // keyed by job
             ushort next = main ? NextMainTask(role, id) : (ushort)0;
             if (next != 0) { role.MainTasks.Add(next); s.Then(new PackWriter(0x37, 0x28).U16(next).U8(1)); }
             DailyDeed(s, DailyTaskDeed);
@@ -124,7 +125,7 @@ sealed partial class Replies
     }
 
     /// <summary>A daily task's reward once its progress reached tarVal and it was not taken: u8 1, the
-    /// money (coinsType 1 coins, 2 diamonds) and exp as pushes, and 0x37/1D with progress -1 (taken); u8 0 otherwise.</summary>
+    /// money (coinsType 1 coins, 2 diamonds), exp and iCount's item as pushes, and 0x37/1D with progress -1 (taken); u8 0 otherwise.</summary>
     PackWriter DayTaskReward(GameSession s, PackReader r)
     {
         int id = r.U16();
@@ -140,6 +141,7 @@ sealed partial class Replies
             if (type == 1) { role.Coins += coins; s.Then(new PackWriter(0x37, 0x01).U32(role.Coins)); }
             if (type == 2) { role.Diamond += coins; s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond)); }
             if (exp > 0) { role.Exp += exp; s.Then(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv)); }
+            if ((int?)des["iCount"]?["typeId"] is int item && item != 0) AddItem(s, (ushort)item, (int)des["iCount"]["count"]);
             s.Then(new PackWriter(0x37, 0x1D).U16(id).U16(0xFFFF));
         }
         return new PackWriter(0x35, 0x3E).U8(1);
