@@ -24,7 +24,6 @@ sealed partial class Replies
         On(0x31, 0x08, (s, r) => { var p = P(0x08); foreach (short l in s.Role.Skills) p.U16(l); return p; });
         On(0x31, 0x09, (s, r) => { var p = P(0x09); foreach (int e in s.Role.Tactical) p.U32(e); return p; });
         On(0x31, 0x0A, (s, r) => P(0x0A).U16(s.Role.Practice));
-        On(0x31, 0x0B, (s, r) => P(0x0B).U8(0));                   // open team-gate rooms: none are open
         On(0x31, 0x0C, ItemList);                                  // the handler reads nothing: items follow as 0x37/04 pushes (Replies.Hero.cs)
         On(0x31, 0x0D, (s, r) => P(0x0D).U32(s.Role.MapId));
         On(0x31, 0x0E, (s, r) => PetList(s));
@@ -43,9 +42,6 @@ sealed partial class Replies
         On(0x31, 0x1C, (s, r) => P(0x1C).U8(1).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
         On(0x31, 0x1D, (s, r) => P(0x1D).U8(0));                   // not waiting in a boss room
         On(0x31, 0x1E, CoinOrders);                                // coin orders on the market (Replies.Shops.cs)
-        On(0x31, 0x1F, (s, r) => P(0x1F).U8(0).U16(0));            // team list: no teams
-        On(0x31, 0x20, (s, r) => P(0x20).U8(0));                   // not in a team: the client then raises gd_selfTeam
-        On(0x31, 0x21, (s, r) => P(0x21).U16(0));                  // join requests
         On(0x31, 0x22, (s, r) =>
         {
             var p = P(0x22).U8(s.Role.Tactic);
@@ -54,7 +50,7 @@ sealed partial class Replies
         });
         On(0x31, 0x23, SelfCoinOrders);                            // own coin orders (Replies.Shops.cs)
         On(0x31, 0x24, TowerInfo);                                  // tower: the floor to fight, resets used today
-        On(0x31, 0x25, (s, r) => P(0x25).U8(0));                   // trial bosses beaten: none
+        On(0x31, 0x25, TrialBosses);                                // today's trial bosses and their fights
         On(0x31, 0x26, WorldBossInfo);                              // world boss: own rank, damage, fights, boxes; the boss
         On(0x31, 0x27, DayTasks);                                  // Replies.Tasks.cs
         On(0x31, 0x28, (s, r) => P(0x28).U8(1).U8(s.Role.Guide.GetValueOrDefault((byte)1)));   // NEWGUIDE_TYPE.GUIDE_TYPE_1: 0 = prelude not done
