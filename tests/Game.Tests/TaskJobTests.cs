@@ -94,6 +94,7 @@ public class TaskJobTests
         using var p = new Player();
         p.RegisterAndSignIn("task03");
         p.CreateAndEnter();
+        Assert.Equal(1, p.Server.World.AllRoles().Last().Guide[1]);   // the prelude skipped (0x35/3C) is done
         string seen = p.Type("xszyClickGround @", "click " + Talk + "/BG", "wait 1", "screen");   // step 0 said: the ground to tap shows
         Assert.Contains("GuideMask(Clone)/Mask/Hand", seen);
         seen = p.Type("我在这儿呢", Tap(seen, "MainScene/xszyClickGround"), "wait 5", "screen");       // step 1: the role walks there
