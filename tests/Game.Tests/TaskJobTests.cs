@@ -26,6 +26,45 @@ public class TaskJobTests
     }
 
     [Fact]
+    public void F1_ABranchTaskIsTakenFrom李大闯AndHandedIn()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task08");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        var r = p.Server.World.AllRoles().Last();
+        r.MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // in the practice hall, main task 10113 reached
+        r.MainTasks.Clear(); r.MainTasks.Add(10113);
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("CityScene/20513(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        string seen = p.Type("可领任务次数: 3", "touch CityScene/20513(Clone)", "wait 4", "screen");
+        string take = Regex.Match(seen, Regex.Escape(Talk) + @"/btn\d+(?=/Lab ""任务"")").Value;
+        p.Type("taskName \"城中委托\"", "click " + take, "wait 2", "screen");          // 0x35/3F: the branch task
+        p.Type("btn1/Lab \"完成\"", "touch CityScene/20513(Clone)", "wait 4", "screen");  // back to him: hand it in
+        p.Type("clicked", "click " + Talk + "/btn1", "wait 2");
+        Assert.Equal(200, p.Server.World.AllRoles().Last().Coins);
+        Assert.Empty(p.Server.World.AllRoles().Last().BranchTasks);
+    }
+
+    [Fact]
+    public void C5_ThePreludeRefusedToSkipPlaysItsThreeRoundsIntoTheCity()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task07");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("师兄,山下的精怪越来越多了", "click UI_MsgBox(Clone)/TwoButton/CancelButton", "wait 17", "screen");
+        string bone = "UI Root/ui_skill/SkeletonUtility-Root/root/bone/", pos = "UI Root/ui_change/changePos/SkeletonUtility-Root/root/bone/";
+        var talks = Enumerable.Repeat(new[] { "click " + Talk + "/BG", "wait 3" }, 10).SelectMany(x => x).ToList();
+        p.Type("GuideMask(Clone)/Mask/Hand", talks.Concat(new[] { "wait 10", "screen" }).ToArray());           // round 1: a skill, then its target
+        string seen = p.Type("Mask/BlackBg", "click " + bone + "skill_4", "wait 1", "click UI Root/round1Tar", "wait 20", "screen");
+        p.Type("tapped", "click " + pos + "3/head", "wait 0.2", Tap(seen, pos + "1/head"));                // round 2: drag slot 3 onto 1
+        p.Type("clicked UI Root/round3Tar", "wait 20", "click " + bone + "skill_1", "wait 1", "click UI Root/round3Tar");   // round 3
+        p.Type("精怪已退", talks.Take(10).Concat(new[] { "wait 10", "screen" }).ToArray());
+        p.Type("UI_Main_Panel(Clone)", talks.Take(6).Concat(new[] { "wait 8", "screen" }).ToArray());
+        Assert.Equal(1, p.Server.World.AllRoles().Last().Guide[1]);   // FinishGuide: the prelude is done
+    }
+
+    [Fact]
     public void F2_ADailyTaskReachedPaysOnceAndAnUnreachedOneCannotBeTaken()
     {
         using var p = new Player();
@@ -55,6 +94,7 @@ public class TaskJobTests
         using var p = new Player();
         p.RegisterAndSignIn("task03");
         p.CreateAndEnter();
+        Assert.Equal(1, p.Server.World.AllRoles().Last().Guide[1]);   // the prelude skipped (0x35/3C) is done
         string seen = p.Type("xszyClickGround @", "click " + Talk + "/BG", "wait 1", "screen");   // step 0 said: the ground to tap shows
         Assert.Contains("GuideMask(Clone)/Mask/Hand", seen);
         seen = p.Type("我在这儿呢", Tap(seen, "MainScene/xszyClickGround"), "wait 5", "screen");       // step 1: the role walks there
@@ -69,7 +109,7 @@ public class TaskJobTests
         using var p = new Player();
         p.RegisterAndSignIn("task04");
         p.CreateAndEnter();
-        p.Server.Command("exp task04 50600");   // the operator's exp: the client levels up by itself to 10
+        p.Server.Command("give task04 exp 50600");   // the operator's exp: the client levels up by itself to 10
         string up = "click " + Hero + "/Content/AttributeAndEquip/Equipment_Panel/Exp/Upgrade_Button", yes = "click UI_MsgBox(Clone)/TwoButton/ConfirmButton";
         p.Type("LV_Lab \"10\"", "wait 3", "click " + Main + "/Down/btn_Hero", "wait 2", "screen");
         string seen = p.Type("LV_Lab \"11\"", up, "wait 1", yes, "wait 2", "screen");
@@ -89,7 +129,7 @@ public class TaskJobTests
         {
             p.RegisterAndSignIn("task05");
             p.CreateAndEnter();
-            p.Server.Command("exp task05 28500");   // level 10, where the quiz opens
+            p.Server.Command("give task05 exp 28500");   // level 10, where the quiz opens
             string bubble = "MainScene/obj_20002/bubble(Clone)", quiz = "UI Root/UI_Question_Panel(Clone)/Question";
             string seen = p.Type("Head/LV \"10\"", "wait 22", "screen");             // the bubble's count-down runs out
             seen = p.Type(quiz + "/Question \"", Tap(seen, bubble, 0.5f), "wait 1", "screen");
@@ -103,6 +143,25 @@ public class TaskJobTests
             p.Type("progressLabel \"1/5\"", "wait 2", "click " + Main + "/Down/btn_Task", "wait 2", "screen");
         }
         finally { p.Server.Command("clock off"); }
+    }
+
+    [Fact]
+    public void F4_DigWithATreasureMapAndTheChestMovesOn()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task06");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(1, 0, 1);   // last seen in chapter 1, alone
+        p.Server.Command("give task06 11301 5");                                  // five maps: the chest at gate 1
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("gate1/treasure(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        string menu = "UI_ChapterScene/mask/Gate_menu(Clone)/SkeletonUtility-SkeletonRoot/root";
+        string seen = p.Type("menu_treasure", "touch UI_ChapterScene/gate1", "wait 3", "screen");
+        string dig = Regex.Match(seen, Regex.Escape(menu) + @"/\d+/menu_treasure\(Clone\)").Value;
+        seen = p.Type("好像挖到了什么金属", "touch " + dig, "wait 4", "screen");   // a one-star find: 50 coins
+        Assert.Contains("gate5/treasure(Clone)", seen);                           // four maps left: the chest at gate 5
+        p.Type("请先通关前一关卡", "click " + Talk + "/BG", "wait 1", "touch UI_ChapterScene/gate5", "wait 1", "screen");
+        Assert.Equal(50, p.Server.World.AllRoles().Last().Coins);
     }
 
     // The quiz's right (or a wrong) answer button, by questionConfig's answer to the question shown.
