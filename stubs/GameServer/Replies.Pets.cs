@@ -44,6 +44,12 @@ sealed partial class Replies
         On(0x35, 0x03, Hatch);
         On(0x35, 0x04, TakeHatched);
         On(0x35, 0x2C, SetFightPet);
+        On(0x35, 0x33, UsePetBook);
+        On(0x35, 0x34, UsePetItem);
+        On(0x35, 0x35, UnlockPetSkill);
+        On(0x35, 0x36, ForgetPetSkill);
+        On(0x35, 0x37, PetRelease);
+        On(0x35, 0x38, PetUpStar);
     }
 
     /// <summary>Seconds left of a hatch: 0 when none runs, at most -1 once it is done (the client adds it to its clock).</summary>
@@ -164,5 +170,162 @@ sealed partial class Replies
         var p = P(0x0E).U8(db.MaxPets(db.VipLv(s.Account.VipExp))).U8(s.Role.Pets.Count);
         foreach (var pet in s.Role.Pets) p.U32(pet.Id);
         return p;
+    }
+
+    // ---- J2 exp, items, skill books and slots ----
+
+    JsonNode PetItemDes(ushort type) => db.Get("itemDes")?[type.ToString()];
+
+    /// <summary>A pet item used count times from a bag slot: exp pills (eType 24, exp = effect) up to petExp[role level],
+    /// the grow pill (strengthenPetGrowNeedItem, +0.01 to +0.05 a pill while canEatCnt lasts),
+    /// the aptitude pill (addPetAptitudeNeedItem, +2% of each cap, getMaxAptitudeUseCount a star), the
+    /// refresh pill (resetPetNeedItem: character, aptitude and grow drawn anew) and souls (eType 29: fights
+    /// = effect, up to maxFightCount). u8 ok, pet id, type, count; pushes 0x37/1B, 0x37/1C or 0x37/29.</summary>
+    PackWriter UsePetItem(GameSession s, PackReader r)
+    {
+        uint id = r.U32(); ushort slot = r.U16(); short n = (short)r.U16();
+        var role = s.Role; var no = new PackWriter(0x35, 0x34).U8(0);
+        lock (role)
+        {
+            var pet = FindPet(s, id);
+            if (pet == null || n <= 0 || !InBag(slot) || !role.Items.TryGetValue(slot, out var it) || it.Count < n) return no;
+            ushort type = it.TypeId; int effect = Num(PetItemDes(type)?["effect"]);
+            if (it.IType == 24 && effect > 0)
+            {
+                var lv = db.IntList(db.Get("petExp"));
+                int cap = role.Lv < lv.Count ? lv[role.Lv] : lv.LastOrDefault();   // as UI_AddPetExp_Panel fills up to
+                if (pet.Exp >= cap) return no;
+                pet.Exp = Math.Min(cap, pet.Exp + effect * n);
+                s.Then(new PackWriter(0x37, 0x1B).U32(pet.Id).U32(pet.Exp));
+            }
+            else if (type == db.Config("strengthenPetGrowNeedItem", -1))
+            {
+                if (pet.CanEat < n) return no;
+                pet.CanEat -= (byte)n;
+                lock (PetRnd) for (int i = 0; i < n; i++) pet.Grow += PetRnd.Next(10, 51);
+                s.Then(new PackWriter(0x37, 0x1C).U32(pet.Id).U32(pet.Grow).U8(pet.CanEat));
+            }
+            else if (type == db.Config("addPetAptitudeNeedItem", -1))
+            {
+                if (pet.AptUse + n > pet.Star + 1) return no;
+                pet.AptUse += (byte)n;
+                for (int i = 0; i < AptNames.Length; i++) pet.Apt[i] = (short)Math.Min(AptCap(pet, i), pet.Apt[i] + n * AptCap(pet, i) / 50);
+            }
+            else if (type == db.Config("resetPetNeedItem", -1))
+            {
+                var fresh = NewPet(pet.Type);
+                pet.Character = fresh.Character; pet.Grow = fresh.Grow;
+                Array.Copy(fresh.Apt, pet.Apt, pet.Apt.Length);
+            }
+            else if (it.IType == 29 && effect > 0)
+            {
+                int max = Num(db.Get("petConfigInfo")?[pet.Type.ToString()]?["maxFightCount"]);
+                if (pet.Proficiency >= max) return no;
+                pet.Proficiency = Math.Min(max, pet.Proficiency + effect * n);
+                s.Then(new PackWriter(0x37, 0x29).U32(pet.Id).U32(pet.Proficiency));
+            }
+            else return no;
+            TakeSlot(role, slot, n, s.Then);
+            return new PackWriter(0x35, 0x34).U8(1).U32(pet.Id).U16(type).U16(n);
+        }
+    }
+
+    /// <summary>An aptitude's cap: the type's petAptitude plus its character's petAptitudeByNature.</summary>
+    int AptCap(Pet pet, int i) => Num(db.Get("petAptitude")?[pet.Type.ToString()]?[AptNames[i]]) + Num(db.Get("petAptitudeByNature")?[pet.Character.ToString()]?[AptNames[i]]);
+
+    /// <summary>A skill book (its type is the skill, petSkillDes) learnt into an open slot: active books in
+    /// slot 0, passive ones in 1-8, of the pet's character or for all. u8 ok, pet id, slot; push 0x37/26.</summary>
+    PackWriter UsePetBook(GameSession s, PackReader r)
+    {
+        uint id = r.U32(); byte idx = r.U8(); ushort slot = r.U16();
+        var role = s.Role;
+        lock (role)
+        {
+            var pet = FindPet(s, id);
+            var des = role.Items.TryGetValue(slot, out var book) ? db.Get("petSkillDes")?[book.TypeId.ToString()] : null;
+            int ch = Num(des?["character"]), kind = Num(des?["skillType"]);
+            bool ok = pet != null && des != null && InBag(slot) && idx <= 8 && (idx == 0 ? pet.Active : pet.Skills[idx - 1]) == 0
+                && kind == (idx == 0 ? 0 : 1) && (ch == pet.Character || ch == 4)
+                && pet.Active != book.TypeId && !pet.Skills.Contains(book.TypeId);
+            if (!ok) return new PackWriter(0x35, 0x33).U8(0).U32(id).U8(idx);
+            if (idx == 0) pet.Active = book.TypeId; else pet.Skills[idx - 1] = book.TypeId;
+            s.Then(new PackWriter(0x37, 0x26).U32(pet.Id).U8(idx).U16(book.TypeId));
+            TakeSlot(role, slot, 1, s.Then);
+            return new PackWriter(0x35, 0x33).U8(1).U32(id).U8(idx);
+        }
+    }
+
+    /// <summary>A locked slot (active 0, passive 1-5) opened for getPetSkillUnLockSlotNeedDiamond: 100 x (slot + 1)
+    /// diamonds. u8 ok, pet id, slot; pushes 0x37/0F and 0x37/26.</summary>
+    PackWriter UnlockPetSkill(GameSession s, PackReader r)
+    {
+        uint id = r.U32(); byte idx = r.U8();
+        var role = s.Role;
+        lock (role)
+        {
+            var pet = FindPet(s, id);
+            int cost = 100 * (idx + 1);
+            if (pet == null || idx > 5 || (idx == 0 ? pet.Active : pet.Skills[idx - 1]) != Pet.Locked || role.Diamond < cost)
+                return new PackWriter(0x35, 0x35).U8(0);
+            role.Diamond -= cost;
+            if (idx == 0) pet.Active = 0; else pet.Skills[idx - 1] = 0;
+            s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond));
+            s.Then(new PackWriter(0x37, 0x26).U32(pet.Id).U8(idx).U16(0));
+            return new PackWriter(0x35, 0x35).U8(1).U32(id).U8(idx);
+        }
+    }
+
+    /// <summary>A learnt skill forgotten for one delPetSkillNeedItem (GameData.getForgetPetSkillNeedItem): the slot is open again.</summary>
+    PackWriter ForgetPetSkill(GameSession s, PackReader r)
+    {
+        uint id = r.U32(); byte idx = r.U8();
+        var role = s.Role;
+        lock (role)
+        {
+            var pet = FindPet(s, id);
+            ushort skill = pet == null || idx > 8 ? (ushort)0 : idx == 0 ? pet.Active : pet.Skills[idx - 1];
+            if (skill == 0 || skill == Pet.Locked || !TakeItem(role, (ushort)db.Config("delPetSkillNeedItem", 0), 1, s.Then))
+                return new PackWriter(0x35, 0x36).U8(0);
+            if (idx == 0) pet.Active = 0; else pet.Skills[idx - 1] = 0;
+            return new PackWriter(0x35, 0x36).U8(1).U32(id).U8(idx);
+        }
+    }
+
+    // ---- J3 star-up, J5 release ----
+
+    /// <summary>A star for getPetStarLvNeedItemCount (star + 1) of the pet's soul (petConfigInfo jingpoTypeId), up to
+    /// three stars; star n opens passive slot 5 + n. u8 ok, pet id.</summary>
+    PackWriter PetUpStar(GameSession s, PackReader r)
+    {
+        uint id = r.U32();
+        var role = s.Role;
+        lock (role)
+        {
+            var pet = FindPet(s, id);
+            ushort soul = (ushort)Num(db.Get("petConfigInfo")?[pet?.Type.ToString() ?? ""]?["jingpoTypeId"]);
+            if (pet == null || pet.Star >= 3 || soul == 0 || !TakeItem(role, soul, pet.Star + 1, s.Then))
+                return new PackWriter(0x35, 0x38).U8(0);
+            pet.Star++;
+            if (pet.Skills[4 + pet.Star] == Pet.Locked) pet.Skills[4 + pet.Star] = 0;
+            return new PackWriter(0x35, 0x38).U8(1).U32(id);
+        }
+    }
+
+    /// <summary>A pet released at NPC 20502 leaves getPetJingPo (level / 10 + 1) of its soul; the fighting pet
+    /// stays. u8 ok; pushes 0x37/06 and the soul's 0x37/04.</summary>
+    PackWriter PetRelease(GameSession s, PackReader r)
+    {
+        uint id = r.U32();
+        var role = s.Role;
+        lock (role)
+        {
+            var pet = FindPet(s, id);
+            ushort soul = (ushort)Num(db.Get("petConfigInfo")?[pet?.Type.ToString() ?? ""]?["jingpoTypeId"]);
+            if (pet == null || pet.Fight || soul != 0 && !AddItem(role, soul, PetLv(pet.Exp) / 10 + 1, s.Then))
+                return new PackWriter(0x35, 0x37).U8(0);
+            role.Pets.Remove(pet);
+            s.Then(new PackWriter(0x37, 0x06).U32(id));
+            return new PackWriter(0x35, 0x37).U8(1);
+        }
     }
 }

@@ -88,7 +88,7 @@ namespace Spine.Unity {
 	/// under its own boneRoot.
 	/// </summary>
 	public class SkeletonUtility : MonoBehaviour {
-		public Transform boneRoot;
+		public Transform boneRoot { get; set; }   // made by SpawnHierarchy, never set in the inspector
 		public List<SkeletonUtilityBone> utilityBones = new List<SkeletonUtilityBone> ();
 
 		void Awake () {

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -8,19 +9,40 @@ public class PetJobTests
 {
     const string Egg = "homeScene/20608(Clone)", Hatch = "UI Root/UI_EggHatch_Panel(Clone)";
     const int HatchSeconds = 10;   // the stand-in server's hatch time (Replies.Pets.cs)
+    const string Pets = "UI Root/UI_Pet_Panel(Clone)", Box = "UI_MsgBox(Clone)/TwoButton/ConfirmButton";
 
-    // From the main city through the home door to the egg.
-    static void GoHome(Player p) => p.Type("孵化处", "tap MainScene/door(Clone)#2", "wait 14", "screen");
+    // A tap on the n-th scene object at the path, where `screen` shows it now (the camera follows the role).
+    static string Tap(Player p, string path, int nth = 1) =>
+        "tap " + Regex.Matches(p.Type(path + " @", "screen"), "^" + Regex.Escape(path) + " @(-?\\d+),(-?\\d+)", RegexOptions.Multiline)[nth - 1].Result("$1 $2");
+
+    // The operator's line `give <account> <item> <count>` (the test holds the server).
+    static void Give(Player p, string what) => Assert.StartsWith("gave", p.Server.Command("give " + what));
+
+    // From the main city through the home door (the second door) to the egg.
+    static void GoHome(Player p) => p.Type("孵化处", Tap(p, "MainScene/door(Clone)", 2), "wait 18", "screen");
 
     // Hatches the first egg of the bag and takes the pet once the server's hatch time is over.
     static string HatchPet(Player p)
     {
-        p.Type(Hatch + "/Pet/Name", "tap " + Egg, "wait 7", "screen");
+        p.Type(Hatch + "/Pet/Name", Tap(p, Egg), "wait 7", "screen");
         var sw = Stopwatch.StartNew();
         p.Type("hatchTime \"00:00:", "click " + Hatch + "/Btn_Hatch", "wait 1", "screen");
         p.Type("\"可领取\"", "wait " + HatchSeconds, "screen");
         Thread.Sleep(System.Math.Max(0, HatchSeconds * 1000 + 1200 - (int)sw.ElapsedMilliseconds));
-        return p.Type("UI_GetPet_Panel(Clone)", "tap " + Egg, "wait 6", "screen");
+        return p.Type("UI_GetPet_Panel(Clone)", Tap(p, Egg), "wait 6", "screen");
+    }
+
+    // A new role in the main city with one pet hatched from egg 11701 (虾兵), back in the home scene.
+    static Player WithPet(string account)
+    {
+        var p = new Player();
+        p.RegisterAndSignIn(account);
+        p.CreateAndEnter();
+        Give(p, account + " 11701 1");
+        GoHome(p);
+        HatchPet(p);
+        p.Type("UI_Main_Panel", "click UI Root/UI_GetPet_Panel(Clone)/Shadow", "wait 1", "screen");
+        return p;
     }
 
     [Fact]
@@ -30,10 +52,43 @@ public class PetJobTests
         p.RegisterAndSignIn("pets06");
         p.CreateAndEnter();
         GoHome(p);
-        p.Type("身上还没有宠物蛋哦", "tap " + Egg, "wait 7", "screen");
-        p.Type("gave 1 x 11701", "click UI_MsgBox(Clone)/ConfirmButton", "server give pets06 11701 1", "wait 1");
+        p.Type("身上还没有宠物蛋哦", Tap(p, Egg), "wait 7", "screen");
+        Give(p, "pets06 11701 1");
         string seen = HatchPet(p);
         Assert.Contains("NamePanel/Name \"虾兵\"", seen);
         Assert.Contains("Lv/Val \"1\"", seen);
+    }
+
+    [Fact]
+    public void J1_ThePetListShowsThePetAndItsDetails()
+    {
+        using var p = WithPet("pets01");
+        string seen = p.Type(Pets + "/attributePanel/useLabel", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Pet", "wait 3", "screen");
+        Assert.Contains(Pets + "/petName \"虾兵\"", seen);
+        Assert.Contains(Pets + "/petItemContent/petItem(Clone)/lvLabel \"1\"", seen);
+        Assert.Contains(Pets + "/expLabel \"0/100\"", seen);
+        Assert.Contains("aptitude(Clone)/lab \"生命资质:\"", seen);
+        Assert.Contains("skillitem(Clone)/starLvUnlock \"3星解锁\"", seen);
+        Assert.Contains("petItem(Clone)/lockPic/Label \"VIP2 解锁\"", seen);   // slots past four wait for VIP levels
+    }
+
+    [Fact]
+    public void J2_FeedExpThenLearnAndForgetASkill()
+    {
+        using var p = WithPet("pets02");
+        foreach (string item in new[] { "11401 3", "11501 1", "11511 1", "11521 1" }) Give(p, "pets02 " + item);
+        p.Type(Pets + "/petName", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Pet", "wait 3", "screen");
+        // A level-1 role's pet may reach 100 exp: one pill of 200 asks first, then tops it up to level 2.
+        p.Type("宠物等级不能超过角色等级", "click " + Pets + "/addExpBtn", "wait 1", "click " + Pets + "/AddPetExp_Panel/expItem(Clone)", "wait 1", "screen");
+        p.Type(Pets + "/lvLabel \"2\"", "click " + Box, "wait 1", "click " + Pets + "/AddPetExp_Panel/useBtn", "wait 3", "screen");
+        p.Type("经验完全溢出", "click " + Pets + "/addExpBtn", "wait 1", "click " + Pets + "/AddPetExp_Panel/expItem(Clone)", "wait 1", "screen");
+        // The open active slot takes the book of the pet's character; forgetting it needs a 忘却丹.
+        p.Type("skillitem(Clone)/skillIcon", "click " + Pets + "/AddPetExp_Panel", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 2",
+            "click UI Root/UI_PetLearnSkill_Panel(Clone)/learnBtn", "wait 4", "screen");
+        p.Type("背包里没有忘却丹", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 1", "click " + Pets + "/forgetSKillPanel/fogetBtn", "wait 1", "screen");
+        Give(p, "pets02 11094 1");
+        p.Type("确定忘却这个技能吗", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 1", "click " + Pets + "/forgetSKillPanel/fogetBtn", "wait 1", "screen");
+        string seen = p.Type("skillitem(Clone)/activeSkillLockObj", "click " + Box, "wait 4", "screen");
+        Assert.DoesNotContain("skillitem(Clone)/skillIcon", seen);
     }
 }
