@@ -52,7 +52,7 @@ public class PetJobTests
         p.RegisterAndSignIn("pets06");
         p.CreateAndEnter();
         GoHome(p);
-        p.Type("身上还没有宠物蛋哦", Tap(p, Egg), "wait 7", "screen");
+        p.Type("身上还没有宠物蛋哦", Tap(p, Egg), "wait 1", "screen");
         Give(p, "pets06 11701 1");
         string seen = HatchPet(p);
         Assert.Contains("NamePanel/Name \"虾兵\"", seen);
@@ -81,11 +81,11 @@ public class PetJobTests
         // A level-1 role's pet may reach 100 exp: one pill of 200 asks first, then tops it up to level 2.
         p.Type("宠物等级不能超过角色等级", "click " + Pets + "/addExpBtn", "wait 1", "click " + Pets + "/AddPetExp_Panel/expItem(Clone)", "wait 1", "screen");
         p.Type(Pets + "/lvLabel \"2\"", "click " + Box, "wait 1", "click " + Pets + "/AddPetExp_Panel/useBtn", "wait 3", "screen");
-        p.Type("经验完全溢出", "click " + Pets + "/addExpBtn", "wait 1", "click " + Pets + "/AddPetExp_Panel/expItem(Clone)", "wait 1", "screen");
+        p.Type("经验完全溢出", "click " + Pets + "/addExpBtn", "wait 1", "click " + Pets + "/AddPetExp_Panel/expItem(Clone)", "wait 0.3", "screen");
         // The open active slot takes the book of the pet's character; forgetting it needs a 忘却丹.
         p.Type("skillitem(Clone)/skillIcon", "click " + Pets + "/AddPetExp_Panel", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 2",
             "click UI Root/UI_PetLearnSkill_Panel(Clone)/learnBtn", "wait 4", "screen");
-        p.Type("背包里没有忘却丹", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 1", "click " + Pets + "/forgetSKillPanel/fogetBtn", "wait 1", "screen");
+        p.Type("背包里没有忘却丹", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 1", "click " + Pets + "/forgetSKillPanel/fogetBtn", "wait 0.3", "screen");
         Give(p, "pets02 11094 1");
         p.Type("确定忘却这个技能吗", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 1", "click " + Pets + "/forgetSKillPanel/fogetBtn", "wait 1", "screen");
         string seen = p.Type("skillitem(Clone)/activeSkillLockObj", "click " + Box, "wait 4", "screen");
