@@ -91,4 +91,38 @@ public class PetJobTests
         string seen = p.Type("skillitem(Clone)/activeSkillLockObj", "click " + Box, "wait 4", "screen");
         Assert.DoesNotContain("skillitem(Clone)/skillIcon", seen);
     }
+
+    [Fact]
+    public void J3_StarUpWithTheSoulAndStrengthenTheGrowth()
+    {
+        using var p = WithPet("pets03");
+        Give(p, "pets03 11801 1");
+        Give(p, "pets03 11406 1");
+        p.Type(Pets + "/upstarPanel/itemPanel/2/countLab \"1/1\"", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Pet", "wait 3", "screen");
+        p.Type("确定升星吗", "click " + Pets + "/upstarPanel/btn_UpSatr", "wait 1", "screen");
+        // One star takes one soul, opens the first star slot, and the next star asks for two.
+        string seen = p.Type("UI_PetEvolve(Clone)", "click " + Box, "wait 5", "screen");
+        Assert.Contains(Pets + "/upstarPanel/itemPanel/2/countLab \"0/2\"", seen);
+        Assert.DoesNotContain("starLvUnlock \"1星解锁\"", seen);
+        Assert.Contains("starLvUnlock \"2星解锁\"", seen);
+        p.Type("确定强化宠物成长吗", "click " + Pets + "/upstarPanel/btn_GrowUp", "wait 1", "screen");
+        p.Type("剩余次数:4", "click " + Box, "wait 4", "screen");
+    }
+
+    [Fact]
+    public void J5_ReleaseThePetAtNpc20502ForItsSoul()
+    {
+        using var p = WithPet("pets05");
+        const string Talk = "UI Root/UI_NPCTalk_Panel(Clone)", Analyse = "UI Root/UI_PetAnalyse_Panel(Clone)";
+        p.Type("MainScene/20502(Clone) @", Tap(p, "homeScene/door(Clone)"), "wait 14", "screen");
+        p.Type("btn2/Lab \"选择做别的\"", Tap(p, "MainScene/20502(Clone)"), "wait 6", "screen");
+        p.Type("btn2/Lab \"弟子鉴定\"", "click " + Talk + "/btn2", "wait 2", "screen");
+        p.Type(Analyse + "/soulNumLabel \"可提取 1个精魄\"", "click " + Talk + "/btn2", "wait 2", "screen");
+        p.Type("确定放生宠物吗", "click " + Analyse + "/getSoulBtn", "wait 1", "screen");
+        string seen = p.Type(Analyse + "/getSoulBtn", "click " + Box, "wait 3", "screen");
+        Assert.DoesNotContain("soulNumLabel", seen);
+        // With no pet left the NPC has nothing to release.
+        p.Type("btn2/Lab \"选择做别的\"", "click " + Analyse + "/closeBtn", "wait 1", Tap(p, "MainScene/20502(Clone)"), "wait 4", "screen");
+        p.Type("没有宠物可以放生", "click " + Talk + "/btn2", "wait 1", "click " + Talk + "/btn2", "wait 0.3", "screen");
+    }
 }
