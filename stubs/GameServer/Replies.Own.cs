@@ -37,7 +37,7 @@ sealed partial class Replies
         On(0x31, 0x15, (s, r) => P(0x15).U32(0).U8(0));            // trade: coins to take, own items on sale
         On(0x31, 0x16, (s, r) => P(0x16).U8(0));                   // exchange listing: nobody sells
         On(0x31, 0x17, (s, r) => P(0x17).U8(0));                   // friends
-        On(0x31, 0x18, (s, r) => P(0x18).U8(0).U8(0));             // not exploring
+        On(0x31, 0x18, (s, r) => CollectInfo(s));                  // home work (Replies.Pets.cs)
         On(0x31, 0x19, (s, r) => { var p = P(0x19); for (int i = 0; i < db.Config("roleMaxVIPLv", 0); i++) p.U8(s.Role.VipBoxes.ElementAtOrDefault(i) ? 1 : 0); return p; });
         On(0x31, 0x1A, Rank);
         On(0x31, 0x1C, (s, r) => P(0x1C).U8(1).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));

@@ -23,6 +23,7 @@ sealed partial class Role
 {
     public readonly List<Pet> Pets = new List<Pet>();
     public long HatchEnd; public ushort HatchEgg;          // 0: nothing hatching
+    public long WorkFrom;                                  // home work counted from here (0: not started)
 }
 
 sealed partial class World
@@ -50,6 +51,7 @@ sealed partial class Replies
         On(0x35, 0x36, ForgetPetSkill);
         On(0x35, 0x37, PetRelease);
         On(0x35, 0x38, PetUpStar);
+        On(0x35, 0x17, WorkReward);
     }
 
     /// <summary>Seconds left of a hatch: 0 when none runs, at most -1 once it is done (the client adds it to its clock).</summary>
@@ -326,6 +328,41 @@ sealed partial class Replies
             role.Pets.Remove(pet);
             s.Then(new PackWriter(0x37, 0x06).U32(id));
             return new PackWriter(0x35, 0x37).U8(1);
+        }
+    }
+
+    // ---- J7 home work ----
+
+    /// <summary>Home work (生活挂机) runs on its own: one 强筋丸(小) every 600 s (the client's reminder
+    /// interval), up to twelve hours' worth, then the time is full. No table gives it.</summary>
+    const int WorkStep = 600, WorkMax = 72; const ushort WorkItem = 11401;
+    static int WorkDone(Role r)
+    {
+        if (r.WorkFrom == 0) r.WorkFrom = World.Now;
+        return (int)Math.Min(WorkMax, (World.Now - r.WorkFrom) / WorkStep);
+    }
+
+    /// <summary>fn_0x31_0x18: working, time full, and the rewards so far.</summary>
+    PackWriter CollectInfo(GameSession s)
+    {
+        lock (s.Role)
+        {
+            int n = WorkDone(s.Role);
+            var p = P(0x18).U8(1).U8(n >= WorkMax ? 1 : 0).U16(n > 0 ? 1 : 0);
+            return n > 0 ? p.U16(WorkItem).U16(n) : p;
+        }
+    }
+
+    /// <summary>getWorkReward: the rewards into the bag, the work starts again; u8 0 with nothing done or no room.</summary>
+    PackWriter WorkReward(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            int n = WorkDone(role);
+            if (n == 0 || !AddItem(role, WorkItem, n, s.Then)) return new PackWriter(0x35, 0x17).U8(0);
+            role.WorkFrom = n >= WorkMax ? World.Now : role.WorkFrom + n * WorkStep;
+            return new PackWriter(0x35, 0x17).U8(1).U16(1).U16(WorkItem).U16(n);
         }
     }
 }

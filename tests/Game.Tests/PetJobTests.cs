@@ -1,7 +1,9 @@
 using System.Diagnostics;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
+using static Player;
 
 // Pets (J1-J7): a new role has no pet; it hatches one from an egg at home (J6), the egg being what
 // NPC 20502 hands over for main task 10006 — here the operator's `give` line puts it in the bag.
@@ -124,5 +126,21 @@ public class PetJobTests
         // With no pet left the NPC has nothing to release.
         p.Type("btn2/Lab \"选择做别的\"", "click " + Analyse + "/closeBtn", "wait 1", Tap(p, "MainScene/20502(Clone)"), "wait 4", "screen");
         p.Type("没有宠物可以放生", "click " + Talk + "/btn2", "wait 1", "click " + Talk + "/btn2", "wait 0.3", "screen");
+    }
+
+    [Fact]
+    public void J7_HomeWorkRewardsAreCollectedAtHome()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("pets07");
+        p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        // The home shows work rewards from main task 10119 on; this role has worked an hour (six rewards).
+        var role = p.Server.World.AllRoles().Last();
+        role.MainTasks.Clear(); role.MainTasks.Add(10119);
+        role.WorkFrom = GameServer.World.Now - 3600;
+        p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        GoHome(p);
+        p.Type("xx", Tap(p, "homeScene/homeCircle(Clone)(Clone)/SkeletonUtility-SkeletonRoot/root/qp"), "wait 3", "screen");
     }
 }
