@@ -141,6 +141,9 @@ public class PetJobTests
         p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
         p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
         GoHome(p);
-        p.Type("xx", Tap(p, "homeScene/homeCircle(Clone)(Clone)/SkeletonUtility-SkeletonRoot/root/qp"), "wait 3", "screen");
+        // A tap on any bubble takes them all: six 强筋丸(小) into the bag, and the bubbles burst.
+        string seen = p.Type("UI_ItemPlus_Panel(Clone)", Tap(p, "homeScene/homeCircle(Clone)(Clone)/SkeletonUtility-SkeletonRoot/root/qp"), "wait 3", "screen");
+        Assert.DoesNotContain("homeCircle(Clone)(Clone)", seen);
+        Assert.Equal(6, role.Items.Values.Where(i => i.TypeId == 11401).Sum(i => i.Count));
     }
 }
