@@ -26,18 +26,18 @@ public class PetJobTests
     // Hatches the first egg of the bag and takes the pet once the server's hatch time is over.
     static string HatchPet(Player p)
     {
-        p.Type(Hatch + "/Pet/Name", Tap(p, Egg), "wait 7", "screen");
+        p.Type(Hatch + "/Pet/Name", "touch " + Egg, "wait 7", "screen");
         var sw = Stopwatch.StartNew();
         p.Type("hatchTime \"00:00:", "click " + Hatch + "/Btn_Hatch", "wait 1", "screen");
         p.Type("\"可领取\"", "wait " + HatchSeconds, "screen");
         Thread.Sleep(System.Math.Max(0, HatchSeconds * 1000 + 1200 - (int)sw.ElapsedMilliseconds));
-        return p.Type("UI_GetPet_Panel(Clone)", Tap(p, Egg), "wait 6", "screen");
+        return p.Type("UI_GetPet_Panel(Clone)", "touch " + Egg, "wait 6", "screen");
     }
 
     // A new role in the main city with one pet hatched from egg 11701 (虾兵), back in the home scene.
-    static Player WithPet(string account)
+    static Player WithPet(string account, GameServer.StandInServer server = null)
     {
-        var p = new Player();
+        var p = new Player(server);
         p.RegisterAndSignIn(account);
         p.CreateAndEnter();
         Give(p, account + " 11701 1");
@@ -54,7 +54,7 @@ public class PetJobTests
         p.RegisterAndSignIn("pets06");
         p.CreateAndEnter();
         GoHome(p);
-        p.Type("身上还没有宠物蛋哦", Tap(p, Egg), "wait 1", "screen");
+        p.Type("身上还没有宠物蛋哦", "touch " + Egg, "wait 1", "screen");
         Give(p, "pets06 11701 1");
         string seen = HatchPet(p);
         Assert.Contains("NamePanel/Name \"虾兵\"", seen);
@@ -145,5 +145,27 @@ public class PetJobTests
         string seen = p.Type("UI_ItemPlus_Panel(Clone)", Tap(p, "homeScene/homeCircle(Clone)(Clone)/SkeletonUtility-SkeletonRoot/root/qp"), "wait 3", "screen");
         Assert.DoesNotContain("homeCircle(Clone)(Clone)", seen);
         Assert.Equal(6, role.Items.Values.Where(i => i.TypeId == 11401).Sum(i => i.Count));
+    }
+
+    [Fact]
+    public void J4_SetTheFightingPetInTheTeamFormation()
+    {
+        var server = Player.NewServer();
+        string data;
+        GameServer.Role role;
+        using (var p = WithPet("pets04", server))
+        {
+            role = server.World.AllRoles().Last();
+            data = p.DataDir;
+        }
+        role.MapId = GameServer.MapId.Make(102, 6);               // next time in the practice hall, by NPC 20516
+        using var q = new Player(server, data);
+        const string Team = "UI Root/UI_CreateTeam_Panel(Clone)";
+        q.Type("SelectRole_Panel", "wait 3", "click " + Notice + "/CloseButton", "wait 1", "click " + Login + "/Login/StartGameButton", "wait 4", "screen");
+        q.Type("CityScene/20516(Clone) @", "click " + Select + "/Right/EnterGame", "wait 8", "screen");
+        q.Type("UI_CreateTeam_Panel(Clone)", Tap(q, "CityScene/20516(Clone)"), "wait 3", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+        q.Type("的队伍", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 1", "click " + Team + "/CreateTeamPanel/createBtn", "wait 2", "screen");
+        q.Type("xx", "click " + Team + "/TeamListPanel/BuzhenBtn", "wait 3", "screen");
+        server.Dispose();
     }
 }
