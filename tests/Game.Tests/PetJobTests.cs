@@ -165,7 +165,14 @@ public class PetJobTests
         q.Type("CityScene/20516(Clone) @", "click " + Select + "/Right/EnterGame", "wait 8", "screen");
         q.Type("UI_CreateTeam_Panel(Clone)", Tap(q, "CityScene/20516(Clone)"), "wait 3", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
         q.Type("的队伍", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 1", "click " + Team + "/CreateTeamPanel/createBtn", "wait 2", "screen");
-        q.Type("xx", "click " + Team + "/TeamListPanel/BuzhenBtn", "wait 3", "screen");
+        // The team's formation lists the pet; a tap sends it to fight (the server pushes the change back).
+        string pet = "UI Root/UI_Tactical_Panel(Clone)/Right/SelectPet/Grid/" + role.Pets.Single().Id;
+        q.Type(pet + "/Level \"1\"", "click " + Team + "/TeamListPanel/BuzhenBtn", "wait 3", "screen");
+        // The placeholder cell's fight mark starts shown, so the first tap takes it off (the pet rests).
+        q.Type("clicked", "click " + pet, "wait 2");
+        Assert.False(role.Pets.Single().Fight);
+        q.Type(pet + "/State", "wait 1.5", "click " + pet, "wait 2", "screen");
+        Assert.True(role.Pets.Single().Fight);
         server.Dispose();
     }
 }
