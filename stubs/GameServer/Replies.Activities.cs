@@ -26,7 +26,6 @@ sealed partial class Replies
         On(0x35, 0x0F, Signin);
         On(0x35, 0x3A, ResetTower);
         On(0x35, 0x43, TowerFight);
-        On(0x31, 0x25, TrialBosses);
         On(0x35, 0x44, TrialFight);
         On(0x35, 0x1F, IntoPvp);
         On(0x35, 0x20, SportsFight);

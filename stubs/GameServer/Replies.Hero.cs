@@ -24,8 +24,8 @@ sealed partial class Role
     public readonly SortedDictionary<ushort, Item> Items = new SortedDictionary<ushort, Item>(); // slot -> item
     public bool KitGiven;
     public int WeaponResets, WeaponResetDay;
-    public uint QihunCoef;
-    public readonly SortedDictionary<byte, ushort> Qihun = new SortedDictionary<byte, ushort>();      // soul level -> item type bound
+    public uint QihunCoef = 10;                               // soul binding's hold, in percent (xfsAdd_Panel: 10 to 60)
+    public readonly SortedDictionary<byte, Item> Qihun = new SortedDictionary<byte, Item>();          // soul level (10, 20 …) -> weapon bound
 }
 
 sealed partial class Replies
@@ -40,6 +40,13 @@ sealed partial class Replies
         On(0x35, 0x15, EquipSplit);
         On(0x35, 0x10, Compound);
         On(0x35, 0x02, PracticeUp);
+        On(0x35, 0x16, MakeEquip);
+        On(0x35, 0x13, Strengthen);
+        On(0x35, 0x14, ResetAttr);
+        On(0x35, 0x24, QualityUp);
+        On(0x35, 0x25, QualityMove);
+        On(0x35, 0x0E, Qihun);
+        On(0x35, 0x18, QihunStone);
     }
 
     static readonly Random Rnd = new Random();
@@ -84,7 +91,7 @@ sealed partial class Replies
     internal int CountOf(Role r, ushort typeId) { lock (r) return r.Items.Values.Where(i => i.TypeId == typeId && InBag(i.Slot)).Sum(i => i.Count); }
 
     bool InBag(int slot) => slot >= Cfg("bagIndexBegin", 20) && slot < Cfg("bagIndexBegin", 20) + Cfg("maxBagCount", 40);
-    bool InWarehouse(int slot) => slot >= Cfg("wareHouseIndexBegin", 60) && slot < Cfg("wareHouseIndexBegin", 60) + Cfg("maxWareHouseCount", 40);
+    bool InWarehouse(int slot) => slot >= Cfg("wareHouseIndexBegin", 120) && slot < Cfg("wareHouseIndexBegin", 120) + Cfg("maxWareHouseCount", 80);
     int FreeBagSlot(Role r)
     {
         int b = Cfg("bagIndexBegin", 20);
@@ -162,23 +169,30 @@ sealed partial class Replies
     }
     internal bool TakeItem(GameSession s, ushort typeId, int count) => TakeItem(s.Role, typeId, count, s.Then);
 
-    /// <summary>Coins and exp changes, with their pushes 0x37/01 and 0x37/15.</summary>
-    static void Pay(GameSession s, int coins, int exp)
+    /// <summary>Coins and exp spent, with their pushes 0x37/01 and 0x37/15 sent ahead of the reply
+    /// (the replies' handlers read the new values).</summary>
+    internal static void Pay(GameSession s, int coins, int exp)
     {
         var r = s.Role;
-        if (coins != 0) { r.Coins -= coins; s.Then(new PackWriter(0x37, 0x01).U32(r.Coins)); }
-        if (exp != 0) { r.Exp -= exp; s.Then(new PackWriter(0x37, 0x15).U32(r.Exp).U16(r.Lv)); }
+        if (coins != 0) { r.Coins -= coins; s.Send(new PackWriter(0x37, 0x01).U32(r.Coins)); }
+        if (exp != 0) { r.Exp -= exp; s.Send(new PackWriter(0x37, 0x15).U32(r.Exp).U16(r.Lv)); }
     }
 
-    /// <summary>An operator's gift: count of the type into the account's first role's bag.</summary>
-    internal string Give(StandInServer server, string account, ushort typeId, int count)
+    /// <summary>An operator's gift to the account's first role: count of an item type into its bag,
+    /// or exp or coins (pushed as the game pushes them).</summary>
+    internal string Give(StandInServer server, string account, string what, int count)
     {
         var role = world.Find(account)?.Roles.Values.FirstOrDefault();
         if (role == null) return "no role for " + account;
         var pushes = new List<PackWriter>();
-        if (!AddItem(role, typeId, count, pushes.Add)) return "cannot give " + typeId + " (unknown type or bag full)";
+        lock (role)
+        {
+            if (what == "exp") { role.Exp += count; pushes.Add(new PackWriter(0x37, 0x15).U32(role.Exp).U16(role.Lv)); }
+            else if (what == "coins") { role.Coins += count; pushes.Add(new PackWriter(0x37, 0x01).U32(role.Coins)); }
+            else if (!ushort.TryParse(what, out ushort type) || !AddItem(role, type, count, pushes.Add)) return "cannot give " + what + " (unknown type or bag full)";
+        }
         foreach (var p in pushes) server.PushTo(role, p);
-        return $"gave {count} x {typeId} to {role.Name}";
+        return $"gave {count} {what} to {role.Name}";
     }
 
     // ---- I4 move, equip, use ----
@@ -216,7 +230,7 @@ sealed partial class Replies
         if (InWarehouse(slot))
         {
             var pages = db.IntList(db.Get("configInfo")?["lsVipLvOpenWareHouse"]);
-            int page = (slot - Cfg("wareHouseIndexBegin", 60)) / 20;   // UI_Warehouse_Panel shows 20 cells a page
+            int page = (slot - Cfg("wareHouseIndexBegin", 120)) / 20;   // UI_Warehouse_Panel shows 20 cells a page
             return page < pages.Count && db.VipLv(s.Account.VipExp) >= pages[page];
         }
         return slot >= 1 && slot <= 8 && it.IsEquip && it.IType == slot && (it.Job == 0 || it.Job == s.Role.Job) && it.Lv <= s.Role.Lv;
@@ -360,21 +374,203 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>One practice: pays weaponLearnConfig's price in the slot's item (武学残卷) and counts one
-    /// more practice, up to the last level's total. u8 ok, u16 practice count.</summary>
+    /// <summary>Practice (UI_KongFuStudy_Panel): one of the level's needItem from the slot counts one
+    /// practice; a nonzero `price` buys that many practices at weaponLearnConfig's price in diamonds.
+    /// Refused past the last level. u8 ok, u16 practice count.</summary>
     PackWriter PracticeUp(GameSession s, PackReader r)
     {
-        ushort slot = r.U16(), price = r.U16();
+        ushort slot = r.U16(), buy = r.U16();
         var role = s.Role;
         lock (role)
         {
-            var ls = db.Get("weaponLearnConfig")?["lsWeapinLearnConfig"] as JsonArray;
-            int max = (int?)ls?.LastOrDefault()?["needItem"]?["count"] ?? 0;
-            int cost = Math.Max(1, (int?)db.Get("weaponLearnConfig")?["price"] ?? 1);
-            if (role.Practice >= max || !role.Items.TryGetValue(slot, out var it) || !InBag(slot) || !TakeSlot(role, slot, cost, s.Then))
-                return new PackWriter(0x35, 0x02).U8(0);
-            role.Practice++;
+            var ls = (db.Get("weaponLearnConfig")?["lsWeapinLearnConfig"] as JsonArray)?.Select(e => e["needItem"]).ToList() ?? new List<JsonNode>();
+            var next = ls.FirstOrDefault(n => (int)n["count"] > role.Practice);
+            int cost = buy * ((int?)db.Get("weaponLearnConfig")?["price"] ?? 2);
+            bool ok = next != null && (buy > 0 ? role.Diamond >= cost
+                : role.Items.TryGetValue(slot, out var it) && InBag(slot) && it.TypeId == (int)next["typeId"] && TakeSlot(role, slot, 1, s.Then));
+            if (!ok) return new PackWriter(0x35, 0x02).U8(0);
+            if (buy > 0) { role.Diamond -= cost; s.Then(new PackWriter(0x37, 0x0F).U32(role.Diamond)); }
+            role.Practice += Math.Max(1, (int)buy);
             return new PackWriter(0x35, 0x02).U8(1).U16(role.Practice);
+        }
+    }
+
+    // ---- I7 the blacksmith ----
+
+    /// <summary>Makes equipMakeBook's item from the book in a bag slot, for its materials, coins and stamina;
+    /// a weapon comes with one or two random skill strengthens (FuncA-G) at level 0. u8 ok, u16 book,
+    /// u16 item made, u8 its colour.</summary>
+    PackWriter MakeEquip(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16();
+        var role = s.Role;
+        var fail = new PackWriter(0x35, 0x16).U8(0);
+        lock (role)
+        {
+            if (!role.Items.TryGetValue(slot, out var book) || !InBag(slot)) return fail;
+            var cfg = db.Get("equipMakeBook")?[book.TypeId.ToString()];
+            if (cfg == null) return fail;
+            var need = (cfg["lsNeedItem"] as JsonArray).Select(n => ((ushort)(int)n["typeId"], (int)n["count"])).ToList();
+            int coins = (int)cfg["needCoins"], fatigue = (int)cfg["needFatigue"];
+            world.Regain(s.Account, role);
+            if (role.Coins < coins || role.Strength < fatigue || need.Any(n => CountOf(role, n.Item1) < n.Item2) || FreeBagSlot(role) < 0) return fail;
+            ushort bookType = book.TypeId, made = (ushort)(int)cfg["toItemTypeId"];
+            TakeSlot(role, slot, 1, s.Then);
+            foreach (var (t, c) in need) TakeItem(s, t, c);
+            role.Strength -= fatigue;
+            s.Then(new PackWriter(0x37, 0x11).U16(role.Strength).U64(role.FatigueTime).U16(Math.Max(0, 1 + db.VipLv(s.Account.VipExp) - role.StrengthBuys)));
+            var pushes = new List<PackWriter>();
+            AddItem(role, made, 1, pushes.Add);
+            var it = role.Items.Values.Last(i => i.TypeId == made);
+            if (it.IType == 1) { lock (Rnd) { it.Attr[2] = (byte)(81 + Rnd.Next(7)); if (Rnd.Next(2) == 1) it.Attr[3] = (byte)(81 + Rnd.Next(7)); } }
+            it.Maker = role.Name;
+            s.Then(ItemPush(it));
+            Pay(s, coins, 0);
+            return new PackWriter(0x35, 0x16).U8(1).U16(bookType).U16(made).U8(it.Attr.Skip(2).Count(a => a != 0));
+        }
+    }
+
+    /// <summary>Raises a weapon's skill strengthen `idx` (1, 2) one level for weaponStrengthenConfig's
+    /// scrolls (lv/10) and two stones (needStone + level), and strengthenNeedCoins; refused past the
+    /// weapon's strengthens (GameData.getWeaponStrongCount). u8 ok; then 0x37/12.</summary>
+    PackWriter Strengthen(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16(); byte idx = r.U8();
+        var role = s.Role;
+        var fail = new PackWriter(0x35, 0x13).U8(0);
+        lock (role)
+        {
+            if (!role.Items.TryGetValue(slot, out var w) || w.IType != 1 || idx < 1 || idx > 2 || w.Attr[idx + 1] == 0) return fail;
+            var cfg = db.Get("weaponStrengthenConfig");
+            string func = ((ATTR)w.Attr[idx + 1]).ToString();
+            int lv = w.Val[idx + 1], coins = Cfg("strengthenNeedCoins", 1000);
+            ushort scroll = (ushort)((int?)cfg?["dAttrTypeNeedItem"]?[func] ?? 0), stone = (ushort)(((int?)cfg?["needStone"] ?? 0) + Math.Min(lv, 5));
+            int left = 2 * (w.Lv / 10 + 1) - w.Val[2] - w.Val[3];
+            if (scroll == 0 || left <= 0 || role.Coins < coins || CountOf(role, scroll) < w.Lv / 10 || CountOf(role, stone) < 2) return fail;
+            TakeItem(s, scroll, w.Lv / 10); TakeItem(s, stone, 2);
+            w.Val[idx + 1]++;
+            Pay(s, coins, 0);
+            s.Then(AttrPush(w));
+            return new PackWriter(0x35, 0x13).U8(1);
+        }
+    }
+    enum ATTR : byte { FuncA = 81, FuncB, FuncC, FuncD, FuncE, FuncF, FuncG }
+
+    static PackWriter AttrPush(Item w)
+    {
+        var p = new PackWriter(0x37, 0x12).U16(w.Slot);
+        for (int i = 0; i < 4; i++) p.U16(w.Val[i]).U8(w.Attr[i]);
+        return p;
+    }
+
+    /// <summary>Draws a weapon's base attributes again within EquipAttrRange, for GameData's
+    /// 10 × (resets today + 1) diamonds. u8 ok; then 0x37/12.</summary>
+    PackWriter ResetAttr(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16();
+        var role = s.Role;
+        lock (role)
+        {
+            int today = (int)(World.Now / 86400);
+            if (role.WeaponResetDay != today) { role.WeaponResetDay = today; role.WeaponResets = 0; }
+            int cost = 10 * (role.WeaponResets + 1);
+            var range = role.Items.TryGetValue(slot, out var w) ? db.Get("EquipAttrRange")?[w.TypeId.ToString()] : null;
+            if (range == null || role.Diamond < cost) return new PackWriter(0x35, 0x14).U8(0);
+            for (int k = 0; k < 2; k++)
+                lock (Rnd) w.Val[k] = (short)Rnd.Next((int)range["attr" + (k + 1)]["minVal"], (int)range["attr" + (k + 1)]["maxVal"] + 1);
+            role.Diamond -= cost; role.WeaponResets++;
+            s.Send(new PackWriter(0x37, 0x0F).U32(role.Diamond));
+            s.Then(AttrPush(w));
+            return new PackWriter(0x35, 0x14).U8(1);
+        }
+    }
+
+    /// <summary>Weapon resets made today (0x31/2A).</summary>
+    PackWriter WeaponResets(GameSession s, PackReader r) =>
+        P(0x2A).U8(s.Role.WeaponResetDay == (int)(World.Now / 86400) ? s.Role.WeaponResets : 0);
+
+    /// <summary>One quality level more on a piece of equipment for strengthenNeedCoins × the new level
+    /// (GameData.getEquipQualityUpNeedCoins). u8 ok; then 0x37/13.</summary>
+    PackWriter QualityUp(GameSession s, PackReader r)
+    {
+        ushort slot = r.U8();
+        var role = s.Role;
+        lock (role)
+        {
+            int cost = Cfg("strengthenNeedCoins", 1000) * ((role.Items.TryGetValue(slot, out var e) ? e.Quality : 0) + 1);
+            if (e == null || !e.IsEquip || role.Coins < cost) return new PackWriter(0x35, 0x24).U8(0);
+            e.Quality++;
+            Pay(s, cost, 0);
+            s.Then(new PackWriter(0x37, 0x13).U16(slot).U16(e.Quality));
+            return new PackWriter(0x35, 0x24).U8(1);
+        }
+    }
+
+    /// <summary>Moves one piece's quality level onto another of the same kind, for strengthenNeedCoins ×
+    /// that level: the source drops to 0. u8 ok; then 0x37/13 for both.</summary>
+    PackWriter QualityMove(GameSession s, PackReader r)
+    {
+        ushort from = r.U8(), to = r.U8();
+        var role = s.Role;
+        lock (role)
+        {
+            role.Items.TryGetValue(from, out var a); role.Items.TryGetValue(to, out var b);
+            int cost = Cfg("strengthenNeedCoins", 1000) * (a?.Quality ?? 0);
+            if (a == null || b == null || from == to || !a.IsEquip || !b.IsEquip || a.IType != b.IType || a.Quality == 0 || role.Coins < cost)
+                return new PackWriter(0x35, 0x25).U8(0);
+            b.Quality = a.Quality; a.Quality = 0;
+            Pay(s, cost, 0);
+            s.Then(new PackWriter(0x37, 0x13).U16(from).U16(0)); s.Then(new PackWriter(0x37, 0x13).U16(to).U16(b.Quality));
+            return new PackWriter(0x35, 0x25).U8(1);
+        }
+    }
+
+    // ---- I5 soul binding ----
+
+    /// <summary>0x31/2D: the hold and the bound weapons, as QihunEntry lays each out.</summary>
+    PackWriter QihunInfo(GameSession s, PackReader r)
+    {
+        var p = P(0x2D).U32(s.Role.QihunCoef).U8(s.Role.Qihun.Count);
+        foreach (var (lv, w) in s.Role.Qihun) QihunEntry(p, lv, w, s.Role.QihunCoef);
+        return p;
+    }
+    static void QihunEntry(PackWriter p, byte lv, Item w, uint coef)
+    {
+        p.U8(lv).U16(w.TypeId);
+        for (int k = 0; k < 2; k++) p.U16((int)(w.Val[k] * coef / 100)).U8(w.Attr[k]);
+    }
+
+    /// <summary>Binds the worn weapon (level 10 and up) into the soul level of its tens, replacing what
+    /// was there; the weapon is used up. u8 ok, then the entry.</summary>
+    PackWriter Qihun(GameSession s, PackReader r)
+    {
+        var role = s.Role;
+        lock (role)
+        {
+            if (!role.Items.TryGetValue(1, out var w) || w.Lv < 10) return new PackWriter(0x35, 0x0E).U8(0);
+            byte lv = (byte)(w.Lv / 10 * 10);
+            role.Qihun[lv] = w;
+            role.Items.Remove(1); role.Weapon = 0;
+            s.Then(CountPush(1, 0));
+            var p = new PackWriter(0x35, 0x0E).U8(1);
+            QihunEntry(p, lv, w, role.QihunCoef);
+            return p;
+        }
+    }
+
+    /// <summary>Uses a soul stone from a bag slot: its itemDes effect is added to the hold, up to 60.
+    /// u8 ok, u32 hold.</summary>
+    PackWriter QihunStone(GameSession s, PackReader r)
+    {
+        ushort slot = r.U16();
+        var role = s.Role;
+        lock (role)
+        {
+            int effect = role.Items.TryGetValue(slot, out var st) && InBag(slot) && (string)Des(st.TypeId)?["func"] == "功能: 用于器魂强化" ? (int)Des(st.TypeId)["effect"] : 0;
+            if (effect == 0 || role.QihunCoef >= 60) return new PackWriter(0x35, 0x18).U8(0);
+            TakeSlot(role, slot, 1, s.Then);
+            role.QihunCoef = (uint)Math.Min(60, role.QihunCoef + effect);
+            return new PackWriter(0x35, 0x18).U8(1).U32(role.QihunCoef);
         }
     }
 }

@@ -77,8 +77,8 @@ public sealed partial class StandInServer : IDisposable
                 var hit = all.Where(s => s.Account != null && (s.Account.Name == w[1] || s.Role?.Name == w[1])).ToList();
                 foreach (var s in hit) s.Send(cmd == "kick" ? new PackWriter(0x10, 0x02) : new PackWriter(0x10, 0x03).Str(w[2]));
                 return $"kicked {hit.Count} client(s) of {w[1]}";
-            case "give" when w.Length > 2 && w[2].Split(' ') is [var ty, var n] && ushort.TryParse(ty, out ushort type) && int.TryParse(n, out int count):
-                return replies.Give(this, w[1], type, count);
+            case "give" when w.Length > 2 && w[2].Split(' ') is [var what, var n] && int.TryParse(n, out int count):
+                return replies.Give(this, w[1], what, count);
             case "level" when w.Length > 2 && short.TryParse(w[2], out short lv):
                 return replies.SetLevel(w[1], lv);
             case "mute": Muted = true; return "muted: requests get no answer";
@@ -90,7 +90,7 @@ public sealed partial class StandInServer : IDisposable
             case "who":
                 return string.Join("\n", all.Select(s => $"{s.Account?.Name ?? "(not signed in)"} {s.Role?.Name}{(s.Role == null ? "" : $" at {MapId.Chapter(s.Role.MapId)}/{(sbyte)MapId.Gate(s.Role.MapId)}")}")) is var t && t != "" ? t : "nobody connected";
             default:
-                return "commands: say <text> | notice <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId> <count> | level <account> <lv> | mute | unmute | who";
+                return "commands: say <text> | notice <text> | kick <account> | kickmsg <account> <text> | give <account> <itemId|exp|coins> <count> | level <account> <lv> | mute | unmute | who";
         }
     }
 

@@ -170,15 +170,18 @@ namespace UnityEngine
             {
                 o = (Object)Activator.CreateInstance(type, true);
                 o.name = Path.GetFileName(path);
+                if (o is Sprite sp) sp.texture = new Texture { name = o.name };   // a sprite's image, named as its file
             }
             return loaded[key] = o;
         }
-        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child.
+        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child;
+        // "!name" names a child its root has not (the code adds it).
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
             foreach (string l in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
             {
+                if (l.StartsWith("!")) { (g.absent ??= new HashSet<string>()).Add(l.Substring(1)); continue; }
                 int colon = l.LastIndexOf(':');
                 string s = l.Substring(colon + 1).Trim();
                 Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s)).FirstOrDefault(x => x != null);

@@ -70,6 +70,7 @@ namespace UnityEngine
         internal bool _active = true;
         // Placeholder objects hold whatever the code looks up: missing children and components are made on first lookup.
         internal bool placeholder;
+        internal HashSet<string> absent;   // names a placeholder view has no child of (its code makes them)
         // Assets (loaded prefabs) live in no scene and get no messages.
         internal bool isAsset;
         // The scene a root object belongs to; null for DontDestroyOnLoad objects.
@@ -125,13 +126,13 @@ namespace UnityEngine
             if (c is MonoBehaviour mb) PlayerLoop.Added(mb);
             return c;
         }
-        // In a placeholder prefab, a script's empty inspector references point at placeholder children of their names.
+        // In a placeholder prefab, a script's empty inspector references (not hidden ones) point at placeholder children of their names.
         internal void Wire(Component c)
         {
             for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || f.GetValue(c) != null) continue;
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || f.IsDefined(typeof(HideInInspector), false) || f.GetValue(c) != null) continue;
                     if (f.FieldType == typeof(GameObject)) f.SetValue(c, transform.Find(f.Name).gameObject);
                     else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
                         f.SetValue(c, transform.Find(f.Name).gameObject.GetComponent(f.FieldType));
@@ -233,7 +234,7 @@ namespace UnityEngine
         }
         GameObject CopyTree(Transform parent, string newName, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(newName, SceneManagement.SceneManager.active, false) { _active = _active, layer = layer, placeholder = placeholder };
+            var g = new GameObject(newName, SceneManagement.SceneManager.active, false) { _active = _active, layer = layer, placeholder = placeholder, absent = absent };
             map[this] = g;
             map[transform] = g.transform;
             Transform t = g.transform, src = transform;
@@ -411,7 +412,7 @@ namespace UnityEngine
                 Transform next = t.children.FirstOrDefault(c => c.name == part);
                 if (next == null)
                 {
-                    if (!t.gameObject.placeholder) return null;
+                    if (!t.gameObject.placeholder || t.gameObject.absent?.Contains(part) == true) return null;
                     next = t.MakeChild(part);
                 }
                 t = next;
