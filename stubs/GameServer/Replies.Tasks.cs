@@ -147,7 +147,6 @@ sealed partial class Replies
         return new PackWriter(0x35, 0x3E).U8(1);
     }
 
-
     /// <summary>The operator sets the server's clock to a time of day (China time, as the client shows
     /// it, e.g. 12:05), or back to this machine's with `off`.</summary>
     internal static string SetClock(string hhmm)
