@@ -42,7 +42,7 @@ public class GameDataTests
         Assert.True(gd.checkInBag(20));
         Assert.True(gd.checkInBag(59));
         Assert.False(gd.checkInBag(60));
-        Assert.True(gd.checkInWareHouse(60));
+        Assert.True(gd.checkInWareHouse(120));
         Assert.False(gd.checkInWareHouse(100));
         Assert.True(gd.checkInFashion(100));
         Assert.False(gd.checkInFashion(120));
