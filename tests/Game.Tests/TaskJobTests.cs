@@ -20,8 +20,8 @@ public class TaskJobTests
         // The guide's first words, then the task bar walks the role to 午初, whose talk finishes the task.
         p.Type("LeftTask/content/item(Clone)/name \"与午初对话\"", "click " + Talk + "/BG", "wait 1", "screen");
         p.Type("btn1/Lab \"完成\"", "click " + Main + "/LeftTask/content/item(Clone)", "wait 6", "screen");
-        string seen = p.Type("taskName \"初试身手\"", "click " + Talk + "/btn1", "wait 4", "screen");
-        Assert.Contains("LeftTask/content/item(Clone)/name \"击败边春滩的虾兵\"", seen);
+        p.Type("taskName \"初试身手\"", "click " + Talk + "/btn1", "wait 4", "screen");
+        p.Type("LeftTask/content/item(Clone)/name \"击败边春滩的虾兵\"", "wait 1", "screen");
         p.Type("Gold/lb_Content \"100\"", "wait 3", "screen");   // the reward's coins, counted up
     }
 
@@ -56,8 +56,9 @@ public class TaskJobTests
         string bone = "UI Root/ui_skill/SkeletonUtility-Root/root/bone/", pos = "UI Root/ui_change/changePos/SkeletonUtility-Root/root/bone/";
         var talks = Enumerable.Repeat(new[] { "click " + Talk + "/BG", "wait 3" }, 10).SelectMany(x => x).ToList();
         p.Type("GuideMask(Clone)/Mask/Hand", talks.Concat(new[] { "wait 10", "screen" }).ToArray());           // round 1: a skill, then its target
-        string seen = p.Type("Mask/BlackBg", "click " + bone + "skill_4", "wait 1", "click UI Root/round1Tar", "wait 20", "screen");
-        p.Type("tapped", "click " + pos + "3/head", "wait 0.2", Tap(seen, pos + "1/head"));                // round 2: drag slot 3 onto 1
+        p.Type("Mask/BlackBg", "click " + bone + "skill_4", "wait 1", "click UI Root/round1Tar", "wait 20", "screen");
+        // round 2: drag slot 3 onto 1, which Scenes/Prelude.txt puts at (-100, -100): the UI camera shows it there
+        p.Type("tapped", "click " + pos + "3/head", "wait 0.2", "tap -35360 -35640");
         p.Type("clicked UI Root/round3Tar", "wait 20", "click " + bone + "skill_1", "wait 1", "click UI Root/round3Tar");   // round 3
         p.Type("精怪已退", talks.Take(10).Concat(new[] { "wait 10", "screen" }).ToArray());
         p.Type("UI_Main_Panel(Clone)", talks.Take(6).Concat(new[] { "wait 8", "screen" }).ToArray());
