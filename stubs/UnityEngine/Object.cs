@@ -252,7 +252,8 @@ namespace UnityEngine
             return g;
         }
         // Collections are copied too, so the copy shares none with the original; handlers are not copied.
-        // A hidden field holding a plain object starts as a new script's does, as Unity copies only what it serializes.
+        // A game script's hidden field holding a plain object starts as a new script's does, as Unity copies only
+        // what it serializes (the Spine stand-in keeps its skeleton, which its own code builds only once).
         static void Remap(Component c, Dictionary<Object, Object> map)
         {
             Component fresh = null;
@@ -261,7 +262,8 @@ namespace UnityEngine
                 {
                     object v = f.GetValue(c);
                     if (v != null && v.GetType().IsClass && !(v is Object) && !(v is Delegate) && !(v is string) && !f.IsPublic
-                        && !f.IsDefined(typeof(SerializeField), false) && v.GetType().Namespace?.StartsWith("System") != true)
+                        && !f.IsDefined(typeof(SerializeField), false) && c.GetType().Namespace == null
+                        && v.GetType().Namespace?.StartsWith("System") != true && v.GetType().Namespace?.StartsWith("Spine") != true)
                     {
                         f.SetValue(c, f.GetValue(fresh ??= (Component)Activator.CreateInstance(c.GetType(), true)));
                         continue;
