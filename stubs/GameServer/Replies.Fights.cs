@@ -38,7 +38,12 @@ sealed class Fight
     public IEnumerable<Role> Players => All.Where(f => f.Role != null && f.ObjType == 0).Select(f => f.Role);
 }
 
-sealed partial class Role { public Fight Fight; }
+sealed partial class Role
+{
+    public Fight Fight;
+    public readonly Dictionary<(byte chapter, byte gate), int> Clears = new Dictionary<(byte, byte), int>(); // gate wins and sweeps
+    public readonly Dictionary<byte, byte> Boxes = new Dictionary<byte, byte>();                            // chapter -> boxes opened
+}
 
 static class FightPack
 {
@@ -61,6 +66,8 @@ sealed partial class Replies
         On(0x41, 0x03, (s, r) => { byte round = r.U8(); Choose(s, round, 0, r.U8()); return null; });
         On(0x35, 0x23, (s, r) => { var f = s.Role.Fight; if (f != null && f.Over) s.Role.Fight = null; return new PackWriter(0x35, 0x23).U8(1).U32(f?.Id ?? 0); });
         On(0x33, 0x08, Replay);
+        On(0x35, 0x3D, GateSweep);
+        On(0x35, 0x45, OpenChapterBox);
 
 
     }
@@ -77,7 +84,8 @@ sealed partial class Replies
 
     static readonly string[] Jobs = { "", "JOB_JJ", "JOB_FY", "JOB_SR", "JOB_YH" };
 
-    /// <summary>A role as a fighter at a slot: its job's attributes at its level, its learnt skills (JobSkills order).</summary>
+    /// <summary>A role as a fighter at a slot: its job's attributes at its level, its learnt skills (JobSkills order),
+    /// and its fighting pet beside it (half its hp and attack, the pet's active skill or the plain pet attack 1002).</summary>
     internal Fighter RoleFighter(Role r, byte pos)
     {
         var a = Attrs(Jobs[r.Job], r.Lv);
@@ -90,6 +98,14 @@ sealed partial class Replies
             Skills = skills.Where((id, i) => i < r.Skills.Length && r.Skills[i] > 0).ToList(),
         };
         f.Hp = f.HpMax;
+        var pet = r.Pets.FirstOrDefault(x => x.Fight);
+        if (pet != null)
+            f.Pet = new Fighter
+            {
+                Id = pet.Id, Pos = (byte)(pos + 10), ObjType = 1, Lv = (short)PetLv(pet.Exp), TypeId = pet.Type, Role = r, Hp = f.HpMax / 2, HpMax = f.HpMax / 2,
+                Atk = f.Atk / 2, Def = f.Def, Speed = f.Speed - 2, Crit = f.Crit, Exact = f.Exact, Dodge = f.Dodge,
+                Skills = { pet.Active != 0 && pet.Active != Pet.Locked ? pet.Active : 1002 },
+            };
         return f;
     }
 
@@ -186,12 +202,31 @@ sealed partial class Replies
         byte chapter = MapId.Chapter(map), gate = MapId.Gate(map);
         var role = s.Role;
         lock (role) world.Regain(s.Account, role);
+        if ((byte)(map >> 8) == 2 && OpenGateRoom(s, map)) return new PackWriter(0x35, 0x2E).U8(1);   // GATEMODEL_MULTIPLE: the team's lobby
         var monsters = chapter >= 1 && chapter <= 6 ? GateMonsters(chapter, gate) : new List<Fighter>();
         if (monsters.Count == 0 || !Opened(role, chapter, gate) || role.Strength < GateFatigue(gate) || role.Fight != null && !role.Fight.Over)
             return new PackWriter(0x35, 0x2E).U8(0);
         role.MapId = map;
-        StartFight(s.Server, 0, map, new[] { RoleFighter(role, 1) }, monsters, f => GateEnd(s, f, chapter, gate), asker: s);
+        StartFight(s.Server, 0, map, GateSide(role, map), monsters, f => GateEnd(s, f, chapter, gate), asker: s);
         return new PackWriter(0x35, 0x2E).U8(1);
+    }
+
+    /// <summary>The red side of a gate fight: the role at slot 1, or, in a team gate (map flag 2) its leader
+    /// brings, every member at its team slot (a hired mercenary fights without a player behind it).</summary>
+    List<Fighter> GateSide(Role role, uint map)
+    {
+        var t = (map >> 8 & 0xFF) == 2 ? LedTeam(role) : null;
+        if (t == null) return new List<Fighter> { RoleFighter(role, 1) };
+        var side = new List<Fighter>();
+        for (int i = 0; i < 3; i++)
+        {
+            var x = t.Slots[i] != 0 ? world.RoleById(t.Slots[i]) : null;
+            if (x == null) continue;
+            var f = RoleFighter(x, (byte)(i + 1));
+            if (t.Hired[i]) f.Role = null;
+            side.Add(f);
+        }
+        return side;
     }
 
     /// <summary>A won gate: chapterConfigInfo's coins and exp, one of its reward items, its stamina, and the next gate opened.</summary>
@@ -205,8 +240,10 @@ sealed partial class Replies
         if (items.Count > 0) f.Items.Add((items[f.Rnd.Next(items.Count)], 1));
         foreach (var role in f.Players)
         {
+            foreach (var (item, n) in f.Items) AddItem(role, (ushort)item, n, p => s.Server.PushTo(role, p));
             lock (role)
             {
+                role.Clears[(chapter, gate)] = role.Clears.GetValueOrDefault((chapter, gate)) + 1;
                 role.Strength -= GateFatigue(gate);
                 if (chapter == role.OpenChapter && gate == role.OpenGate + 1)
                 {
@@ -271,19 +308,19 @@ sealed partial class Replies
 
     internal sealed class Anim { public int From, To, Key, Type, Value; public List<Anim> Subs = new List<Anim>(); }
 
-    void PlayRound(StandInServer server, Fight f)
+    internal void PlayRound(StandInServer server, Fight f)
     {
         f.Round++;
         var anims = new List<Anim>();
         foreach (var x in f.Units.Where(u => u.Hp > 0).OrderByDescending(u => u.Speed).ThenBy(u => u.Pos).ToList())
         {
-            if (x.Hp <= 0 || f.Over) continue;
+            if (x.Hp <= 0 || f.Over || f.All.Any(o => o.Pet == x && o.Hp <= 0)) continue;     // a pet falls out with its owner
             if (x.Chosen < 0) { anims.Add(Swap(f, x, -x.Chosen)); continue; }
             anims.Add(Act(f, x));
-            f.Over = !f.Units.Any(u => u.Red && u.Hp > 0) || !f.Units.Any(u => !u.Red && u.Hp > 0);
+            f.Over = !f.All.Any(u => u.Red && u.Hp > 0) || !f.All.Any(u => !u.Red && u.Hp > 0);   // pets are not hit
         }
         foreach (var x in f.All) x.Chosen = 0;
-        f.RedWon = f.Over && f.Units.Any(u => u.Red && u.Hp > 0);
+        f.RedWon = f.Over && f.All.Any(u => u.Red && u.Hp > 0);
         byte[] msg = Message(anims);
         f.Rounds.Add(msg);
         foreach (var r in f.Players)
@@ -373,8 +410,61 @@ sealed partial class Replies
 
     // ---- replay, sweep, chapter boxes ----
 
+    /// <summary>0x35/3D: a passed gate cleared again at once for a sweep token (item 11096) and its stamina:
+    /// u8 1, the map, exp, coins, bound coins (none) and the items, as chapterScene.CbSweepResult reads them; u8 0 otherwise.</summary>
+    PackWriter GateSweep(GameSession s, PackReader r)
+    {
+        uint map = r.U32();
+        byte chapter = MapId.Chapter(map), gate = MapId.Gate(map);
+        var role = s.Role;
+        var reward = db.Get("chapterConfigInfo")?["dChapterInfo"]?[chapter.ToString()]?[gate.ToString()]?["gateReward"];
+        lock (role) world.Regain(s.Account, role);
+        if (reward == null || gate == 0 || !Cleared(role, chapter, gate) || role.Strength < GateFatigue(gate) || CountOf(role, 11096) == 0)
+            return new PackWriter(0x35, 0x3D).U8(0);
+        TakeItem(s, 11096, 1);
+        var items = db.IntList(reward["lsSingleReward"]);
+        int item = items.Count > 0 ? items[new Random().Next(items.Count)] : 0;
+        if (item != 0) AddItem(s, (ushort)item, 1);
+        int coins = (int)reward["coin"].GetValue<double>(), exp = (int)reward["exp"].GetValue<double>();
+        lock (role) { role.Strength -= GateFatigue(gate); role.Clears[(chapter, gate)] = role.Clears.GetValueOrDefault((chapter, gate)) + 1; }
+        Reward(s.Server, role, coins, exp);
+        var p = new PackWriter(0x35, 0x3D).U8(1).U32(map).U32(exp).U32(coins).U32(0).U8(item != 0 ? 1 : 0);
+        if (item != 0) p.U16(item).U16(1);
+        return p;
+    }
+
+    /// <summary>A chapter's next box (ChapterProgressConfig: rows of the clears each of gates 1-6 needs, and
+    /// the rewards), whether it is open, and the role's clears of gates 1-6 (0x33/0B).</summary>
+    internal PackWriter ChapterProgress(GameSession s, PackReader r)
+    {
+        byte chapter = r.U8();
+        var rows = db.Get("ChapterProgressConfig")?[chapter.ToString()] as JsonArray;
+        int opened = s.Role.Boxes.GetValueOrDefault(chapter), box = Math.Min(opened + 1, Math.Max(1, rows?.Count ?? 1));
+        var p = new PackWriter(0x33, 0x0B).U8(chapter).U8(box).U8(opened >= box ? 1 : 0);
+        for (byte g = 1; g <= 6; g++) p.U32(s.Role.Clears.GetValueOrDefault((chapter, g)));
+        return p;
+    }
+
+    /// <summary>0x35/45: opens the chapter's next box when every gate has its clears: u8 1 and the rewards given; u8 0 otherwise.</summary>
+    PackWriter OpenChapterBox(GameSession s, PackReader r)
+    {
+        byte chapter = r.U8();
+        var role = s.Role;
+        var rows = db.Get("ChapterProgressConfig")?[chapter.ToString()] as JsonArray;
+        int opened = role.Boxes.GetValueOrDefault(chapter);
+        var row = rows != null && opened < rows.Count ? rows[opened] : null;
+        if (row == null || Enumerable.Range(1, 6).Any(g => role.Clears.GetValueOrDefault((chapter, (byte)g)) < (int)row["gate_" + g].GetValue<double>()))
+            return new PackWriter(0x35, 0x45).U8(0).U8(0);
+        var rewards = (row["rewards"] as JsonArray ?? new JsonArray()).Select(x => ((int)x["typeId"].GetValue<double>(), (int)x["count"].GetValue<double>())).ToList();
+        foreach (var (item, n) in rewards) AddItem(s, (ushort)item, n);
+        lock (role) role.Boxes[chapter] = (byte)(opened + 1);
+        var p = new PackWriter(0x35, 0x45).U8(1).U8(rewards.Count);
+        foreach (var (item, n) in rewards) p.U16(item).U16(n);
+        return p;
+    }
+
     /// <summary>0x33/08: the record of a fight by id: winner, rounds, both sides, damage totals, each round's message.</summary>
-    PackWriter Replay(GameSession s, PackReader r)
+    internal PackWriter Replay(GameSession s, PackReader r)
     {
         uint id = r.U32();
         Fight f; lock (world) f = world.Records.GetValueOrDefault(id);

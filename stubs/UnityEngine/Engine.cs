@@ -170,16 +170,19 @@ namespace UnityEngine
             {
                 o = (Object)Activator.CreateInstance(type, true);
                 o.name = Path.GetFileName(path);
+                if (o is Sprite sp) sp.texture = new Texture { name = o.name };   // a sprite's image, named as its file
             }
             return loaded[key] = o;
         }
-        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child,
-        // "child/path: inactive" leaves that child switched off, as the view keeps it until the code shows it.
+        // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child;
+        // "!name" names a child its root has not (the code adds it); "child/path: inactive" leaves that
+        // child switched off, as the view keeps it until the code shows it.
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
             foreach (string l in scripts.Select(l => l.Trim()).Where(l => l.Length > 0))
             {
+                if (l.StartsWith("!")) { (g.absent ??= new HashSet<string>()).Add(l.Substring(1)); continue; }
                 int colon = l.LastIndexOf(':');
                 string s = l.Substring(colon + 1).Trim();
                 if (s == "inactive") { g.transform.Find(l.Substring(0, colon).Trim()).gameObject.SetActive(false); continue; }
@@ -294,9 +297,10 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        // Where a scene puts its roots, when Resources/Scenes/<scene>.txt says: lines "name: x y z",
-        // a camera's line ending "size s" (its orthographic size); "name[/child]: Script" places a script
-        // there, as on a prefab. The rest of a scene is made on lookup.
+        // Where a scene puts its objects, when Resources/Scenes/<scene>.txt says: lines "path: x y z",
+        // then "size s" for a camera (its orthographic size) or "box" for an object taps hit (a
+        // BoxCollider); "name[/child]: Script" places a script there, as on a prefab. The rest of a
+        // scene is made on lookup.
         static void Place(string sceneName)
         {
             string file = Path.Combine(Resources.Root, "Scenes", sceneName + ".txt");
@@ -314,7 +318,8 @@ namespace UnityEngine.SceneManagement
                 }
                 g.transform.position = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture),
                     float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture));
-                if (v.Length > 4) g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
+                if (v.Length > 4 && v[3] == "size") g.GetComponent<Camera>().orthographicSize = float.Parse(v[4], System.Globalization.CultureInfo.InvariantCulture);
+                if (v.Last() == "box") g.GetComponent<BoxCollider>();
             }
         }
     }

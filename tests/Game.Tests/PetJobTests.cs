@@ -1,6 +1,9 @@
 using System.Diagnostics;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
+using static Player;
 
 // Pets (J1-J7): a new role has no pet; it hatches one from an egg at home (J6), the egg being what
 // NPC 20502 hands over for main task 10006 — here the operator's `give` line puts it in the bag.
@@ -8,19 +11,40 @@ public class PetJobTests
 {
     const string Egg = "homeScene/20608(Clone)", Hatch = "UI Root/UI_EggHatch_Panel(Clone)";
     const int HatchSeconds = 10;   // the stand-in server's hatch time (Replies.Pets.cs)
+    const string Pets = "UI Root/UI_Pet_Panel(Clone)", Box = "UI_MsgBox(Clone)/TwoButton/ConfirmButton";
 
-    // From the main city through the home door to the egg.
-    static void GoHome(Player p) => p.Type("孵化处", "tap MainScene/door(Clone)#2", "wait 14", "screen");
+    // A tap on the n-th scene object at the path, where `screen` shows it now (the camera follows the role).
+    static string Tap(Player p, string path, int nth = 1) =>
+        "tap " + Regex.Matches(p.Type(path + " @", "screen"), "^" + Regex.Escape(path) + " @(-?\\d+),(-?\\d+)", RegexOptions.Multiline)[nth - 1].Result("$1 $2");
+
+    // The operator's line `give <account> <item> <count>` (the test holds the server).
+    static void Give(Player p, string what) => Assert.StartsWith("gave", p.Server.Command("give " + what));
+
+    // From the main city through the home door (the second door) to the egg.
+    static void GoHome(Player p) => p.Type("孵化处", Tap(p, "MainScene/door(Clone)", 2), "wait 18", "screen");
 
     // Hatches the first egg of the bag and takes the pet once the server's hatch time is over.
     static string HatchPet(Player p)
     {
-        p.Type(Hatch + "/Pet/Name", "tap " + Egg, "wait 7", "screen");
+        p.Type(Hatch + "/Pet/Name", "touch " + Egg, "wait 7", "screen");
         var sw = Stopwatch.StartNew();
         p.Type("hatchTime \"00:00:", "click " + Hatch + "/Btn_Hatch", "wait 1", "screen");
         p.Type("\"可领取\"", "wait " + HatchSeconds, "screen");
         Thread.Sleep(System.Math.Max(0, HatchSeconds * 1000 + 1200 - (int)sw.ElapsedMilliseconds));
-        return p.Type("UI_GetPet_Panel(Clone)", "tap " + Egg, "wait 6", "screen");
+        return p.Type("UI_GetPet_Panel(Clone)", "touch " + Egg, "wait 6", "screen");
+    }
+
+    // A new role in the main city with one pet hatched from egg 11701 (虾兵), back in the home scene.
+    static Player WithPet(string account, GameServer.StandInServer server = null)
+    {
+        var p = new Player(server);
+        p.RegisterAndSignIn(account);
+        p.CreateAndEnter();
+        Give(p, account + " 11701 1");
+        GoHome(p);
+        HatchPet(p);
+        p.Type("UI_Main_Panel", "click UI Root/UI_GetPet_Panel(Clone)/Shadow", "wait 1", "screen");
+        return p;
     }
 
     [Fact]
@@ -30,10 +54,125 @@ public class PetJobTests
         p.RegisterAndSignIn("pets06");
         p.CreateAndEnter();
         GoHome(p);
-        p.Type("身上还没有宠物蛋哦", "tap " + Egg, "wait 7", "screen");
-        p.Type("gave 1 x 11701", "click UI_MsgBox(Clone)/ConfirmButton", "server give pets06 11701 1", "wait 1");
+        p.Type("身上还没有宠物蛋哦", "touch " + Egg, "wait 1", "screen");
+        Give(p, "pets06 11701 1");
         string seen = HatchPet(p);
         Assert.Contains("NamePanel/Name \"虾兵\"", seen);
         Assert.Contains("Lv/Val \"1\"", seen);
+    }
+
+    [Fact]
+    public void J1_ThePetListShowsThePetAndItsDetails()
+    {
+        using var p = WithPet("pets01");
+        string seen = p.Type(Pets + "/attributePanel/useLabel", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Pet", "wait 3", "screen");
+        Assert.Contains(Pets + "/petName \"虾兵\"", seen);
+        Assert.Contains(Pets + "/petItemContent/petItem(Clone)/lvLabel \"1\"", seen);
+        Assert.Contains(Pets + "/expLabel \"0/100\"", seen);
+        Assert.Contains("aptitude(Clone)/lab \"生命资质:\"", seen);
+        Assert.Contains("skillitem(Clone)/starLvUnlock \"3星解锁\"", seen);
+        Assert.Contains("petItem(Clone)/lockPic/Label \"VIP2 解锁\"", seen);   // slots past four wait for VIP levels
+    }
+
+    [Fact]
+    public void J2_FeedExpThenLearnAndForgetASkill()
+    {
+        using var p = WithPet("pets02");
+        foreach (string item in new[] { "11401 3", "11501 1", "11511 1", "11521 1" }) Give(p, "pets02 " + item);
+        p.Type(Pets + "/petName", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Pet", "wait 3", "screen");
+        // A level-1 role's pet may reach 100 exp: one pill of 200 asks first, then tops it up to level 2.
+        p.Type("宠物等级不能超过角色等级", "click " + Pets + "/addExpBtn", "wait 1", "click " + Pets + "/AddPetExp_Panel/expItem(Clone)", "wait 1", "screen");
+        p.Type(Pets + "/lvLabel \"2\"", "click " + Box, "wait 1", "click " + Pets + "/AddPetExp_Panel/useBtn", "wait 3", "screen");
+        p.Type("经验完全溢出", "click " + Pets + "/addExpBtn", "wait 1", "click " + Pets + "/AddPetExp_Panel/expItem(Clone)", "wait 0.3", "screen");
+        // The open active slot takes the book of the pet's character; forgetting it needs a 忘却丹.
+        p.Type("skillitem(Clone)/skillIcon", "click " + Pets + "/AddPetExp_Panel", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 2",
+            "click UI Root/UI_PetLearnSkill_Panel(Clone)/learnBtn", "wait 4", "screen");
+        p.Type("背包里没有忘却丹", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 1", "click " + Pets + "/forgetSKillPanel/fogetBtn", "wait 0.3", "screen");
+        Give(p, "pets02 11094 1");
+        p.Type("确定忘却这个技能吗", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 1", "click " + Pets + "/forgetSKillPanel/fogetBtn", "wait 1", "screen");
+        string seen = p.Type("skillitem(Clone)/activeSkillLockObj", "click " + Box, "wait 4", "screen");
+        Assert.DoesNotContain("skillitem(Clone)/skillIcon", seen);
+    }
+
+    [Fact]
+    public void J3_StarUpWithTheSoulAndStrengthenTheGrowth()
+    {
+        using var p = WithPet("pets03");
+        Give(p, "pets03 11801 1");
+        Give(p, "pets03 11406 1");
+        p.Type(Pets + "/upstarPanel/itemPanel/2/countLab \"1/1\"", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Pet", "wait 3", "screen");
+        p.Type("确定升星吗", "click " + Pets + "/upstarPanel/btn_UpSatr", "wait 1", "screen");
+        // One star takes one soul, opens the first star slot, and the next star asks for two.
+        string seen = p.Type("UI_PetEvolve(Clone)", "click " + Box, "wait 5", "screen");
+        Assert.Contains(Pets + "/upstarPanel/itemPanel/2/countLab \"0/2\"", seen);
+        Assert.DoesNotContain("starLvUnlock \"1星解锁\"", seen);
+        Assert.Contains("starLvUnlock \"2星解锁\"", seen);
+        p.Type("确定强化宠物成长吗", "click " + Pets + "/upstarPanel/btn_GrowUp", "wait 1", "screen");
+        p.Type("剩余次数:4", "click " + Box, "wait 4", "screen");
+    }
+
+    [Fact]
+    public void J5_ReleaseThePetAtNpc20502ForItsSoul()
+    {
+        using var p = WithPet("pets05");
+        const string Talk = "UI Root/UI_NPCTalk_Panel(Clone)", Analyse = "UI Root/UI_PetAnalyse_Panel(Clone)";
+        p.Type("MainScene/20502(Clone) @", Tap(p, "homeScene/door(Clone)"), "wait 14", "screen");
+        p.Type("btn2/Lab \"选择做别的\"", Tap(p, "MainScene/20502(Clone)"), "wait 6", "screen");
+        p.Type("btn2/Lab \"弟子鉴定\"", "click " + Talk + "/btn2", "wait 2", "screen");
+        p.Type(Analyse + "/soulNumLabel \"可提取 1个精魄\"", "click " + Talk + "/btn2", "wait 2", "screen");
+        p.Type("确定放生宠物吗", "click " + Analyse + "/getSoulBtn", "wait 1", "screen");
+        string seen = p.Type(Analyse + "/getSoulBtn", "click " + Box, "wait 3", "screen");
+        Assert.DoesNotContain("soulNumLabel", seen);
+        // With no pet left the NPC has nothing to release.
+        p.Type("btn2/Lab \"选择做别的\"", "click " + Analyse + "/closeBtn", "wait 1", Tap(p, "MainScene/20502(Clone)"), "wait 4", "screen");
+        p.Type("没有宠物可以放生", "click " + Talk + "/btn2", "wait 1", "click " + Talk + "/btn2", "wait 0.3", "screen");
+    }
+
+    [Fact]
+    public void J7_HomeWorkRewardsAreCollectedAtHome()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("pets07");
+        p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        // The home shows work rewards from main task 10119 on; this role has worked an hour (six rewards).
+        var role = p.Server.World.AllRoles().Last();
+        role.MainTasks.Clear(); role.MainTasks.Add(10119);
+        role.WorkFrom = GameServer.World.Now - 3600;
+        p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        GoHome(p);
+        // A tap on any bubble takes them all: six 强筋丸(小) into the bag, and the bubbles burst.
+        string seen = p.Type("UI_ItemPlus_Panel(Clone)", Tap(p, "homeScene/homeCircle(Clone)(Clone)/SkeletonUtility-SkeletonRoot/root/qp"), "wait 3", "screen");
+        Assert.DoesNotContain("homeCircle(Clone)(Clone)", seen);
+        Assert.Equal(6, role.Items.Values.Where(i => i.TypeId == 11401).Sum(i => i.Count));
+    }
+
+    [Fact]
+    public void J4_SetTheFightingPetInTheTeamFormation()
+    {
+        var server = Player.NewServer();
+        string data;
+        GameServer.Role role;
+        using (var p = WithPet("pets04", server))
+        {
+            role = server.World.AllRoles().Last();
+            data = p.DataDir;
+        }
+        role.MapId = GameServer.MapId.Make(102, 6);               // next time in the practice hall, by NPC 20516
+        using var q = new Player(server, data);
+        const string Team = "UI Root/UI_CreateTeam_Panel(Clone)";
+        q.Type("SelectRole_Panel", "wait 3", "click " + Notice + "/CloseButton", "wait 1", "click " + Login + "/Login/StartGameButton", "wait 4", "screen");
+        q.Type("CityScene/20516(Clone) @", "click " + Select + "/Right/EnterGame", "wait 8", "screen");
+        q.Type("UI_CreateTeam_Panel(Clone)", Tap(q, "CityScene/20516(Clone)"), "wait 3", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+        q.Type("的队伍", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 1", "click " + Team + "/CreateTeamPanel/createBtn", "wait 2", "screen");
+        // The team's formation lists the pet; a tap sends it to fight (the server pushes the change back).
+        string pet = "UI Root/UI_Tactical_Panel(Clone)/Right/SelectPet/Grid/" + role.Pets.Single().Id;
+        q.Type(pet + "/Level \"1\"", "click " + Team + "/TeamListPanel/BuzhenBtn", "wait 3", "screen");
+        // The placeholder cell's fight mark starts shown, so the first tap takes it off (the pet rests).
+        q.Type("clicked", "click " + pet, "wait 2");
+        Assert.False(role.Pets.Single().Fight);
+        q.Type(pet + "/State", "wait 1.5", "click " + pet, "wait 2", "screen");
+        Assert.True(role.Pets.Single().Fight);
+        server.Dispose();
     }
 }
