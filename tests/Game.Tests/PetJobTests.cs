@@ -56,6 +56,7 @@ public class PetJobTests
         GoHome(p);
         p.Type("身上还没有宠物蛋哦", "touch " + Egg, "wait 1", "screen");
         Give(p, "pets06 11701 1");
+        p.Type("孵化处", "wait 1", "screen");                      // the egg's push is in before the next touch
         string seen = HatchPet(p);
         Assert.Contains("NamePanel/Name \"虾兵\"", seen);
         Assert.Contains("Lv/Val \"1\"", seen);
