@@ -37,6 +37,8 @@ public class FightJobTests
         p.Type("UI_ChapterScene/gate1/20101(Clone)", "touch WorldMap/gate1", "wait 6", "screen");
         p.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
         p.Type("fightScene/Fight_Objs/right_Objs/obj_20101", "touch " + Menu + "/1/menu_fight(Clone)", "wait 6", "screen");
+        p.Type("clicked", "click UI Root/Fight_Panel/btn_enemy/btn");   // A5: the enemies' heads hidden, kept for the next fight
+        Assert.Contains("\"showEnemy\":false", System.IO.File.ReadAllText(System.IO.Path.Combine(p.DataDir, "Assets/StreamingAssets/fightOptions.json")));
         // rounds run on their own (the first skill after each round's banner) until the monsters are down
         string won = p.Type("UI_FightResultWin_Panel(Clone)/DamageInfo", "wait 40", "screen");
         Assert.Contains("Coin/Val \"5\"", won);                   // chapter 1 gate 1: 5 coins, 60 exp
