@@ -15,13 +15,14 @@ public class TeamJobTests
             : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
 
     // A new role entering the game in the practice hall beside NPC 20516, its team panel open.
-    static string AtTeamNpc(Player p, string account, int coins = 0)
+    static string AtTeamNpc(Player p, string account, int coins = 0, int diamonds = 0)
     {
         p.RegisterAndSignIn(account);
         p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
         var role = p.Server.World.AllRoles().Last();
         role.MapId = MapId.Make(102, 6);
         role.Coins = coins;
+        role.Diamond = diamonds;
         p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
         string seen = p.Type("CityScene/20516(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
         seen = p.Type("押镖路险", Tap(seen, "CityScene/20516(Clone)"), "wait 3", "screen");
@@ -67,7 +68,7 @@ public class TeamJobTests
     }
 
     [Fact]
-    public void H2_HireAMercenaryForCoinsOnce()
+    public void H2_HireAMercenaryForCoinsOnceAndBuyItsStamina()
     {
         using var a = new Player();
         using (var b = new Player(a.Server))
@@ -76,7 +77,7 @@ public class TeamJobTests
             b.Type("Lv.1", "click " + Create + "/Job/JJ/jj", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
         }
         string hired = a.Server.World.AllRoles().Single().Name;
-        AtTeamNpc(a, "team04", coins: 800);
+        AtTeamNpc(a, "team04", coins: 800, diamonds: 50);
         a.Type("clicked", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 1");
         a.Type("的队伍", "click " + Team + "/CreateTeamPanel/createBtn", "wait 2", "screen");
         string item = Team + "/TeamListPanel/employPanel/EmployItemParent/employItem(Clone)";
@@ -86,6 +87,9 @@ public class TeamJobTests
         Assert.Equal(300, a.Server.World.AllRoles().Last().Coins);
         string seen = a.Type(item + "/flagPic", "wait 1", "screen");          // hired: no second hire offered
         Assert.DoesNotContain(item + "/employBtn", seen);
+        a.Type("元宝购买体力", "click " + Team + "/MidContent/player(Clone)#2/addTiliBtn", "wait 1", "screen");   // the mercenary's stamina
+        a.Type("clicked", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2");
+        Assert.Equal(30, a.Server.World.AllRoles().Last().Diamond);        // buyFatigueNeedDiamond 20
     }
 
     [Fact]
