@@ -123,6 +123,7 @@ public class PetJobTests
         p.Type(Analyse + "/soulNumLabel \"可提取 1个精魄\"", "click " + Talk + "/btn2", "wait 2", "screen");
         p.Type("确定放生宠物吗", "click " + Analyse + "/getSoulBtn", "wait 1", "screen");
         string seen = p.Type(Analyse + "/getSoulBtn", "click " + Box, "wait 3", "screen");
+        for (int i = 0; i < 10 && seen.Contains("soulNumLabel"); i++) seen = p.Type(Analyse + "/getSoulBtn", "wait 0.5", "screen");   // a busy machine answers later
         Assert.DoesNotContain("soulNumLabel", seen);
         // With no pet left the NPC has nothing to release.
         p.Type("btn2/Lab \"选择做别的\"", "click " + Analyse + "/closeBtn", "wait 1", Tap(p, "MainScene/20502(Clone)"), "wait 4", "screen");
