@@ -98,7 +98,8 @@ sealed partial class Replies
         return true;
     }
 
-    /// <summary>The leader starts the gate fight with the members in the room, at their team positions.</summary>
+    /// <summary>The leader starts the gate fight with the members in the room, at their team positions, as a
+    /// team room (FIGHT_TYPE_GROUP 8: the client counts it a team gate, gives position change to the leader, opens FightChat).</summary>
     PackWriter StartGateFight(GameSession s, PackReader r)
     {
         var t = LedTeam(s.Role);
@@ -112,7 +113,7 @@ sealed partial class Replies
         }
         byte chapter = MapId.Chapter(map), gate = MapId.Gate(map);
         foreach (var m in roles) m.MapId = map;
-        StartFight(s.Server, 0, map, roles.Select(m => RoleFighter(m, (byte)(Array.IndexOf(t.Slots, m.Id) + 1))).ToList(),
+        StartFight(s.Server, 8, map, roles.Select(m => RoleFighter(m, (byte)(Array.IndexOf(t.Slots, m.Id) + 1))).ToList(),
             GateMonsters(chapter, gate), f => GateEnd(s, f, chapter, gate), t.Tactic, asker: s);
         return new PackWriter(0x35, 0x30).U8(1);
     }

@@ -227,4 +227,37 @@ public class SocialJobTests
             "type " + Big + "/ChatInput 跟我来", "click " + Big + "/Content/Bottom/Btn_Send", "wait 1", "screen");
         a.Type("SmallChatItem(Clone)/ChatLabel \"跟我来\"", "wait 1", "screen");
     }
+
+    [Fact]
+    public void E4_ALineTypedInATeamGateFightReachesTheMate()
+    {
+        // a team as H1 makes one; a, on chapter 1 in team mode, opens a team gate room, b joins, a starts (as H3).
+        const string Menu = "UI_ChapterScene/mask/Gate_menu(Clone)/SkeletonUtility-SkeletonRoot/root", Fc = "UI Root/UI_FightChat_Panel(Clone)";
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        var w = a.Server.World;
+        foreach (var (p, acct, job) in new[] { (a, "fchat01", "FY/fy"), (b, "fchat02", "JJ/jj") })
+        {
+            p.RegisterAndSignIn(acct);
+            p.Type("Lv.1", "click " + Player.Create + "/Job/" + job, "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        }
+        GameServer.Role leader = w.AllRoles().First(), member = w.AllRoles().Last();
+        var t = new GameServer.Team { Id = leader.Id, Des = "" };
+        t.Slots[0] = leader.Id; t.Slots[1] = member.Id;
+        w.Teams[t.Id] = t;
+        leader.MapId = GameServer.MapId.Make(1, 0, 2);
+        b.Type("UI_Main_Panel(Clone)", "click " + Player.Select + "/Right/EnterGame", "wait 5", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        a.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        a.Type("UI_ChapterScene/gate1", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 6", "screen");
+        a.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
+        a.Type("UI_TeamWait_Panel(Clone)", "touch " + Menu + "/1/menu_fight(Clone)", "wait 3", "screen");
+        b.Type("是否加入房间?", "wait 1", "screen");
+        b.Type("UI_TeamWait_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
+        a.Type("clicked", "click UI Root/UI_TeamWait_Panel(Clone)/Btn_Start", "wait 1");
+        a.Type(Fc + "/Content/Input", "wait 6", "screen");
+        b.Type(Fc + "/Content/Input", "wait 6", "screen");
+        a.Type("clicked", "type " + Fc + "/Content/Input 左边先打", "click " + Fc + "/Content/Btn_Send", "wait 1");
+        b.Type(Fc + "/Content/Last \"" + leader.Name + ": 左边先打\"", "wait 1", "screen");
+        b.Type("left_Objs/obj_20002/chatBubble(Clone)/label \"左边先打\"", "screen");     // a bubble on a's fighter
+    }
 }
