@@ -540,13 +540,15 @@ sealed partial class Replies
 sealed partial class Replies
 {
     // ---- N6 chapter boss room: leaders queue for a chapter's boss gate (up to BossRoomMaxWait); the head of
-    // the queue is the one whose turn it is, and every waiting client hears of a new head (0x37/2A) ----
+    // the queue has its turn: its team's room opens (members asked, 0x37/18) and the leader's start fights the
+    // chapter's boss (StartGateFight, FIGHT_TYPE_BOSS); the fight's end or the leader leaving the room passes
+    // the turn on, and every waiting client hears of the new head (0x37/2A) ----
 
     readonly Dictionary<uint, List<Role>> bossRooms = new Dictionary<uint, List<Role>>();
 
     List<Role> BossRoom(uint map) { lock (bossRooms) return bossRooms.TryGetValue(map, out var q) ? q : bossRooms[map] = new List<Role>(); }
 
-    /// <summary>u8 ok, the number waiting, the team id (0: the leader waits alone); u8 0 when the room is full.</summary>
+    /// <summary>u8 ok, the number waiting, the team id whose room opened (0: waiting for the turn); u8 0 when the room is full.</summary>
     PackWriter IntoBossRoom(GameSession s, PackReader r)
     {
         uint map = r.U32(); var q = BossRoom(map); int n; bool head;
@@ -556,6 +558,7 @@ sealed partial class Replies
             if (!q.Contains(s.Role)) q.Add(s.Role);
             n = q.Count; head = q[0] == s.Role;
         }
+        if (head && OpenGateRoom(s.Server, s.Role, map)) return new PackWriter(0x35, 0x41).U8(1).U16(n).U32(s.Role.Id);
         if (head) s.Then(new PackWriter(0x37, 0x2A).U32(s.Role.Id));
         return new PackWriter(0x35, 0x41).U8(1).U16(n).U32(0);
     }
@@ -569,8 +572,16 @@ sealed partial class Replies
             if (!q.Remove(s.Role) || !wasHead || q.Count == 0) return;
             waiting = q.ToList();
         }
+        OpenGateRoom(s.Server, waiting[0], map);
         foreach (var w in waiting) s.Server.PushTo(w, new PackWriter(0x37, 0x2A).U32(waiting[0].Id));
     }
 
     PackWriter BossRoomNum(GameSession s, PackReader r) { var q = BossRoom(s.Role.MapId); lock (q) return P(0x2C).U8(1).U16(q.Count); }
+
+    /// <summary>u8 1 while the role waits in a boss room or fights its boss.</summary>
+    PackWriter QueryBoss(GameSession s, PackReader r)
+    {
+        var f = s.Role.Fight; var q = BossRoom(s.Role.MapId);
+        lock (q) return P(0x1D).U8(q.Contains(s.Role) || f != null && !f.Over && f.Type == 9 ? 1 : 0);
+    }
 }

@@ -202,7 +202,7 @@ sealed partial class Replies
         byte chapter = MapId.Chapter(map), gate = MapId.Gate(map);
         var role = s.Role;
         lock (role) world.Regain(s.Account, role);
-        if ((byte)(map >> 8) == 2 && OpenGateRoom(s, map)) return new PackWriter(0x35, 0x2E).U8(1);   // GATEMODEL_MULTIPLE: the team's lobby
+        if ((byte)(map >> 8) == 2 && OpenGateRoom(s.Server, s.Role, map)) return new PackWriter(0x35, 0x2E).U8(1);   // GATEMODEL_MULTIPLE: the team's lobby
         var monsters = chapter >= 1 && chapter <= 6 ? GateMonsters(chapter, gate) : new List<Fighter>();
         if (monsters.Count == 0 || !Opened(role, chapter, gate) || role.Strength < GateFatigue(gate) || role.Fight != null && !role.Fight.Over)
             return new PackWriter(0x35, 0x2E).U8(0);

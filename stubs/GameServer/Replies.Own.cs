@@ -40,7 +40,7 @@ sealed partial class Replies
         On(0x31, 0x19, (s, r) => { var p = P(0x19); for (int i = 0; i < db.Config("roleMaxVIPLv", 0); i++) p.U8(s.Role.VipBoxes.ElementAtOrDefault(i) ? 1 : 0); return p; });
         On(0x31, 0x1A, Rank);
         On(0x31, 0x1C, (s, r) => P(0x1C).U8(1).U8(s.Role.OpenChapter).U8(s.Role.OpenGate));
-        On(0x31, 0x1D, (s, r) => P(0x1D).U8(0));                   // not waiting in a boss room
+        On(0x31, 0x1D, QueryBoss);                                  // in a boss room or its fight
         On(0x31, 0x1E, CoinOrders);                                // coin orders on the market (Replies.Shops.cs)
         On(0x31, 0x22, (s, r) =>
         {

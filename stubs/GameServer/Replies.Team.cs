@@ -72,13 +72,13 @@ sealed partial class Replies
     }
 
     /// <summary>The leader's team gate: a room its on-line members are asked to (0x37/18); false when the role leads no team.</summary>
-    bool OpenGateRoom(GameSession s, uint map)
+    bool OpenGateRoom(StandInServer server, Role role, uint map)
     {
-        var t = LedTeam(s.Role);
+        var t = LedTeam(role);
         if (t == null) return false;
-        lock (world) { t.RoomMap = map; t.Joined.Clear(); t.Joined.Add(s.Role.Id); }
+        lock (world) { t.RoomMap = map; t.Joined.Clear(); t.Joined.Add(role.Id); }
         for (int i = 0; i < 3; i++)
-            if (!t.Hired[i] && t.Slots[i] != s.Role.Id && world.RoleById(t.Slots[i]) is Role m) s.Server.PushTo(m, new PackWriter(0x37, 0x18).U32(map));
+            if (!t.Hired[i] && t.Slots[i] != role.Id && world.RoleById(t.Slots[i]) is Role m) server.PushTo(m, new PackWriter(0x37, 0x18).U32(map));
         return true;
     }
 
@@ -87,6 +87,7 @@ sealed partial class Replies
     bool RoomCall(GameSession s, bool join)
     {
         var t = world.TeamOf(s.Role);
+        uint map = t?.RoomMap ?? 0;
         lock (world)
         {
             if (t == null || t.RoomMap == 0 || join == t.Joined.Contains(s.Role.Id)) return false;
@@ -95,6 +96,7 @@ sealed partial class Replies
             else t.Joined.Remove(s.Role.Id);
         }
         TellTeam(s, t, new PackWriter(0x37, 0x19).U8(join ? 1 : 0).U32(s.Role.Id), null);
+        if (!join && s.Role.Id == t.Id) LeaveBossRoom(s, map);      // a boss room's turn passes on
         return true;
     }
 
@@ -112,8 +114,9 @@ sealed partial class Replies
         }
         byte chapter = MapId.Chapter(map), gate = MapId.Gate(map);
         foreach (var m in roles) m.MapId = map;
-        StartFight(s.Server, 0, map, roles.Select(m => RoleFighter(m, (byte)(Array.IndexOf(t.Slots, m.Id) + 1))).ToList(),
-            GateMonsters(chapter, gate), f => GateEnd(s, f, chapter, gate), t.Tactic, asker: s);
+        bool boss = gate == db.Config("bossRoomGate", 7);                    // the chapter boss room (FIGHT_TYPE_BOSS)
+        StartFight(s.Server, (byte)(boss ? 9 : 0), map, roles.Select(m => RoleFighter(m, (byte)(Array.IndexOf(t.Slots, m.Id) + 1))).ToList(),
+            GateMonsters(chapter, gate), f => { GateEnd(s, f, chapter, gate); if (boss) LeaveBossRoom(s, map); }, t.Tactic, asker: s);
         return new PackWriter(0x35, 0x30).U8(1);
     }
 

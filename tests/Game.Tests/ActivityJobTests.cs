@@ -186,4 +186,38 @@ public class ActivityJobTests
         p.Type("UI_NewYear_Panel(Clone)/role4", "click " + Main + "btn_NewYear", "wait 1", "screen");
         p.Type("您现在还不能去黎武城", "click UI Root/UI_NewYear_Panel(Clone)/bg", "wait 1", "screen");
     }
+
+    [Fact]
+    public void N6_ALeaderTakesTheBossRoomTheMemberJoinsAndBothFightTheChapterBoss()
+    {
+        const string Menu = "UI_ChapterScene/mask/Gate_menu(Clone)/SkeletonUtility-SkeletonRoot/root";
+        using var a = new Player();
+        using var b = new Player(a.Server);
+        var w = a.Server.World;
+        a.RegisterAndSignIn("broom01");
+        a.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        b.RegisterAndSignIn("broom02");
+        b.Type("Lv.1", "click " + Player.Create + "/Job/JJ/jj", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        Role leader = w.AllRoles().First(), member = w.AllRoles().Last();
+        var t = new GameServer.Team { Id = leader.Id, Des = "" };             // a team as H1 makes one
+        t.Slots[0] = leader.Id; t.Slots[1] = member.Id;
+        w.Teams[t.Id] = t;
+        leader.MapId = MapId.Make(1, 0, 2); leader.OpenGate = 6;              // chapter 1 in team mode, six gates passed
+        leader.Lv = member.Lv = 40;
+        b.Type("UI_Main_Panel(Clone)", "click " + Player.Select + "/Right/EnterGame", "wait 5", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        a.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        a.Type("UI_ChapterScene/gate7", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 6", "screen");
+        a.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate7", "wait 5", "screen");     // the boss gate: walk there
+        a.Type("UI_TeamWait_Panel(Clone)", "touch " + Menu + "/1/menu_fight(Clone)", "wait 3", "screen");
+        b.Type("是否加入房间?", "wait 1", "screen");
+        b.Type("UI_TeamWait_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
+        a.Type("clicked", "click UI Root/UI_TeamWait_Panel(Clone)/Btn_Start", "wait 1");
+        a.Type("fightScene/Fight_Objs/right_Objs/obj_20021", "wait 6", "screen");          // chapter 1's boss
+        b.Type("fightScene/Fight_Objs/right_Objs/obj_20021", "wait 6", "screen");
+        // Rounds run on their own in both programs (each plays only while it waits); the result comes to both.
+        b.Type("", "wait 25");
+        a.Type("UI_FightResultWin_Panel(Clone)", "wait 25", "screen");
+        b.Type("UI_FightResultWin_Panel(Clone)", "screen");
+        Assert.Equal(2, leader.OpenChapter);                                  // the boss beaten opens chapter 2
+    }
 }
