@@ -176,7 +176,8 @@ namespace UnityEngine
         }
         // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child;
         // "!name" names a child its root has not (the code adds it); "child/path: inactive" leaves that
-        // child switched off, as the view keeps it until the code shows it.
+        // child switched off, as the view keeps it until the code shows it; "child/path: Type.field=text"
+        // gives a component on it a text the view holds (a sprite's name).
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
@@ -186,7 +187,14 @@ namespace UnityEngine
                 int colon = l.LastIndexOf(':');
                 string s = l.Substring(colon + 1).Trim();
                 if (s == "inactive") { g.transform.Find(l.Substring(0, colon).Trim()).gameObject.SetActive(false); continue; }
-                Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s)).FirstOrDefault(x => x != null);
+                int eq = s.IndexOf('='), dot = eq < 0 ? -1 : s.LastIndexOf('.', eq);
+                Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(dot < 0 ? s : s.Substring(0, dot))).FirstOrDefault(x => x != null);
+                if (dot > 0 && t != null)
+                {
+                    object c = g.transform.Find(l.Substring(0, colon).Trim()).gameObject.GetComponent(t);
+                    t.GetField(s.Substring(dot + 1, eq - dot - 1)).SetValue(c, s.Substring(eq + 1).Trim());
+                    continue;
+                }
                 if (t == null) throw new TypeLoadException("prefab " + name + ": no script " + s);
                 (colon < 0 ? g : g.transform.Find(l.Substring(0, colon).Trim()).gameObject).AddComponent(t);
             }

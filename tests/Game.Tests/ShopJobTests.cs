@@ -92,7 +92,7 @@ public class ShopJobTests
     }
 
     [Fact]
-    public void K2_ListAnItemMembersOnlyPutItOffTakeItBackAndListAgainThenTheGrocery()
+    public void K2_ListAnItemMembersOnlyPutItOffTakeItBackListAgainAndAnotherPlayerBuysIt()
     {
         using var a = InHall("shopk2a");
         OpenShop(a, "CityScene/20514", "兑换", Ex + "/btn_sale");
@@ -119,6 +119,26 @@ public class ShopJobTests
         Until(a, "selfCoinLabel \"10\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1", "click " + Shop + "/buySell_script/btn", "wait 1");
         Until(a, "selfCoinLabel \"5\"", "click " + Shop + "/BuySel_Menu/Btn_Buy", "wait 1", "click " + Shop + "/buySell_script/btn", "wait 1");
 
+        // Another player buys the listing: refused with too few coins, bought with its own weapon's coins.
+        using var b = InHall("shopk2b", a);
+        string row = Ex + "/buyPanel/itemsPanel/Grid/5002";
+        string[] buy = { "click " + row, "click " + Ex + "/buyPanel/btn_buything", "wait 1", "click " + Choose + "/btn_Right", "wait 1" };
+        OpenShop(b, "CityScene/20514", "兑换", Ex + "/btn_sale");
+        Until(b, row + "/name \"铁枪\"", "click " + Ex + "/btn_equip", "wait 1");
+        Until(b, "金币不足", buy);
+        Until(b, Main, "click " + Choose + "/btn_Cancel", "click " + Ex + "/btn_close", "wait 1");
+        OpenShop(b, "CityScene/20512");
+        Until(b, "selfCoinLabel \"20\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1", "click " + Shop + "/buySell_script/btn", "wait 1");
+        Until(b, Main, "click " + Shop + "/BG/Btn_Close", "wait 1");
+        OpenShop(b, "CityScene/20514", "兑换", Ex + "/btn_sale");
+        Until(b, row + "/name \"铁枪\"", "click " + Ex + "/btn_equip", "wait 1");
+        string seen = Until(b, Ex + "/buyPanel/coins/val \"10\"", buy);
+        Assert.False(Shown(seen, row));
+        Until(b, Ex + "/salePanel/backpackPanel/Grid/20/icon", "click " + Ex + "/btn_sale", "wait 1");         // the spear, where the weapon was
+        Until(a, Main, "click " + Shop + "/BG/Btn_Close", "wait 1");
+        OpenShop(a, "CityScene/20514", "兑换", Ex + "/btn_sale");
+        Until(a, Ex + "/salePanel/getCoins/coins/val \"9\"", "click " + Ex + "/btn_sale", "wait 1");    // 10 less tradeWithdrawDeposit
+        Until(a, "Data/Gold/lb_Content \"14\"", "click " + Ex + "/salePanel/btn_getCoins", "wait 1", "click " + Ex + "/btn_close", "wait 1");
     }
 
     [Fact]
