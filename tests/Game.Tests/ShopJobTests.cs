@@ -38,13 +38,14 @@ public class ShopJobTests
     // A new role that enters the game in the practice hall, as one that left the game there (the main
     // task that opens its door is the tasks' job).
     // A level above 1 is the operator's, set before entering.
-    static Player InHall(string account, Player first = null, int level = 1, bool hall = true)
+    static Player InHall(string account, Player first = null, int level = 1, bool hall = true, int arenaCoins = 0)
     {
         var p = new Player(first?.Server);
         p.RegisterAndSignIn(account);
         p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
         if (hall) p.Server.World.Find(account).Roles.Values.First().MapId = MapId.Make(102, unchecked((byte)-10));
         if (level > 1) p.Server.Command($"level {account} {level}");
+        p.Server.World.Find(account).Roles.Values.First().ArenaCoins = arenaCoins;          // won in arena fights
         p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
         p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
         return p;
@@ -170,11 +171,14 @@ public class ShopJobTests
     [Fact]
     public void K5_TheArenaShopWantsArenaCoinsAndTheBoardGameShopSellsForPoints()
     {
-        using var a = InHall("shopk5a", level: 12, hall: false);
+        using var a = InHall("shopk5a", level: 12, hall: false, arenaCoins: 10);
         const string F = "UI Root/UI_FightSport_Panel(Clone)";
         Until(a, F + "/Btn_Store", "tap -18 344", "wait 6");                           // the arena (20604)
-        Until(a, Shop + "/buySell_script/itemNameLabel \"生命水(中)\"", "click " + F + "/Btn_Store", "wait 2");
-        Until(a, "擂台币不足!", "click " + Shop + "/buySell_script/btn", "wait 1");     // a new role has no arena coins
+        Until(a, Shop + "/buySell_script/itemNameLabel \"生命水(中)\"", "click " + F + "/Btn_Store", "wait 2");   // for 10
+        Until(a, "selfJJC_BLabel \"10\"", "wait 0");
+        Until(a, "ItemParent/Item(Clone)/numLabel \"x1\"", "click " + Shop + "/buySell_script/btn", "wait 1");   // bought: the pick-up notice
+        Until(a, "selfJJC_BLabel \"0\"", "wait 0");
+        Until(a, "擂台币不足!", "click " + Shop + "/buySell_script/btn", "wait 1");     // all 10 spent
 
         using var b = InHall("shopk5b", a);
         const string B = "UI Root/UI_RichMan_Panel(Clone)";
