@@ -89,7 +89,8 @@ namespace UnityEngine
 
     public static class Physics
     {
-        // The nearest enabled, active box collider the ray meets (boxes taken axis-aligned).
+        // The nearest enabled, active box collider the ray meets (boxes taken axis-aligned); the one the
+        // host's finger is on (Input.pointedAt) when the ray meets it.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = new RaycastHit { distance = float.MaxValue };
@@ -103,7 +104,9 @@ namespace UnityEngine
                     || !Slab(ray.origin.y, ray.direction.y, c.y, half.y, ref near, ref far)
                     || !Slab(ray.origin.z, ray.direction.z, c.z, half.z, ref near, ref far)) continue;
                 float d = Math.Max(near, 0);
-                if (far >= d && d < hitInfo.distance) hitInfo = new RaycastHit { collider = b, distance = d };
+                bool pointed = Input.pointedAt != null && b.gameObject == Input.pointedAt;
+                bool held = Input.pointedAt != null && hitInfo.collider != null && hitInfo.collider.gameObject == Input.pointedAt;
+                if (far >= d && (pointed || !held && d < hitInfo.distance)) hitInfo = new RaycastHit { collider = b, distance = d };
             }
             return hitInfo.collider != null;
         }

@@ -101,6 +101,9 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition { get; set; }
         public static bool multiTouchEnabled { get; set; }
+        // The object the host's finger is on: views are placeholders without layout, so boxes overlap and a
+        // ray through the finger's point meets this one (Physics.Raycast).
+        public static GameObject pointedAt;
         static readonly int[] down = { -1, -1, -1 }, up = { -1, -1, -1 };
         static readonly bool[] held = new bool[3];
         static readonly Dictionary<KeyCode, int> keys = new Dictionary<KeyCode, int>();

@@ -3,6 +3,8 @@
 //   click <path>          what NGUI sends on a tap (OnPress true/false, OnClick)
 //   type <path> <text>    sets the UIInput's value (fires onChange); the path is the longest start that names an object
 //   tap <x> <y>           a press and release of the mouse at that screen point (pixels from the bottom left)
+//   drag <path> [-> <path>]  a finger pressed on the object, held, slid onto the second (if given) and lifted:
+//                         the pointer on the object (Input), OnPress true, OnDrag, OnPress false (OnClick if not slid)
 //   touch <path>          a finger on a world object that RayEventMgr watches: the up event of its collider
 //   wait <seconds>        runs the game for that much frame time
 //   screen                the active hierarchy, with the text of every UILabel and UIInput, and
@@ -83,6 +85,29 @@ public static class Host
                 Input.SetMouseButton(0, false);
                 Wait(PlayerLoop.FrameTime);
                 return "tapped " + xy[1] + " " + xy[2];
+            case "drag":
+                string[] ends = line.Trim().Substring(4).Split(" -> ");
+                GameObject to = ends.Length > 1 ? Find(ends[1].Trim()) : null;
+                if ((go = Find(ends[0].Trim())) == null || ends.Length > 1 && to == null) return "no object " + line.Substring(4).Trim();
+                Point(go);
+                Input.SetMouseButton(0, true);
+                Wait(PlayerLoop.FrameTime);                       // NGUI sends the press in the frame the button goes down
+                UICamera.Notify(go, "OnPress", true);
+                Wait(PlayerLoop.FrameTime);
+                if (to != null)
+                {
+                    Vector3 was = Input.mousePosition;
+                    Point(to);
+                    UICamera.Notify(go, "OnDrag", new Vector2(Input.mousePosition.x - was.x, Input.mousePosition.y - was.y));
+                    Wait(2 * PlayerLoop.FrameTime);
+                }
+                Input.SetMouseButton(0, false);
+                Wait(PlayerLoop.FrameTime);
+                UICamera.Notify(go, "OnPress", false);
+                if (to == null) UICamera.Notify(go, "OnClick", null);
+                Wait(PlayerLoop.FrameTime);
+                Input.pointedAt = null;
+                return "dragged " + Path(go.transform) + (to != null ? " -> " + Path(to.transform) : "");
             case "touch":
                 if ((go = Find(line.Trim().Substring(5).Trim())) == null) return "no object " + line.Substring(5).Trim();
                 var hit = new[] { go.transform }.Concat(go.GetComponentsInChildren<BoxCollider>().Select(b => b.transform));
@@ -158,6 +183,13 @@ public static class Host
         }
         sb.AppendLine();
         foreach (Transform c in t) if (c.gameObject.activeSelf) Print(c, sb);
+    }
+    // The pointer on the object's box (or its position) as the UI camera shows it.
+    static void Point(GameObject go)
+    {
+        BoxCollider box = go.GetComponents<BoxCollider>().FirstOrDefault();
+        Input.pointedAt = go;
+        Input.mousePosition = UICamera.mainCamera.WorldToScreenPoint(go.transform.TransformPoint(box != null ? box.center : Vector3.zero));
     }
     static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 }

@@ -48,6 +48,44 @@ public class FightJobTests
         p.Type("UI_ChapterScene/gate1/tomb1", "click UI Root/UI_FightResultWin_Panel(Clone)/Btn_Back", "wait 5", "screen");
     }
 
+    // Types the lines, then looks at the screen each tenth of a game second until it shows the text.
+    static string Until(Player p, string expected, params string[] lines)
+    {
+        for (int i = 0; ; i++)
+        {
+            string seen = p.Type("> wait 0" + System.Environment.NewLine, lines.Concat(new[] { "screen", "wait 0" }).ToArray());
+            if (seen.Contains(expected)) return seen;
+            if (i >= 150) throw new Xunit.Sdk.XunitException("expected \"" + expected + "\" in:\n" + seen);
+            lines = new[] { "wait 0.1" };
+        }
+    }
+
+    const string Ui = "UI Root/Fight_Panel/", Skill = Ui + "ui_skill/SkeletonUtility-Root/root/bone/skill_",
+        Head = Ui + "ui_change/changePos/SkeletonUtility-Root/root/bone/";
+
+    // G2: in the round's banner and countdown the player presses a skill and picks its target, or
+    // drags its head onto another slot; a skill beyond the power gathered is refused.
+    [Fact]
+    public void G2_AChosenSkillAndAChangeOfPlaceAreUsedInTheirRounds()
+    {
+        using var p = new Player();
+        Role r = IntoChapter(p, "chooser1", setup: x => x.Skills[2] = 1);     // 灵符术 and 冰心诀 (1 power) learnt
+        p.Type("menu_fight(Clone)", "touch UI_ChapterScene/gate1", "wait 3", "screen");
+        p.Type("touched", "touch " + Menu + "/1/menu_fight(Clone)");
+        Until(p, "UI Root/showRound(Clone)");                                   // round 1: its banner
+        string seen = p.Type("> wait 0", "drag " + Skill + "2", "screen", "wait 0");  // no power yet
+        Assert.Contains("无法使用,能量不足", seen);
+        Assert.DoesNotContain("showTarget(Clone)/sightPos/-1", seen);
+        p.Type("dragged", "drag " + Head + "1/head -> " + Head + "2/head");
+        Until(p, Head + "2/head/name/name \"" + r.Name + "\"");
+        Until(p, "showRound(Clone)/round \"3\"");                              // round 2 took the first skill
+        p.Type("skillTips(Clone)/name \"冰心诀\"", "drag " + Skill + "2", "wait 0.2", "screen");
+        p.Type("dragged", "drag UI Root/showTarget(Clone)/sightPos/-1");
+        seen = Until(p, "showRound(Clone)/round \"4\"");
+        Assert.Contains(Head + "2/head/power/power \"1\"", seen);            // 冰心诀 spent the power it gained
+        Assert.Equal(2, r.Fight.All.Single(x => x.Role == r && x.ObjType == 0).Pos);
+    }
+
     [Fact]
     public void G5_LogInAgainIntoTheRunningFight()
     {
