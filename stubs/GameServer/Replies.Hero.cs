@@ -319,17 +319,22 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>Puts free points (level minus points put in) into str, mag, vit, agi, feat, lucky:
+    /// <summary>Puts free points (level minus points put in) into str, mag, vit, agi, feat, lucky, each
+    /// point paid in its attribute's stone (configInfo.AttrStoneBegin + its place in vit, mag, str, agi,
+    /// feat, lucky) as Adjust_Panel counts them: 1 a point up to 10, 2 up to 20 … 6 above 50.
     /// u8 ok and the six totals in that order.</summary>
     PackWriter AttrPoints(GameSession s, PackReader r)
     {
         int[] add = { r.U16(), r.U16(), r.U16(), r.U16(), r.U16(), r.U16() };   // str mag vit agi feat lucky
         int[] at = { 2, 1, 0, 3, 4, 5 };                                          // their places in Role.Attrs
+        static int Stones(int v) => Enumerable.Range(1, Math.Max(0, v)).Sum(i => Math.Min(6, (i + 9) / 10));
         var role = s.Role;
         lock (role)
         {
-            bool ok = add.Sum() > 0 && add.Sum() <= role.Lv - role.Attrs.Sum();
-            if (ok) for (int i = 0; i < 6; i++) role.Attrs[at[i]] += add[i];
+            var cost = Enumerable.Range(0, 6).Select(i => Stones((int)role.Attrs[at[i]] + add[i]) - Stones((int)role.Attrs[at[i]])).ToArray();
+            ushort Stone(int i) => (ushort)(Cfg("AttrStoneBegin", 0) + at[i]);
+            bool ok = add.Sum() > 0 && add.Sum() <= role.Lv - role.Attrs.Sum() && Enumerable.Range(0, 6).All(i => CountOf(role, Stone(i)) >= cost[i]);
+            if (ok) for (int i = 0; i < 6; i++) { role.Attrs[at[i]] += add[i]; if (cost[i] > 0) TakeItem(s, Stone(i), cost[i]); }
             var p = new PackWriter(0x35, 0x4D).U8(ok ? 1 : 0);
             foreach (int i in at) p.F32(role.Attrs[i]);
             return p;

@@ -51,6 +51,26 @@ public class HeroJobTests
     }
 
     [Fact]
+    public void I3_APointPutIntoVitalityCostsItsPotionButNotWithoutOne()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero13");
+        p.CreateAndEnter();
+        const string adjust = "click " + Hero + "/Content/AttributeAndEquip/PlayerInfo_Panel/BaseInfo/AdjustBtn",
+            vit = Hero + "/Content/AttributeAndEquip/Adjust_Panel/Content/Physique";
+        // The view's adjust button starts closed once the panel has been shown and closed.
+        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "click " + Hero + "/Btn_Close", "wait 1",
+            "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        p.Type("材料不足", adjust, "wait 1", "click " + vit + "/Btn_Plus", "wait 1", "screen");
+        p.Server.Command("give hero13 11071 3");                                   // three 体质药水
+        p.Type(vit + "/HaveNum \"3\"", "click UI_MsgBox(Clone)/ConfirmButton", adjust, "wait 1", adjust, "wait 1", "screen");
+        p.Type("确定如此分配吗", "click " + vit + "/Btn_Plus", "wait 1", "click " + Hero + "/Content/AttributeAndEquip/Adjust_Panel/ConfirmBtn", "wait 1", "screen");
+        string seen = p.Type("Physique/Value \"[ffffff]1\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
+        Assert.Contains("BaseInfo/Point/Value \"0\"", seen);
+        p.Type(vit + "/HaveNum \"2\"", adjust, "wait 1", "screen");                // one potion for the first point
+    }
+
+    [Fact]
     public void I4_EquipAWeaponAndUseAPotion()
     {
         using var p = InBag("hero14", "10022 1");                                                    // and a level-10 weapon
