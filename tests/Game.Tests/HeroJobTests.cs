@@ -71,6 +71,32 @@ public class HeroJobTests
     }
 
     [Fact]
+    public void I5_BindTheWornWeaponsSoulAndRaiseTheHoldWithASoulStone()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero15");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        var r = p.Server.World.AllRoles().Last();
+        r.MainTasks.Clear(); r.MainTasks.Add(10113);                // past 10001-10003: the soul tab shows (main task >= 10024)
+        p.Server.Command("level hero15 10");
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.Server.Command("give hero15 10022 1");                     // a level-10 weapon
+        p.Server.Command("give hero15 11089 1");                     // a 2级魂石 (+2)
+        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Hero + "/Equip_Toggle", "wait 1", "click " + Bag + "/2", "wait 1", "screen");
+        const string xfs = Hero + "/Content/XFS_Panel";
+        p.Type("coefficientVal \"10%\"", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "click " + Hero + "/XFS_Toggle", "wait 2", "screen");
+        p.Type("确定吸附身上的武器吗", "click " + xfs + "/btn_attach", "wait 1", "screen");
+        string seen = p.Type(xfs + "/0/des/desPrefab(Clone)/att1 \"物理攻击:\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
+        Assert.Empty(r.Items.Values.Where(i => i.TypeId == 10022));  // the weapon went into level 10's soul
+        Assert.Equal(10022, r.Qihun[10].TypeId);
+        p.Type("addPanel/11089/NumLable \"x1\"", "click " + xfs + "/btn_add", "wait 1", "screen");
+        p.Type("coefficientVal \"12%\"", "click " + xfs + "/addPanel/11089", "wait 1", "click " + xfs + "/addPanel/useBtn", "wait 2", "screen");
+        p.Type("身上没有吸附药", "click " + xfs + "/addPanel", "wait 1", "click " + xfs + "/btn_add", "wait 1", "screen");   // the stone used up
+    }
+
+    [Fact]
     public void I4_EquipAWeaponAndUseAPotion()
     {
         using var p = InBag("hero14", "10022 1");                                                    // and a level-10 weapon
