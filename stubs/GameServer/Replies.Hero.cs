@@ -195,6 +195,19 @@ sealed partial class Replies
         return $"gave {count} {what} to {role.Name}";
     }
 
+    /// <summary>I8: equipment a task collects (a Collect condition keyed by an equipment type) comes
+    /// from the slots handed in: false unless they hold enough of it in the bag, else they are taken.</summary>
+    internal bool HandIn(GameSession s, JsonNode task, List<ushort> slots)
+    {
+        var role = s.Role;
+        var need = (task["dicCondition"] as JsonObject ?? new JsonObject()).Where(c => (int)c.Value["type"] == 25 && (int?)Des(int.Parse(c.Key))?["eType"] is >= 1 and <= 8)
+            .Select(c => (type: int.Parse(c.Key), n: (int)c.Value["tarAmount"])).ToList();
+        List<ushort> Holding(int type) => slots.Distinct().Where(sl => role.Items.TryGetValue(sl, out var it) && InBag(sl) && it.TypeId == type).ToList();
+        if (need.Any(n => Holding(n.type).Count < n.n)) return false;
+        foreach (var (type, n) in need) foreach (ushort sl in Holding(type).Take(n)) TakeSlot(role, sl, 1, s.Then);
+        return true;
+    }
+
     // ---- I4 move, equip, use ----
 
     /// <summary>Moves (or swaps, or stacks) two slots: worn slot n takes equipment of type n the role may wear;

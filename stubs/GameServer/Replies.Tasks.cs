@@ -47,14 +47,15 @@ sealed partial class Replies
     /// finished main task is followed by the next main task of taskConfig (push 0x37/28).</summary>
     PackWriter FinishTask(GameSession s, PackReader r)
     {
-        ushort id = r.U16();
+        ushort id = r.U16(); r.U8();
+        var slots = Enumerable.Range(0, r.U8()).Select(_ => r.U16()).ToList();   // the equipment handed in (UI_GiveWeapon_Panel)
         var role = s.Role;
         var task = Task(id);
         var fail = new PackWriter(0x35, 0x40).U8(0);
         lock (role)
         {
             bool main = role.MainTasks.Contains(id);
-            if (task == null || !main && !role.BranchTasks.Contains(id) || !ConditionsMet(role, task)) return fail;
+            if (task == null || !main && !role.BranchTasks.Contains(id) || !ConditionsMet(role, task) || !HandIn(s, task, slots)) return fail;
             (main ? role.MainTasks : role.BranchTasks).Remove(id);
             role.DoneTasks.Add(id);
             var reward = task["reward"];

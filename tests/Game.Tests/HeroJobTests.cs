@@ -89,11 +89,33 @@ public class HeroJobTests
         p.Type("coefficientVal \"10%\"", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "click " + Hero + "/XFS_Toggle", "wait 2", "screen");
         p.Type("确定吸附身上的武器吗", "click " + xfs + "/btn_attach", "wait 1", "screen");
         string seen = p.Type(xfs + "/0/des/desPrefab(Clone)/att1 \"物理攻击:\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
-        Assert.Empty(r.Items.Values.Where(i => i.TypeId == 10022));  // the weapon went into level 10's soul
+        Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 10022);  // the weapon went into level 10's soul
         Assert.Equal(10022, r.Qihun[10].TypeId);
         p.Type("addPanel/11089/NumLable \"x1\"", "click " + xfs + "/btn_add", "wait 1", "screen");
         p.Type("coefficientVal \"12%\"", "click " + xfs + "/addPanel/11089", "wait 1", "click " + xfs + "/addPanel/useBtn", "wait 2", "screen");
         p.Type("身上没有吸附药", "click " + xfs + "/addPanel", "wait 1", "click " + xfs + "/btn_add", "wait 1", "screen");   // the stone used up
+    }
+
+    [Fact]
+    public void I8_ATaskAsksForShoesAndTheyAreHandedIn()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero18");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        var r = p.Server.World.AllRoles().Last();
+        r.MainTasks.Clear(); r.MainTasks.Add(10404);                // 午初 asks for a pair of level-30 shoes
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        const string give = "UI Root/UI_GiveWeapon_Panel(Clone)";
+        p.Server.Command("give hero18 10263 1");                    // 渐无书: the task is met, the panel asks for it
+        p.Type(give + "/content/22", "wait 3", "screen");            // the shoes, by their bag slot
+        p.Type("未选择", "click " + give + "/btn_ok", "wait 1", "screen");
+        p.Type("渐无书", "click " + give + "/content/22", "wait 1", "screen");
+        string seen = p.Type("TaskNoticePanel(Clone)", "click " + give + "/btn_ok", "wait 3", "screen");
+        Assert.DoesNotContain(give + "/content", seen);                 // closed
+        Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 10263);   // handed in
+        Assert.Contains(r.Items.Values, i => i.TypeId == 11093);         // the reward's 武学残卷
+        Assert.Contains((ushort)10404, r.DoneTasks);
     }
 
     [Fact]
