@@ -507,8 +507,9 @@ sealed partial class Replies
     PackWriter WeaponResets(GameSession s, PackReader r) =>
         P(0x2A).U8(s.Role.WeaponResetDay == (int)(World.Now / 86400) ? s.Role.WeaponResets : 0);
 
-    /// <summary>One quality level more on a piece of equipment for strengthenNeedCoins × the new level
-    /// (GameData.getEquipQualityUpNeedCoins). u8 ok; then 0x37/13.</summary>
+    /// <summary>One quality level more, up to the piece's level, on a piece of equipment for
+    /// strengthenNeedCoins × the new level (GameData.getEquipQualityUpNeedCoins) and one ore of the new
+    /// level's tens (WeaponQuality: 12002 on for weapons, 12022 on for the rest, five grades). u8 ok; then 0x37/13.</summary>
     PackWriter QualityUp(GameSession s, PackReader r)
     {
         ushort slot = r.U8();
@@ -516,7 +517,8 @@ sealed partial class Replies
         lock (role)
         {
             int cost = Cfg("strengthenNeedCoins", 1000) * ((role.Items.TryGetValue(slot, out var e) ? e.Quality : 0) + 1);
-            if (e == null || !e.IsEquip || role.Coins < cost) return new PackWriter(0x35, 0x24).U8(0);
+            ushort ore = (ushort)((e?.IType == 1 ? 12002 : 12022) + Math.Min(5, ((e?.Quality ?? 0) + 1) / 10));
+            if (e == null || !e.IsEquip || e.Quality >= e.Lv || role.Coins < cost || !TakeItem(s, ore, 1)) return new PackWriter(0x35, 0x24).U8(0);
             e.Quality++;
             Pay(s, cost, 0);
             s.Then(new PackWriter(0x37, 0x13).U16(slot).U16(e.Quality));

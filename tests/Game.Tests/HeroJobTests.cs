@@ -201,6 +201,30 @@ public class HeroJobTests
     }
 
     [Fact]
+    public void I7_TheBlacksmithRaisesAPiecesQualityForCoinsAndOre()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero27");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // last seen in the practice hall
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        string seen = p.Type("CityScene/20511(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.Server.Command("give hero27 10022 1");
+        p.Server.Command("give hero27 12002 1");
+        p.Server.Command("give hero27 coins 1000");
+        p.Type("铁匠", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
+        // All of the smith's tabs show at once here; the quality tab reads the bag once the panel has its data (a second opening).
+        const string q = "UI Root/UI_Blacksmith_Panel(Clone)/weaponQualityPanel";
+        p.Type("UI_Blacksmith_Panel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+        p.Type("铁匠", "click UI Root/UI_Blacksmith_Panel(Clone)/CLoseBtn", "wait 1", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
+        p.Type(q + "/m_things/val \"[ffffff]1/1[-]\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");   // one 12002 ore, 1000 coins
+        p.Type(q + "/equips/item(Clone)/qualityLabel \"+1\"", "click " + q + "/btn_up", "wait 3", "screen");
+        p.Type("金币不足", "click " + q + "/btn_up", "wait 1", "screen");                  // the next level wants 2000
+        Assert.Equal(0, p.Server.World.AllRoles().Last().Coins);
+        Assert.DoesNotContain(p.Server.World.AllRoles().Last().Items.Values, i => i.TypeId == 12002);   // the ore spent
+    }
+
+    [Fact]
     public void I7_TheBlacksmithMakesAWeaponFromABookButNotWithoutTheCoins()
     {
         using var p = new Player();
