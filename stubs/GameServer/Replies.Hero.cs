@@ -195,6 +195,19 @@ sealed partial class Replies
         return $"gave {count} {what} to {role.Name}";
     }
 
+    /// <summary>I8: equipment a task collects (a Collect condition keyed by an equipment type) comes
+    /// from the slots handed in: false unless they hold enough of it in the bag, else they are taken.</summary>
+    internal bool HandIn(GameSession s, JsonNode task, List<ushort> slots)
+    {
+        var role = s.Role;
+        var need = (task["dicCondition"] as JsonObject ?? new JsonObject()).Where(c => (int)c.Value["type"] == 25 && (int?)Des(int.Parse(c.Key))?["eType"] is >= 1 and <= 8)
+            .Select(c => (type: int.Parse(c.Key), n: (int)c.Value["tarAmount"])).ToList();
+        List<ushort> Holding(int type) => slots.Distinct().Where(sl => role.Items.TryGetValue(sl, out var it) && InBag(sl) && it.TypeId == type).ToList();
+        if (need.Any(n => Holding(n.type).Count < n.n)) return false;
+        foreach (var (type, n) in need) foreach (ushort sl in Holding(type).Take(n)) TakeSlot(role, sl, 1, s.Then);
+        return true;
+    }
+
     // ---- I4 move, equip, use ----
 
     /// <summary>Moves (or swaps, or stacks) two slots: worn slot n takes equipment of type n the role may wear;
@@ -319,17 +332,22 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>Puts free points (level minus points put in) into str, mag, vit, agi, feat, lucky:
+    /// <summary>Puts free points (level minus points put in) into str, mag, vit, agi, feat, lucky, each
+    /// point paid in its attribute's stone (configInfo.AttrStoneBegin + its place in vit, mag, str, agi,
+    /// feat, lucky) as Adjust_Panel counts them: 1 a point up to 10, 2 up to 20 … 6 above 50.
     /// u8 ok and the six totals in that order.</summary>
     PackWriter AttrPoints(GameSession s, PackReader r)
     {
         int[] add = { r.U16(), r.U16(), r.U16(), r.U16(), r.U16(), r.U16() };   // str mag vit agi feat lucky
         int[] at = { 2, 1, 0, 3, 4, 5 };                                          // their places in Role.Attrs
+        static int Stones(int v) => Enumerable.Range(1, Math.Max(0, v)).Sum(i => Math.Min(6, (i + 9) / 10));
         var role = s.Role;
         lock (role)
         {
-            bool ok = add.Sum() > 0 && add.Sum() <= role.Lv - role.Attrs.Sum();
-            if (ok) for (int i = 0; i < 6; i++) role.Attrs[at[i]] += add[i];
+            var cost = Enumerable.Range(0, 6).Select(i => Stones((int)role.Attrs[at[i]] + add[i]) - Stones((int)role.Attrs[at[i]])).ToArray();
+            ushort Stone(int i) => (ushort)(Cfg("AttrStoneBegin", 0) + at[i]);
+            bool ok = add.Sum() > 0 && add.Sum() <= role.Lv - role.Attrs.Sum() && Enumerable.Range(0, 6).All(i => CountOf(role, Stone(i)) >= cost[i]);
+            if (ok) for (int i = 0; i < 6; i++) { role.Attrs[at[i]] += add[i]; if (cost[i] > 0) TakeItem(s, Stone(i), cost[i]); }
             var p = new PackWriter(0x35, 0x4D).U8(ok ? 1 : 0);
             foreach (int i in at) p.F32(role.Attrs[i]);
             return p;
@@ -489,8 +507,9 @@ sealed partial class Replies
     PackWriter WeaponResets(GameSession s, PackReader r) =>
         P(0x2A).U8(s.Role.WeaponResetDay == (int)(World.Now / 86400) ? s.Role.WeaponResets : 0);
 
-    /// <summary>One quality level more on a piece of equipment for strengthenNeedCoins × the new level
-    /// (GameData.getEquipQualityUpNeedCoins). u8 ok; then 0x37/13.</summary>
+    /// <summary>One quality level more, up to the piece's level, on a piece of equipment for
+    /// strengthenNeedCoins × the new level (GameData.getEquipQualityUpNeedCoins) and one ore of the new
+    /// level's tens (WeaponQuality: 12002 on for weapons, 12022 on for the rest, five grades). u8 ok; then 0x37/13.</summary>
     PackWriter QualityUp(GameSession s, PackReader r)
     {
         ushort slot = r.U8();
@@ -498,7 +517,8 @@ sealed partial class Replies
         lock (role)
         {
             int cost = Cfg("strengthenNeedCoins", 1000) * ((role.Items.TryGetValue(slot, out var e) ? e.Quality : 0) + 1);
-            if (e == null || !e.IsEquip || role.Coins < cost) return new PackWriter(0x35, 0x24).U8(0);
+            ushort ore = (ushort)((e?.IType == 1 ? 12002 : 12022) + Math.Min(5, ((e?.Quality ?? 0) + 1) / 10));
+            if (e == null || !e.IsEquip || e.Quality >= e.Lv || role.Coins < cost || !TakeItem(s, ore, 1)) return new PackWriter(0x35, 0x24).U8(0);
             e.Quality++;
             Pay(s, cost, 0);
             s.Then(new PackWriter(0x37, 0x13).U16(slot).U16(e.Quality));

@@ -51,6 +51,74 @@ public class HeroJobTests
     }
 
     [Fact]
+    public void I3_APointPutIntoVitalityCostsItsPotionButNotWithoutOne()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero13");
+        p.CreateAndEnter();
+        const string adjust = "click " + Hero + "/Content/AttributeAndEquip/PlayerInfo_Panel/BaseInfo/AdjustBtn",
+            vit = Hero + "/Content/AttributeAndEquip/Adjust_Panel/Content/Physique";
+        // The view's adjust button starts closed once the panel has been shown and closed.
+        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "click " + Hero + "/Btn_Close", "wait 1",
+            "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        p.Type("材料不足", adjust, "wait 1", "click " + vit + "/Btn_Plus", "wait 1", "screen");
+        p.Server.Command("give hero13 11071 3");                                   // three 体质药水
+        p.Type(vit + "/HaveNum \"3\"", "click UI_MsgBox(Clone)/ConfirmButton", adjust, "wait 1", adjust, "wait 1", "screen");
+        p.Type("确定如此分配吗", "click " + vit + "/Btn_Plus", "wait 1", "click " + Hero + "/Content/AttributeAndEquip/Adjust_Panel/ConfirmBtn", "wait 1", "screen");
+        string seen = p.Type("Physique/Value \"[ffffff]1\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 2", "screen");
+        Assert.Contains("BaseInfo/Point/Value \"0\"", seen);
+        p.Type(vit + "/HaveNum \"2\"", adjust, "wait 1", "screen");                // one potion for the first point
+    }
+
+    [Fact]
+    public void I5_BindTheWornWeaponsSoulAndRaiseTheHoldWithASoulStone()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero15");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        var r = p.Server.World.AllRoles().Last();
+        r.MainTasks.Clear(); r.MainTasks.Add(10113);                // past 10001-10003: the soul tab shows (main task >= 10024)
+        p.Server.Command("level hero15 10");
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.Server.Command("give hero15 10022 1");                     // a level-10 weapon
+        p.Server.Command("give hero15 11089 1");                     // a 2级魂石 (+2)
+        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Hero + "/Equip_Toggle", "wait 1", "click " + Bag + "/2", "wait 1", "screen");
+        const string xfs = Hero + "/Content/XFS_Panel";
+        p.Type("coefficientVal \"10%\"", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "click " + Hero + "/XFS_Toggle", "wait 2", "screen");
+        p.Type("确定吸附身上的武器吗", "click " + xfs + "/btn_attach", "wait 1", "screen");
+        string seen = p.Type(xfs + "/0/des/desPrefab(Clone)/att1 \"物理攻击:\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
+        Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 10022);  // the weapon went into level 10's soul
+        Assert.Equal(10022, r.Qihun[10].TypeId);
+        p.Type("addPanel/11089/NumLable \"x1\"", "click " + xfs + "/btn_add", "wait 1", "screen");
+        p.Type("coefficientVal \"12%\"", "click " + xfs + "/addPanel/11089", "wait 1", "click " + xfs + "/addPanel/useBtn", "wait 2", "screen");
+        p.Type("身上没有吸附药", "click " + xfs + "/addPanel", "wait 1", "click " + xfs + "/btn_add", "wait 1", "screen");   // the stone used up
+    }
+
+    [Fact]
+    public void I8_ATaskAsksForShoesAndTheyAreHandedIn()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero18");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        var r = p.Server.World.AllRoles().Last();
+        r.MainTasks.Clear(); r.MainTasks.Add(10404);                // 午初 asks for a pair of level-30 shoes
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        const string give = "UI Root/UI_GiveWeapon_Panel(Clone)";
+        p.Server.Command("give hero18 10263 1");                    // 渐无书: the task is met, the panel asks for it
+        p.Type(give + "/content/22", "wait 3", "screen");            // the shoes, by their bag slot
+        p.Type("未选择", "click " + give + "/btn_ok", "wait 1", "screen");
+        p.Type("渐无书", "click " + give + "/content/22", "wait 1", "screen");
+        string seen = p.Type("TaskNoticePanel(Clone)", "click " + give + "/btn_ok", "wait 3", "screen");
+        Assert.DoesNotContain(give + "/content", seen);                 // closed
+        Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 10263);   // handed in
+        Assert.Contains(r.Items.Values, i => i.TypeId == 11093);         // the reward's 武学残卷
+        Assert.Contains((ushort)10404, r.DoneTasks);
+    }
+
+    [Fact]
     public void I4_EquipAWeaponAndUseAPotion()
     {
         using var p = InBag("hero14", "10022 1");                                                    // and a level-10 weapon
@@ -130,6 +198,30 @@ public class HeroJobTests
         p.Type(k + "/Cost/Val \"0/5\"", TapOn(seen, "homeScene/Study/20609(Clone)"), "wait 5", "screen");
         p.Type(k + "/Cost/Val \"1/5\"", "click " + k + "/Btn_Study", "wait 2", "screen");
         p.Type("材料不足,是否花费8元宝", "click " + k + "/Btn_Study", "wait 1", "screen");                 // four practices left at 2 diamonds
+    }
+
+    [Fact]
+    public void I7_TheBlacksmithRaisesAPiecesQualityForCoinsAndOre()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("hero27");
+        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // last seen in the practice hall
+        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
+        string seen = p.Type("CityScene/20511(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.Server.Command("give hero27 10022 1");
+        p.Server.Command("give hero27 12002 1");
+        p.Server.Command("give hero27 coins 1000");
+        p.Type("铁匠", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
+        // All of the smith's tabs show at once here; the quality tab reads the bag once the panel has its data (a second opening).
+        const string q = "UI Root/UI_Blacksmith_Panel(Clone)/weaponQualityPanel";
+        p.Type("UI_Blacksmith_Panel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+        p.Type("铁匠", "click UI Root/UI_Blacksmith_Panel(Clone)/CLoseBtn", "wait 1", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
+        p.Type(q + "/m_things/val \"[ffffff]1/1[-]\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");   // one 12002 ore, 1000 coins
+        p.Type(q + "/equips/item(Clone)/qualityLabel \"+1\"", "click " + q + "/btn_up", "wait 3", "screen");
+        p.Type("金币不足", "click " + q + "/btn_up", "wait 1", "screen");                  // the next level wants 2000
+        Assert.Equal(0, p.Server.World.AllRoles().Last().Coins);
+        Assert.DoesNotContain(p.Server.World.AllRoles().Last().Items.Values, i => i.TypeId == 12002);   // the ore spent
     }
 
     [Fact]
