@@ -110,32 +110,50 @@ public class UIEventTrigger : MonoBehaviour
     void OnPress(bool isPressed) { if (!isPressed) EventDelegate.Execute(onRelease); }
 }
 
-/// <summary>A check box: a click flips it, and every change runs onChange.</summary>
+/// <summary>
+/// A check box: a click flips it, and every change runs onChange and its object's UIToggledObjects.
+/// Turning one of a group on turns the group's other live toggles off (a click cannot turn it off).
+/// A state set before Start is kept until Start, which then announces it.
+/// </summary>
 public class UIToggle : UIWidgetContainer
 {
+    static readonly List<UIToggle> list = new List<UIToggle>();
+    public int group;
     public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    bool mIsActive, mSet;
+    bool mIsActive, mStarted;
 
-    public bool value { get { return mIsActive; } set { Set(value); } }
+    public bool value { get { return mStarted ? mIsActive : startsActive; } set { if (group == 0 || value || !mStarted) Set(value); } }
 
     public void Set(bool state)
     {
-        mSet = true;
+        if (!mStarted) { mIsActive = startsActive = state; return; }
         if (state == mIsActive) return;
+        if (group != 0 && state)
+            foreach (UIToggle t in list.ToArray()) if (t != this && t.group == group) t.Set(false);
         mIsActive = state;
         EventDelegate.Execute(onChange);
+        foreach (UIToggledObjects o in gameObject.GetComponents<UIToggledObjects>()) o.Toggle(state);
     }
 
-    // Until the code sets it, a toggle starts in its startsActive state.
-    void Start() { if (!mSet) Set(startsActive); }
-    void OnClick() { Set(!mIsActive); }
+    void OnEnable() { list.Add(this); }
+    void OnDisable() { list.Remove(this); }
+    void Start() { mStarted = true; mIsActive = !startsActive; Set(startsActive); }
+    void OnClick() { value = !value; }
 }
 
-/// <summary>The objects a toggle shows while it is on (kept as a list).</summary>
+/// <summary>The objects its toggle shows while on (activate) and hides while on (deactivate).</summary>
 public class UIToggledObjects : MonoBehaviour
 {
     public List<GameObject> activate = new List<GameObject>();
+    public List<GameObject> deactivate = new List<GameObject>();
+
+    internal void Toggle(bool on)
+    {
+        if (!enabled) return;
+        foreach (GameObject g in activate) if (g != null) g.SetActive(on);
+        foreach (GameObject g in deactivate) if (g != null) g.SetActive(!on);
+    }
 }
 
 /// <summary>

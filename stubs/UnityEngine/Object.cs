@@ -228,8 +228,8 @@ namespace UnityEngine
             GameObject copy = CopyTree(parent, root ? name + "(Clone)" : name, map);
             foreach (var pair in map)
                 if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
-            if (copy.activeInHierarchy)
-                foreach (var c in map.Values.OfType<MonoBehaviour>().ToArray()) PlayerLoop.Awaken(c);
+            foreach (var c in map.Values.OfType<MonoBehaviour>().ToArray())
+                if (c.gameObject.activeInHierarchy) PlayerLoop.Awaken(c);   // inactive ones wake when shown
             return copy;
         }
         GameObject CopyTree(Transform parent, string newName, Dictionary<Object, Object> map)

@@ -213,11 +213,9 @@ public class HeroJobTests
         p.Server.Command("give hero27 12002 1");
         p.Server.Command("give hero27 coins 1000");
         p.Type("铁匠", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
-        // All of the smith's tabs show at once here; the quality tab reads the bag once the panel has its data (a second opening).
         const string q = "UI Root/UI_Blacksmith_Panel(Clone)/weaponQualityPanel";
         p.Type("UI_Blacksmith_Panel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
-        p.Type("铁匠", "click UI Root/UI_Blacksmith_Panel(Clone)/CLoseBtn", "wait 1", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
-        p.Type(q + "/m_things/val \"[ffffff]1/1[-]\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");   // one 12002 ore, 1000 coins
+        p.Type(q + "/m_things/val \"[ffffff]1/1[-]\"", "click UI Root/UI_Blacksmith_Panel(Clone)/Menu/Quality", "wait 1", "screen");   // one 12002 ore, 1000 coins
         p.Type(q + "/equips/item(Clone)/qualityLabel \"+1\"", "click " + q + "/btn_up", "wait 3", "screen");
         p.Type("金币不足", "click " + q + "/btn_up", "wait 1", "screen");                  // the next level wants 2000
         Assert.Equal(0, p.Server.World.AllRoles().Last().Coins);
