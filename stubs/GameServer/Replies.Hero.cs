@@ -448,7 +448,7 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>Raises a weapon's skill strengthen `idx` (1, 2) one level for weaponStrengthenConfig's
+    /// <summary>Raises a weapon's skill strengthen `idx` (1, 2) one level, up to its level's tens, for weaponStrengthenConfig's
     /// scrolls (lv/10) and two stones (needStone + level), and strengthenNeedCoins; refused past the
     /// weapon's strengthens (GameData.getWeaponStrongCount). u8 ok; then 0x37/12.</summary>
     PackWriter Strengthen(GameSession s, PackReader r)
@@ -463,8 +463,10 @@ sealed partial class Replies
             string func = ((ATTR)w.Attr[idx + 1]).ToString();
             int lv = w.Val[idx + 1], coins = Cfg("strengthenNeedCoins", 1000);
             ushort scroll = (ushort)((int?)cfg?["dAttrTypeNeedItem"]?[func] ?? 0), stone = (ushort)(((int?)cfg?["needStone"] ?? 0) + Math.Min(lv, 5));
-            int left = 2 * (w.Lv / 10 + 1) - w.Val[2] - w.Val[3];
-            if (scroll == 0 || left <= 0 || role.Coins < coins || CountOf(role, scroll) < w.Lv / 10 || CountOf(role, stone) < 2) return fail;
+            var range = db.Get("EquipAttrRange")?[w.TypeId.ToString()];   // a base attribute at its maximum allows one more
+            bool max = range != null && (w.Val[0] >= (int)range["attr1"]["maxVal"] || w.Val[1] >= (int)range["attr2"]["maxVal"]);
+            int left = 2 * (w.Lv / 10 + 1) + (max ? 1 : 0) - w.Val[2] - w.Val[3];
+            if (scroll == 0 || left <= 0 || lv >= w.Lv / 10 || role.Coins < coins || CountOf(role, scroll) < w.Lv / 10 || CountOf(role, stone) < 2) return fail;
             TakeItem(s, scroll, w.Lv / 10); TakeItem(s, stone, 2);
             w.Val[idx + 1]++;
             Pay(s, coins, 0);

@@ -201,25 +201,36 @@ public class HeroJobTests
     }
 
     [Fact]
-    public void I7_TheBlacksmithRaisesAPiecesQualityForCoinsAndOre()
+    public void I7_TheBlacksmithStrengthensASkillUpToTheWeaponsLevelRedrawsItAndRaisesItsQuality()
     {
         using var p = new Player();
         p.RegisterAndSignIn("hero27");
         p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // last seen in the practice hall
+        var r = p.Server.World.AllRoles().Last();
+        r.MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // last seen in the practice hall
+        p.Server.Command("give hero27 10022 1");                     // a level-10 weapon
+        p.Server.Command("give hero27 11351 1");                     // its FuncA scroll (one a ten levels)
+        p.Server.Command("give hero27 12002 3");                     // two level-0 stones, one ore
+        p.Server.Command("give hero27 coins 2000");
+        var w = r.Items.Values.Single(i => i.TypeId == 10022);
+        w.Attr[2] = 81; r.Diamond = 10;                              // a FuncA skill; a first reset's diamonds
         p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
         string seen = p.Type("CityScene/20511(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
-        p.Server.Command("give hero27 10022 1");
-        p.Server.Command("give hero27 12002 1");
-        p.Server.Command("give hero27 coins 1000");
         p.Type("铁匠", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
-        const string q = "UI Root/UI_Blacksmith_Panel(Clone)/weaponQualityPanel";
+        const string st = "UI Root/UI_Blacksmith_Panel(Clone)/weaponSTPanel", q = "UI Root/UI_Blacksmith_Panel(Clone)/weaponQualityPanel";
         p.Type("UI_Blacksmith_Panel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
-        p.Type(q + "/m_things/val \"[ffffff]1/1[-]\"", "click UI Root/UI_Blacksmith_Panel(Clone)/Menu/Quality", "wait 1", "screen");   // one 12002 ore, 1000 coins
+        p.Type(st + "/strongCountLabel \"(剩余4 次)\"", "click UI Root/UI_Blacksmith_Panel(Clone)/Menu/ST", "wait 1", "screen");
+        p.Type(st + "/strongCountLabel \"(剩余3 次)\"", "click " + st + "/strongBtn", "wait 3", "screen");
+        Assert.Equal(1, w.Val[2]);
+        p.Type("强化等级已满", "click " + st + "/strongBtn", "wait 1", "screen");   // a level-10 weapon's skills stop at 1
+        p.Type("需要10元宝", "click UI_MsgBox(Clone)/ConfirmButton", "click " + st + "/refreshBtn", "wait 1", "screen");
+        p.Type(st + "/refreshDiamondLabel \"20\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
+        Assert.Equal(0, r.Diamond);
+        p.Type(q + "/m_things/val \"[ffffff]1/1[-]\"", "click UI Root/UI_Blacksmith_Panel(Clone)/Menu/Quality", "wait 1", "screen");
         p.Type(q + "/equips/item(Clone)/qualityLabel \"+1\"", "click " + q + "/btn_up", "wait 3", "screen");
         p.Type("金币不足", "click " + q + "/btn_up", "wait 1", "screen");                  // the next level wants 2000
-        Assert.Equal(0, p.Server.World.AllRoles().Last().Coins);
-        Assert.DoesNotContain(p.Server.World.AllRoles().Last().Items.Values, i => i.TypeId == 12002);   // the ore spent
+        Assert.Equal(0, r.Coins);
+        Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 12002);   // the stones and ore spent
     }
 
     [Fact]
