@@ -58,9 +58,7 @@ public class HeroJobTests
         p.CreateAndEnter();
         const string adjust = "click " + Hero + "/Content/AttributeAndEquip/PlayerInfo_Panel/BaseInfo/AdjustBtn",
             vit = Hero + "/Content/AttributeAndEquip/Adjust_Panel/Content/Physique";
-        // The view's adjust button starts closed once the panel has been shown and closed.
-        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "click " + Hero + "/Btn_Close", "wait 1",
-            "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
         p.Type("材料不足", adjust, "wait 1", "click " + vit + "/Btn_Plus", "wait 1", "screen");
         p.Server.Command("give hero13 11071 3");                                   // three 体质药水
         p.Type(vit + "/HaveNum \"3\"", "click UI_MsgBox(Clone)/ConfirmButton", adjust, "wait 1", adjust, "wait 1", "screen");
