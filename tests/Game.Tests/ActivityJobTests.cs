@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using GameServer;
 using Xunit;
@@ -15,11 +14,7 @@ public class ActivityJobTests
         var p = new Player(server);
         p.Type("", "wait 3");         // a busy machine starts slower
         p.RegisterAndSignIn(account);
-        if (level == 1) { p.CreateAndEnter(); return p; }
-        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        p.Server.Command($"level {account} {level}");
-        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.CreateAndEnter(setup: r => { if (level > 1) p.Server.Command($"level {account} {level}"); });
         return p;
     }
 
@@ -113,19 +108,13 @@ public class ActivityJobTests
         p.Type("fightScene/Fight_Objs/right_Objs/obj_2001" + second, "click " + T + "/Btn_Start", "wait 8", "screen");   // boss n is monster 20010 + n
     }
 
-    static World WorldOf(StandInServer s) => (World)typeof(StandInServer).GetField("world", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
-
     // A new role that stands in the practice hall (102), as one who walked there.
     static Player InHall(string account, int level = 1, int coins = 0)
     {
         var p = new Player();
         p.Type("", "wait 3");
         p.RegisterAndSignIn(account);
-        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        Role r = WorldOf(p.Server).AllRoles().Single(x => WorldOf(p.Server).AccountOf(x).Name == account);
-        r.MapId = MapId.Make(102, 10); r.Lv = (short)level; r.Coins = coins;
-        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.CreateAndEnter(setup: r => { r.MapId = MapId.Make(102, 10); r.Lv = (short)level; r.Coins = coins; });
         return p;
     }
 

@@ -37,13 +37,7 @@ public class CityJobTests
     }
 
     // Creates a role and enters the game where the server says it was last (chapter, gate).
-    static void EnterAt(Player p, byte chapter, sbyte gate)
-    {
-        p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        p.Server.World.AllRoles().Last().MapId = MapId.Make(chapter, (byte)gate);
-        p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
-    }
+    static void EnterAt(Player p, byte chapter, sbyte gate) => p.CreateAndEnter(setup: r => r.MapId = MapId.Make(chapter, (byte)gate));
 
     [Fact]
     public void D3_TheDoorsLeadFromThePracticeHallToTheCityAndHomeAndTheHallIsRefusedTooEarly()

@@ -16,13 +16,9 @@ public class FightJobTests
     {
         p.Type("", "wait 3");         // a busy machine starts slower
         p.RegisterAndSignIn(account);
-        p.Type("Lv.1", "click " + Create + "/Job/" + job, "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        Role r = p.Server.World.AllRoles().Single(x => p.Server.World.AccountOf(x).Name == account);
-        r.MapId = MapId.Make(1, 0, 1);
-        setup?.Invoke(r);
-        p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_ChapterScene/gate1", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 6", "screen");
-        return r;
+        Role role = null;
+        p.CreateAndEnter(job, r => { role = r; r.MapId = MapId.Make(1, 0, 1); setup?.Invoke(r); }, "UI_ChapterScene/gate1");
+        return role;
     }
 
     [Fact]

@@ -135,13 +135,9 @@ public class PetJobTests
     {
         using var p = new Player();
         p.RegisterAndSignIn("pets07");
-        p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
         // The home shows work rewards from main task 10119 on; this role has worked an hour (six rewards).
-        var role = p.Server.World.AllRoles().Last();
-        role.MainTasks.Clear(); role.MainTasks.Add(10119);
-        role.WorkFrom = GameServer.World.Now - 3600;
-        p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        GameServer.Role role = null;
+        p.CreateAndEnter(setup: r => { role = r; r.MainTasks.Clear(); r.MainTasks.Add(10119); r.WorkFrom = GameServer.World.Now - 3600; });
         GoHome(p);
         // A tap on any bubble takes them all: six 强筋丸(小) into the bag, and the bubbles burst.
         string seen = p.Type("UI_ItemPlus_Panel(Clone)", Tap(p, "homeScene/homeCircle(Clone)(Clone)/SkeletonUtility-SkeletonRoot/root/qp"), "wait 3", "screen");

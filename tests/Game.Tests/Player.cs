@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using GameServer;
@@ -24,6 +25,7 @@ public sealed class Player : IDisposable
     readonly StringBuilder output = new StringBuilder();
     public readonly StandInServer Server;
     public readonly string DataDir;
+    string account;
     readonly bool ownServer;
     int read;
 
@@ -90,6 +92,7 @@ public sealed class Player : IDisposable
     // Registers and signs in (the register panel logs in after its box), ending on role creation.
     public string RegisterAndSignIn(string account, string password = "secret1")
     {
+        this.account = account;
         ToLoginPanel();
         Type(RegLogin, "click " + Login + "/Login/AccountBtn", "wait 1", "screen");
         Type(Register, "click " + RegLogin + "/Form/RegisterButton", "wait 1", "screen");
@@ -100,12 +103,15 @@ public sealed class Player : IDisposable
         return seen;
     }
 
-    // Creates a role of the job and enters the game, skipping the prelude: ends in the main city.
-    public void CreateAndEnter(string job = "FY/fy")
+    // Creates a role of the job and enters the game, skipping the prelude: ends in the main city, or where
+    // the screen shows `expected` when setup has changed the new role on the server before it enters
+    // (where it was last, its level, coins or tasks).
+    internal string CreateAndEnter(string job = "FY/fy", Action<Role> setup = null, string expected = "UI_Main_Panel(Clone)")
     {
         Type("Lv.1", "click " + Create + "/Job/" + job, "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
+        setup?.Invoke(Server.World.Find(account).Roles.Values.Last());
         Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
-        Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        return Type(expected, "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
     }
 
     public void Dispose()

@@ -42,12 +42,12 @@ public class ShopJobTests
     {
         var p = new Player(first?.Server);
         p.RegisterAndSignIn(account);
-        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        if (hall) p.Server.World.Find(account).Roles.Values.First().MapId = MapId.Make(102, unchecked((byte)-10));
-        if (level > 1) p.Server.Command($"level {account} {level}");
-        p.Server.World.Find(account).Roles.Values.First().ArenaCoins = arenaCoins;          // won in arena fights
-        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.CreateAndEnter(setup: r =>
+        {
+            if (hall) r.MapId = MapId.Make(102, unchecked((byte)-10));
+            if (level > 1) p.Server.Command($"level {account} {level}");
+            r.ArenaCoins = arenaCoins;                                                      // won in arena fights
+        });
         return p;
     }
 

@@ -143,10 +143,7 @@ public class SocialJobTests
         // The rankings hall opens at level 10 (configInfo dOpenLv 20602): this role is already 12, another 15.
         using var a = new Player();
         a.RegisterAndSignIn("rank01");
-        a.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        a.Server.World.AllRoles().Last().Lv = 12;
-        a.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        a.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        a.CreateAndEnter(setup: r => r.Lv = 12);
         var w = a.Server.World;
         w.NewRole(w.Create("rank02", "secret1"), 1, 2, 1, "排行老二").Lv = 15;
         string seen = a.Type("20602(Clone) @", "tap 40 200", "wait 3", "tap 40 200", "wait 3", "screen");
@@ -208,10 +205,7 @@ public class SocialJobTests
         foreach (var (p, acct) in new[] { (a, "tchat01"), (b, "tchat02") })
         {
             p.RegisterAndSignIn(acct);
-            p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-            a.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(102, 6);
-            p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-            var m = Regex.Match(p.Type("CityScene/20516(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen"), "20516\\(Clone\\) @(-?\\d+),(-?\\d+)");
+            var m = Regex.Match(p.CreateAndEnter(setup: r => r.MapId = GameServer.MapId.Make(102, 6), expected: "CityScene/20516(Clone) @"), "20516\\(Clone\\) @(-?\\d+),(-?\\d+)");
             p.Type("押镖路险", "tap " + System.Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value, "wait 3", "screen");
             p.Type(Team, "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
             if (p != a) continue;

@@ -30,12 +30,11 @@ public class TaskJobTests
     {
         using var p = new Player();
         p.RegisterAndSignIn("task08");
-        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        var r = p.Server.World.AllRoles().Last();
-        r.MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // in the practice hall, main task 10113 reached
-        r.MainTasks.Clear(); r.MainTasks.Add(10113);
-        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("CityScene/20513(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.CreateAndEnter(setup: r =>
+        {
+            r.MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // in the practice hall, main task 10113 reached
+            r.MainTasks.Clear(); r.MainTasks.Add(10113);
+        }, expected: "CityScene/20513(Clone)");
         string seen = p.Type("可领任务次数: 3", "touch CityScene/20513(Clone)", "wait 4", "screen");
         string take = Regex.Match(seen, Regex.Escape(Talk) + @"/btn\d+(?=/Lab ""任务"")").Value;
         p.Type("taskName \"城中委托\"", "click " + take, "wait 2", "screen");          // 0x35/3F: the branch task
@@ -151,11 +150,11 @@ public class TaskJobTests
     {
         using var p = new Player();
         p.RegisterAndSignIn("task06");
-        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(1, 0, 1);   // last seen in chapter 1, alone
-        p.Server.Command("give task06 11301 5");                                  // five maps: the chest at gate 1
-        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("gate1/treasure(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        p.CreateAndEnter(setup: r =>
+        {
+            r.MapId = GameServer.MapId.Make(1, 0, 1);                             // last seen in chapter 1, alone
+            p.Server.Command("give task06 11301 5");                              // five maps: the chest at gate 1
+        }, expected: "gate1/treasure(Clone)");
         string menu = "UI_ChapterScene/mask/Gate_menu(Clone)/SkeletonUtility-SkeletonRoot/root";
         string seen = p.Type("menu_treasure", "touch UI_ChapterScene/gate1", "wait 3", "screen");
         string dig = Regex.Match(seen, Regex.Escape(menu) + @"/\d+/menu_treasure\(Clone\)").Value;

@@ -18,13 +18,7 @@ public class TeamJobTests
     static string AtTeamNpc(Player p, string account, int coins = 0, int diamonds = 0)
     {
         p.RegisterAndSignIn(account);
-        p.Type("Lv.1", "click " + Create + "/Job/FY/fy", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        var role = p.Server.World.AllRoles().Last();
-        role.MapId = MapId.Make(102, 6);
-        role.Coins = coins;
-        role.Diamond = diamonds;
-        p.Type("是否跳过序章", "click " + Select + "/Right/EnterGame", "wait 5", "screen");
-        string seen = p.Type("CityScene/20516(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        string seen = p.CreateAndEnter(setup: r => { r.MapId = MapId.Make(102, 6); r.Coins = coins; r.Diamond = diamonds; }, expected: "CityScene/20516(Clone) @");
         seen = p.Type("押镖路险", Tap(seen, "CityScene/20516(Clone)"), "wait 3", "screen");
         return p.Type("UI_CreateTeam_Panel(Clone)", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
     }
