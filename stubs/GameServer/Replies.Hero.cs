@@ -444,7 +444,8 @@ sealed partial class Replies
             it.Maker = role.Name;
             s.Then(ItemPush(it));
             Pay(s, coins, 0);
-            return new PackWriter(0x35, 0x16).U8(1).U16(bookType).U16(made).U8(it.Attr.Skip(2).Count(a => a != 0));
+            int colour = it.Attr.Skip(2).Count(a => a != 0);   // equipInfo.getItemColor: two skills and a base at its maximum make 3
+            return new PackWriter(0x35, 0x16).U8(1).U16(bookType).U16(made).U8(colour + (colour >= 2 && BaseAtMax(it) ? 1 : 0));
         }
     }
 
@@ -463,9 +464,7 @@ sealed partial class Replies
             string func = ((ATTR)w.Attr[idx + 1]).ToString();
             int lv = w.Val[idx + 1], coins = Cfg("strengthenNeedCoins", 1000);
             ushort scroll = (ushort)((int?)cfg?["dAttrTypeNeedItem"]?[func] ?? 0), stone = (ushort)(((int?)cfg?["needStone"] ?? 0) + Math.Min(lv, 5));
-            var range = db.Get("EquipAttrRange")?[w.TypeId.ToString()];   // a base attribute at its maximum allows one more
-            bool max = range != null && (w.Val[0] >= (int)range["attr1"]["maxVal"] || w.Val[1] >= (int)range["attr2"]["maxVal"]);
-            int left = 2 * (w.Lv / 10 + 1) + (max ? 1 : 0) - w.Val[2] - w.Val[3];
+            int left = 2 * (w.Lv / 10 + 1) + (BaseAtMax(w) ? 1 : 0) - w.Val[2] - w.Val[3];   // a base attribute at its maximum allows one more
             if (scroll == 0 || left <= 0 || lv >= w.Lv / 10 || role.Coins < coins || CountOf(role, scroll) < w.Lv / 10 || CountOf(role, stone) < 2) return fail;
             TakeItem(s, scroll, w.Lv / 10); TakeItem(s, stone, 2);
             w.Val[idx + 1]++;
@@ -474,6 +473,8 @@ sealed partial class Replies
             return new PackWriter(0x35, 0x13).U8(1);
         }
     }
+    bool BaseAtMax(Item w) => db.Get("EquipAttrRange")?[w.TypeId.ToString()] is { } range
+        && (w.Val[0] >= (int)range["attr1"]["maxVal"] || w.Val[1] >= (int)range["attr2"]["maxVal"]);
     enum ATTR : byte { FuncA = 81, FuncB, FuncC, FuncD, FuncE, FuncF, FuncG }
 
     static PackWriter AttrPush(Item w)
@@ -528,8 +529,9 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>Moves one piece's quality level onto another of the same kind, for strengthenNeedCoins ×
-    /// that level: the source drops to 0. u8 ok; then 0x37/13 for both.</summary>
+    /// <summary>Inherit (WeaponInheritScript): moves a worn or bag piece's quality level onto another of the
+    /// same kind, of its level or higher and of lower quality, for strengthenNeedCoins × that level
+    /// (GameData.getEquipQualityMoveToNeedCoins): the source drops to 0. u8 ok; then 0x37/13 for both.</summary>
     PackWriter QualityMove(GameSession s, PackReader r)
     {
         ushort from = r.U8(), to = r.U8();
@@ -538,7 +540,9 @@ sealed partial class Replies
         {
             role.Items.TryGetValue(from, out var a); role.Items.TryGetValue(to, out var b);
             int cost = Cfg("strengthenNeedCoins", 1000) * (a?.Quality ?? 0);
-            if (a == null || b == null || from == to || !a.IsEquip || !b.IsEquip || a.IType != b.IType || a.Quality == 0 || role.Coins < cost)
+            int end = Cfg("bagIndexBegin", 20) + Cfg("maxBagCount", 40);
+            if (a == null || b == null || from == to || from >= end || to >= end || !a.IsEquip || !b.IsEquip || a.IType != b.IType
+                || a.Lv > b.Lv || a.Quality <= b.Quality || role.Coins < cost)
                 return new PackWriter(0x35, 0x25).U8(0);
             b.Quality = a.Quality; a.Quality = 0;
             Pay(s, cost, 0);

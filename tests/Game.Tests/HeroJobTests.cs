@@ -199,7 +199,7 @@ public class HeroJobTests
     }
 
     [Fact]
-    public void I7_TheBlacksmithStrengthensASkillUpToTheWeaponsLevelRedrawsItAndRaisesItsQuality()
+    public void I7_TheBlacksmithStrengthensASkillUpToTheWeaponsLevelRedrawsItRaisesItsQualityAndPassesItOn()
     {
         using var p = new Player();
         p.RegisterAndSignIn("hero27");
@@ -219,7 +219,8 @@ public class HeroJobTests
         const string st = "UI Root/UI_Blacksmith_Panel(Clone)/weaponSTPanel", q = "UI Root/UI_Blacksmith_Panel(Clone)/weaponQualityPanel";
         p.Type("UI_Blacksmith_Panel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
         p.Type(st + "/strongCountLabel \"(剩余4 次)\"", "click UI Root/UI_Blacksmith_Panel(Clone)/Menu/ST", "wait 1", "screen");
-        p.Type(st + "/strongCountLabel \"(剩余3 次)\"", "click " + st + "/strongBtn", "wait 3", "screen");
+        seen = p.Type(st + "/strongCountLabel \"(剩余3 次)\"", "click " + st + "/strongBtn", "wait 3", "screen");
+        Assert.Contains(st + "/weaponSkill(Clone)/stLvLabel \"max\"", seen);   // the skill's row: level 1 of 1
         Assert.Equal(1, w.Val[2]);
         p.Type("强化等级已满", "click " + st + "/strongBtn", "wait 1", "screen");   // a level-10 weapon's skills stop at 1
         p.Type("需要10元宝", "click UI_MsgBox(Clone)/ConfirmButton", "click " + st + "/refreshBtn", "wait 1", "screen");
@@ -230,6 +231,19 @@ public class HeroJobTests
         p.Type("金币不足", "click " + q + "/btn_up", "wait 1", "screen");                  // the next level wants 2000
         Assert.Equal(0, r.Coins);
         Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 12002);   // the stones and ore spent
+        p.Server.Command("give hero27 10022 1");                     // a second one, at +0, to inherit the +1
+        var w2 = r.Items.Values.Single(i => i.TypeId == 10022 && i != w);
+        const string inh = "UI Root/UI_Blacksmith_Panel(Clone)/weaponInheritPanel", row = inh + "/left_Panel/inheritItem(Clone)";
+        int a = w.Slot < w2.Slot ? 1 : 2, b = 3 - a;                 // the rows go by slot
+        string Rows(string screen) => string.Join(" ", System.Text.RegularExpressions.Regex.Matches(screen, System.Text.RegularExpressions.Regex.Escape(row) + "/qualityLvLabel \"(.*?)\"").Select(m => m.Groups[1].Value));
+        seen = p.Type(row, "click UI_MsgBox(Clone)/ConfirmButton", "wait 1", "click UI Root/UI_Blacksmith_Panel(Clone)/Menu/Inherit", "wait 1", "screen");
+        Assert.Equal(a == 1 ? "+1 +0" : "+0 +1", Rows(seen));
+        p.Type(inh + "/coinLabel \"[f60000]1000[-]\"", "click " + row + "#" + a, "wait 1", "screen");
+        p.Type("铜钱不足", "click " + row + "#" + b, "click " + inh + "/inheritBtn", "wait 1", "screen");   // 1000 coins for +1, none left
+        p.Server.Command("give hero27 coins 1000");
+        seen = p.Type(inh + "/qualityLabel\n", "wait 1", "click " + inh + "/inheritBtn", "wait 3", "screen");   // the choice cleared
+        Assert.Equal(a == 1 ? "+0 +1" : "+1 +0", Rows(seen));
+        Assert.Equal((0, 1, 0), ((int)w.Quality, (int)w2.Quality, r.Coins));
     }
 
     [Fact]
