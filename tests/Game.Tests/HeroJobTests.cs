@@ -73,12 +73,12 @@ public class HeroJobTests
     {
         using var p = new Player();
         p.RegisterAndSignIn("hero15");
-        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        var r = p.Server.World.AllRoles().Last();
-        r.MainTasks.Clear(); r.MainTasks.Add(10113);                // past 10001-10003: the soul tab shows (main task >= 10024)
-        p.Server.Command("level hero15 10");
-        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        GameServer.Role r = null;
+        p.CreateAndEnter(setup: x =>
+        {
+            r = x; r.MainTasks.Clear(); r.MainTasks.Add(10113);      // past 10001-10003: the soul tab shows (main task >= 10024)
+            p.Server.Command("level hero15 10");
+        });
         p.Server.Command("give hero15 10022 1");                     // a level-10 weapon
         p.Server.Command("give hero15 11089 1");                     // a 2级魂石 (+2)
         p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
@@ -99,11 +99,8 @@ public class HeroJobTests
     {
         using var p = new Player();
         p.RegisterAndSignIn("hero18");
-        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        var r = p.Server.World.AllRoles().Last();
-        r.MainTasks.Clear(); r.MainTasks.Add(10404);                // 午初 asks for a pair of level-30 shoes
-        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        p.Type("UI_Main_Panel(Clone)", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        GameServer.Role r = null;
+        p.CreateAndEnter(setup: x => { r = x; r.MainTasks.Clear(); r.MainTasks.Add(10404); });   // 午初 asks for a pair of level-30 shoes
         const string give = "UI Root/UI_GiveWeapon_Panel(Clone)";
         p.Server.Command("give hero18 10263 1");                    // 渐无书: the task is met, the panel asks for it
         p.Type(give + "/content/22", "wait 3", "screen");            // the shoes, by their bag slot
@@ -251,10 +248,7 @@ public class HeroJobTests
     {
         using var p = new Player();
         p.RegisterAndSignIn("hero17");
-        p.Type("Lv.1", "click " + Player.Create + "/Job/FY/fy", "click " + Player.Create + "/Saizi/CreateBtn", "wait 5", "screen");
-        p.Server.World.AllRoles().Last().MapId = GameServer.MapId.Make(102, unchecked((byte)-10));   // last seen in the practice hall
-        p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
-        string seen = p.Type("CityScene/20511(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
+        string seen = p.CreateAndEnter(setup: r => r.MapId = GameServer.MapId.Make(102, unchecked((byte)-10)), expected: "CityScene/20511(Clone) @");   // last seen in the practice hall
         p.Server.Command("give hero17 11121 1");       // the book of 分水犀
         p.Server.Command("give hero17 12002 2");
         p.Server.Command("give hero17 coins 300");
