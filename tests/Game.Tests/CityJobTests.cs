@@ -8,14 +8,6 @@ using Xunit;
 // Jobs D1-D6: walking in the towns, other players, changing town, the world map, NPC talks, dream land.
 public class CityJobTests
 {
-    // Where `screen` says a tap hits the object at that path ("path @x,y").
-    // A tap on the object at that path, at the point `screen` gives for it ("path @x,y"), kept on the
-    // screen for an object half off its edge.
-    static string Tap(string screen, string path, int nth = 0) =>
-        Regex.Matches(screen.Substring(Math.Max(0, screen.LastIndexOf("> screen"))), Regex.Escape(path) + @" @(-?\d+),(-?\d+)").ElementAtOrDefault(nth) is Match m
-            ? "tap " + Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value
-            : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
-
     static string Where(Player p) => p.Server.Command("who");
 
     [Fact]

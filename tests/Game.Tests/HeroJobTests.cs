@@ -32,11 +32,6 @@ public class HeroJobTests
         return p;
     }
 
-    // A tap where the last `screen` shows the object at that path ("path @x,y").
-    static string TapOn(string screen, string path) =>
-        System.Text.RegularExpressions.Regex.Matches(screen, System.Text.RegularExpressions.Regex.Escape(path) + @" @(-?\d+),(-?\d+)").LastOrDefault() is { } m
-            ? "tap " + m.Groups[1].Value + " " + m.Groups[2].Value : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
-
     [Fact]
     public void I1_TheHeroPanelShowsAttributesSkillsAndTheBag()
     {
@@ -190,7 +185,7 @@ public class HeroJobTests
         p.Server.Command("give hero21 11093 1");
         p.Type("tapped 1200 200", "tap 1200 200");                                                      // walk right, the study comes into view
         string seen = p.Type("homeScene/Study/20609(Clone) @", "wait 3", "screen");
-        p.Type(k + "/Cost/Val \"0/5\"", TapOn(seen, "homeScene/Study/20609(Clone)"), "wait 5", "screen");
+        p.Type(k + "/Cost/Val \"0/5\"", Player.Tap(seen, "homeScene/Study/20609(Clone)"), "wait 5", "screen");
         p.Type(k + "/Cost/Val \"1/5\"", "click " + k + "/Btn_Study", "wait 2", "screen");
         p.Type("材料不足,是否花费8元宝", "click " + k + "/Btn_Study", "wait 1", "screen");                 // four practices left at 2 diamonds
     }
@@ -212,7 +207,7 @@ public class HeroJobTests
         w.Val[0] = 25; w.Val[1] = 12;                                // base attributes below their maximum: no extra strengthen
         p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
         string seen = p.Type("CityScene/20511(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
-        p.Type("铁匠", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
+        p.Type("铁匠", Player.Tap(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
         const string st = "UI Root/UI_Blacksmith_Panel(Clone)/weaponSTPanel", q = "UI Root/UI_Blacksmith_Panel(Clone)/weaponQualityPanel";
         p.Type("UI_Blacksmith_Panel", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
         p.Type(st + "/strongCountLabel \"(剩余4 次)\"", "click UI Root/UI_Blacksmith_Panel(Clone)/Menu/ST", "wait 1", "screen");
@@ -252,7 +247,7 @@ public class HeroJobTests
         p.Server.Command("give hero17 11121 1");       // the book of 分水犀
         p.Server.Command("give hero17 12002 2");
         p.Server.Command("give hero17 coins 300");
-        p.Type("铁匠", TapOn(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
+        p.Type("铁匠", Player.Tap(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
         const string make = "UI Root/UI_Blacksmith_Panel(Clone)/weaponMakePanel";
         p.Type(make + "/needItem(Clone)/numLabel \"[ffffff]2/2[-]\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
         p.Type("makeOkWeaponLabel \"", "click " + make + "/makeBtn", "wait 3", "screen");

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using GameServer;
 using Xunit;
@@ -54,6 +55,13 @@ public sealed class Player : IDisposable
         s.Start();
         return s;
     }
+
+    // A tap on the object at that path, at the point the last `screen` in seen gives for it ("path @x,y"),
+    // kept on the screen for an object half off its edge; nth for the n-th such object.
+    public static string Tap(string seen, string path, int nth = 0) =>
+        Regex.Matches(seen.Substring(Math.Max(0, seen.LastIndexOf("> screen"))), Regex.Escape(path) + @" @(-?\d+),(-?\d+)").ElementAtOrDefault(nth) is Match m
+            ? "tap " + Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value
+            : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + seen);
 
     // Types the lines, then waits until the output since the last call holds the expected text.
     public string Type(string expected, params string[] lines)

@@ -205,8 +205,8 @@ public class SocialJobTests
         foreach (var (p, acct) in new[] { (a, "tchat01"), (b, "tchat02") })
         {
             p.RegisterAndSignIn(acct);
-            var m = Regex.Match(p.CreateAndEnter(setup: r => r.MapId = GameServer.MapId.Make(102, 6), expected: "CityScene/20516(Clone) @"), "20516\\(Clone\\) @(-?\\d+),(-?\\d+)");
-            p.Type("押镖路险", "tap " + System.Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value, "wait 3", "screen");
+            string seen = p.CreateAndEnter(setup: r => r.MapId = GameServer.MapId.Make(102, 6), expected: "CityScene/20516(Clone) @");
+            p.Type("押镖路险", Player.Tap(seen, "CityScene/20516(Clone)"), "wait 3", "screen");
             p.Type(Team, "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
             if (p != a) continue;
             a.Type("clicked", "click " + Team + "/TeamListPanel/CreateLeaveBtn", "wait 1");

@@ -9,11 +9,6 @@ using Xunit;
 public class TeamJobTests
 {
     const string Team = "UI Root/UI_CreateTeam_Panel(Clone)", Menu = "UI_ChapterScene/mask/Gate_menu(Clone)/SkeletonUtility-SkeletonRoot/root";
-    static string Tap(string screen, string path) =>
-        Regex.Match(screen, Regex.Escape(path) + @" @(-?\d+),(-?\d+)") is var m && m.Success
-            ? "tap " + Math.Clamp(int.Parse(m.Groups[1].Value), 20, 1260) + " " + m.Groups[2].Value
-            : throw new Xunit.Sdk.XunitException("no " + path + " in:\n" + screen);
-
     // A new role entering the game in the practice hall beside NPC 20516, its team panel open.
     static string AtTeamNpc(Player p, string account, int coins = 0, int diamonds = 0)
     {
