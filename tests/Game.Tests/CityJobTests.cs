@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using GameServer;
 using static Player;
 using Xunit;
