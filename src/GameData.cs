@@ -354,7 +354,7 @@ public class GameData : Common.Singleton<GameData>
 	{
 		return new Dictionary<ATTR_TYPE, int> () {
 			{ ATTR_TYPE.ATTR_DEMO_HEALTH, 0 },
-			{ ATTR_TYPE.ATTR_DEMO_ATTACK, (int)(oa.str * 5.5 + oa.agi * 2) },
+			{ ATTR_TYPE.ATTR_PHY_ATTACK, (int)(oa.str * 5.5 + oa.agi * 2) },
 			{ ATTR_TYPE.ATTR_DEMO_DEFENSE, (int)(oa.vit * 2.8 + oa.agi * 1.85 + oa.str * 0.5) },
 			{ ATTR_TYPE.ATTR_DEMO_MAGIC, (int)(oa.mag * 5.5) },
 			{ ATTR_TYPE.ATTR_DEMO_MAGIC_DEFENSE, (int)(oa.mag * 0.5 + oa.feat * 0.6 + oa.lucky * 0.85) },

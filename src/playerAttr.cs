@@ -65,7 +65,7 @@ public class playerAttr
 
 		// The indexers throw unless getTwoAttr produced every one of these keys. Example: level 10
 		// with growth 2.5 and base 20 adds (int)45 = 45.
-		dAttr [ATTR_TYPE.ATTR_DEMO_ATTACK] += (int)(lv * oaGrows.phy + oa.phy);
+		dAttr [ATTR_TYPE.ATTR_PHY_ATTACK] += (int)(lv * oaGrows.phy + oa.phy);
 		dAttr [ATTR_TYPE.ATTR_DEMO_DEFENSE] += (int)(lv * oaGrows.phydefence + oa.phydefence);
 		dAttr [ATTR_TYPE.ATTR_DEMO_MAGIC] += (int)(lv * oaGrows.magic + oa.magic);
 		dAttr [ATTR_TYPE.ATTR_DEMO_MAGIC_DEFENSE] += (int)(lv * oaGrows.magicDefence + oa.magicDefence);
@@ -424,8 +424,8 @@ public class playerAttr
 		if (dAttr.ContainsKey (ATTR_TYPE.ATTR_DEMO_HEALTH)) {
 			fightVal += dAttr [ATTR_TYPE.ATTR_DEMO_HEALTH] * 10;
 		}
-		if (dAttr.ContainsKey (ATTR_TYPE.ATTR_DEMO_ATTACK)) {
-			fightVal += dAttr [ATTR_TYPE.ATTR_DEMO_ATTACK] * 45;
+		if (dAttr.ContainsKey (ATTR_TYPE.ATTR_PHY_ATTACK)) {
+			fightVal += dAttr [ATTR_TYPE.ATTR_PHY_ATTACK] * 45;
 		}
 		if (dAttr.ContainsKey (ATTR_TYPE.ATTR_DEMO_MAGIC)) {
 			fightVal += dAttr [ATTR_TYPE.ATTR_DEMO_MAGIC] * 45;
