@@ -433,10 +433,10 @@ sealed partial class Replies
             world.Regain(s.Account, role);
             if (role.Coins < coins || role.Strength < fatigue || need.Any(n => CountOf(role, n.Item1) < n.Item2) || FreeBagSlot(role) < 0) return fail;
             ushort bookType = book.TypeId, made = (ushort)(int)cfg["toItemTypeId"];
-            TakeSlot(role, slot, 1, s.Then);
-            foreach (var (t, c) in need) TakeItem(s, t, c);
+            TakeSlot(role, slot, 1, s.Send);   // ahead of the reply, whose handler shows the book, ore and stamina left
+            foreach (var (t, c) in need) TakeItem(role, t, c, s.Send);
             role.Strength -= fatigue;
-            s.Then(new PackWriter(0x37, 0x11).U16(role.Strength).U64(role.FatigueTime).U16(Math.Max(0, 1 + db.VipLv(s.Account.VipExp) - role.StrengthBuys)));
+            s.Send(new PackWriter(0x37, 0x11).U16(role.Strength).U64(role.FatigueTime).U16(Math.Max(0, 1 + db.VipLv(s.Account.VipExp) - role.StrengthBuys)));
             var pushes = new List<PackWriter>();
             AddItem(role, made, 1, pushes.Add);
             var it = role.Items.Values.Last(i => i.TypeId == made);
