@@ -8,13 +8,13 @@ public class HeroJobTests
     const string Hero = "UI Root/UI_RoleInfo_Panel(Clone)", Bag = Hero + "/Content/AttributeAndEquip/Backpack_Panel/Backpack/Grid/Page0",
         Pop = "UI Root/UI_PopupInfo_Panel(Clone)";
 
-    // A new role in the main city, given the items (operator lines "<itemId> <count>"), with the hero
-    // panel's equipment and bag tab open.
-    static Player InBag(string account, params string[] gifts)
+    // A new role of the level in the main city, given the items (operator lines "<itemId> <count>"), with
+    // the hero panel's equipment and bag tab open.
+    static Player InBag(string account, short lv, params string[] gifts)
     {
         var p = new Player();
         p.RegisterAndSignIn(account);
-        p.CreateAndEnter();
+        p.CreateAndEnter(setup: r => r.Lv = lv);
         foreach (string g in gifts) p.Server.Command("give " + account + " " + g);
         p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
         p.Type(Bag + "/1/Num \"2\"", "click " + Hero + "/Equip_Toggle", "wait 1", "screen");
@@ -41,6 +41,8 @@ public class HeroJobTests
         string seen = p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
         Assert.Contains("BaseInfo/Point/Value \"1\"", seen);          // level 1, no point put in yet
         Assert.Contains("Experience_Slider/Label \"0/100\"", seen);
+        p.Server.Command("give hero11 exp 100");
+        p.Type("PhysicalAttack/Value \"[ffffff]22\"", "wait 2", "screen");   // level 2: role2AttrBase's 20, role2AttrGrow's 1 a level
         p.Type(Bag + "/1/Num \"2\"", "click " + Hero + "/Equip_Toggle", "wait 1", "screen");   // the new role's two stamina potions
         p.Type("职　　业: 符医", "click " + Bag + "/0", "wait 1", "screen");                    // its job's first weapon
     }
@@ -82,6 +84,7 @@ public class HeroJobTests
         p.Type("coefficientVal \"10%\"", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "click " + Hero + "/XFS_Toggle", "wait 2", "screen");
         p.Type("确定吸附身上的武器吗", "click " + xfs + "/btn_attach", "wait 1", "screen");
         string seen = p.Type(xfs + "/0/des/desPrefab(Clone)/att1 \"物理攻击:\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
+        Assert.DoesNotContain("Exception", seen);
         Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 10022);  // the weapon went into level 10's soul
         Assert.Equal(10022, r.Qihun[10].TypeId);
         p.Type("addPanel/11089/NumLable \"x1\"", "click " + xfs + "/btn_add", "wait 1", "screen");
@@ -111,14 +114,19 @@ public class HeroJobTests
     [Fact]
     public void I4_EquipAWeaponAndUseAPotion()
     {
-        using var p = InBag("hero14", "10022 1");                                                    // and a level-10 weapon
+        using var p = InBag("hero14", 20, "10024 1", "11662 1");                                    // a level-30 weapon, a 20级装备礼盒
         p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Bag + "/0", "wait 1", "screen");
         p.Type("Weapons/WearsEquip", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");
         p.Type("增加6点体力", "click " + Bag + "/1", "wait 1", "screen");
         string seen = p.Type(Bag + "/1/Num \"1\"", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 1", "screen");
-        Assert.Contains("Strength/lb_Content \"107/101\"", seen);
-        p.Type("分水犀", "click " + Bag + "/2", "wait 1", "screen");
-        p.Type("等级不足", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");        // the role is level 1
+        Assert.Contains("Strength/lb_Content \"107/120\"", seen);
+        p.Type("执徐", "click " + Bag + "/2", "wait 1", "screen");
+        p.Type("等级不足", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");        // the role is level 20
+        p.Type("20级装备礼包一套", "click UI_MsgBox(Clone)/ConfirmButton", "click " + Bag + "/3", "wait 1", "screen");
+        seen = p.Type("范围(50-80)", "click " + Pop + "/UseItemBG_p/UseBtn", "wait 2", "click " + Bag + "/3", "wait 1", "screen");   // the box's hat 必弹
+        var hat = p.Server.World.Find("hero14").Roles.Values.Single().Items.Values.Single(i => i.TypeId == 10202);
+        seen += p.Type("HP/Value \"[ffffff]" + (700 + hat.Val[0]) + "\"", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "screen");   // 200 and 25 a level
+        Assert.DoesNotContain("Exception", seen);
     }
 
     [Fact]
@@ -142,7 +150,7 @@ public class HeroJobTests
     [Fact]
     public void I6_BreakDownEquipmentIntoOreButNotAFirstLevelPiece()
     {
-        using var p = InBag("hero16");
+        using var p = InBag("hero16", 1);
         p.Type("职　　业: 符医", "click " + Bag + "/0", "wait 1", "screen");
         p.Type("该物品不能被分解", "click " + Pop + "/UseEquipBG_p/Two/Split", "wait 1", "screen");     // the level-1 weapon
         p.Server.Command("give hero16 10022 1");                                                    // a level-10 weapon into slot 2
@@ -245,13 +253,16 @@ public class HeroJobTests
         p.RegisterAndSignIn("hero17");
         string seen = p.CreateAndEnter(setup: r => r.MapId = GameServer.MapId.Make(102, unchecked((byte)-10)), expected: "CityScene/20511(Clone) @");   // last seen in the practice hall
         p.Server.Command("give hero17 11121 1");       // the book of 分水犀
-        p.Server.Command("give hero17 12002 2");
-        p.Server.Command("give hero17 coins 300");
+        p.Server.Command("give hero17 11221 1");       // of the hat 有常
+        p.Server.Command("give hero17 11101 1");       // of 受绳
+        p.Server.Command("give hero17 12002 4");
+        p.Server.Command("give hero17 coins 500");
         p.Type("铁匠", Player.Tap(seen, "CityScene/20511(Clone)"), "wait 4", "screen");
         const string make = "UI Root/UI_Blacksmith_Panel(Clone)/weaponMakePanel";
-        p.Type(make + "/needItem(Clone)/numLabel \"[ffffff]2/2[-]\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+        p.Type(make + "/needItem(Clone)/numLabel \"[ffffff]4/2[-]\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
+        p.Type(make + "/needItem(Clone)/numLabel \"[ffffff]2/2[-]\"", "click " + make + "/makeBtn", "wait 3", "screen");   // the hat's book now
         p.Type("makeOkWeaponLabel \"", "click " + make + "/makeBtn", "wait 3", "screen");
-        p.Server.Command("give hero17 11121 1");
-        p.Type("铜钱不足", "click " + make + "/makeBtn", "wait 1", "screen");   // a second book, but 100 coins left of the 200 it needs
+        Assert.Contains(p.Server.World.Find("hero17").Roles.Values.Single().Items.Values, i => i.TypeId == 10201);   // 有常 made
+        p.Type("铜钱不足", "click " + make + "/makeBtn", "wait 1", "screen");   // the third book, but 100 coins left of the 200 it needs
     }
 }
