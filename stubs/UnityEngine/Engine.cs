@@ -181,7 +181,7 @@ namespace UnityEngine
         // "!name" names a child its root has not (the code adds it); "child/path: inactive" leaves that
         // child switched off, as the view keeps it until the code shows it; "child/path: Type.field=text"
         // gives a component on it what the view holds: a text (a sprite's name), a number, or the child at a
-        // path from the root (a list field gets one more entry a line).
+        // path from the root, or its component of the field's type (a list field gets one more entry a line).
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
@@ -198,7 +198,8 @@ namespace UnityEngine
                     object c = g.transform.Find(l.Substring(0, colon).Trim()).gameObject.GetComponent(t);
                     var f = t.GetField(s.Substring(dot + 1, eq - dot - 1));
                     string v = s.Substring(eq + 1).Trim();
-                    object val = f.FieldType == typeof(int) ? int.Parse(v) : f.FieldType == typeof(string) ? v : (object)g.transform.Find(v).gameObject;
+                    object val = f.FieldType == typeof(int) ? int.Parse(v) : f.FieldType == typeof(string) ? v
+                        : typeof(Component).IsAssignableFrom(f.FieldType) ? g.transform.Find(v).gameObject.GetComponent(f.FieldType) : (object)g.transform.Find(v).gameObject;
                     if (f.GetValue(c) is System.Collections.IList list) list.Add(val); else f.SetValue(c, val);
                     continue;
                 }
