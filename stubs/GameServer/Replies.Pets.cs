@@ -182,7 +182,7 @@ sealed partial class Replies
     /// the grow pill (strengthenPetGrowNeedItem, +0.01 to +0.05 a pill while canEatCnt lasts),
     /// the aptitude pill (addPetAptitudeNeedItem, +2% of each cap, getMaxAptitudeUseCount a star), the
     /// refresh pill (resetPetNeedItem: character, aptitude and grow drawn anew) and souls (eType 29: fights
-    /// = effect, up to maxFightCount). u8 ok, pet id, type, count; pushes 0x37/1B, 0x37/1C or 0x37/29.</summary>
+    /// = effect, up to maxFightCount). u8 ok, pet id, type, count; pushes 0x37/1B, 0x37/1C, 0x37/05 or 0x37/29.</summary>
     PackWriter UsePetItem(GameSession s, PackReader r)
     {
         uint id = r.U32(); ushort slot = r.U16(); short n = (short)r.U16();
@@ -218,6 +218,7 @@ sealed partial class Replies
                 var fresh = NewPet(pet.Type);
                 pet.Character = fresh.Character; pet.Grow = fresh.Grow;
                 Array.Copy(fresh.Apt, pet.Apt, pet.Apt.Length);
+                s.Send(new PackWriter(0x37, 0x05).U32(pet.Id));   // before the reply: its handler keeps the old values to compare
             }
             else if (it.IType == 29 && effect > 0)
             {

@@ -79,8 +79,8 @@ public class PetJobTests
     public void J2_FeedExpThenLearnAndForgetASkill()
     {
         using var p = WithPet("pets02");
-        foreach (string item in new[] { "11401 3", "11501 1", "11511 1", "11521 1" }) Give(p, "pets02 " + item);
-        p.Type(Pets + "/petName", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Pet", "wait 3", "screen");
+        foreach (string item in new[] { "11401 3", "11501 1", "11511 1", "11521 1", "11801 4" }) Give(p, "pets02 " + item);
+        p.Type(Pets + "/fightCountBtn/Num \"0\"", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Pet", "wait 3", "screen");
         // A level-1 role's pet may reach 100 exp: one pill of 200 asks first, then tops it up to level 2.
         p.Type("宠物等级不能超过角色等级", "click " + Pets + "/addExpBtn", "wait 1", "click " + Pets + "/AddPetExp_Panel/expItem(Clone)", "wait 1", "screen");
         p.Type(Pets + "/lvLabel \"2\"", "click " + Box, "wait 1", "click " + Pets + "/AddPetExp_Panel/useBtn", "wait 3", "screen");
@@ -93,6 +93,9 @@ public class PetJobTests
         p.Type("确定忘却这个技能吗", "click " + Pets + "/attributePanel/skillitem(Clone)", "wait 1", "click " + Pets + "/forgetSKillPanel/fogetBtn", "wait 1", "screen");
         string seen = p.Type("skillitem(Clone)/activeSkillLockObj", "click " + Box, "wait 4", "screen");
         Assert.DoesNotContain("skillitem(Clone)/skillIcon", seen);
+        // Four of its souls, all taken at once, give it four fights.
+        p.Type("11801/nameLabel \"魄·虾兵\"", "click " + Pets + "/fightCountBtn", "wait 1", "screen");
+        p.Type(Pets + "/fightCountBtn/Num \"4\"", "click " + Pets + "/AddPetFight_Panel/oneKeyBtn", "click " + Pets + "/AddPetFight_Panel/useBtn", "wait 3", "screen");
     }
 
     [Fact]
@@ -110,6 +113,11 @@ public class PetJobTests
         Assert.Contains("starLvUnlock \"2星解锁\"", seen);
         p.Type("确定强化宠物成长吗", "click " + Pets + "/upstarPanel/btn_GrowUp", "wait 1", "screen");
         p.Type("剩余次数:4", "click " + Box, "wait 4", "screen");
+        // 洗炼 draws character, aptitudes and growth anew: a before/after view, and the card shows the new growth.
+        Give(p, "pets03 11405 1");
+        p.Type("确定洗炼吗", "click UI Root/UI_PetEvolve(Clone)", "wait 1", "click " + Pets + "/upstarPanel/btn_Refresh", "wait 1", "screen");
+        seen = p.Type("name_2/NamePanel(Clone)/Name \"虾兵\"", "click " + Box, "wait 5", "screen");
+        Assert.Contains($"growLabel \"{p.Server.World.AllRoles().Last().Pets.Single().Grow / 1000f:f2}\"", seen);
     }
 
     [Fact]
@@ -125,6 +133,7 @@ public class PetJobTests
         string seen = p.Type(Analyse + "/getSoulBtn", "click " + Box, "wait 3", "screen");
         for (int i = 0; i < 10 && seen.Contains("soulNumLabel"); i++) seen = p.Type(Analyse + "/getSoulBtn", "wait 0.5", "screen");   // a busy machine answers later
         Assert.DoesNotContain("soulNumLabel", seen);
+        Assert.DoesNotContain("nameLabel \"虾兵\"", seen);                  // its cell is empty
         // With no pet left the NPC has nothing to release.
         p.Type("btn2/Lab \"选择做别的\"", "click " + Analyse + "/closeBtn", "wait 1", Tap(p, "MainScene/20502(Clone)"), "wait 4", "screen");
         p.Type("没有宠物可以放生", "click " + Talk + "/btn2", "wait 1", "click " + Talk + "/btn2", "wait 0.3", "screen");
@@ -166,11 +175,12 @@ public class PetJobTests
         // The team's formation lists the pet; a tap sends it to fight (the server pushes the change back).
         string pet = "UI Root/UI_Tactical_Panel(Clone)/Right/SelectPet/Grid/" + role.Pets.Single().Id;
         q.Type(pet + "/Level \"1\"", "click " + Team + "/TeamListPanel/BuzhenBtn", "wait 3", "screen");
-        // The placeholder cell's fight mark starts shown, so the first tap takes it off (the pet rests).
-        q.Type("clicked", "click " + pet, "wait 2");
-        Assert.False(role.Pets.Single().Fight);
-        q.Type(pet + "/State", "wait 1.5", "click " + pet, "wait 2", "screen");
+        // Its fight mark starts hidden: a first tap sends it to fight, a second rests it.
+        q.Type(pet + "/State", "click " + pet, "wait 2", "screen");
         Assert.True(role.Pets.Single().Fight);
+        string seen = q.Type(pet + "/Frame", "wait 1.5", "click " + pet, "wait 2", "screen");
+        Assert.DoesNotContain(pet + "/State", seen);
+        Assert.False(role.Pets.Single().Fight);
         server.Dispose();
     }
 }
