@@ -248,6 +248,7 @@ public class ShopJobTests
         using var p = InCity("shopo2");
         const string F = "UI Root/UI_FirstCharge_Panel(Clone)";
         Until(p, F + "/btnCharge", "click " + Main + "/Right/btn_FirstCharge", "wait 1");
+        Until(p, "UI_PetInfo_Panel(Clone)/PetInfo/Grop \"1.08\"", "click " + F + "/list/0/icon", "wait 2");   // its pet reward's card
         Until(p, F, "click " + F + "/btnCharge", "wait 1");
         Assert.False(p.Server.MarkPaid("shopo2"));           // its charge callback is empty: no order
         Assert.False(Shown(Until(p, "Data/Diamond/lb_Content \"0\"", "click " + F + "/btnClose", "wait 1"), F));
