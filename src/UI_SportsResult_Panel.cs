@@ -43,11 +43,14 @@ public class UI_SportsResult_Panel : _baseUi
         transform.Find("Score/Val").GetComponent<UILabel>().text = data.score.ToString();
         transform.Find("Coin/Val").GetComponent<UILabel>().text = data.coin.ToString();
 
-        // CMD_RED fights as the red camp, CMD_BLUE as the blue one.
-        FightModule.FightObjCamp self = data.selfCamp == dataDefine.CAMP.CMD_BLUE ? FightModule.FightObjCamp.Blue : FightModule.FightObjCamp.Red;
+        // Positions are already turned to the viewer (deal_recv), so the own side is the camp of the player's own fighter.
+        FightModule.FightObjCamp self = FightModule.FightObjCamp.Red;
         int s = 0, e = 0;
         if (data.fr != null)
         {
+            foreach (FIGHT_SHURT fs in data.fr.Values)
+                if (fs.id == data.selfId)
+                    self = fs.pos.camp;
             foreach (FIGHT_SHURT fs in data.fr.Values)
             {
                 if (fs.pos.camp == self && s < MAX_LINE)

@@ -27,7 +27,7 @@ public class Skin {
 
 /// <summary>
 /// Placeholder timeline: rest poses (idle, walk, run) key no events; every other animation keys
-/// "att_sound" at its start and, unless it is a reaction (hurt, dead), "att_ev" half way, which is
+/// "att_sound" at its start and, unless it is a reaction (hurt, dead, dodge), "att_ev" half way, which is
 /// where the game's attack and effect animations hit.
 /// </summary>
 public class Animation {
@@ -39,7 +39,7 @@ public class Animation {
 		Duration = duration;
 		if (StartsWithAny (name, "idle", "walk", "run")) return;
 		events.Add (new Event (0, "att_sound"));
-		if (!StartsWithAny (name, "hurt", "dead")) events.Add (new Event (duration / 2, "att_ev"));
+		if (!StartsWithAny (name, "hurt", "dead", "dodge")) events.Add (new Event (duration / 2, "att_ev"));
 	}
 	static bool StartsWithAny (string s, params string[] heads) {
 		foreach (var h in heads) if (s.StartsWith (h, StringComparison.Ordinal)) return true;
