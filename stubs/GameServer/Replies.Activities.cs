@@ -432,9 +432,9 @@ sealed partial class World { public int BossDay, BossLoseHp; }
 
 sealed partial class Replies
 {
-    // ---- N5 world boss: monster 20201 with BossHp a day, fought bossCount times a day in the window of
-    // activityConfig's "Boss战"; the damage all roles deal opens fightBossReward's three boxes at a
-    // quarter, half and three quarters of its hp; after the window, rankBossReward by damage rank ----
+    // ---- N5 world boss: monster 20201 with BossHp a day, fought bossCount times a day (the panel asks in and
+    // after activityConfig's "Boss战" window); the damage all roles deal opens fightBossReward's three boxes at
+    // a quarter, half and three quarters of its hp; after the window, rankBossReward by damage rank ----
 
     const int BossId = 20201, BossHp = 100000;
     static readonly int[] BossBoxHp = { BossHp / 4, BossHp / 2, BossHp * 3 / 4 };
@@ -481,7 +481,7 @@ sealed partial class Replies
         return p;
     }
 
-    /// <summary>A fight with the boss (FIGHT_TYPE_WORLD_BOSS) in its window while the day's fights last: the damage the
+    /// <summary>A fight with the boss (FIGHT_TYPE_WORLD_BOSS) while the day's fights last: the damage the
     /// role deals counts for it and against the boss. u8 ok and the fights used.</summary>
     PackWriter WorldBossFight(GameSession s, PackReader r)
     {
@@ -489,7 +489,7 @@ sealed partial class Replies
         lock (x)
         {
             BossDay(x);
-            bool ok = BossWindow() == 1 && x.BossFights < db.Config("bossCount", 3) && Fight(s, 7, new[] { BossId }, 30, f =>
+            bool ok = x.BossFights < db.Config("bossCount", 3) && Fight(s, 7, new[] { BossId }, 30, f =>
             {
                 int dealt = f.All.Where(u => u.Role == x).Sum(u => u.Dealt);
                 lock (x) x.BossDamage += dealt;

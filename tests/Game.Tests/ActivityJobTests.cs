@@ -76,9 +76,16 @@ public class ActivityJobTests
             // Every ten seconds a waiting client asks for an opponent: the two roles fight each other.
             first.Type("Fight_Objs/right_Objs/obj_20002", "wait 14", "screen");      // the other role (a talisman healer too)
             second.Type("Fight_Objs/right_Objs/obj_20002", "wait 1", "screen");
+            // Both play the rounds to the result, where each sees its own role in the Self row.
+            string R = "UI Root/UI_SportsResult_Panel(Clone)/DamageInfo/", a = NameOf(first, "arenaA"), b = NameOf(first, "arenaB");
+            second.Type("", "wait 80");
+            Assert.Contains(R + "Enemy/1/Name \"" + b + "\"", first.Type(R + "Self/1/Name \"" + a + "\"", "wait 70", "screen"));
+            Assert.Contains(R + "Enemy/1/Name \"" + a + "\"", second.Type(R + "Self/1/Name \"" + b + "\"", "screen"));
         }
         finally { first.Server.Command("clock off"); }
     }
+
+    static string NameOf(Player p, string account) => p.Server.World.Find(account).Roles.Values.Last().Name;
 
     [Fact]
     public void N3_MonsterTowerResetOnceADayWithoutVip()
@@ -156,16 +163,29 @@ public class ActivityJobTests
     }
 
     [Fact]
-    public void N5_WorldBossPanelBoxesAndNoTeam()
+    public void N5_WorldBossPanelBoxesNoTeamAndAFightAfterItsWindow()
     {
-        using var p = InCity("boss01");
-        const string W = "UI Root/UI_Boss_Panel(Clone)";
-        p.Type("nameLabel \"Boss战\"", "click " + Main + "btn_Active", "wait 2", "screen");
-        string go = "click UI Root/UI_Activity_Panel(Clone)/Content/Panel/Content/Activity(Clone)#3/goBtn";
-        if (System.DateTime.Now.DayOfWeek is System.DayOfWeek.Saturday or System.DayOfWeek.Sunday) { p.Type("活动只在工作日开放", go, "wait 0.3", "screen"); return; }
-        p.Type(W + "/Head/CountValue \"3\"", go, "wait 3", "screen");                  // bossCount fights a day
-        p.Type("还没有达到条件", "click " + W + "/Boss/Box1", "wait 0.3", "screen");      // the boss has lost no hp yet
-        p.Type("一个人前往还是太危险了", "click " + W + "/Btn_Challenge", "wait 0.3", "screen");
+        using var p = new Player();
+        p.Type("", "wait 3");
+        p.RegisterAndSignIn("boss01");
+        p.CreateAndEnter(setup: r => p.Server.Command("clock 23:58"));   // the client takes the time at entry: the window ends at 23:59
+        try
+        {
+            const string W = "UI Root/UI_Boss_Panel(Clone)";
+            p.Type("nameLabel \"Boss战\"", "click " + Main + "btn_Active", "wait 2", "screen");
+            string go = "click UI Root/UI_Activity_Panel(Clone)/Content/Panel/Content/Activity(Clone)#3/goBtn";
+            if (System.DateTime.Now.DayOfWeek is System.DayOfWeek.Saturday or System.DayOfWeek.Sunday) { p.Type("活动只在工作日开放", go, "wait 0.3", "screen"); return; }
+            p.Type(W + "/Head/CountValue \"3\"", go, "wait 3", "screen");                  // bossCount fights a day
+            p.Type("还没有达到条件", "click " + W + "/Boss/Box1", "wait 0.3", "screen");      // the boss has lost no hp yet
+            p.Type("一个人前往还是太危险了", "click " + W + "/Btn_Challenge", "wait 0.3", "screen");
+            // After the window the panel says so and still asks for the fight, which the server runs.
+            p.Type("活动时间已过", "wait 50", "click " + W + "/Btn_Challenge", "wait 0.3", "screen");
+            p.Type("UI_FightResultFail_Panel(Clone)", "wait 25", "screen");                 // the level-30 boss wins
+            int dealt = p.Server.World.Find("boss01").Roles.Values.Last().BossDamage;
+            Assert.True(dealt > 0);
+            p.Type(W + "/Rank/Grid/0/Harm \"[16b9c2]伤害 " + dealt + "\"", "click UI Root/UI_FightResultFail_Panel(Clone)/Btn_Back", "wait 6", "screen");
+        }
+        finally { p.Server.Command("clock off"); }
     }
 
     [Fact]
