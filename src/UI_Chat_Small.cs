@@ -150,11 +150,13 @@ public class UI_Chat_Small : _baseUi
 
 
     /// <summary>
-    /// Uses the same cmd layout as the large window, but reads [1] as text only. Voice messages are
-    /// not told apart here.
+    /// Uses the same cmd layout as the large window; [1] is text unless [6] marks a voice line, which
+    /// has no item here and is left to the large window.
     /// </summary>
     void cbChatInfo(object[] cmd)
     {
+        if ((bool)cmd[6])
+            return;
         ChatInfo ci;
         ci = new ChatInfo();
         ci.sendTime = Time.time;
