@@ -1,5 +1,7 @@
 // Stands in for the game server's own-data queries (group 0x31): each reply is the selected role's
 // state, laid out as deal_recv.fn_0x31_0xSS reads it. Lists the role has nothing in are sent empty.
+using System.Text.Json.Nodes;
+
 namespace GameServer;
 
 sealed partial class Replies
@@ -109,15 +111,65 @@ sealed partial class Replies
         return p;
     }
 
-    /// <summary>A plain fight value: 100 a level, 10 a skill level and 10 an attribute point.</summary>
-    static int FightVal(Role x) => 100 * x.Lv + 10 * x.Skills.Sum(l => l) + (int)(10 * x.Attrs.Sum());
+    /// <summary>The fight value as the client rates its own role (playerAttr.resetAttr): the points put in and the worn
+    /// equipment's primary attributes turned into secondary ones (GameData.getTwoAttr), the worn equipment's secondary
+    /// attributes, the skills' bonuses, the bound weapon souls, growth by level (role2AttrBase/Grow) and the practised
+    /// kung fu (weaponLearnConfig), weighed as setRoleFightVal weighs them. Keys are ATTR_TYPE values: 11 hp,
+    /// 100 attack, 13 defence, 14 magic, 15 magic defence, 16 dodge, 17 hit, 18 speed, 19 crit damage, 20 crit.
+    /// (qualityUpAddAttr, the equipment's quality bonus, is empty.)</summary>
+    int FightVal(Role x)
+    {
+        var worn = x.Items.Values.Where(e => e.Slot < Cfg("bagIndexBegin", 20)).ToList();
+        double[] o = x.Attrs.Select(v => (double)v).ToArray();               // vit, mag, str, agi, feat, lucky
+        foreach (var e in worn) for (int k = 0; k < 4; k++) if (e.Attr[k] >= 1 && e.Attr[k] <= 6) o[e.Attr[k] - 1] += e.Val[k];
+        var a = new Dictionary<int, int>
+        {
+            [11] = 0, [100] = (int)(o[2] * 5.5 + o[3] * 2), [13] = (int)(o[0] * 2.8 + o[3] * 1.85 + o[2] * 0.5), [14] = (int)(o[1] * 5.5),
+            [15] = (int)(o[1] * 0.5 + o[4] * 0.6 + o[5] * 0.85), [16] = 0, [17] = 0, [18] = (int)(o[3] * 0.25),
+            [19] = (int)(o[4] * 17 + o[5] * 15), [20] = (int)(o[4] * 0.3 + o[5] * 0.6),
+        };
+        void Add(int k, int v) => a[k] = a.GetValueOrDefault(k) + v;
+        foreach (var e in worn) for (int k = 0; k < 4; k++) if (e.Attr[k] >= 10) Add(e.Attr[k], e.Val[k]);
+        var ids = db.IntList(db.Get("JobSkills")?[Jobs[x.Job]]);
+        for (int i = 0; i < Math.Min(8, ids.Count); i++)
+        {
+            short lv = x.Skills[i];
+            if (ids[i] == 1304) { float c = lv * 6.6f; Add(20, c <= 0 ? 0 : (int)(c * 100f / (c + 100f * Math.Max(1, (int)lv)))); }   // GameData.getBaojiValue
+            else if (SkillBonus.TryGetValue(ids[i], out var b)) Add(b.attr, (int)(lv * b.per));
+        }
+        foreach (var g in x.Qihun.Values.SelectMany(w => new[] { 0, 1 }.Select(k => (t: w.Attr[k], v: (int)(w.Val[k] * x.QihunCoef / 100)))).GroupBy(q => q.t))
+            Add(g.Key, (int)(g.Sum(q => q.v) * x.QihunCoef * 0.01f));
+        JsonNode bas = db.Get("role2AttrBase"), grow = db.Get("role2AttrGrow")?[Jobs[x.Job]];
+        foreach (var (k, name) in new[] { (100, "phy"), (13, "phydefence"), (14, "magic"), (15, "magicDefence"), (18, "speed"), (19, "critHarm"), (20, "crit"), (17, "exact"), (16, "dodge"), (11, "hpMax") })
+            Add(k, (int)(x.Lv * (grow?[name]?.GetValue<double>() ?? 0) + (bas?[name]?.GetValue<double>() ?? 0)));
+        var learn = (db.Get("weaponLearnConfig")?["lsWeapinLearnConfig"] as JsonArray ?? new JsonArray()).ToList();
+        int learnt = learn.TakeWhile(e => ((int?)e?["needItem"]?["count"] ?? 0) <= x.Practice).Count(), max = Cfg("weaponLearnMaxLv", 0);
+        foreach (var e in learn.Take(max > 0 ? Math.Min(max, learnt) : learnt))
+        {
+            int t = (int)e["attrType"], v = (int)e["val"];
+            Add(t, v);
+            if (t == 100) Add(14, v);                                     // attack raises magic as much
+        }
+        int V(int k) => a.GetValueOrDefault(k);
+        return (50 * x.Skills.Sum(l => l) + V(11) * 10 + (V(100) + V(14)) * 45 + (V(13) + V(15)) * 135 + V(18) * 22 + V(17) * 78
+            + V(16) * V(17) / 3 / 10 + V(20) * 67 + V(19) * 45 + a.Where(kv => kv.Key >= 21).Sum(kv => kv.Value * 30)) / 10;
+    }
+
+    /// <summary>playerAttr.getEquipTwoAttr's skill bonuses: skill id -> ATTR_TYPE and the bonus a level.</summary>
+    static readonly Dictionary<int, (int attr, float per)> SkillBonus = new Dictionary<int, (int, float)>
+    {
+        [1101] = (11, 5), [1102] = (100, 1.6f), [1103] = (15, 0.85f), [1104] = (18, 0.3f), [1105] = (13, 0.5f),
+        [1201] = (17, 1.6f), [1202] = (19, 5), [1203] = (16, 0.5f), [1204] = (14, 2), [1205] = (18, 0.6f),
+        [1301] = (18, 1), [1302] = (17, 6.6f), [1303] = (15, 1.6f), [1305] = (16, 5),
+        [1401] = (11, 5), [1402] = (18, 0.3f), [1403] = (13, 0.5f), [1404] = (15, 0.85f), [1405] = (14, 1.6f),
+    };
 
     /// <summary>RANK_TYPE 1 level, 2 arena score, 3 fight value: the top 50 roles, best last (the client
     /// ranks by place in the packet and UI_Rank_Panel shows the highest place first).</summary>
     PackWriter Rank(GameSession s, PackReader r)
     {
         byte type = r.U8();
-        Func<Role, int> val = type == 1 ? x => x.Lv : type == 3 ? FightVal : x => 0;
+        Func<Role, int> val = type == 1 ? x => x.Lv : type == 3 ? FightVal : x => x.ArenaScore;
         var ls = world.AllRoles().OrderByDescending(val).ThenBy(x => x.Id).Take(50).Reverse().ToList();
         var p = P(0x1A).U8(type).U8(ls.Count);
         foreach (var x in ls) p.U32(x.Id).U32(val(x));
