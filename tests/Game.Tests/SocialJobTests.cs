@@ -90,7 +90,7 @@ public class SocialJobTests
         Assert.Contains("Left/Name \"" + name + "\"", seen);
         Assert.DoesNotContain("Left/OffLineDes", seen);
         b.Dispose();
-        a.Type("Left/OffLineDes \"", "click " + Info + "/Btn_Close", "wait 0.5", "click " + Friend + "/searchBtn", "wait 2", "screen");
+        a.Type("Left/OffLineDes \"刚刚\"", "click " + Info + "/Btn_Close", "wait 0.5", "click " + Friend + "/searchBtn", "wait 2", "screen");
     }
 
     [Fact]
@@ -145,15 +145,18 @@ public class SocialJobTests
         a.RegisterAndSignIn("rank01");
         a.CreateAndEnter(setup: r => r.Lv = 12);
         var w = a.Server.World;
-        w.NewRole(w.Create("rank02", "secret1"), 1, 2, 1, "排行老二").Lv = 15;
+        var other = w.NewRole(w.Create("rank02", "secret1"), 1, 2, 1, "排行老二");
+        other.Lv = 15; other.ArenaScore = 6;
         string seen = a.Type("20602(Clone) @", "tap 40 200", "wait 3", "tap 40 200", "wait 3", "screen");
         var m = Regex.Match(seen, "20602\\(Clone\\) @(-?\\d+),(-?\\d+)");
         const string List = "UI Root/UI_Rank_Panel(Clone)/Right/Content/List/Item";
         seen = a.Type(List + "1/Name", "tap " + m.Groups[1].Value + " " + m.Groups[2].Value, "wait 4", "screen");
         Assert.Contains(List + "0/Name \"排行老二\"", seen);
+        Assert.Contains(List + "1/Val \"" + Regex.Match(seen, "SelfVal/Lab \"(\\d+)\"").Groups[1].Value + "\"", seen);   // the role's own 战力
         seen = a.Type(List + "0/Val \"15\"", "click UI Root/UI_Rank_Panel(Clone)/Left/Btn_Level", "wait 1", "screen");
         Assert.Contains(List + "1/Val \"12\"", seen);
         Assert.Contains("SelfRank/Lab \"2\"", seen);
+        a.Type(List + "0/Val \"6\"", "click UI Root/UI_Rank_Panel(Clone)/Left/Btn_Sports", "wait 1", "screen");     // arena scores
     }
 
     [Fact]
@@ -193,6 +196,10 @@ public class SocialJobTests
         a.Type("SoundChatItem(Clone)/Name \"[我]\"", "click " + Big + "/microPhone", "wait 2", "screen");
         b.Type("WorldChatBrand/SoundChatItem(Clone)/Name", "wait 1", "screen");
         Assert.DoesNotContain("Error", b.Type("> wait 1", "click " + Big + "/WorldChatBrand/SoundChatItem(Clone)/Sound", "wait 1"));
+        // The small chat, shown again on leaving the large one and in the next town, passes the voice line over.
+        string map = b.Type("WorldMap/gate0 @", "click " + Big + "/Btn_Back", "wait 1", "click " + Main + "/Head/btn_map", "wait 3", "screen");
+        string seen = b.Type("MainScene/door(Clone)", Player.Tap(map, "WorldMap/gate0"), "wait 5", "screen");
+        Assert.DoesNotContain("Exception", map + seen);
     }
 
     [Fact]
