@@ -115,7 +115,7 @@ sealed partial class Replies
     /// equipment's primary attributes turned into secondary ones (GameData.getTwoAttr), the worn equipment's secondary
     /// attributes, the skills' bonuses, the bound weapon souls, growth by level (role2AttrBase/Grow) and the practised
     /// kung fu (weaponLearnConfig), weighed as setRoleFightVal weighs them. Keys are ATTR_TYPE values: 11 hp,
-    /// 100 attack, 13 defence, 14 magic, 15 magic defence, 16 dodge, 17 hit, 18 speed, 19 crit damage, 20 crit.
+    /// 12 physical attack, 100 attack, 13 defence, 14 magic, 15 magic defence, 16 dodge, 17 hit, 18 speed, 19 crit damage, 20 crit.
     /// (qualityUpAddAttr, the equipment's quality bonus, is empty.)</summary>
     int FightVal(Role x)
     {
@@ -124,7 +124,7 @@ sealed partial class Replies
         foreach (var e in worn) for (int k = 0; k < 4; k++) if (e.Attr[k] >= 1 && e.Attr[k] <= 6) o[e.Attr[k] - 1] += e.Val[k];
         var a = new Dictionary<int, int>
         {
-            [11] = 0, [100] = (int)(o[2] * 5.5 + o[3] * 2), [13] = (int)(o[0] * 2.8 + o[3] * 1.85 + o[2] * 0.5), [14] = (int)(o[1] * 5.5),
+            [11] = 0, [12] = (int)(o[2] * 5.5 + o[3] * 2), [13] = (int)(o[0] * 2.8 + o[3] * 1.85 + o[2] * 0.5), [14] = (int)(o[1] * 5.5),
             [15] = (int)(o[1] * 0.5 + o[4] * 0.6 + o[5] * 0.85), [16] = 0, [17] = 0, [18] = (int)(o[3] * 0.25),
             [19] = (int)(o[4] * 17 + o[5] * 15), [20] = (int)(o[4] * 0.3 + o[5] * 0.6),
         };
@@ -140,7 +140,7 @@ sealed partial class Replies
         foreach (var g in x.Qihun.Values.SelectMany(w => new[] { 0, 1 }.Select(k => (t: w.Attr[k], v: (int)(w.Val[k] * x.QihunCoef / 100)))).GroupBy(q => q.t))
             Add(g.Key, (int)(g.Sum(q => q.v) * x.QihunCoef * 0.01f));
         JsonNode bas = db.Get("role2AttrBase"), grow = db.Get("role2AttrGrow")?[Jobs[x.Job]];
-        foreach (var (k, name) in new[] { (100, "phy"), (13, "phydefence"), (14, "magic"), (15, "magicDefence"), (18, "speed"), (19, "critHarm"), (20, "crit"), (17, "exact"), (16, "dodge"), (11, "hpMax") })
+        foreach (var (k, name) in new[] { (12, "phy"), (13, "phydefence"), (14, "magic"), (15, "magicDefence"), (18, "speed"), (19, "critHarm"), (20, "crit"), (17, "exact"), (16, "dodge"), (11, "hpMax") })
             Add(k, (int)(x.Lv * (grow?[name]?.GetValue<double>() ?? 0) + (bas?[name]?.GetValue<double>() ?? 0)));
         var learn = (db.Get("weaponLearnConfig")?["lsWeapinLearnConfig"] as JsonArray ?? new JsonArray()).ToList();
         int learnt = learn.TakeWhile(e => ((int?)e?["needItem"]?["count"] ?? 0) <= x.Practice).Count(), max = Cfg("weaponLearnMaxLv", 0);
@@ -151,7 +151,7 @@ sealed partial class Replies
             if (t == 100) Add(14, v);                                     // attack raises magic as much
         }
         int V(int k) => a.GetValueOrDefault(k);
-        return (50 * x.Skills.Sum(l => l) + V(11) * 10 + (V(100) + V(14)) * 45 + (V(13) + V(15)) * 135 + V(18) * 22 + V(17) * 78
+        return (50 * x.Skills.Sum(l => l) + V(11) * 10 + (V(12) + V(14)) * 45 + (V(13) + V(15)) * 135 + V(18) * 22 + V(17) * 78
             + V(16) * V(17) / 3 / 10 + V(20) * 67 + V(19) * 45 + a.Where(kv => kv.Key >= 21).Sum(kv => kv.Value * 30)) / 10;
     }
 
