@@ -82,7 +82,7 @@ sealed partial class Replies
         return (V("phy"), V("magic"), V("phydefence"), V("magicDefence"), V("speed"), V("crit"), V("critHarm"), V("exact"), V("dodge"), V("hpMax"));
     }
 
-    static readonly string[] Jobs = { "", "JOB_JJ", "JOB_FY", "JOB_SR", "JOB_YH" };
+    internal static readonly string[] Jobs = { "", "JOB_JJ", "JOB_FY", "JOB_SR", "JOB_YH" };
 
     /// <summary>A role as a fighter at a slot: its job's attributes at its level, its learnt skills (JobSkills order),
     /// and its fighting pet beside it (half its hp and attack, the pet's active skill or the plain pet attack 1002).</summary>

@@ -1,5 +1,7 @@
 // Stands in for the game server's and the sign-in service's database: accounts, tokens and roles,
 // kept in memory for the life of the server.
+using System.Text.Json.Nodes;
+
 namespace GameServer;
 
 sealed partial class Account
@@ -77,13 +79,16 @@ sealed partial class World
     public Account AccountOf(Role r) { lock (this) return accounts.Values.FirstOrDefault(a => a.Roles.ContainsValue(r)); }
     public bool NameTaken(string name) => AllRoles().Any(r => r.Name == name);
 
-    /// <summary>A new role: level 1 in the main city (chapter 101), first skill learnt, full stamina, the first main task taken.</summary>
+    /// <summary>A new role: level 1 in the main city (chapter 101), its job's skills of learnLv 1 learnt, full stamina, the first main task taken.</summary>
     public Role NewRole(Account a, byte pos, byte job, byte sex, string name)
     {
         var r = new Role { Pos = pos, Job = job, Sex = sex, Name = name };
         lock (this) r.Id = nextRole++;
         r.MapId = MapId.Make(101, 10);        // MoveMgr enters the main city at gate (x) 10
-        r.Skills[0] = 1;
+        var des = Db.Get("SkillDescription") as JsonArray;
+        var skills = Db.IntList(Db.Get("JobSkills")?[Replies.Jobs[job]]);
+        for (int i = 0; i < Math.Min(skills.Count, r.Skills.Length); i++)
+            if ((int?)des?.FirstOrDefault(n => (int)n["id"] == skills[i])?["learnLv"] <= r.Lv) r.Skills[i] = 1;
         r.Formation[0] = r.Id;
         r.Strength = Db.MaxFatigue(r.Lv, Db.VipLv(a.VipExp));
         r.FatigueTime = Now;
