@@ -311,7 +311,9 @@ sealed partial class Replies
     }
 
     /// <summary>Raises skill slot `pos` (1-8) one level for roleSkillConfig's coins and exp at its
-    /// level; refused past the role's level, or for too little exp or coins. u8 ok, u8 pos, u16 level.</summary>
+    /// level; refused past the role's level, or for too little exp or coins. The defence slots follow as
+    /// UI_RoleInfo_Panel.cbSkillLvUp keeps them: 6 slot 1, 7 the lower of 2 and 3, 8 the lower of 4 and 5.
+    /// u8 ok, u8 pos, u16 level.</summary>
     PackWriter SkillLvUp(GameSession s, PackReader r)
     {
         byte pos = r.U8();
@@ -327,6 +329,9 @@ sealed partial class Replies
             int coins = (int?)cost?["needCoins"] ?? 0, exp = (int?)cost?["needExp"] ?? 0;
             if (lv >= role.Lv || role.Exp < exp || role.Coins < coins) return fail;
             role.Skills[pos - 1]++;
+            if (pos == 1) role.Skills[5] = role.Skills[0];
+            if (pos == 2 || pos == 3) role.Skills[6] = Math.Min(role.Skills[1], role.Skills[2]);
+            if (pos == 4 || pos == 5) role.Skills[7] = Math.Min(role.Skills[3], role.Skills[4]);
             Pay(s, coins, exp);
             return new PackWriter(0x35, 0x1B).U8(1).U8(pos).U16(role.Skills[pos - 1]);
         }
