@@ -304,7 +304,7 @@ sealed partial class Replies
     }
 
     const int Skill = 0, Hurt = 4, Crit = 5, HP = 6, SP = 7, Dead = 9, CritDead = 10, Miss = 11, Transpos = 12;
-    const int KeyHurt = 5, KeyMoveB = 7;
+    const int KeyBegin = 1, KeyHurt = 5;
 
     internal sealed class Anim { public int From, To, Key, Type, Value; public List<Anim> Subs = new List<Anim>(); }
 
@@ -332,7 +332,8 @@ sealed partial class Replies
     }
 
     /// <summary>One fighter's action: its skill on the first living enemy (all enemies for SAP 1); a skill
-    /// aimed at its own side (SAP 3-6) heals; the power it costs is spent and one gained.</summary>
+    /// aimed at its own side (SAP 3-6) heals; the power it costs is spent and one gained, shown as the action
+    /// begins (CmdProcessor plays a sub-command on each throw of its key, and a skill may move back more than once).</summary>
     Anim Act(Fight f, Fighter x)
     {
         int skill = x.Chosen > 0 ? x.Chosen : x.Skills.FirstOrDefault();
@@ -355,7 +356,7 @@ sealed partial class Replies
             a.Subs.Add(new Anim { From = t.Pos, To = x.Pos, Key = KeyHurt, Type = type, Value = -dmg });
         }
         int power = Math.Min(5, x.Power - need + 1);
-        if (power != x.Power) a.Subs.Add(new Anim { From = x.Pos, To = x.Pos, Key = KeyMoveB, Type = SP, Value = power - x.Power });
+        if (power != x.Power) a.Subs.Add(new Anim { From = x.Pos, To = x.Pos, Key = KeyBegin, Type = SP, Value = power - x.Power });
         x.Power = power;
         return a;
     }
