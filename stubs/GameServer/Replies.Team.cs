@@ -100,7 +100,7 @@ sealed partial class Replies
         return true;
     }
 
-    /// <summary>The leader starts the gate fight with the members in the room, at their team positions, as a
+    /// <summary>The leader starts the gate fight with the members in the room and the hired mercenaries, at their team positions, as a
     /// team room (FIGHT_TYPE_GROUP 8: the client counts it a team gate, gives position change to the leader, opens FightChat).</summary>
     PackWriter StartGateFight(GameSession s, PackReader r)
     {
@@ -116,7 +116,9 @@ sealed partial class Replies
         byte chapter = MapId.Chapter(map), gate = MapId.Gate(map);
         foreach (var m in roles) m.MapId = map;
         bool boss = gate == db.Config("bossRoomGate", 7);                    // the chapter boss room (FIGHT_TYPE_BOSS)
-        StartFight(s.Server, (byte)(boss ? 9 : 8), map, roles.Select(m => RoleFighter(m, (byte)(Array.IndexOf(t.Slots, m.Id) + 1))).ToList(),
+        var red = roles.Select(m => RoleFighter(m, (byte)(Array.IndexOf(t.Slots, m.Id) + 1))).ToList();
+        red.AddRange(GateSide(s.Role, map).Where(f => f.Role == null));       // the hired mercenaries
+        StartFight(s.Server, (byte)(boss ? 9 : 8), map, red.OrderBy(f => f.Pos).ToList(),
             GateMonsters(chapter, gate), f => { GateEnd(s, f, chapter, gate); if (boss) LeaveBossRoom(s, map); }, t.Tactic, asker: s);
         return new PackWriter(0x35, 0x30).U8(1);
     }
