@@ -72,12 +72,15 @@ public class FightJobTests
         string seen = p.Type("> wait 0", "drag " + Skill + "2", "screen", "wait 0");  // no power yet
         Assert.Contains("无法使用,能量不足", seen);
         Assert.DoesNotContain("showTarget(Clone)/sightPos/-1", seen);
-        p.Type("dragged", "drag " + Head + "1/head -> " + Head + "2/head");
+        p.Type("dragged", "drag " + Head + "1/head -> " + Head + "3/head");
+        Until(p, Head + "3/head/name/name \"" + r.Name + "\"");
+        Until(p, "showRound(Clone)/round \"3\"");                              // round 2 took slot 3's first skill (火符咒)
+        p.Type("dragged", "drag " + Head + "3/head -> " + Head + "2/head");
         Until(p, Head + "2/head/name/name \"" + r.Name + "\"");
-        Until(p, "showRound(Clone)/round \"3\"");                              // round 2 took the first skill
+        Until(p, "showRound(Clone)/round \"4\"");
         p.Type("skillTips(Clone)/name \"冰心诀\"", "drag " + Skill + "2", "wait 0.2", "screen");
         p.Type("dragged", "drag UI Root/showTarget(Clone)/sightPos/-1");
-        seen = Until(p, "showRound(Clone)/round \"4\"");
+        seen = Until(p, "showRound(Clone)/round \"5\"");
         Assert.Contains(Head + "2/head/power/power \"1\"", seen);            // 冰心诀 spent the power it gained
         Assert.Equal(2, r.Fight.All.Single(x => x.Role == r && x.ObjType == 0).Pos);
     }
@@ -212,7 +215,7 @@ public class FightJobTests
         Assert.Equal("", PlayRounds(rp, new[] { (4, 1, 1001), (4, 2, 1002) }));
         Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 11));
         Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 5));
-        Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 7, 7));
+        Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 7, 1));
         Assert.Equal("", PlayRounds(rp, new[] { (1, 4, 1101) }, 9, 5, -100));
         Assert.Equal(0, Hp(4));
         // the pet's skills from its slot (11), buffs put on and taken off, and a change of places

@@ -108,8 +108,9 @@ public class TeamJobTests
         b.RegisterAndSignIn("team07");
         b.Type("Lv.1", "click " + Create + "/Job/JJ/jj", "click " + Create + "/Saizi/CreateBtn", "wait 5", "screen");
         Role leader = w.AllRoles().First(), member = w.AllRoles().Last();
-        var t = new GameServer.Team { Id = leader.Id, Des = "" };             // a team as H1 makes one
-        t.Slots[0] = leader.Id; t.Slots[1] = member.Id;
+        var t = new GameServer.Team { Id = leader.Id, Des = "" };             // a team as H1 makes one, the member third
+        t.Slots[0] = leader.Id; t.Slots[2] = member.Id;
+        t.Slots[1] = w.NewRole(w.Create("team08", "secret1"), 1, 3, 1, "雇来刺客").Id; t.Hired[1] = true;   // and a mercenary as H2 hires one
         w.Teams[t.Id] = t;
         leader.MapId = MapId.Make(1, 0, 2);                                   // on chapter 1 in team mode
         b.Type("UI_Main_Panel(Clone)", "click " + Select + "/Right/EnterGame", "wait 5", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");
@@ -124,5 +125,8 @@ public class TeamJobTests
         a.Type("fightScene/Fight_Objs", "wait 6", "screen");
         b.Type("fightScene/Fight_Objs", "wait 6", "screen");
         Assert.Equal(2, leader.Fight.Players.Count());
+        Assert.Equal(3, leader.Fight.All.Count(x => x.Red && x.ObjType == 0));
+        a.Type("> wait 40", "wait 40");                                      // both play on: the member at slot 3 takes its slot's skill
+        b.Type("UI_FightResultWin_Panel(Clone)", "wait 40", "screen");
     }
 }
