@@ -180,8 +180,8 @@ namespace UnityEngine
         // A prefab file names its root's scripts, one per line; "child/path: Script" puts one on a child;
         // "!name" names a child its root has not (the code adds it); "child/path: inactive" leaves that
         // child switched off, as the view keeps it until the code shows it; "child/path: Type.field=text"
-        // gives a component on it what the view holds: a text (a sprite's name), a number, or the child at a
-        // path from the root (a list field gets one more entry a line).
+        // gives a component on it what the view holds, in a public or hidden field (an input's mValue): a text
+        // (a sprite's name), a number, or the child at a path from the root (a list field gets one more entry a line).
         static GameObject Prefab(string name, string[] scripts)
         {
             var g = new GameObject(name, null, true) { placeholder = true };
@@ -196,7 +196,7 @@ namespace UnityEngine
                 if (dot > 0 && t != null)
                 {
                     object c = g.transform.Find(l.Substring(0, colon).Trim()).gameObject.GetComponent(t);
-                    var f = t.GetField(s.Substring(dot + 1, eq - dot - 1));
+                    var f = t.GetField(s.Substring(dot + 1, eq - dot - 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                     string v = s.Substring(eq + 1).Trim();
                     object val = f.FieldType == typeof(int) ? int.Parse(v) : f.FieldType == typeof(string) ? v : (object)g.transform.Find(v).gameObject;
                     if (f.GetValue(c) is System.Collections.IList list) list.Add(val); else f.SetValue(c, val);
