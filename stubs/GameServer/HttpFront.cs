@@ -11,7 +11,7 @@ namespace GameServer;
 sealed class HttpFront
 {
     // dataDefine.ERROR values the client turns into text with GameData.loginErrorToString.
-    const int ERR_LOGIN = 1, ERR_ACCOUNTLENGTH = 5, ERR_PSDLENGTH = 6, ERR_ACCOUNTEXIST = 7, ERR_PSDDIFFERENT = 8;
+    const int ERR_LOGIN = 1, ERR_ACCOUNTLENGTH = 5, ERR_PSDLENGTH = 6, ERR_ACCOUNTEXIST = 7;
     readonly StandInServer server;
     readonly World world;
     TcpListener listener;
@@ -126,8 +126,7 @@ sealed class HttpFront
     string Login(string account, string password)
     {
         var a = account == null ? null : world.Find(account);
-        if (a == null) return Reply(ERR_LOGIN);
-        if (a.Password != password) return Reply(ERR_PSDDIFFERENT);
+        if (a == null || a.Password != password) return Reply(ERR_LOGIN);
         return Reply(0, world.IssueToken(a));
     }
 
