@@ -163,8 +163,9 @@ sealed class HttpFront
     {
         // AreaItem badges: 1 new, 2 smooth, 3 full, 4 maintenance (not selectable).
         int status = server.Muted ? 4 : !world.AllRoles().Any() ? 1 : server.OnlineCount >= 100 ? 3 : 2;
-        return string.Concat(new[] { "[所有区]", "count=1", "area1=1", "areaname1=本机服务器", "ip1=127.0.0.1",
-            $"port1={server.TcpPort}", $"status1={status}" }.Select(l => l + "\r\n"));
+        return string.Concat(new[] { "[所有区]", "count=2", "area1=1", "areaname1=本机一区", "ip1=127.0.0.1",
+            $"port1={server.TcpPort}", $"status1={status}", "area2=2", "areaname2=本机二区", "ip2=127.0.0.1",
+            $"port2={server.TcpPort2}", $"status2={status}" }.Select(l => l + "\r\n"));
     }
 
     /// <summary>The payment page: takes the order and sends the form's "finished" event; the order goes

@@ -12,7 +12,7 @@ public sealed partial class StandInServer : IDisposable
     readonly HttpFront http;
     readonly Replies replies;
     readonly List<GameSession> sessions = new List<GameSession>();
-    TcpListener tcp;
+    TcpListener tcp, tcp2;
 
     /// <summary>bundleDir: a folder of bundle files to publish for the update check (none if null);
     /// apkVer: the client version the update check asks for.</summary>
@@ -26,6 +26,8 @@ public sealed partial class StandInServer : IDisposable
     internal World World => world;
     public int HttpPort => http.Port;
     public int TcpPort { get; private set; }
+    /// <summary>The second area's game port: the same game server and accounts as TcpPort's.</summary>
+    public int TcpPort2 { get; private set; }
     internal bool Muted { get; private set; }
     internal bool IsOnline(Role r) { lock (sessions) return sessions.Any(s => s.Role == r); }
     internal List<GameSession> Online() { lock (sessions) return sessions.Where(s => s.Role != null).ToList(); }
@@ -33,18 +35,22 @@ public sealed partial class StandInServer : IDisposable
     internal void PushTo(Role r, PackWriter p) { foreach (var s in Online().Where(s => s.Role == r)) s.Send(p); }
     internal int OnlineCount { get { lock (sessions) return sessions.Count(s => s.Role != null); } }
 
-    /// <summary>Starts both listeners on loopback; 0 picks a free port.</summary>
+    /// <summary>Starts the listeners on loopback (the second area's on a free port); 0 picks a free port.</summary>
     public void Start(int httpPort = 0, int tcpPort = 0)
     {
         tcp = new TcpListener(IPAddress.Loopback, tcpPort);
         tcp.Start();
         TcpPort = ((IPEndPoint)tcp.LocalEndpoint).Port;
+        tcp2 = new TcpListener(IPAddress.Loopback, 0);
+        tcp2.Start();
+        TcpPort2 = ((IPEndPoint)tcp2.LocalEndpoint).Port;
         http.Start(httpPort);
-        _ = Task.Run(AcceptLoop);
-        Log($"http on 127.0.0.1:{HttpPort}, game on 127.0.0.1:{TcpPort}");
+        _ = Task.Run(() => AcceptLoop(tcp));
+        _ = Task.Run(() => AcceptLoop(tcp2));
+        Log($"http on 127.0.0.1:{HttpPort}, game on 127.0.0.1:{TcpPort} and :{TcpPort2}");
     }
 
-    async Task AcceptLoop()
+    async Task AcceptLoop(TcpListener tcp)
     {
         while (true)
         {
@@ -97,6 +103,7 @@ public sealed partial class StandInServer : IDisposable
     public void Dispose()
     {
         try { tcp?.Stop(); } catch { }
+        try { tcp2?.Stop(); } catch { }
         http.Stop();
         lock (sessions) foreach (var s in sessions) s.Close();
     }

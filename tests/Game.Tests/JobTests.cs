@@ -5,6 +5,8 @@ using static Player;
 // One test a job, from the program's start, as a new player types it (README's sample run).
 public class JobTests
 {
+    const string AreaOne = "UI Root/UI_SelArea_Panel(Clone)/Content/SelArea/AreaList/Grid/AreaItem(Clone)#1";
+
     [Fact]
     public void A3_TheTablesLoadAtStart()
     {
@@ -26,9 +28,8 @@ public class JobTests
     {
         using var p = new Player();
         p.ToLoginPanel();
-        p.Type("AreaList/Grid/AreaItem(Clone)/Label \"本机服务器\"", "click " + Login + "/Login/Area", "wait 1", "screen");
-        p.Type("Login/Area/AreaLabel \"本机服务器\"",
-            "click UI Root/UI_SelArea_Panel(Clone)/Content/SelArea/AreaList/Grid/AreaItem(Clone)", "wait 1", "screen");
+        p.Type("SelArea/AreaList/Grid/AreaItem(Clone)/Label \"本机二区\"", "click " + Login + "/Login/Area", "wait 1", "screen");
+        p.Type("Login/Area/AreaLabel \"本机一区\"", "click " + AreaOne, "wait 1", "screen");   // the last listed is preselected
     }
 
     [Fact]
@@ -51,7 +52,7 @@ public class JobTests
         using var p = new Player(server);
         p.ToLoginPanel();
         p.Type(RegLogin, "click " + Login + "/Login/AccountBtn", "wait 1", "screen");
-        p.Type("登录失败:", "type " + RegLogin + "/Form/AccountInput hero02", "type " + RegLogin + "/Form/PasswordInput wrong99",
+        p.Type("登录失败:帐号或密码错误", "type " + RegLogin + "/Form/AccountInput hero02", "type " + RegLogin + "/Form/PasswordInput wrong99",
             "click " + RegLogin + "/Form/LoginButton", "wait 0.5", "screen");
         p.Type("CreateRole_Panel", "type " + RegLogin + "/Form/PasswordInput secret1", "click " + RegLogin + "/Form/LoginButton", "wait 4", "screen");
         server.Dispose();
@@ -73,9 +74,14 @@ public class JobTests
         string data;
         using (var first = new Player(server)) { first.RegisterAndSignIn("hero03"); data = first.DataDir; }
         Assert.True(File.Exists(Path.Combine(data, "Assets/StreamingAssets/historyAccount.json")));
-        using var again = new Player(server, data);
-        again.Type("AccountLabel \"hero03\"", "wait 3", "click " + Notice + "/CloseButton", "wait 1", "screen");
-        again.Type("CreateRole_Panel", "click " + Login + "/Login/StartGameButton", "wait 4", "screen");
+        using (var again = new Player(server, data))
+        {
+            again.Type("AccountLabel \"hero03\"", "wait 3", "click " + Notice + "/CloseButton", "wait 1", "screen");
+            again.Type("AreaLabel \"本机一区\"", "click " + Login + "/Login/Area", "wait 1", "click " + AreaOne, "wait 1", "screen");
+            again.Type("CreateRole_Panel", "click " + Login + "/Login/StartGameButton", "wait 4", "screen");
+        }
+        using var third = new Player(server, data);
+        third.Type("AreaLabel \"本机一区\"", "wait 3", "click " + Notice + "/CloseButton", "wait 1", "screen");
         server.Dispose();
     }
 
