@@ -67,20 +67,21 @@ public class ShopJobTests
     }
 
     [Fact]
-    public void K1_SellTheKitAndBuyPotionsAtTheShopRefusedWithTooFewCoins()
+    public void K1_SellTheKitAndBuyThreePotionsAtTheShopRefusedWithTooFewCoins()
     {
         using var p = InCity("shopk1");
         OpenShop(p, "MainScene/20501");
-        string buy = "click " + Shop + "/buySell_script/btn";
+        string buy = "click " + Shop + "/buySell_script/btn", add = "click " + Shop + "/buySell_script/AddBtn";
         Until(p, "铜钱不足!", buy, "wait 1");                                   // the iron weapon: 100 coins
         Until(p, "selfCoinLabel \"20\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1", buy, "wait 1");   // the weapon
         Until(p, "selfCoinLabel \"30\"", buy, "wait 1");                       // one of the two potions
         Until(p, "itemNameLabel \"体力药水(小)\"", "click " + Shop + "/BuySel_Menu/Btn_Buy", "click " + Shop + "/药品", "wait 1");
-        Until(p, "selfCoinLabel \"15\"", buy, "wait 1");
-        string seen = Until(p, "selfCoinLabel \"0\"", buy, "wait 1");
+        Until(p, "progressLabel \"3/10\"", add, add, add, "click " + Shop + "/buySell_script/MinusBtn", "wait 0");
+        Until(p, "铜钱不足!", buy, "wait 1");                                   // 45 coins
+        p.Server.Command("give shopk1 coins 15");
+        string seen = Until(p, "selfCoinLabel \"0\"", "wait 1", buy, "wait 1");
         Assert.Contains("Data/Gold/lb_Content \"0\"", seen);
-        Until(p, "铜钱不足!", buy, "wait 1");
-        Until(p, "packageItem(Clone)/numLabel \"3\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1");
+        Until(p, "packageItem(Clone)/numLabel \"4\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1");
     }
 
     // Pays for an amount on the diamond page (the test's own call) and goes back to the city.
@@ -99,11 +100,8 @@ public class ShopJobTests
         OpenShop(a, "CityScene/20514", "兑换", Ex + "/btn_sale");
         string bag = Ex + "/salePanel/backpackPanel/Grid/20", put = "click " + Choose + "/btn_Put";
         string[] choose = { "click " + bag, "click " + Ex + "/salePanel/btn_salething", "wait 1" };
-        // The view's price input starts empty, not at the 0 the panel parses: the first opening stops
-        // there; closed once, the panel sets it to 0.
-        Until(a, Choose, new[] { "click " + Ex + "/btn_sale", "wait 1" }.Concat(choose).ToArray());
-        Until(a, Choose + "/btn_Put", new[] { "click " + Choose + "/btn_Cancel", "wait 1" }.Concat(choose).ToArray());
-        Until(a, "会员才可寄售商品", "type " + Choose + "/input 10", put, "wait 1");
+        Until(a, Choose + "/input [0]", new[] { "click " + Ex + "/btn_sale", "wait 1" }.Concat(choose).ToArray());
+        Assert.Contains(Choose + "/item/sale/price/val \"10\"", Until(a, "会员才可寄售商品", "type " + Choose + "/input 10", put, "wait 1"));
         Paid(a, "shopk2a", "month");                                                 // a month card: VIP 2, one listing
         Until(a, Choose + "/btn_Put", new[] { "click " + Choose + "/btn_Cancel", "wait 1" }.Concat(choose).ToArray());
         string slot = Ex + "/salePanel/itemsPanel/Grid/5001";
