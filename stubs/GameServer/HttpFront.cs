@@ -11,7 +11,7 @@ namespace GameServer;
 sealed class HttpFront
 {
     // dataDefine.ERROR values the client turns into text with GameData.loginErrorToString.
-    const int ERR_LOGIN = 1, ERR_ACCOUNTLENGTH = 5, ERR_PSDLENGTH = 6, ERR_ACCOUNTEXIST = 7, ERR_PSDDIFFERENT = 8;
+    const int ERR_LOGIN = 1, ERR_ACCOUNTLENGTH = 5, ERR_PSDLENGTH = 6, ERR_ACCOUNTEXIST = 7;
     readonly StandInServer server;
     readonly World world;
     TcpListener listener;
@@ -126,8 +126,7 @@ sealed class HttpFront
     string Login(string account, string password)
     {
         var a = account == null ? null : world.Find(account);
-        if (a == null) return Reply(ERR_LOGIN);
-        if (a.Password != password) return Reply(ERR_PSDDIFFERENT);
+        if (a == null || a.Password != password) return Reply(ERR_LOGIN);
         return Reply(0, world.IssueToken(a));
     }
 
@@ -164,8 +163,9 @@ sealed class HttpFront
     {
         // AreaItem badges: 1 new, 2 smooth, 3 full, 4 maintenance (not selectable).
         int status = server.Muted ? 4 : !world.AllRoles().Any() ? 1 : server.OnlineCount >= 100 ? 3 : 2;
-        return string.Concat(new[] { "[所有区]", "count=1", "area1=1", "areaname1=本机服务器", "ip1=127.0.0.1",
-            $"port1={server.TcpPort}", $"status1={status}" }.Select(l => l + "\r\n"));
+        return string.Concat(new[] { "[所有区]", "count=2", "area1=1", "areaname1=本机一区", "ip1=127.0.0.1",
+            $"port1={server.TcpPort}", $"status1={status}", "area2=2", "areaname2=本机二区", "ip2=127.0.0.1",
+            $"port2={server.TcpPort2}", $"status2={status}" }.Select(l => l + "\r\n"));
     }
 
     /// <summary>The payment page: takes the order and sends the form's "finished" event; the order goes
