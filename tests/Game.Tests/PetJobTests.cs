@@ -6,7 +6,7 @@ using Xunit;
 using static Player;
 
 // Pets (J1-J7): a new role has no pet; it hatches one from an egg at home (J6), the egg being what
-// NPC 20502 hands over for main task 10006 — here the operator's `give` line puts it in the bag.
+// NPC 20502 hands over for main task 10006 (the other tests have the operator's `give` line put it in the bag).
 public class PetJobTests
 {
     const string Egg = "homeScene/20608(Clone)", Hatch = "UI Root/UI_EggHatch_Panel(Clone)";
@@ -52,11 +52,13 @@ public class PetJobTests
     {
         using var p = new Player();
         p.RegisterAndSignIn("pets06");
-        p.CreateAndEnter();
+        p.CreateAndEnter(setup: r => { r.MainTasks.Clear(); r.MainTasks.Add(10006); });   // 午初 wants a 海底奇珍
+        Give(p, "pets06 11002 1");
+        p.Type("(1/1)", "wait 1", "screen");                          // the push is in before the task bar's tap
+        const string Talk = "UI Root/UI_NPCTalk_Panel(Clone)";
+        p.Type("btn1/Lab \"完成\"", "click UI Root/UI_Main_Panel(Clone)/LeftTask/content/item(Clone)", "wait 8", "screen");   // to her
+        p.Type("在家园孵化一只宠物", "click " + Talk + "/btn1", "wait 5", "screen");     // her egg: main task 10007
         GoHome(p);
-        p.Type("身上还没有宠物蛋哦", "touch " + Egg, "wait 1", "screen");
-        Give(p, "pets06 11701 1");
-        p.Type("孵化处", "wait 1", "screen");                      // the egg's push is in before the next touch
         string seen = HatchPet(p);
         Assert.Contains("NamePanel/Name \"虾兵\"", seen);
         Assert.Contains("Lv/Val \"1\"", seen);

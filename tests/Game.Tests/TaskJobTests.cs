@@ -45,6 +45,29 @@ public class TaskJobTests
     }
 
     [Fact]
+    public void F1_TheCollectTaskCountsAndTheChainGoesOnIntoTheDreamLand()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task09");
+        GameServer.Role r = null;
+        p.CreateAndEnter(setup: x =>
+        {
+            r = x; r.MainTasks.Clear(); r.MainTasks.Add(10119);     // 5 被遗弃的信物 to collect
+            p.Server.Command("level task09 16");                      // level 16: 10136 is met as it comes
+        });
+        p.Server.Command("give task09 11011 4");
+        p.Type("(4/5)", "wait 2", "screen");
+        p.Server.Command("give task09 11011 1");
+        p.Type("LeftTask/content/item(Clone)/name \"与午初对话\"", "wait 3", "screen");   // 10119 and 10136 done: 10235
+        p.Type("你要睡着了", "click " + Main + "/LeftTask/content/item(Clone)", "wait 8", "screen");
+        string seen = p.Type("dreamLand/obj_", "click " + Talk + "/btn1", "wait 12", "screen");   // asleep in the dream land: 10236
+        p.Type("你就是我的前世么", Tap(seen, "SkeletonRoot/root"), "wait 6", "screen");
+        p.Type("交给午初一双30级鞋子", "click " + Talk + "/btn1", "wait 12", "screen");     // its reward paid, awake in the city: 10404
+        Assert.Contains((ushort)10236, r.DoneTasks);
+        Assert.Equal(2500, r.Coins);                                 // 500 + 500 + 500 + 1000
+    }
+
+    [Fact]
     public void C5_ThePreludeRefusedToSkipPlaysItsThreeRoundsIntoTheCity()
     {
         using var p = new Player();
@@ -101,6 +124,22 @@ public class TaskJobTests
         seen = p.Type("20502(Clone) @", "click " + Talk + "/BG", "wait 1", "screen");                // step 2 said
         seen = p.Type("btn1/Lab \"完成\"", Tap(seen, "MainScene/20502(Clone)"), "wait 5", "screen");   // step 3: 午初 tapped, her task talk
         Assert.DoesNotContain("GuideMask(Clone)/Mask", seen);                                       // the guide is over
+    }
+
+    [Fact]
+    public void P1_ALaterGuideLiftsEachOfItsButtonsInTurn()
+    {
+        using var p = new Player();
+        p.RegisterAndSignIn("task10");
+        p.CreateAndEnter(setup: r => { r.MainTasks.Clear(); r.MainTasks.Add(10004); });   // 秦师傅 met: guide 10004, the weapon put on
+        const string Lifted = "UI Root/GuideMask(Clone)/";
+        p.Type(Lifted + "btn_Hero", "wait 1", "screen");
+        p.Type(Lifted + "Equip_Toggle", "click " + Lifted + "btn_Hero", "wait 3", "screen");
+        p.Type(Lifted + "0", "click " + Lifted + "Equip_Toggle", "wait 3", "screen");         // the weapon's bag cell
+        p.Type(Lifted + "OnPut", "click " + Lifted + "0", "wait 3", "screen");
+        p.Type(Lifted + "Btn_Close", "click " + Lifted + "OnPut", "wait 3", "screen");
+        string seen = p.Type("收集1个海底奇珍交给午初", "click " + Lifted + "Btn_Close", "wait 3", "screen");   // worn: 10006 next
+        Assert.Contains(Lifted + "btn_Hero", seen);                                            // and its guide begins
     }
 
     [Fact]
