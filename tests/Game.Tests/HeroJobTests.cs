@@ -71,7 +71,7 @@ public class HeroJobTests
         GameServer.Role r = null;
         p.CreateAndEnter(setup: x =>
         {
-            r = x; r.MainTasks.Clear(); r.MainTasks.Add(10113);      // past 10001-10003: the soul tab shows (main task >= 10024)
+            r = x; r.MainTasks.Clear(); r.MainTasks.Add(10119);      // past 10024, no guide running: the soul tab shows (main task >= 10024)
             p.Server.Command("level hero15 10");
         });
         p.Server.Command("give hero15 10022 1");                     // a level-10 weapon
