@@ -323,7 +323,7 @@ sealed partial class Replies
         {
             if (pos < 1 || pos > 8) return fail;
             short lv = role.Skills[pos - 1];
-            var skills = db.Get("JobSkills")?[new[] { "", "JOB_JJ", "JOB_FY", "JOB_SR", "JOB_YH" }[Math.Min(role.Job, (byte)4)]] as JsonArray;
+            var skills = db.Get("JobSkills")?[Jobs[Math.Min(role.Job, (byte)4)]] as JsonArray;
             string id = skills?.ElementAtOrDefault(pos - 1)?.ToString() ?? "";
             var cost = (db.Get("roleSkillConfig")?[id] as JsonArray)?.ElementAtOrDefault(Math.Min(lv, (db.Get("roleSkillConfig")?[id] as JsonArray)?.Count - 1 ?? 0));
             int coins = (int?)cost?["needCoins"] ?? 0, exp = (int?)cost?["needExp"] ?? 0;
