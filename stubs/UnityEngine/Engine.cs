@@ -216,7 +216,11 @@ namespace UnityEngine
                     string v = s.Substring(eq + 1).Trim();
                     object val = f.FieldType == typeof(int) ? int.Parse(v) : f.FieldType == typeof(string) ? v
                         : typeof(Component).IsAssignableFrom(f.FieldType) ? g.transform.Find(v).gameObject.GetComponent(f.FieldType) : (object)g.transform.Find(v).gameObject;
-                    if (f.GetValue(c) is System.Collections.IList list) list.Add(val); else f.SetValue(c, val);
+                    object was = f.GetValue(c);
+                    if (was is System.Collections.IList list) list.Add(val); else f.SetValue(c, val);
+                    // The placeholder child made for the field (GameObject.Wire) goes: the view has the child it names.
+                    if ((was as GameObject ?? (was as Component)?.gameObject) is GameObject w && w.name == f.Name && w.transform.parent == ((Component)c).transform
+                        && w != (val as GameObject ?? ((Component)val).gameObject)) Object.DestroyImmediate(w);
                     continue;
                 }
                 if (t == null) throw new TypeLoadException("prefab " + name + ": no script " + s);

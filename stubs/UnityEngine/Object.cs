@@ -70,7 +70,7 @@ namespace UnityEngine
         internal bool _active = true;
         // Placeholder objects hold whatever the code looks up: missing children and components are made on first lookup.
         internal bool placeholder;
-        internal HashSet<string> absent;   // names a placeholder view has no child of (its code makes them)
+        internal HashSet<string> absent;   // names a placeholder view has no child of (its code makes them, or moved them out)
         // Assets (loaded prefabs) live in no scene and get no messages.
         internal bool isAsset;
         // The scene a root object belongs to; null for DontDestroyOnLoad objects.
@@ -391,6 +391,9 @@ namespace UnityEngine
             Vector3 pos = position; Quaternion rot = rotation;
             bool was = gameObject.activeInHierarchy;
             if (_parent != null) _parent.children.Remove(this); else PlayerLoop.roots.Remove(gameObject);
+            // A child moved out of a placeholder (as a guide lifts a button) is not made again there by Find.
+            if (_parent != null && _parent.gameObject.placeholder)
+                _parent.gameObject.absent = new HashSet<string>(_parent.gameObject.absent ?? new HashSet<string>()) { name };
             _parent = p;
             if (p != null) p.children.Add(this);
             else if (!gameObject.isAsset) { PlayerLoop.roots.Add(gameObject); gameObject.scene = SceneManagement.SceneManager.active; }
