@@ -76,10 +76,11 @@ public class ShopJobTests
         Until(p, "selfCoinLabel \"20\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1", buy, "wait 1");   // the weapon
         Until(p, "selfCoinLabel \"30\"", buy, "wait 1");                       // one of the two potions
         Until(p, "itemNameLabel \"体力药水(小)\"", "click " + Shop + "/BuySel_Menu/Btn_Buy", "click " + Shop + "/药品", "wait 1");
-        Until(p, "progressLabel \"3/10\"", add, add, add, "click " + Shop + "/buySell_script/MinusBtn", "wait 0");
+        string seen = Until(p, "progressLabel \"3/10\"", add, add, add, "click " + Shop + "/buySell_script/MinusBtn", "wait 0");
+        Assert.False(Shown(seen, Shop + "/buySell_script/minusBtn") || Shown(seen, Shop + "/buySell_script/addBtn"));   // one pair of count buttons
         Until(p, "铜钱不足!", buy, "wait 1");                                   // 45 coins
         p.Server.Command("give shopk1 coins 15");
-        string seen = Until(p, "selfCoinLabel \"0\"", "wait 1", buy, "wait 1");
+        seen = Until(p, "selfCoinLabel \"0\"", "wait 1", buy, "wait 1");
         Assert.Contains("Data/Gold/lb_Content \"0\"", seen);
         Until(p, "packageItem(Clone)/numLabel \"4\"", "click " + Shop + "/BuySel_Menu/Btn_Sell", "wait 1");
     }
@@ -246,7 +247,8 @@ public class ShopJobTests
         using var p = InCity("shopo2");
         const string F = "UI Root/UI_FirstCharge_Panel(Clone)";
         Until(p, F + "/btnCharge", "click " + Main + "/Right/btn_FirstCharge", "wait 1");
-        Until(p, "UI_PetInfo_Panel(Clone)/PetInfo/Grop \"1.08\"", "click " + F + "/list/0/icon", "wait 2");   // its pet reward's card
+        Assert.Contains("PetInfo/Name \"啸天\"", Until(p, "UI_PetInfo_Panel(Clone)/PetInfo/Grop \"1.08\"", "click " + F + "/list/0/icon", "wait 2"));   // its pet reward's card
+        Until(p, "UI_PopSkillInfo_Panel(Clone)/SkillTypeLabel \"凶猛型技能 被动\"", "click UI Root/UI_PetInfo_Panel(Clone)/SkillList/Grid/SkillItem(Clone)#2", "wait 1");   // its first passive skill's view
         Until(p, F, "click " + F + "/btnCharge", "wait 1");
         Assert.False(p.Server.MarkPaid("shopo2"));           // its charge callback is empty: no order
         Assert.False(Shown(Until(p, "Data/Diamond/lb_Content \"0\"", "click " + F + "/btnClose", "wait 1"), F));
