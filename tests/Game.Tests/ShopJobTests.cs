@@ -248,7 +248,7 @@ public class ShopJobTests
         const string F = "UI Root/UI_FirstCharge_Panel(Clone)";
         Until(p, F + "/btnCharge", "click " + Main + "/Right/btn_FirstCharge", "wait 1");
         Assert.Contains("PetInfo/Name \"啸天\"", Until(p, "UI_PetInfo_Panel(Clone)/PetInfo/Grop \"1.08\"", "click " + F + "/list/0/icon", "wait 2"));   // its pet reward's card
-        Until(p, "UI_PopSkillInfo_Panel(Clone)/SkillTypeLabel \"凶猛型技能 被动\"", "click UI Root/UI_PetInfo_Panel(Clone)/SkillList/Grid/SkillItem(Clone)#2", "wait 1");   // its first passive skill's view
+        Until(p, "UI_PopSkillInfo_Panel(Clone)/SkillNameLabel \"奥论·成仁\"", "click UI Root/UI_PetInfo_Panel(Clone)/SkillList/Grid/SkillItem(Clone)", "wait 1");   // its active skill's view
         Until(p, F, "click " + F + "/btnCharge", "wait 1");
         Assert.False(p.Server.MarkPaid("shopo2"));           // its charge callback is empty: no order
         Assert.False(Shown(Until(p, "Data/Diamond/lb_Content \"0\"", "click " + F + "/btnClose", "wait 1"), F));
