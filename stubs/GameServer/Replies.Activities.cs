@@ -215,7 +215,7 @@ sealed partial class Replies
         if (other.Fight != null && !other.Fight.Over || me.Fight != null && !me.Fight.Over) return new PackWriter(0x35, 0x20).U8(0);
         StartFight(s.Server, 3, me.MapId, new[] { RoleFighter(me, 1) }, new[] { RoleFighter(other, 4) }, f =>
         {
-            f.Diamond = 3; f.Coins = 3;      // the result panel shows the winner's points and coins
+            f.Diamond = 3; f.Coins = 3; f.LostCoins = 1;      // the result panel shows the winner's points, each side's coins
             ArenaResult(s.Server, me, f.RedWon); ArenaResult(s.Server, other, !f.RedWon);
         }, asker: s);
         return new PackWriter(0x35, 0x20).U8(1);
@@ -432,12 +432,25 @@ sealed partial class World { public int BossDay, BossLoseHp; }
 
 sealed partial class Replies
 {
-    // ---- N5 world boss: monster 20201 with BossHp a day, fought bossCount times a day (the panel asks in and
-    // after activityConfig's "Boss战" window); the damage all roles deal opens fightBossReward's three boxes at
-    // a quarter, half and three quarters of its hp; after the window, rankBossReward by damage rank ----
+    // ---- N5 world boss: monster 20201 at the top level (roleMaxLv), fought bossCount times a day (the panel
+    // asks in and after activityConfig's "Boss战" window) with what is left of the day's hp; the damage all roles
+    // deal opens fightBossReward's three boxes at a quarter, half and three quarters of its hp; after the window,
+    // rankBossReward by damage rank ----
 
-    const int BossId = 20201, BossHp = 100000;
-    static readonly int[] BossBoxHp = { BossHp / 4, BossHp / 2, BossHp * 3 / 4 };
+    const int BossId = 20201;
+
+    /// <summary>The boss as a fighter: the monster of its type at the top level, with the day's hp: a quarter (the first
+    /// box) is bossCount times a top-level swordsman's hp, about what a strong role deals in its day's fights.</summary>
+    Fighter Boss()
+    {
+        int lv = db.Config("roleMaxLv", 60);
+        var b = Monster(BossId, lv, 4);
+        b.Hp = b.HpMax = 4 * db.Config("bossCount", 3) * (int)Attrs("JOB_JJ", lv).hp;
+        return b;
+    }
+
+    int BossHp => Boss().HpMax;
+    int[] BossBoxHp => new[] { BossHp / 4, BossHp / 2, BossHp * 3 / 4 };
 
     void BossDay(Role r)
     {
@@ -481,20 +494,23 @@ sealed partial class Replies
         return p;
     }
 
-    /// <summary>A fight with the boss (FIGHT_TYPE_WORLD_BOSS) while the day's fights last: the damage the
-    /// role deals counts for it and against the boss. u8 ok and the fights used.</summary>
+    /// <summary>A fight with the boss (FIGHT_TYPE_WORLD_BOSS) at what is left of its day's hp, while the day's fights
+    /// last and it stands: the damage the role (and its pet) deals counts for it and against the boss. u8 ok and the fights used.</summary>
     PackWriter WorldBossFight(GameSession s, PackReader r)
     {
         var x = s.Role;
         lock (x)
         {
             BossDay(x);
-            bool ok = x.BossFights < db.Config("bossCount", 3) && Fight(s, 7, new[] { BossId }, 30, f =>
+            var boss = Boss();
+            boss.Hp -= world.BossLoseHp;
+            bool ok = x.BossFights < db.Config("bossCount", 3) && boss.Hp > 0 && (x.Fight == null || x.Fight.Over);
+            if (ok) StartFight(s.Server, 7, x.MapId, new[] { RoleFighter(x, 1) }, new[] { boss }, f =>
             {
-                int dealt = f.All.Where(u => u.Role == x).Sum(u => u.Dealt);
+                int dealt = f.Units.Where(u => u.Role == x).Sum(u => u.Dealt);
                 lock (x) x.BossDamage += dealt;
                 lock (world) world.BossLoseHp = Math.Min(BossHp, world.BossLoseHp + dealt);
-            });
+            }, asker: s);
             if (ok) x.BossFights++;
             return new PackWriter(0x35, 0x53).U8(ok ? 1 : 0).U8(x.BossFights);
         }
@@ -518,7 +534,8 @@ sealed partial class Replies
         }
     }
 
-    /// <summary>After the window, once: rankBossReward's coins for the damage rank (1, 2-3, 4-10, the rest). u8 ok and no items.</summary>
+    /// <summary>After the window, once: rankBossReward's coins and hunshiCount 魂石 (11090, as the boss rules show it) for the
+    /// damage rank (1, 2-3, 4-10, the rest). u8 ok and the items given.</summary>
     PackWriter WorldBossRankReward(GameSession s, PackReader r)
     {
         var x = s.Role;
@@ -532,7 +549,10 @@ sealed partial class Replies
             int row = Math.Min(table.Count - 1, rank == 1 ? 0 : rank <= 3 ? 1 : rank <= 10 ? 2 : 3);
             x.Coins += table[row]["coins"].GetValue<int>();
             s.Then(new PackWriter(0x37, 0x01).U32(x.Coins));
-            return new PackWriter(0x35, 0x52).U8(1).U16(0);
+            int n = table[row]["hunshiCount"]?.GetValue<int>() ?? 0;
+            bool given = n > 0 && AddItem(s, 11090, n);
+            var p = new PackWriter(0x35, 0x52).U8(1).U16(given ? 1 : 0);
+            return given ? p.U16(11090).U16(n) : p;
         }
     }
 }

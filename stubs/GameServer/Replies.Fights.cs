@@ -32,7 +32,7 @@ sealed class Fight
     /// <summary>Called once when one side is down (red won or not), before the results are pushed:
     /// fills coins, diamond, exp and items per player.</summary>
     public Action<Fight> OnEnd;
-    public int Coins, Diamond, Exp; public List<(int item, int count)> Items = new List<(int, int)>();
+    public int Coins, Diamond, Exp, LostCoins; public List<(int item, int count)> Items = new List<(int, int)>();
     public Fight(int seed) { Rnd = new Random(seed); }
     public IEnumerable<Fighter> Units => All.Concat(All.Where(f => f.Pet != null).Select(f => f.Pet));
     public IEnumerable<Role> Players => All.Where(f => f.Role != null && f.ObjType == 0).Select(f => f.Role);
@@ -373,7 +373,7 @@ sealed partial class Replies
         return new Anim { From = x.Pos, To = x.Pos, Type = Transpos, Value = p1 << 16 | p2 };
     }
 
-    /// <summary>0x37/24 to every player: won, room type, coins, diamond, exp, items (when won), then each
+    /// <summary>0x37/24 to every player: won, room type, coins (LostCoins to a loser), diamond, exp, items (when won), then each
     /// unit's damage dealt and taken (FightStatistics).</summary>
     void End(StandInServer server, Fight f)
     {
@@ -381,7 +381,7 @@ sealed partial class Replies
         foreach (var r in f.Players)
         {
             bool won = f.All.Any(x => x.Role == r && x.Red == f.RedWon);
-            var p = new PackWriter(0x37, 0x24).U8(won ? 1 : 0).U8(f.Type).U32(won ? f.Coins : 0).U32(won ? f.Diamond : 0).U32(won ? f.Exp : 0);
+            var p = new PackWriter(0x37, 0x24).U8(won ? 1 : 0).U8(f.Type).U32(won ? f.Coins : f.LostCoins).U32(won ? f.Diamond : 0).U32(won ? f.Exp : 0);
             if (won) { p.U8(f.Items.Count); foreach (var (item, n) in f.Items) p.U16(item).U16(n); }
             p.U8(f.All.Count);
             foreach (var x in f.All) p.U32(x.Id).U32(x.Dealt).U32(x.Taken);

@@ -79,8 +79,11 @@ public class ActivityJobTests
             // Both play the rounds to the result, where each sees its own role in the Self row.
             string R = "UI Root/UI_SportsResult_Panel(Clone)/DamageInfo/", a = NameOf(first, "arenaA"), b = NameOf(first, "arenaB");
             second.Type("", "wait 80");
-            Assert.Contains(R + "Enemy/1/Name \"" + b + "\"", first.Type(R + "Self/1/Name \"" + a + "\"", "wait 70", "screen"));
-            Assert.Contains(R + "Enemy/1/Name \"" + a + "\"", second.Type(R + "Self/1/Name \"" + b + "\"", "screen"));
+            string one = first.Type(R + "Self/1/Name \"" + a + "\"", "wait 70", "screen"), two = second.Type(R + "Self/1/Name \"" + b + "\"", "screen");
+            Assert.Contains(R + "Enemy/1/Name \"" + b + "\"", one);
+            Assert.Contains(R + "Enemy/1/Name \"" + a + "\"", two);
+            // The loser sees the arena coin it got (a win gives 3, a loss 1).
+            Assert.Contains("UI_SportsResult_Panel(Clone)/Coin/Val \"1\"", one.Contains("Result \"失败\"") ? one : two);
         }
         finally { first.Server.Command("clock off"); }
     }
@@ -168,7 +171,7 @@ public class ActivityJobTests
         using var p = new Player();
         p.Type("", "wait 3");
         p.RegisterAndSignIn("boss01");
-        p.CreateAndEnter(setup: r => p.Server.Command("clock 23:58"));   // the client takes the time at entry: the window ends at 23:59
+        p.CreateAndEnter(setup: r => { p.Server.Command("level boss01 8"); p.Server.Command("clock 23:58"); });   // the client takes the time at entry: the window ends at 23:59
         try
         {
             const string W = "UI Root/UI_Boss_Panel(Clone)";
@@ -178,12 +181,21 @@ public class ActivityJobTests
             p.Type(W + "/Head/CountValue \"3\"", go, "wait 3", "screen");                  // bossCount fights a day
             p.Type("还没有达到条件", "click " + W + "/Boss/Box1", "wait 0.3", "screen");      // the boss has lost no hp yet
             p.Type("一个人前往还是太危险了", "click " + W + "/Btn_Challenge", "wait 0.3", "screen");
-            // After the window the panel says so and still asks for the fight, which the server runs.
-            p.Type("活动时间已过", "wait 50", "click " + W + "/Btn_Challenge", "wait 0.3", "screen");
-            p.Type("UI_FightResultFail_Panel(Clone)", "wait 25", "screen");                 // the level-30 boss wins
-            int dealt = p.Server.World.Find("boss01").Roles.Values.Last().BossDamage;
-            Assert.True(dealt > 0);
-            p.Type(W + "/Rank/Grid/0/Harm \"[16b9c2]伤害 " + dealt + "\"", "click UI Root/UI_FightResultFail_Panel(Clone)/Btn_Back", "wait 6", "screen");
+            // Others' damage today leaves the first box (bossCount times a level-60 swordsman's 1970 hp) one hp short.
+            var w = p.Server.World;
+            lock (w) { w.BossDay = (int)((World.Now + 8 * 3600) / 86400); w.BossLoseHp = 3 * 1970 - 1; }
+            // After the window (by the game's clock) the panel says so and still asks for the fight, which the server runs.
+            for (int i = 0; !p.Type("> wait 0.1", "wait 3", "click " + W + "/Btn_Challenge", "wait 0.3", "screen", "wait 0.1").Contains("活动时间已过"); i++) Assert.True(i < 60);
+            p.Type("UI_FightResultFail_Panel(Clone)", "wait 25", "screen");                 // the level-60 boss wins
+            var role = w.Find("boss01").Roles.Values.Last();
+            Assert.True(role.BossDamage > 0);
+            p.Type(W + "/Rank/Grid/0/Harm \"[16b9c2]伤害 " + role.BossDamage + "\"", "click UI Root/UI_FightResultFail_Panel(Clone)/Btn_Back", "wait 6", "screen");
+            // The server's window ends too; first place's reward: its coins and 10 魂石 (11090), shown as they come.
+            p.Server.Command("clock 23:59:01");
+            p.Type("numLabel \"x10\"", "click " + W + "/MineRank/Btn", "wait 0.5", "screen");
+            Assert.Contains(role.Items.Values, i => i.TypeId == 11090 && i.Count == 10);
+            p.Type(W + "/MineRank", "click " + W + "/Boss/Box1", "wait 1", "screen");      // the fight's damage opened it
+            Assert.Contains(role.Items.Values, i => i.TypeId == 11401);                    // fightBossReward's first box
         }
         finally { p.Server.Command("clock off"); }
     }
