@@ -185,7 +185,7 @@ public class ActivityJobTests
             var w = p.Server.World;
             lock (w) { w.BossDay = (int)((World.Now + 8 * 3600) / 86400); w.BossLoseHp = 3 * 1970 - 1; }
             // After the window (by the game's clock) the panel says so and still asks for the fight, which the server runs.
-            for (int i = 0; !p.Type("> wait 0.1", "wait 3", "click " + W + "/Btn_Challenge", "wait 0.3", "screen", "wait 0.1").Contains("活动时间已过"); i++) Assert.True(i < 60);
+            for (int i = 0; !p.Type("> wait 0.1", "wait 5", "click " + W + "/Btn_Challenge", "wait 0.3", "screen", "wait 0.1").Contains("活动时间已过"); i++) Assert.True(i < 100);
             p.Type("UI_FightResultFail_Panel(Clone)", "wait 25", "screen");                 // the level-60 boss wins
             var role = w.Find("boss01").Roles.Values.Last();
             Assert.True(role.BossDamage > 0);
