@@ -558,17 +558,18 @@ sealed partial class Replies
 
     // ---- I5 soul binding ----
 
-    /// <summary>0x31/2D: the hold and the bound weapons, as QihunEntry lays each out.</summary>
+    /// <summary>0x31/2D: the hold and the bound weapons, as QihunEntry lays each out (the weapon's own values:
+    /// the client scales them by the hold, playerAttr.cs).</summary>
     PackWriter QihunInfo(GameSession s, PackReader r)
     {
         var p = P(0x2D).U32(s.Role.QihunCoef).U8(s.Role.Qihun.Count);
-        foreach (var (lv, w) in s.Role.Qihun) QihunEntry(p, lv, w, s.Role.QihunCoef);
+        foreach (var (lv, w) in s.Role.Qihun) QihunEntry(p, lv, w);
         return p;
     }
-    static void QihunEntry(PackWriter p, byte lv, Item w, uint coef)
+    static void QihunEntry(PackWriter p, byte lv, Item w)
     {
         p.U8(lv).U16(w.TypeId);
-        for (int k = 0; k < 2; k++) p.U16((int)(w.Val[k] * coef / 100)).U8(w.Attr[k]);
+        for (int k = 0; k < 2; k++) p.U16(w.Val[k]).U8(w.Attr[k]);
     }
 
     /// <summary>Binds the worn weapon (level 10 and up) into the soul level of its tens, replacing what
@@ -584,7 +585,7 @@ sealed partial class Replies
             role.Items.Remove(1); role.Weapon = 0;
             s.Then(CountPush(1, 0));
             var p = new PackWriter(0x35, 0x0E).U8(1);
-            QihunEntry(p, lv, w, role.QihunCoef);
+            QihunEntry(p, lv, w);
             return p;
         }
     }

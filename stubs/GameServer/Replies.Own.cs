@@ -137,7 +137,7 @@ sealed partial class Replies
             if (ids[i] == 1304) { float c = lv * 6.6f; Add(20, c <= 0 ? 0 : (int)(c * 100f / (c + 100f * Math.Max(1, (int)lv)))); }   // GameData.getBaojiValue
             else if (SkillBonus.TryGetValue(ids[i], out var b)) Add(b.attr, (int)(lv * b.per));
         }
-        foreach (var g in x.Qihun.Values.SelectMany(w => new[] { 0, 1 }.Select(k => (t: w.Attr[k], v: (int)(w.Val[k] * x.QihunCoef / 100)))).GroupBy(q => q.t))
+        foreach (var g in x.Qihun.Values.SelectMany(w => new[] { 0, 1 }.Select(k => (t: w.Attr[k], v: (int)w.Val[k]))).GroupBy(q => q.t))
             Add(g.Key, (int)(g.Sum(q => q.v) * x.QihunCoef * 0.01f));
         JsonNode bas = db.Get("role2AttrBase"), grow = db.Get("role2AttrGrow")?[Jobs[x.Job]];
         foreach (var (k, name) in new[] { (12, "phy"), (13, "phydefence"), (14, "magic"), (15, "magicDefence"), (18, "speed"), (19, "critHarm"), (20, "crit"), (17, "exact"), (16, "dodge"), (11, "hpMax") })

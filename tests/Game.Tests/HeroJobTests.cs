@@ -78,15 +78,20 @@ public class HeroJobTests
         });
         p.Server.Command("give hero15 10022 1");                     // a level-10 weapon
         p.Server.Command("give hero15 11089 1");                     // a 2级魂石 (+2)
-        p.Type("PlayerName_Label", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        const string phy = Hero + "/Content/AttributeAndEquip/PlayerInfo_Panel/AttributeInfo/PhysicalAttack/Value \"[ffffff]";
+        string seen = p.Type(phy, "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        int phyBefore = int.Parse(System.Text.RegularExpressions.Regex.Match(seen, System.Text.RegularExpressions.Regex.Escape(phy) + "(\\d+)").Groups[1].Value);
         p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Hero + "/Equip_Toggle", "wait 1", "click " + Bag + "/2", "wait 1", "screen");
         const string xfs = Hero + "/Content/XFS_Panel";
         p.Type("coefficientVal \"10%\"", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "click " + Hero + "/XFS_Toggle", "wait 2", "screen");
         p.Type("确定吸附身上的武器吗", "click " + xfs + "/btn_attach", "wait 1", "screen");
-        string seen = p.Type(xfs + "/0/des/desPrefab(Clone)/att1 \"物理攻击:\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
+        seen = p.Type(xfs + "/0/des/desPrefab(Clone)/att1 \"物理攻击:\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
         Assert.DoesNotContain("Exception", seen);
         Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 10022);  // the weapon went into level 10's soul
         Assert.Equal(10022, r.Qihun[10].TypeId);
+        Assert.Contains(xfs + "/0/des/desPrefab(Clone)/att1/val \"" + r.Qihun[10].Val[0] + "\"", seen);   // the soul's own value
+        p.Type(phy + (phyBefore + r.Qihun[10].Val[0] / 10) + "\"", "click " + Hero + "/Equip_Toggle", "wait 1", "screen");   // the hold's 10% of it
+        p.Type("coefficientVal \"10%\"", "click " + Hero + "/XFS_Toggle", "wait 2", "screen");
         p.Type("addPanel/11089/NumLable \"x1\"", "click " + xfs + "/btn_add", "wait 1", "screen");
         p.Type("coefficientVal \"12%\"", "click " + xfs + "/addPanel/11089", "wait 1", "click " + xfs + "/addPanel/useBtn", "wait 2", "screen");
         p.Type("身上没有吸附药", "click " + xfs + "/addPanel", "wait 1", "click " + xfs + "/btn_add", "wait 1", "screen");   // the stone used up
