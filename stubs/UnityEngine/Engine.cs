@@ -31,22 +31,11 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        // From one reading to the next it goes as far as the frame clock or the wall clock, whichever went
-        // further: frames stand still between the host's typed lines, and the game's clock (the server's time
-        // plus this since then) must not fall behind the server's.
-        public static float realtimeSinceStartup
-        {
-            get
-            {
-                double wall = clock.Elapsed.TotalSeconds;
-                since += Math.Max(time - timeRead, wall - wallRead);
-                timeRead = time; wallRead = wall;
-                return (float)since;
-            }
-        }
+        // Real time since the start, as Unity's: the wall clock, which the stand-in server's clock follows too, so
+        // the game's clock (the server's time at sign-in plus this since then) keeps with the server's however
+        // fast the host steps frames or long it waits for a typed line.
+        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
         static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-        static double since, wallRead;
-        static float timeRead;
         internal static int frameCount;
         internal static void Advance(float dt) { deltaTime = dt; time += dt; frameCount++; }
     }

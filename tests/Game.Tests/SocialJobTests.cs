@@ -90,7 +90,8 @@ public class SocialJobTests
         Assert.Contains("Left/Name \"" + name + "\"", seen);
         Assert.DoesNotContain("Left/OffLineDes", seen);
         b.Dispose();
-        a.Type("Left/OffLineDes \"刚刚\"", "click " + Info + "/Btn_Close", "wait 0.5", "click " + Friend + "/searchBtn", "wait 2", "screen");
+        // The viewer runs more than a minute of frames in a few seconds: its clock keeps with the server's.
+        a.Type("Left/OffLineDes \"刚刚\"", "wait 65", "click " + Info + "/Btn_Close", "wait 0.5", "click " + Friend + "/searchBtn", "wait 2", "screen");
     }
 
     [Fact]
