@@ -195,16 +195,18 @@ sealed partial class Replies
         return $"gave {count} {what} to {role.Name}";
     }
 
-    /// <summary>I8: equipment a task collects (a Collect condition keyed by an equipment type) comes
-    /// from the slots handed in: false unless they hold enough of it in the bag, else they are taken.</summary>
+    /// <summary>What a task collects (its Collect conditions) is taken on the hand-in: equipment (I8) from the
+    /// slots handed in, other items from the bag; false, and nothing taken, unless enough of each is held.</summary>
     internal bool HandIn(GameSession s, JsonNode task, List<ushort> slots)
     {
         var role = s.Role;
-        var need = (task["dicCondition"] as JsonObject ?? new JsonObject()).Where(c => (int)c.Value["type"] == 25 && (int?)Des(int.Parse(c.Key))?["eType"] is >= 1 and <= 8)
-            .Select(c => (type: int.Parse(c.Key), n: (int)c.Value["tarAmount"])).ToList();
+        var need = (task["dicCondition"] as JsonObject ?? new JsonObject()).Where(c => (int)c.Value["type"] == 25)
+            .Select(c => (type: int.Parse(c.Key), n: (int)c.Value["tarAmount"], equip: (int?)Des(int.Parse(c.Key))?["eType"] is >= 1 and <= 8)).ToList();
         List<ushort> Holding(int type) => slots.Distinct().Where(sl => role.Items.TryGetValue(sl, out var it) && InBag(sl) && it.TypeId == type).ToList();
-        if (need.Any(n => Holding(n.type).Count < n.n)) return false;
-        foreach (var (type, n) in need) foreach (ushort sl in Holding(type).Take(n)) TakeSlot(role, sl, 1, s.Then);
+        if (need.Any(n => (n.equip ? Holding(n.type).Count : CountOf(role, (ushort)n.type)) < n.n)) return false;
+        foreach (var (type, n, equip) in need)
+            if (equip) foreach (ushort sl in Holding(type).Take(n)) TakeSlot(role, sl, 1, s.Then);
+            else TakeItem(role, (ushort)type, n, s.Then);
         return true;
     }
 

@@ -34,8 +34,8 @@ sealed partial class World
 
 sealed partial class Replies
 {
-    /// <summary>Seconds an egg takes to hatch (no table gives it): a short wait.</summary>
-    public const int HatchSeconds = 10;
+    /// <summary>Seconds an egg takes to hatch (no table gives it): ten minutes, which a diamond takes early.</summary>
+    public const int HatchSeconds = 600;
     static readonly Random PetRnd = new Random();
 
     partial void Pets()

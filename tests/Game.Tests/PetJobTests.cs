@@ -1,7 +1,5 @@
-using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 using static Player;
 
@@ -10,7 +8,6 @@ using static Player;
 public class PetJobTests
 {
     const string Egg = "homeScene/20608(Clone)", Hatch = "UI Root/UI_EggHatch_Panel(Clone)";
-    const int HatchSeconds = 10;   // the stand-in server's hatch time (Replies.Pets.cs)
     const string Pets = "UI Root/UI_Pet_Panel(Clone)", Box = "UI_MsgBox(Clone)/TwoButton/ConfirmButton";
 
     // A tap on the n-th scene object at the path, where `screen` shows it now (the camera follows the role).
@@ -23,15 +20,13 @@ public class PetJobTests
     // From the main city through the home door (the second door) to the egg.
     static void GoHome(Player p) => p.Type("孵化处", Tap(p, "MainScene/door(Clone)", 2), "wait 18", "screen");
 
-    // Hatches the first egg of the bag and takes the pet once the server's hatch time is over.
+    // Hatches the first egg of the bag (ten minutes on the server) and takes the pet early for a diamond.
     static string HatchPet(Player p)
     {
         p.Type(Hatch + "/Pet/Name", "touch " + Egg, "wait 7", "screen");
-        var sw = Stopwatch.StartNew();
-        p.Type("hatchTime \"00:00:", "click " + Hatch + "/Btn_Hatch", "wait 1", "screen");
-        p.Type("\"可领取\"", "wait " + HatchSeconds, "screen");
-        Thread.Sleep(System.Math.Max(0, HatchSeconds * 1000 + 1200 - (int)sw.ElapsedMilliseconds));
-        return p.Type("UI_GetPet_Panel(Clone)", "touch " + Egg, "wait 6", "screen");
+        p.Type("hatchTime \"00:09:", "click " + Hatch + "/Btn_Hatch", "wait 1", "screen");
+        p.Type("确定花费1元宝领取宠物吗?", "touch " + Egg, "wait 1", "screen");
+        return p.Type("UI_GetPet_Panel(Clone)", "click " + Box, "wait 6", "screen");
     }
 
     // A new role in the main city with one pet hatched from egg 11701 (虾兵), back in the home scene.
@@ -39,7 +34,7 @@ public class PetJobTests
     {
         var p = new Player(server);
         p.RegisterAndSignIn(account);
-        p.CreateAndEnter();
+        p.CreateAndEnter(setup: r => r.Diamond = 1);   // the diamond that takes the pet early
         Give(p, account + " 11701 1");
         GoHome(p);
         HatchPet(p);
@@ -52,16 +47,25 @@ public class PetJobTests
     {
         using var p = new Player();
         p.RegisterAndSignIn("pets06");
-        p.CreateAndEnter(setup: r => { r.MainTasks.Clear(); r.MainTasks.Add(10006); });   // 午初 wants a 海底奇珍
-        Give(p, "pets06 11002 1");
-        p.Type("(1/1)", "wait 1", "screen");                          // the push is in before the task bar's tap
-        const string Talk = "UI Root/UI_NPCTalk_Panel(Clone)";
+        GameServer.Role role = null;
+        // 午初 wants a 海底奇珍, and it is in the bag: 10006 is met, so its guide does not start.
+        p.CreateAndEnter(setup: r => { role = r; r.MainTasks.Clear(); r.MainTasks.Add(10006); Give(p, "pets06 11002 1"); });
+        p.Type("(1/1)", "wait 1", "screen");
+        const string Talk = "UI Root/UI_NPCTalk_Panel(Clone)", Lifted = "UI Root/GuideMask(Clone)/";
         p.Type("btn1/Lab \"完成\"", "click UI Root/UI_Main_Panel(Clone)/LeftTask/content/item(Clone)", "wait 8", "screen");   // to her
-        p.Type("在家园孵化一只宠物", "click " + Talk + "/btn1", "wait 5", "screen");     // her egg: main task 10007
-        GoHome(p);
-        string seen = HatchPet(p);
+        p.Type("在家园孵化一只宠物", "click " + Talk + "/btn1", "wait 5", "screen");     // her egg and 10 diamonds: main task 10007
+        Assert.Equal(0, role.Items.Values.Count(i => i.TypeId == 11002));              // the 海底奇珍 handed in
+        // Guide 10007 at a player's pace: the hatchery, 孵化, the hatchery again while the egg hatches, its box, the pet.
+        p.Type("宠物蛋放进孵化处就能孵出宠物了", "click UI Root/UI_Main_Panel(Clone)/LeftTask/content/item(Clone)", "wait 18", "screen");
+        p.Type(Lifted + "Btn_Hatch", "click " + Talk + "/BG", "wait 2", "touch " + Egg, "wait 7", "screen");
+        p.Type("hatchTime \"00:09:", "wait 30", "click " + Lifted + "Btn_Hatch", "wait 1", "screen");
+        p.Type("确定花费1元宝领取宠物吗?", "wait 30", "touch " + Egg, "wait 1", "screen");
+        p.Type(Lifted + "ConfirmButton", "wait 1", "screen");
+        string seen = p.Type(Lifted + "Shadow", "wait 30", "click " + Lifted + "ConfirmButton", "wait 6", "screen");
         Assert.Contains("NamePanel/Name \"虾兵\"", seen);
         Assert.Contains("Lv/Val \"1\"", seen);
+        p.Type("让宠物上阵", "click " + Lifted + "Shadow", "wait 3", "screen");            // the guide's end: 10008 next
+        Assert.Equal(9, role.Diamond);
     }
 
     [Fact]

@@ -138,8 +138,20 @@ public class TaskJobTests
         p.Type(Lifted + "0", "click " + Lifted + "Equip_Toggle", "wait 3", "screen");         // the weapon's bag cell
         p.Type(Lifted + "OnPut", "click " + Lifted + "0", "wait 3", "screen");
         p.Type(Lifted + "Btn_Close", "click " + Lifted + "OnPut", "wait 3", "screen");
-        string seen = p.Type("收集1个海底奇珍交给午初", "click " + Lifted + "Btn_Close", "wait 3", "screen");   // worn: 10006 next
-        Assert.Contains(Lifted + "btn_Hero", seen);                                            // and its guide begins
+        p.Type("LeftTask/content/item(Clone)/name \"与午初对话\"", "click " + Lifted + "Btn_Close", "wait 3", "screen");   // worn: 10005 next
+        // 午初's talk of the growth a fight stores: its exp lifts the role to 10 by itself, and 10006 begins.
+        p.Type("btn1/Lab \"完成\"", "click " + Main + "/LeftTask/content/item(Clone)", "wait 8", "screen");
+        p.Type("收集1个海底奇珍交给午初", "click " + Talk + "/btn1", "wait 5", "screen");
+        // Guide 10006: the hero panel's 升级 and its box's 确定 raise the role to 11.
+        string seen = p.Type(Lifted + "Upgrade_Button", "wait 1", "click " + Lifted + "btn_Hero", "wait 3", "screen");
+        Assert.Contains("Exp/LV_Lab \"10\"", seen);
+        p.Type("确认升级吗", "click " + Lifted + "Upgrade_Button", "wait 2", "screen");
+        p.Type(Lifted + "ConfirmButton", "wait 1", "screen");
+        p.Type("LV_Lab \"11\"", "click " + Lifted + "ConfirmButton", "wait 3", "screen");
+        p.Type(Lifted + "Btn_Close", "wait 1", "screen");
+        Assert.Equal(11, p.Server.World.AllRoles().Last().Lv);
+        seen = p.Type("clicked " + Hero + "/Btn_Close", "click " + Lifted + "Btn_Close", "wait 2", "screen");
+        Assert.DoesNotContain("GuideMask(Clone)/Mask", seen);                                  // the guide is over
     }
 
     [Fact]
