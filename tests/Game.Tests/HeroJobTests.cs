@@ -73,16 +73,26 @@ public class HeroJobTests
         GameServer.Role r = null;
         p.CreateAndEnter(setup: x =>
         {
-            r = x; r.MainTasks.Clear(); r.MainTasks.Add(10119);      // past 10024, no guide running: the soul tab shows (main task >= 10024)
+            r = x; r.MainTasks.Clear(); r.MainTasks.Add(10024);      // 器魂: guide 10024 binds the worn level-10 weapon's soul
             p.Server.Command("level hero15 10");
+            p.Server.Command("give hero15 10022 1");                 // a level-10 weapon, first in the bag (task 10017's pay)
         });
-        p.Server.Command("give hero15 10022 1");                     // a level-10 weapon
-        p.Server.Command("give hero15 11089 1");                     // a 2级魂石 (+2)
         const string phy = Hero + "/Content/AttributeAndEquip/PlayerInfo_Panel/AttributeInfo/PhysicalAttack/Value \"[ffffff]";
-        string seen = p.Type(phy, "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2", "screen");
+        const string Lifted = "UI Root/GuideMask(Clone)/", xfs = Hero + "/Content/XFS_Panel";
+        string seen = p.Type(phy, "click " + Lifted + "btn_Hero", "wait 3", "screen");
         int phyBefore = int.Parse(System.Text.RegularExpressions.Regex.Match(seen, System.Text.RegularExpressions.Regex.Escape(phy) + "(\\d+)").Groups[1].Value);
-        p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Hero + "/Equip_Toggle", "wait 1", "click " + Bag + "/2", "wait 1", "screen");
-        const string xfs = Hero + "/Content/XFS_Panel";
+        p.Type(Lifted + "OnPut", "click " + Lifted + "Equip_Toggle", "wait 3", "click " + Lifted + "0", "wait 3", "screen");
+        p.Type("吸附到同等级的器魂上", "click " + Lifted + "OnPut", "wait 3", "click " + Lifted + "XFS_Toggle", "wait 3", "screen");
+        p.Type(Lifted + "ConfirmButton", "wait 3", "click UI Root/UI_NPCTalk_Panel(Clone)/BG", "wait 3", "click " + Lifted + "btn_attach", "wait 3", "screen");
+        p.Type(Lifted + "Btn_Close", "click " + Lifted + "ConfirmButton", "wait 3", "screen");
+        p.Type("clicked " + Hero + "/Btn_Close", "click " + Lifted + "Btn_Close", "wait 2");
+        // The 器魂 tab reopened lists the guide's soul, and the panel has its one XFS_Toggle (no blank twin).
+        seen = p.Type(xfs + "/0/des/desPrefab(Clone)/att1/val \"" + r.Qihun[10].Val[0] + "\"", "click UI Root/UI_Main_Panel(Clone)/Down/btn_Hero", "wait 2",
+            "click " + Hero + "/XFS_Toggle", "wait 2", "screen") + p.Type("> wait 0.1", "wait 0.1");
+        Assert.Single(seen.Split('\n'), l => l.TrimEnd() == Hero + "/XFS_Toggle");
+        p.Server.Command("give hero15 10022 1");                     // a second level-10 weapon
+        p.Server.Command("give hero15 11089 1");                     // a 2级魂石 (+2)
+        p.Type(Pop + "/UseEquipBG_p/Two/OnPut", "click " + Hero + "/Equip_Toggle", "wait 1", "click " + Bag + "/3", "wait 1", "screen");
         p.Type("coefficientVal \"10%\"", "click " + Pop + "/UseEquipBG_p/Two/OnPut", "wait 1", "click " + Hero + "/XFS_Toggle", "wait 2", "screen");
         p.Type("确定吸附身上的武器吗", "click " + xfs + "/btn_attach", "wait 1", "screen");
         seen = p.Type(xfs + "/0/des/desPrefab(Clone)/att1 \"物理攻击:\"", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 3", "screen");
