@@ -183,7 +183,7 @@ public class HeroJobTests
         p.Server.Command("give hero20 12001 7");
         p.Server.Command("give hero20 coins 500");
         p.Type("合成", "tap 1179 420", "wait 5", "screen");                                          // the living quarters' NPC
-        p.Type("Right/NeedNum \"2\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");  // seven slag make two ores at most
+        p.Type("Right/NeedNum \"2\"", "click UI Root/UI_NPCTalk_Panel(Clone)/btn3", "wait 2", "screen");  // seven slag make two ores at most
         string seen = p.Type("Grid/12002/Num \"2\"", "click " + c + "/Right/Btn_Compound", "wait 3", "screen");
         Assert.Contains("Grid/12001/Num \"1\"", seen);
         Assert.Contains("Gold/lb_Content \"300\"", seen);
