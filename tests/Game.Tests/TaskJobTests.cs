@@ -152,6 +152,18 @@ public class TaskJobTests
         Assert.Equal(11, p.Server.World.AllRoles().Last().Lv);
         seen = p.Type("clicked " + Hero + "/Btn_Close", "click " + Lifted + "Btn_Close", "wait 2", "screen");
         Assert.DoesNotContain("GuideMask(Clone)/Mask", seen);                                  // the guide is over
+        // Guide 10102 at home with 10032's six 矿渣 and coins: the living quarters' third button 合成, the panel's 合成 and 关闭.
+        using var q = new Player(p.Server);
+        q.RegisterAndSignIn("task11");
+        seen = q.CreateAndEnter(setup: r => { r.MainTasks.Clear(); r.MainTasks.Add(10102); r.MapId = GameServer.MapId.Make(103, unchecked((byte)-10)); },
+            expected: "homeScene/Live @");
+        q.Server.Command("give task11 12001 6");
+        q.Server.Command("give task11 coins 200");
+        q.Type(Lifted + "btn3/Lab \"合成\"", Tap(seen, "homeScene/Live"), "wait 5", "screen");
+        q.Type(Lifted + "Btn_Compound", "click " + Lifted + "btn3", "wait 3", "screen");
+        q.Type("Grid/12002/Num \"2\"", "click " + Lifted + "Btn_Compound", "wait 3", "screen");
+        seen = q.Type("clicked UI Root/UI_Compound_Panel(Clone)/Btn_Close", "click " + Lifted + "Btn_Close", "wait 2", "screen");
+        Assert.DoesNotContain("GuideMask(Clone)/Mask", seen);
     }
 
     [Fact]
