@@ -439,17 +439,17 @@ sealed partial class Replies
 
     const int BossId = 20201;
 
-    /// <summary>The boss as a fighter: the monster of its type at the top level, with the day's hp: a quarter (the first
-    /// box) is bossCount times a top-level swordsman's hp, about what a strong role deals in its day's fights.</summary>
+    /// <summary>The boss as a fighter: the monster of its type at the top level, with the day's hp.</summary>
     Fighter Boss()
     {
-        int lv = db.Config("roleMaxLv", 60);
-        var b = Monster(BossId, lv, 4);
-        b.Hp = b.HpMax = 4 * db.Config("bossCount", 3) * (int)Attrs("JOB_JJ", lv).hp;
+        var b = Monster(BossId, db.Config("roleMaxLv", 60), 4);
+        b.Hp = b.HpMax = BossHp;
         return b;
     }
 
-    int BossHp => Boss().HpMax;
+    /// <summary>The day's hp: a quarter (the first box) is bossCount times a top-level swordsman's hp, about what a
+    /// strong role deals in its day's fights.</summary>
+    int BossHp => 4 * db.Config("bossCount", 3) * (int)Attrs("JOB_JJ", db.Config("roleMaxLv", 60)).hp;
     int[] BossBoxHp => new[] { BossHp / 4, BossHp / 2, BossHp * 3 / 4 };
 
     void BossDay(Role r)
