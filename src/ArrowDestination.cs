@@ -15,6 +15,8 @@ public class ArrowDestination : MonoBehaviour
     {
         // The component is disabled when hidden, so Update stops moving the arrow.
         enabled = bShow;
+        if (!bShow && arrow == null && xszyArrow != null)
+            xszyArrow.SetActive(false);
         xszyArrow = arrow;
 
         if (xszyArrow != null)
