@@ -85,7 +85,7 @@ public class Blood
 			UISprite uISprite = gameObject2.AddComponent<UISprite>();
 			uISprite.atlas = component.atlas;
 			uISprite.spriteName = text + text2[num];
-			// Type hp places no digit sprites, so heal digits all sit at the origin.
+			// Type hp sizes each digit to its sprite and places it by that width.
 			if (type == Blood.BloodType.pugong)
 			{
 				uISprite.GetComponent<UIWidget>().width = 33;
@@ -97,6 +97,11 @@ public class Blood
 				uISprite.GetComponent<UIWidget>().width = 48;
 				uISprite.GetComponent<UIWidget>().height = 68;
 				uISprite.transform.localPosition = new Vector3((float)(num * 48), 0f, 0f);
+			}
+			else
+			{
+				uISprite.MakePixelPerfect();
+				uISprite.transform.localPosition = new Vector3((float)(num * uISprite.width), 0f, 0f);
 			}
 			num++;
 		}
