@@ -19,6 +19,15 @@ public class BtnGuide : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        UIEventListener ul = GetComponent<UIEventListener>();
+        if (ul != null)
+        {
+            ul.onClick -= BtnClick;
+        }
+    }
+
     void BtnClick(GameObject go, object[] _params)
     {
         GuideMgr.Instance.NormalButtonClick(guideInfoList);
