@@ -23,8 +23,8 @@ namespace Common
             JsonData data = Singleton<resLoad>.Instance.loadAccountInfo("historyAccount.json");
             if (data != null)
             {
-                act = data["account"].ToString();
-                pwd = data["pwd"].ToString();
+                act = data["account"] != null ? data["account"].ToString() : null;
+                pwd = data["pwd"] != null ? data["pwd"].ToString() : null;
                 if (data["area"] != null)
                 {
                     area = data["area"].ToString();
@@ -171,27 +171,27 @@ namespace Common
             time = COM.getTimeStamp() - time;
 
             ulong cout = 0;			
-            if ((cout = time / 31104000ul % 10) > 0)
+            if ((cout = time / 31104000ul) > 0)
             {
                 return cout + "年前";
             }
-            if ((cout = time / 2592000ul % 10) > 0)
+            if ((cout = time / 2592000ul) > 0)
             {
                 return cout + "月前";
             }
-            if ((cout = time / 86400ul % 10) > 0)
+            if ((cout = time / 86400ul) > 0)
             {
                 return cout + "天前";
             }
-            if ((cout = time / 3600ul % 10) > 0)
+            if ((cout = time / 3600ul) > 0)
             {
                 return cout + "小时前";
             }
-            if ((cout = time / 60ul % 10) > 0)
+            if ((cout = time / 60ul) > 0)
             {
                 return cout + "分钟前";
             }
-            if ((cout = time / 60ul % 10) < 1)
+            if ((cout = time / 60ul) < 1)
             {
                 return "刚刚";
             }

@@ -83,6 +83,17 @@ public class BootJobTests
             again.Type("clicked", bgm, "wait 1");   // read back as off, so this turns it on again
         }
         Assert.Contains("\"music\":true", File.ReadAllText(history));
+        // A guest, who has no account to remember, switches the music: the next start still shows the login.
+        using (var guest = new Player(server))
+        {
+            guest.ToLoginPanel();
+            guest.Type("游客登录", "click " + Player.Login + "/Login/StartGameButton", "wait 4", "screen");
+            guest.Type("CreateRole_Panel", "click UI_MsgBox(Clone)/ConfirmButton", "wait 4", "screen");
+            guest.CreateAndEnter();
+            guest.Type("clicked", bgm, "wait 1");
+            data = guest.DataDir;
+        }
+        using (var again = new Player(server, data)) again.ToLoginPanel();
         server.Dispose();
     }
 
