@@ -148,8 +148,8 @@ public class createObject
 		nameLabel.depth = 1;
 		nameLabel.trueTypeFont = Common.Singleton<GameData>.Instance._font2;
 		nameLabel.fontSize = 18;
-		// The label text is fixed to "<>"; the name argument is not used.
-		nameLabel.text = "<>";
+		// The label text is the name argument wrapped in "<>".
+		nameLabel.text = "<" + name + ">";
 		nameLabel.effectStyle = UILabel.Effect.Outline8;
 		nameLabel.effectColor = new Color32 (28, 53, 113, 255);
 		nameLabel.effectDistance = new Vector2 (2f, 2f);
