@@ -15,10 +15,14 @@ namespace FightModule
                 OnHurt(1, 1);
             };
 
-            // The callback ignores which clip finished. OnEnd runs on any clip completion the
-            // player reports.
+            // The callback ignores which clip finished. OnEnd runs only on the first clip
+            // completion the player reports.
+            bool ended = false;
             gfo.sp.play(new SPINE_PLUGIN_ANIM_INFO(SPINE_PLUGIN_ANIM_INFO.LOOP_TYPE.LOOPLAST, delegate(string str)
             {
+                if (ended)
+                    return;
+                ended = true;
                 OnEnd();
             }, new string[] { "attack2", "idle" }));
         }
