@@ -446,6 +446,10 @@ namespace FightModule
                 default:
                     if (cb != null)
                     {
+                        if (cbExecOver == cb)
+                        {
+                            cbExecOver = null;
+                        }
                         cb();
                     }
                     return;
