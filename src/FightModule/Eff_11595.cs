@@ -3,8 +3,8 @@ using UnityEngine;
 namespace FightModule
 {
     /// <summary>
-    /// Plays "anim_1" once at the acting unit. No attack handler is set, so it never reports a hit;
-    /// it only ends and destroys itself.
+    /// Plays "anim_1" once at the acting unit and reports one hit on the attack event, then ends
+    /// and destroys itself.
     /// </summary>
     public class Eff_11595 : FightEffect
     {
@@ -17,6 +17,10 @@ namespace FightModule
             // Example: z = 4 becomes -4.01, as does z = -4.
             v3 = new Vector3(v3.x, v3.y, v3.z < 0 ? v3.z - 0.01f : v3.z * -1f - 0.01f);
             this.transform.position = v3;
+            sp.onAttackEvent = () =>
+            {
+                OnHurt(1, 1);
+            };
 
             gameObject.SetActive(true);
             sp.play(new SPINE_PLUGIN_ANIM_INFO(

@@ -187,8 +187,8 @@ namespace FightModule {
     /// </summary>
     public class AP_Monster_TYFYSkill : AnimPart_Attack {
         /// <summary>
-        /// Effect 11595 ends the part but has no OnHurt forwarding. Damage is reported only on the
-        /// load-failure path.
+        /// Effect 11595 forwards its hit reports and ends the part. On a load failure one full hit
+        /// is reported.
         /// </summary>
         public override void Play(FIGHT_OBJECT gfo, StagePos target, StagePos src) {
             EffectPlayer.Load(11595, (eff) => {
@@ -197,6 +197,10 @@ namespace FightModule {
                     this.OnEnd();
                     return;
                 }
+                //计算伤害总值
+                eff.OnHurt = (cur, count) => {
+                    this.OnHurt(cur, count);
+                };
 
                 eff.OnEnd = () => {
                     this.OnEnd();
