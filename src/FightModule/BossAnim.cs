@@ -424,8 +424,8 @@ namespace FightModule
         }
     }
     /// <summary>
-    /// The effect's hits are forwarded, but this attack ends when "attack1" finishes. That end does
-    /// not go through the wait counter.
+    /// The effect's hits are forwarded; the attack ends once both "attack1" and the effect have
+    /// finished.
     /// </summary>
     public class AP_BOSS_LSMSKILL1 : AnimPart_Attack
     {
@@ -457,7 +457,11 @@ namespace FightModule
             gfo.sp.play(new SPINE_PLUGIN_ANIM_INFO(SPINE_PLUGIN_ANIM_INFO.LOOP_TYPE.LOOPLAST, (str) => {
                 if (str == "attack1")
                 {
-                    OnEnd();
+                    wait -= 1;
+                    if (wait == 0)
+                    {
+                        OnEnd();
+                    }
                 }
             }, "attack1", "idle"));
         }

@@ -47,13 +47,16 @@ namespace FightModule
 
 				delegate (string str)
 				{
-					// Here OnEnd is called directly, not through wait, so the effect's own OnEnd
-					// can call it a second time.
+					// Here OnEnd is called through wait, in the same way as the effect's own OnEnd.
 					if (str == "skill3_1")
 					{
-						OnEnd();
+						wait--;
+						if (wait == 0)
+						{
+							OnEnd();
 
-						return;
+							return;
+						}
 					}
 				},
 
