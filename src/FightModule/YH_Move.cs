@@ -400,13 +400,17 @@ namespace FightModule
 
 				delegate (string str)
 				{
-					// Ends directly on skill4 completion without counting down wait, so the
-					// effect's OnEnd can call OnEnd again.
+					// Counts down wait on skill4 completion; the part ends once the effect
+					// has also counted down.
 					if (str == "skill4")
 					{
-						OnEnd();
+						wait--;
+						if (wait == 0)
+						{
+							OnEnd();
 
-						return;
+							return;
+						}
 					}
 				},
 
