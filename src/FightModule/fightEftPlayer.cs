@@ -185,12 +185,14 @@ namespace FightModule
             InitEft(FED.EID_ZHBF);
             InitEft(FED.EID_ZHYC);
             InitEft(FED.EID_ZHYL);
+            cb();
         }
         public static void InitZHPetEft(System.Action cb)
         {
             InitEft(FED.EID_ZHEM);
             InitEft(FED.EID_ZHXS);
             InitEft(FED.EID_ZHJL);
+            cb();
         }
         #endregion
         #region 巫妖宠
@@ -201,6 +203,7 @@ namespace FightModule
             InitEft(FED.EID_WZZR);
             InitEft(FED.EID_WZFY);
             InitEft(FED.EID_WZHR);
+            cb();
         }
         #endregion
         #region 通用宠
@@ -211,6 +214,7 @@ namespace FightModule
             InitEft(FED.EID_TYCB);
             InitEft(FED.EID_TYRZ);
             InitEft(FED.EID_TYHB);
+            cb();
         }
         #endregion
         #region 喜玛拉雅宠
@@ -220,11 +224,13 @@ namespace FightModule
             InitEft(FED.EID_XMZJ);
             InitEft(FED.EID_XMJZ);
             InitEft(FED.EID_XMCS);
+            cb();
         }
         public static void InitXMPetEft(System.Action cb)
         {
             InitEft(FED.EID_XMSL);
             InitEft(FED.EID_XMHH);
+            cb();
         }
         #endregion
         #region 万灵宠
@@ -233,6 +239,7 @@ namespace FightModule
             InitEft(FED.EID_WZZB);
             InitEft(FED.EID_WZJW);
             InitEft(FED.EID_WZJF);
+            cb();
         }
         #endregion
         #region BOSS
@@ -263,6 +270,7 @@ namespace FightModule
             InitEft(FED.EID_MMWC_SKL3);         //墨魔文城技能3
 
             InitEft(FED.EID_SH_SKL1);           //上古神魄技能1
+            cb();
         }
         #endregion
         /// <summary>
