@@ -194,11 +194,13 @@ public class GuideMgr
                 var ds = Common.Singleton<GameData>.Instance._ldb.getGuideinfo(doingTaskId)[curStep];
                 if (ds.stepType == GuideStepType.SpineButton)
                 {
+                    ShowDesMask(false);
                     LoadGuideMask();
                     ShowSpineGuide(btnGuide);
                 }
                 else if ((byte)ds.stepType == 0) //0 1都是button
                 {
+                    ShowDesMask(false);
                     LoadGuideMask();
                     Common.DDOLSingleton<Common.comStart>.Instance.StartCoroutine(ShowNoramlGuide(btnGuide));
                 }
@@ -383,6 +385,7 @@ public class GuideMgr
     void SetSpineMaskPosition(BtnGuide btnGuide)
     {
         curBtn = btnGuide;
+        btnParent = null;
         // Converts from the main 3D camera to the NGUI camera through viewport space, so the mask
         // circle lands over a scene object's on-screen position.
         Vector3 tempV = Camera.main.WorldToViewportPoint(curBtn.gameObject.transform.position);
@@ -477,6 +480,7 @@ public class GuideMgr
                     RefreshBtn();
                     NextStep();
                 }
+                break;
             }
         }
     }
@@ -622,6 +626,7 @@ public class GuideMgr
         steps = 0;
         curStep = 0;
         ShowGuideMask(false);
+        ShowDesMask(false);
         if (curBtn != null && btnParent != null)
         {
             curBtn.transform.parent = btnParent;
@@ -670,6 +675,10 @@ public class GuideMgr
             descriptionMask.transform.localPosition = Vector3.zero;
             descriptionMask.GetComponent<UIPanel>().depth = 1300;
             descriptionMask.GetComponent<UIPanel>().sortingOrder = 1300;
+        }
+        else
+        {
+            ShowDesMask(true);
         }
     }
 
