@@ -56,12 +56,12 @@ public class IniFile
         string str = readProFileString(file, title, key);
         if (str == null)
             return 0f;
-        return float.Parse(str);
+        return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>
     /// Scans the text for a "[title]" section and returns the trimmed value after "key =" up to the
-    /// next '\r', or null when the section, key or value is missing.
+    /// next '\r' or '\n', or null when the section, key or value is missing.
     /// </summary>
     public static string readProFileString(string file, string title, string key)
     {
@@ -117,9 +117,8 @@ public class IniFile
                 else if (cs[0] == '=')
                 {
                     startPos += 1;
-                    // Only '\r' ends a value, so with bare '\n' line endings the value takes in
-                    // the following lines up to the section end.
-                    endPos = file.IndexOf('\r', startPos);
+                    // Either '\r' or '\n' ends a value, so both line ending styles are read.
+                    endPos = file.IndexOfAny(new char[] { '\r', '\n' }, startPos);
                     if (endPos == -1)
                     {
                         char[] valName = new char[bigEnd - startPos];
@@ -145,7 +144,7 @@ public class IniFile
 
                 //除掉值前面的空格
                 int i = 0;
-                // Strips leading spaces only; trailing spaces and any '\n' stay in the value.
+                // Strips leading spaces only; trailing spaces stay in the value.
                 for (; ; )
                 {
                     char[] cs = val.ToCharArray(i, 1);
