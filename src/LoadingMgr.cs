@@ -28,6 +28,11 @@ public class LoadingMgr : Singleton<LoadingMgr>
             ls.cb = cb;
             Singleton<resLoad>.Instance.loadResAsync<UI_Loading>("Prefab/ui/Loading/UI_Loading_Panel", ls, (UI_Loading t,object p) => 
             {
+                if (load != null)
+                {
+                    load.Show(ls.type, ls.cb);
+                    return;
+                }
                 load = t;
                 // Replaces the loaded prefab reference with the live instance; the prefab itself
                 // is never shown.
