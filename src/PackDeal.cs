@@ -85,10 +85,8 @@ public class PackDeal : Common.DDOLSingleton<PackDeal> {
                 _dFnRecv.Add (funcName, fn);
             }
             if (fn != null) {
-                // The handler receives the body length minus another 7, e.g. 20 becomes 13 on line
-                // 50 and 6 here; since uLen is unsigned, a body shorter than 7 bytes wraps to a
-                // very large number.
-                object[] parameters = new object[]{ pk, uLen - 4 - 2 - 1 };
+                // The handler receives the body length computed above.
+                object[] parameters = new object[]{ pk, uLen };
                 fn.Invoke (_dealrecv, parameters);
             } else {
                 UnityEngine.Debug.LogError ("error: not find recvFunction ->" + funcName);
@@ -503,7 +501,7 @@ public class ChatString {
             if (s == "#" && i + numSize + 1 <= test.Length) {
                 //#256
                 /// 整行加上 一个#字符
-                if (lineWid + imgWidth > LineWidth) {
+                if (lineWid > 0 && lineWid + imgWidth > LineWidth) {
                     tmp_str += "\r\n";
                     lsMultiLine_string.Add (tmp_str);
                     tmp_str = string.Empty;
@@ -520,7 +518,7 @@ public class ChatString {
                 if (newIndex == -1) {
                     /// 本行剩下最后的 [ 字符
                     float fWidth = getFontWidth (font, s, fontSize);
-                    if ((lineWid + fWidth) > LineWidth) {
+                    if (lineWid > 0 && (lineWid + fWidth) > LineWidth) {
                         ///<满足条件 返回字符串>
                         tmp_str += "\r\n";
                         lsMultiLine_string.Add (tmp_str);
@@ -539,7 +537,7 @@ public class ChatString {
                 }
             } else {
                 float fWidth = getFontWidth (font, s, fontSize);
-                if ((lineWid + fWidth) > LineWidth) {
+                if (lineWid > 0 && (lineWid + fWidth) > LineWidth) {
                     ///<满足条件 返回字符串>
                     tmp_str += "\r\n";
                     lsMultiLine_string.Add (tmp_str);
@@ -574,9 +572,10 @@ public class ChatString {
         List<ICON_INFO> ls = new List<ICON_INFO> ();
         int start = 0;
         int index = 0;
+        int searchPos = 0;
         while (true) {
             ICON_INFO fi = new ICON_INFO ();
-            index = test.IndexOf ("#", start);
+            index = test.IndexOf ("#", searchPos);
             // Each piece is the text before an icon plus the icon id; offset is the x position of
             // that icon: width of its own text plus every earlier text and icon. A final piece
             // with id 0 holds the trailing text.
@@ -586,7 +585,7 @@ public class ChatString {
                     /// 找到一个
                     /// # this is
                     fi.text = test.Substring (start, index + (1 + numSize) - start);     /// 取出字符串
-                    fi.text = fi.text.Remove (fi.text.IndexOf ("#"));                    /// 去掉#字符
+                    fi.text = fi.text.Remove (fi.text.LastIndexOf ("#"));                    /// 去掉#字符
                     float offset = getFontWidth (font, fi.text, fontSize);
                     /// 知道了前面一个
                     /// 要找前面include几个图标
@@ -594,13 +593,14 @@ public class ChatString {
                     fi.offset = offset;
                     ls.Add (fi);
                     start = index + numSize + 1;
+                    searchPos = start;
 
                 } else {
                     // When the digits don't parse, scanning restarts after '#' and skips any
                     // digits that follow.
-                    start++;
-                    while ((test [start] >= '0') && (test [start] <= '9') && (start < test.Length)) {
-                        start++;
+                    searchPos = index + 1;
+                    while ((searchPos < test.Length) && (test [searchPos] >= '0') && (test [searchPos] <= '9')) {
+                        searchPos++;
                     }
                 }
             } else {

@@ -53,6 +53,8 @@ public class SocialJobTests
         b.Type("ChannelLabel", "click " + Info + "/Right/Btn_sl", "wait 2", "screen");
         Say(b, "你好啊");
         a.Type("PrivateChatBrand/BigChatItem(Clone)/ChatLabel \"你好啊\"", "wait 1", "screen");
+        b.Type("typed", "wait 2", "type " + Big + "/ChatInput 看这个#abc", "click " + Big + "/Content/Bottom/Btn_Send", "wait 0.5");
+        a.Type("ChatLabel \"看这个#abc\"", "wait 1", "screen");   // a '#' without an icon number keeps the text before it
     }
 
     [Fact]
