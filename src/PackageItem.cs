@@ -47,14 +47,17 @@ public class PackageItem : MonoBehaviour
             iconPic.mainTexture = texture;
         });
 
-        // Only equipment gets a colour frame. iconFrame is not reset for other items or by Clear,
-        // so an earlier equipment frame can stay visible.
+        // Only equipment gets a colour frame. iconFrame is reset for other items and by Clear.
         if (item.isEquip)
         {
             Common.Singleton<resLoad>.Instance.loadResAsync<UnityEngine.Texture>("Icon/item/" + Common.Singleton<GameData>.Instance.getFrameName((((equipInfo)item)).getItemColor()), null, delegate (UnityEngine.Texture t, object p)
             {
                 iconFrame.mainTexture = t;
             });
+        }
+        else
+        {
+            iconFrame.mainTexture = null;
         }
         Common.Singleton<resLoad>.Instance.loadResAsync<UnityEngine.Texture>("Icon/item/itemkuang2", null, delegate (UnityEngine.Texture t, object p)
             {
@@ -72,6 +75,7 @@ public class PackageItem : MonoBehaviour
         iInfo = null;
         iconPic.mainTexture = null;
         iconDi.mainTexture = null;
+        iconFrame.mainTexture = null;
 		numLabel.text = string.Empty;
     }
 }
