@@ -93,6 +93,8 @@ public class PetExpItem : MonoBehaviour
         itemIconTex.gameObject.SetActive(false);
         itemIconSp.gameObject.SetActive(true);
         info = null;
+        nowNum = 0;
+        minusBtn.SetActive(false);
     }
 
     public void InitData(itemInfo _info)
@@ -112,7 +114,9 @@ public class PetExpItem : MonoBehaviour
         
         addExpLabel.text = "经验+" + Singleton<GameData>.Instance._ldb.getItemDes(_info.itemCount.typeId).effect;
         nameLabel.text = Singleton<GameData>.Instance._ldb.getItemDes(_info.itemCount.typeId).itemName;
-		// Each rebind starts the chosen count display at 0, but nowNum itself is not reset here.
+		// Each rebind starts the chosen count at 0.
+		nowNum = 0;
+		minusBtn.SetActive(false);
 		numLabel.text = 0 + "/" + info.itemCount.count;
     }
 
