@@ -106,7 +106,8 @@ public class PetFightCountItem : UnityEngine.MonoBehaviour
         // extra battle attempts.
         addExpLabel.text = "出战次数+" + Singleton<GameData>.Instance._ldb.getItemDes(_info.itemCount.typeId).effect.ToString();
         nameLabel.text = Singleton<GameData>.Instance._ldb.getItemDes(_info.itemCount.typeId).itemName;
-        // A fresh entry starts at 0 selected, but nowNum itself is not reset here.
+        // A fresh entry starts at 0 selected, and nowNum is reset to match.
+        nowNum = 0;
         numLabel.text = 0 + "/" + info.itemCount.count;
     }
 
