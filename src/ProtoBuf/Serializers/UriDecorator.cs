@@ -17,13 +17,14 @@ namespace ProtoBuf.Serializers
 
         public override void Write(object value, ProtoWriter dest)
         {
-            Tail.Write(((System.Uri)value).AbsoluteUri, dest);
+            System.Uri uri = (System.Uri)value;
+            Tail.Write(uri.IsAbsoluteUri ? uri.AbsoluteUri : uri.OriginalString, dest);
         }
 
         public override object Read(object value, ProtoReader source)
         {
             string s = (string)Tail.Read(null, source);
-            return s.Length == 0 ? null : new Uri(s);
+            return s.Length == 0 ? null : new Uri(s, UriKind.RelativeOrAbsolute);
         }
 #pragma warning restore 1591
     }
