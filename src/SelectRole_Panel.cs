@@ -202,6 +202,7 @@ public class SelectRole_Panel : _baseUi {
     {
         UIEventListener.Get(transform.Find("Back/sprite")).SetHande(BackOnClick);
         UIEventListener.Get(transform.Find("Right/EnterGame")).SetHande(EnterGameOnClick);
+        transform.Find("Right/EnterGame").GetComponent<BoxCollider>().enabled = true;
         UIEventListener.Get(transform.Find("CreateRole")).SetHande(CreateRoleOnClick);
     }
 
@@ -279,7 +280,7 @@ public class SelectRole_Panel : _baseUi {
         {
             go.GetComponent<BoxCollider>().enabled = false;
             // The collider is turned off before the callback so a second tap cannot send another
-            // enter request; this panel never turns it back on.
+            // enter request; onShow turns it back on.
             sr.EnterGame((byte)SelectedRole);
         }
 
