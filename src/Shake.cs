@@ -76,6 +76,7 @@ public class Shake : DDOLSingleton<Shake>
         {
             shakeTime = 0;
             ShakeObj.transform.localPosition = mCurPos;
+            shake = null;
         }
     }
 
@@ -99,6 +100,7 @@ public class Shake : DDOLSingleton<Shake>
         {
             shakeTime = 0;
             ShakeObj.transform.localPosition = mCurPos;
+            shake = null;
         }
     }
 
@@ -115,6 +117,7 @@ public class Shake : DDOLSingleton<Shake>
             sk = obj.AddComponent<Shake>();
 
         this.radio = zf;
+        if (shakeCount > 0 && ShakeObj != null && ShakeObj != obj) { ShakeObj.transform.localPosition = mCurPos; shakeCount = 0; }
         this.ShakeObj = obj;
         if (shakeCount == 0) mCurPos = ShakeObj.transform.localPosition;
         shakeCount = count;
@@ -137,6 +140,7 @@ public class Shake : DDOLSingleton<Shake>
             sk = obj.AddComponent<Shake>();
 
         this.radio = zf;
+        if (shakeCount > 0 && ShakeObj != null && ShakeObj != obj) { ShakeObj.transform.localPosition = mCurPos; shakeCount = 0; }
         this.ShakeObj = obj;
         mCurPos = ShakeObj.transform.localPosition;
         this.shakeTime = time;
