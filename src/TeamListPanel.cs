@@ -201,7 +201,7 @@ public class TeamListPanel : MonoBehaviour
         if(_playerDic.Count <= 0)
         {
             //没有自己 
-            _GetTeamIteminfoListFunc(0, 1);
+            GetTeamIteminfoListFunc(0, 1);
         }
 
         CreateLeaveBtn.GetComponent<UISprite>().spriteName = _playerDic.Count > 0 ?
@@ -567,7 +567,7 @@ public class TeamListPanel : MonoBehaviour
                 item.InitData(id, teamInfoList[index].teamName, teamInfoList[index].job, teamInfoList[index].lv, teamInfoList[index].des, teamInfoList[index].teamNum);
                 offLineList.Add(item);
             }
-            break;
+            index++;
         }
 
 

@@ -27,7 +27,7 @@ sealed partial class World
 
 sealed partial class Replies
 {
-    const int TeamsPerPage = 1;   // TeamListPanel.ShowTeam shows one team a reply, then asks for the next page
+    const int TeamsPerPage = 1;   // one team a reply; TeamListPanel asks for the next page when its list springs back
 
     partial void Team()
     {
