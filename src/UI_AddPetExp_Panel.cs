@@ -219,7 +219,7 @@ public class UI_AddPetExp_Panel : MonoBehaviour
         }
         else
         {
-            s.num = (ushort)(expToMax / itemAddExp) > 900 ? (ushort)900 : (ushort)(expToMax / itemAddExp);
+            s.num = Math.Max(0, expToMax / itemAddExp) > 900 ? (ushort)900 : (ushort)Math.Max(0, expToMax / itemAddExp);
             hasAddExp += itemAddExp * s.num;//已添加的经验值 = 物品增加经验 * 物品数量
             
             expItemList[i].SetNum((short)s.num); //更新物品的使用个数
