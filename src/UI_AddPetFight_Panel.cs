@@ -21,7 +21,7 @@ public class UI_AddPetFight_Panel : MonoBehaviour {
     //种类
     public Transform item;
     /// <summary>
-    /// Keyed by item type id. Add throws if two bag slots hold the same type, and its Count sets
+    /// Keyed by item type id. Only the first bag slot of each type gets a widget, and its Count sets
     /// the x position of each new widget.
     /// </summary>
     public Dictionary<uint, GameObject> dicItemInfo = new Dictionary<uint, GameObject>();
@@ -118,7 +118,8 @@ public class UI_AddPetFight_Panel : MonoBehaviour {
         //加载道具
         foreach (KeyValuePair<ushort, itemInfo> kv in GameData.Instance._roleInfo.dItem)
         {
-            if (kv.Value.iType == ITEMTYPE.itITEM9 && (GameData.Instance.checkInBag(kv.Value.slot)))
+            if (kv.Value.iType == ITEMTYPE.itITEM9 && (GameData.Instance.checkInBag(kv.Value.slot))
+                && !dicItemInfo.ContainsKey((uint)kv.Value.itemCount.typeId))
             {
                 GameObject p = Object.Instantiate<GameObject>(item.gameObject);
                 p.name = kv.Value.itemCount.typeId.ToString();
