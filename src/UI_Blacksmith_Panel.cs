@@ -123,16 +123,16 @@ public class UI_Blacksmith_Panel : _baseUi
 
         transform.Find("WeaponMakePanel/MakeOkParent/makeWeapon").GetComponent<SpinePlugin>().SetSortOrder(weaponMakePanel.depth + 5);
        
-        transform.Find("WeaponMakePanel/TipsPanel").GetComponent<UIPanel>().sortingOrder = weaponMakePanel.sortingOrder + 2;
-        transform.Find("WeaponMakePanel/TipsPanel").GetComponent<UIPanel>().depth = weaponMakePanel.sortingOrder + 2;
+        transform.Find("WeaponMakePanel/TipsPanel").GetComponent<UIPanel>().sortingOrder = weaponMakePanel.depth + 2;
+        transform.Find("WeaponMakePanel/TipsPanel").GetComponent<UIPanel>().depth = weaponMakePanel.depth + 2;
 
         //quality
         transform.Find("WeaponQualityPanel/TipsPanel").GetComponent<UIPanel>().sortingOrder = weaponQualityPanel.sortingOrder + 2;
         transform.Find("WeaponQualityPanel/TipsPanel").GetComponent<UIPanel>().depth = weaponQualityPanel.sortingOrder + 2;
 
         // inherit
-        transform.Find("WeaponInheritPanel/TipsPanel").GetComponent<UIPanel>().sortingOrder = weaponQualityPanel.sortingOrder + 6;
-        transform.Find("WeaponInheritPanel/TipsPanel").GetComponent<UIPanel>().depth = weaponQualityPanel.sortingOrder + 6;
+        transform.Find("WeaponInheritPanel/TipsPanel").GetComponent<UIPanel>().sortingOrder = weaponInheritPanel.depth + 3;
+        transform.Find("WeaponInheritPanel/TipsPanel").GetComponent<UIPanel>().depth = weaponInheritPanel.depth + 3;
 
         weaponInheritPanel.transform.Find("Left").GetComponent<UIPanel>().sortingOrder = weaponInheritPanel.depth + 2;
         weaponInheritPanel.transform.Find("Left").GetComponent<UIPanel>().depth = weaponInheritPanel.depth + 2;
