@@ -235,14 +235,14 @@ public class UI_BuySell_Panel : _baseUi
 
         int _lessStarNum = _level - (_fullStarNum * 5);
 
-        // The half stars are written from child 0 again, so they overwrite the full-star sprites
-        // at the same positions.
+        // The half stars are written after the full stars, starting at the child index
+        // just past the last full star.
         for(int i=0; i<_lessStarNum; ++i)
         {
-            if(i<5)
+            if(_halfStarNum<5)
             {
-                t.GetChild(i).GetComponent<UISprite>().spriteName = "tck_2";
-                t.GetChild(i).gameObject.SetActive(true);
+                t.GetChild(_halfStarNum).GetComponent<UISprite>().spriteName = "tck_2";
+                t.GetChild(_halfStarNum).gameObject.SetActive(true);
 
             }
             _halfStarNum++;
