@@ -249,9 +249,10 @@ public class UI_Chapter : _baseUi
         if (func_MapClick != null)
             func_MapClick(int.Parse(go.name));
 
+        isListShow = false;
+        shadow.gameObject.SetActive(false);
         TweenPosition.Begin(mapList.gameObject, 0.2f, new Vector3(0, 400, 0));
-        // Rebuilds the list around the newly chosen chapter even though isListShow and the shadow
-        // are left as they were.
+        // Rebuilds the list around the newly chosen chapter after closing the list and shadow.
         setMapList(int.Parse(go.name.ToString()));
     }
     void BackWorld_Click(GameObject go, params object[] _params)
