@@ -756,6 +756,7 @@ public class UI_ChargeDart_Panel : _baseUi
 				Common.DDOLSingleton<UI_MsgBox>.Instance.NewBox ("您正在押镖，确认放弃当前镖车去劫镖吗？", (UI_MsgBox ok) => 
 				{
 					// Switching to raid while escorting gives up the current cart.
+					flag = false;
 					sendPack.finishDartbox(true);
 					ToggleJiebiao();
 					ok.Close();
