@@ -655,15 +655,15 @@ public class UI_Chat_Big : _baseUi
 			return width;
 		}
 
-		// On overflow the remaining items move up by the new item's height, and the new item is
+		// On overflow the remaining items move up by the removed oldest item's height, and the new item is
 		// then placed below the last one.
 		if (chatItemList.Count > limitCount)	//大于聊天记录最大条数
 		{
 			GameObject del = chatItemList[0];
+			float raiseHeight = del.transform.GetComponent<UIWidget>().height;
 			chatItemList.RemoveAt(0);
 			Destroy(del);
 
-			float raiseHeight = chatItem.transform.GetComponent<UIWidget>().height;
 			//所有聊天坐标上升
 			for (int i = 0; i < chatItemList.Count; i++)
 			{
