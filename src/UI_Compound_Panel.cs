@@ -569,9 +569,9 @@ public class UI_Compound_Panel : _baseUi {
 						}
 						else
 						{
-							if(lis.Count != 0)
+							if(lif.Count != 0)
 							{
-								ItemOnClick(StoneGrid.GetChild(0).gameObject,lis[GetMinItem(lis,curState)]);
+								ItemOnClick(FurGrid.GetChild(0).gameObject,lif[GetMinItem(lif,Cstate.FUR)]);
 							}
 						}
 					}
