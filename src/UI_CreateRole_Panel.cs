@@ -263,7 +263,7 @@ public class UI_CreateRole_Panel : _baseUi {
         }
         // The selected class is looked up from the clicked sprite's name. curObj is set by
         // ChangeJob, which runs on every enable.
-        if (_CreateRoleFunc != null) _CreateRoleFunc(jobDic[curObj.name], nameInput.value);
+        if (_CreateRoleFunc != null) _CreateRoleFunc(jobDic[curObj.name], _name);
     }
 
     void SetTexture(UITexture textureObj, string name) {
