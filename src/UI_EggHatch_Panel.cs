@@ -128,8 +128,9 @@ public class UI_EggHatch_Panel : _baseUi
 
         int eggCount = Common.Singleton<GameData>.Instance.getEggCount();
         // Pads the grid to at least 8 cells, then adds 4 cells per full 8 eggs, e.g. 9 eggs gives
-        // 9/8*4+8 = 12 cells and 17 eggs gives 16. Integer division matters here.
-        int count = eggCount > 8 ? (eggCount / 8 * 4 + 8) : 8;
+        // 9/8*4+8 = 12 cells and 17 eggs gives 16. Integer division matters here. The grid never
+        // has fewer cells than there are eggs.
+        int count = Mathf.Max(eggCount > 8 ? (eggCount / 8 * 4 + 8) : 8, eggCount);
 
         for (int i = 0; i < count; i++)
         {
@@ -203,8 +204,8 @@ public class UI_EggHatch_Panel : _baseUi
             _i++;
         }
 
-        // Selects the first egg by default. This throws when the player has no eggs in the bag,
-        // because First() needs at least one entry.
+        // Selects the first egg by default. homeScene opens this panel only when getEggCount()
+        // is above 0, so there is one.
         eggClick(dic_eggInfo.Keys.First().gameObject, dic_eggInfo[dic_eggInfo.Keys.First()]);
     }
 
