@@ -101,9 +101,8 @@ public class UI_Email_Panel : _baseUi
         DeleteMailItem(mailId);
     }
     /// <summary>
-    /// Removes one mail from both lists, lays the rows out again, and refills the blank slots. If
-    /// mailID is not found, nothing is removed and no blank rows are added, because deleteIndex
-    /// ends at the count.
+    /// Removes one mail from both lists, lays the rows out again, and refills the blank slots
+    /// after the last row. If mailID is not found, nothing is removed.
     /// </summary>
     private void DeleteMailItem(uint mailID)
     {
@@ -116,8 +115,6 @@ public class UI_Email_Panel : _baseUi
 
         //找到被删除邮件并删除
         int deleteIndex = 0;
-        // deleteIndex is kept after the loop. It becomes the first slot that gets blank filler
-        // rows.
         for (; deleteIndex < emailItemList.Count; deleteIndex++)
         {
             if (emailItemList[deleteIndex].Data.id == mailID)
@@ -145,7 +142,7 @@ public class UI_Email_Panel : _baseUi
         }
 
         //创建一个空的邮件
-        for (int i = deleteIndex; i < 7; i++)
+        for (int i = emailItemList.Count; i < 7; i++)
         {
             GameObject item = GameObject.Instantiate(nullMailItem) as GameObject;
             item.transform.parent = mailListScrollV.transform;
