@@ -236,7 +236,7 @@ public partial class UI_ExchangeTeach_Panel :_baseUi {
 	public override void initData(object pdata)
 	{
 		this._data = (UI_Exchange_Panel.EXCHANGE_DATA)pdata;
-		this.buyPanel.Find ("coins/val").GetComponent<UILabel> ().text = Common.Singleton<GameData>.Instance._roleInfo.ToString ();
+		this.buyPanel.Find ("coins/val").GetComponent<UILabel> ().text = Common.Singleton<GameData>.Instance._roleInfo.coins.ToString ();
 		salePanel.Find("getCoins/coins/val").GetComponent<UILabel>().text = Common.Singleton<GameData>.Instance._roleInfo.tradeCoins.ToString();
 		// The bound of 4 matches the four sample entries added to lsItems in Awake.
 		for (int i = 0; i < 4; i++) 
@@ -477,8 +477,8 @@ public partial class UI_ExchangeTeach_Panel :_baseUi {
 	}
 
 	/// <summary>
-	/// The tabs are restored to their default state, with buy lit and sale dark. The buy grid is
-	/// emptied because initData adds four new rows every time the screen is shown.
+	/// The tabs are restored to their default state, with buy lit and sale dark. The buy and
+	/// backpack grids are emptied because initData fills them again every time the screen is shown.
 	/// </summary>
 	public override void onHide()
 	{
@@ -489,6 +489,7 @@ public partial class UI_ExchangeTeach_Panel :_baseUi {
 		buyPanel.gameObject.SetActive (true);
 		salePanel.gameObject.SetActive (false);
 		NGUITools.DestroyChildren (buyGrid);
+		NGUITools.DestroyChildren (bpGrid);
 	}
 
 	public override void onShow()
