@@ -111,6 +111,7 @@ public class UI_Exchange_Panel : _baseUi {
     private uint sendIdx = 0;
 
     private GameObject lastClickBuyItem = null;
+    private GameObject pressedBuyItem = null;
     private structDefine.tradeItemInfo curBuyItemInfo = null;
     private structDefine.itemInfo curItemInfo = null;
     private GameObject lastSaleItem = null;
@@ -1471,13 +1472,13 @@ public class UI_Exchange_Panel : _baseUi {
 
         if (state)
         {
+            pressedBuyItem = go;
             if (dic_AllBuyItems.ContainsKey(go.transform.parent.gameObject))
             {
                 sendPack.GetItemInfo(dic_AllBuyItems[go.transform.parent.gameObject].itemId, (info) =>
                 {
-                    // state is the value captured at press time, so this is always true; a popup
-                    // that arrives after release will still open.
-                    if (state)
+                    // The popup opens only if this frame is still held when the reply arrives.
+                    if (pressedBuyItem == go)
                     {
                         Common.Singleton<uiMgr>.Instance.showUi<UI_PopupInfo_Panel>(uiDefine.UI_TYPE.UI_POPITEMINFO, (ui) =>
                         {
@@ -1494,6 +1495,7 @@ public class UI_Exchange_Panel : _baseUi {
         }
         else
         {
+            pressedBuyItem = null;
             Common.Singleton<uiMgr>.Instance.closeUi(uiDefine.UI_TYPE.UI_POPITEMINFO);
         }
     }
