@@ -158,8 +158,8 @@ public class UI_FightSport_Panel : _baseUi {
 		leftInfo.Find("Name").GetComponent<UILabel>().text=data.selfName;
 		leftInfo.Find("Lv/Val").GetComponent<UILabel>().text=data.selfLevel.ToString();
 		UISprite _jobSP = leftInfo.Find("Job").GetComponent<UISprite>();
-		// The job byte is written twice, so a job value of 3 yields the sprite name "job33".
-		_jobSP.spriteName="job"+(byte)data.selfJob+(byte)data.selfJob;
+		// The job byte is written once, so a job value of 3 yields the sprite name "job3".
+		_jobSP.spriteName="job"+(byte)data.selfJob;
 		// One sprite per decimal digit of the fight value, placed 15 units apart; for 12345 that
 		// is five children at x = 0, 15, 30, 45, 60. A negative value would also produce a child
 		// for the minus sign. The children are removed only in clear(), so a second initData
