@@ -207,6 +207,7 @@ public class UI_Friend_Panel : _baseUi
 
         if (data.myFriendsList.Count == 0)
         {
+            ShowAddFriend();
             ShowWhichMenu(addFriendMenu);
         }
         else

@@ -66,6 +66,10 @@ public class SocialJobTests
         a.Type(Friend, "click " + Main + "/Down/btn_Friend", "wait 1", "screen");
         a.Type("ID:99999不存在", "type " + Friend + "/searchInput 99999", "click " + Friend + "/searchBtn", "wait 1", "screen");
         a.Type(Info, "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
+        // With no friends yet, the list opens again on its add tab, which suggests the player just found.
+        a.Type(Friend + "/addFriendPanel/addFriendItem(Clone)", "click " + Info + "/Btn_Close", "click " + Friend + "/closeBtn", "wait 0.5",
+            "click " + Main + "/Down/btn_Friend", "wait 1", "screen");
+        a.Type(Info, "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
         a.Type("好友申请已发送", "click " + Info + "/Left/Btn_JHY", "wait 1", "screen");
         b.Type(Ask + "/Name", "wait 1", "click " + Main + "/Down/btn_Friend", "wait 2", "screen");
         string seen = b.Type("applyFriendPanel", "click " + Ask + "/Btn_Refuse", "wait 0.5", "screen");
