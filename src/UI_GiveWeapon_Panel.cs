@@ -332,6 +332,7 @@ public class UI_GiveWeapon_Panel : _baseUi
         choose.gameObject.SetActive(false);
 
         moveIndex = 0;
+        TweenPosition.Begin(content.gameObject, 0f, new Vector3(moveIndex * 100, 0));
         needTypeId = 0;
         limit = 0;
 
