@@ -39,7 +39,7 @@ new Vector3(458f, -130f, 0f)
 	{
 		cs = (ChapterStruct)data;
 		Dictionary<string, List<ldbDefine.ChapterProgress>> chapterProgress = Singleton<GameData>.Instance._ldb.getChapterProgress;
-		List<ldbDefine.ChapterProgress> list = chapterProgress[cs.progress.boxId.ToString()];
+		List<ldbDefine.ChapterProgress> list = chapterProgress[cs.progress.chapterId.ToString()];
 		Dictionary<string, ldbDefine.CHAPACTER_INFO.gateInfo> chapterConfigInfo = Singleton<GameData>.Instance._ldb.getChapterConfigInfo((byte)cs.progress.chapterId);
 		string text = "jl_jd" + cs.progress.boxId;
 		Singleton<resLoad>.Instance.loadResAsync("BigBg/ui/chapterDes/" + text, null, delegate(Texture t, object go)
@@ -249,7 +249,7 @@ new Vector3(458f, -130f, 0f)
 		{
 			Dictionary<string, List<ldbDefine.ChapterProgress>> chapterProgress = Singleton<GameData>.Instance._ldb.getChapterProgress;
 			// Rewards are looked up by the player's current map chapter, while initData uses the
-			// boxId's key. These can differ if the panel shows another chapter.
+			// panel's chapterId key. These can differ if the panel shows another chapter.
 			List<structDefine.itemCount> rewards = chapterProgress[Singleton<GameData>.Instance._roleInfo.mapId.chapter.ToString()][cs.progress.boxId - 1].rewards;
 			GameObject itemTemplate = Popup.transform.Find("Item").gameObject;
 			GameObject grid = Popup.transform.Find("Grid").gameObject;
