@@ -169,10 +169,14 @@ public class TaskNotice
 
 	void LoadPanel(Action loadFinish){
 
-		// The first call loads and builds the panel; further calls reuse it. Calls made before the
-		// load finishes may each build a panel.
+		// The first call loads and builds the panel; further calls reuse it, also calls made before
+		// the load finishes.
 		if (panel == null) {
 			Common.Singleton<resLoad>.Instance.loadRes ("Prefab/ui/Task/TaskNoticePanel", (p) => {
+				if (panel != null) {
+					loadFinish();
+					return;
+				}
 				panel = UnityEngine.Object.Instantiate (p) as GameObject;
 				UnityEngine.Object.DontDestroyOnLoad(panel);
 				panel.transform.parent = GameObject.Find("DDOLGameObject").transform;

@@ -110,6 +110,11 @@ public class UI_Broadcast : DDOLSingleton<UI_Broadcast>
 	{
 		Singleton<resLoad>.Instance.loadRes("Prefab/ui/Broadcast/UI_Broadcast", delegate(UnityEngine.Object obj)
 		{
+			if (go != null)
+			{
+				Msg();
+				return;
+			}
 			go = UnityEngine.Object.Instantiate(obj) as GameObject;
 			DontDestroyOnLoad(go.gameObject);
 

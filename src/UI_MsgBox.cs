@@ -139,6 +139,12 @@ public class UI_MsgBox : DDOLSingleton<UI_MsgBox>
             // after it arrives.
             Common.Singleton<resLoad>.Instance.loadRes("Prefab/ui/MsgBox/UI_MsgBox", (UnityEngine.Object obj) =>
             {
+                // Another request may have built the panel while this load was pending; reuse it.
+                if (go != null)
+                {
+                    CreateBox(content, cb);
+                    return;
+                }
                 go = Instantiate(obj) as GameObject;
                 // A second UI_MsgBox is added on the panel; button callbacks and the fade live on
                 // that component, not on the singleton.
