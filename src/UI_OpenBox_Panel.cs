@@ -140,8 +140,8 @@ public class UI_OpenBox_Panel : _baseUi {
         {
             SpinePlugin x = lsp[i];
             lsItems.Add(x);
-            // Item 9 goes back to cell 0; items past 17 would index past the grid.
-            int m = i >= 9 ? i - 9 : i;
+            // Item 9 goes back to cell 0, as does item 18, and so on around the grid.
+            int m = i % 9;
             x.transform.localPosition = lv[m];
             // Only the first nine show now; the rest wait for the second page in the finish
             // callback.
