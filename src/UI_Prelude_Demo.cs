@@ -2577,6 +2577,7 @@ public class UI_Prelude_Demo : MonoBehaviour
         ui_changeArrow.gameObject.SetActive(true);
         power.gameObject.SetActive(true);
         round1Tar.gameObject.SetActive(false);
+        round3Tar.gameObject.SetActive(false);
         for (int i = 0; i < 5; i++)
         {
             closeSkill((byte)(i + 1));
