@@ -172,6 +172,7 @@ public class UI_Rank_Panel : _baseUi
         rankJob = lstRank[index].Value.job;
         rankVal = lstRank[index].Value.val;
         goItem.transform.Find("RankSp").gameObject.SetActive(false);
+        goItem.transform.Find("Rank").GetComponent<UILabel>().text = string.Empty;
         // The top three use medal sprites; other rows show the number in the Rank label.
         if (index == 0)
         {
