@@ -109,8 +109,7 @@ public class UI_SmallPetInfo_Panel : _baseUi
 
     /// <summary>
     /// Every 5 points of _level is one full star and the rest are half stars. For 12 there are 2
-    /// full stars, then 2 half stars. The half stars start again at child 0, so they draw over the
-    /// full stars.
+    /// full stars, then 2 half stars. The half stars follow the full stars in the next children.
     /// </summary>
     IEnumerator SetUI_Level(Transform Level, short _level)
     {
@@ -127,10 +126,10 @@ public class UI_SmallPetInfo_Panel : _baseUi
         int partNum = _level - levelNum * 5;//当前等级
         for (int i = 0; i < partNum; i++)
         {
-            if (i < 5)
+            if (totalNum < 5)
             {
-                Level.GetChild(i).GetComponent<UISprite>().spriteName = "tck_2";// 半圆五角星
-                Level.GetChild(i).gameObject.SetActive(true);
+                Level.GetChild(totalNum).GetComponent<UISprite>().spriteName = "tck_2";// 半圆五角星
+                Level.GetChild(totalNum).gameObject.SetActive(true);
             }
             totalNum = totalNum + 1;
         }
