@@ -1016,8 +1016,7 @@ public class UI_Tactical : _baseUi
 
     /// <summary>
     /// Keeps only slot entries (keys up to 10) and re-keys each one by which of pos1..pos3 now
-    /// holds its id. In online mode, the pet entry from the original data.ba is re-added under 10
-    /// plus the new slot.
+    /// holds its id. In online mode, the owner's pet entry is re-added under 10 plus the new slot.
     /// </summary>
     private void SetNewPos()
     {
@@ -1033,27 +1032,27 @@ public class UI_Tactical : _baseUi
             if (kvp.Value.id == pos1 && !temp.ContainsKey(1))
             {
                 temp.Add(1, kvp.Value);
-                if (ba.tt == TacticalType.online && data.ba.dic_objInfo.ContainsKey(11))
+                if (ba.tt == TacticalType.online && ba.dic_objInfo.ContainsKey(kvp.Key + 10))
                 {
-                    temp.Add(11, data.ba.dic_objInfo[11]);
+                    temp.Add(11, ba.dic_objInfo[kvp.Key + 10]);
                 }
                 continue;
             }
             if (kvp.Value.id == pos2 && !temp.ContainsKey(2))
             {
                 temp.Add(2, kvp.Value);
-                if (ba.tt == TacticalType.online && data.ba.dic_objInfo.ContainsKey(12))
+                if (ba.tt == TacticalType.online && ba.dic_objInfo.ContainsKey(kvp.Key + 10))
                 {
-                    temp.Add(12, data.ba.dic_objInfo[12]);
+                    temp.Add(12, ba.dic_objInfo[kvp.Key + 10]);
                 }
                 continue;
             }
             if (kvp.Value.id == pos3 && !temp.ContainsKey(3))
             {
                 temp.Add(3, kvp.Value);
-                if (ba.tt == TacticalType.online && data.ba.dic_objInfo.ContainsKey(13))
+                if (ba.tt == TacticalType.online && ba.dic_objInfo.ContainsKey(kvp.Key + 10))
                 {
-                    temp.Add(13, data.ba.dic_objInfo[13]);
+                    temp.Add(13, ba.dic_objInfo[kvp.Key + 10]);
                 }
                 continue;
             }
