@@ -18,6 +18,7 @@ public class UI_TeamWait_Panel : _baseUi
     private Transform btn_Start;
     private Transform btn_Close;
     private Transform time;
+    private Vector3 timePos;
     /// <summary>
     /// MAX_MEMBER is a const, so it is usable here in a field initializer even though it is
     /// declared below.
@@ -60,6 +61,7 @@ public class UI_TeamWait_Panel : _baseUi
         btn_Start = transform.Find("Btn_Start");
         btn_Close = transform.Find("Btn_Close");
         time = transform.Find("Time");
+        timePos = time.localPosition;
         for (int i = 0; i < MAX_MEMBER; i++)
         {
             arr_Members[i] = transform.Find("Members/" + i);
@@ -162,6 +164,8 @@ public class UI_TeamWait_Panel : _baseUi
         if (data.isCaptain)
         {
             UIEventListener.Get(btn_Start).SetHande(this.start_Click);
+            btn_Start.gameObject.SetActive(true);
+            this.time.localPosition = timePos;
         }
         else
         {
