@@ -151,14 +151,16 @@ public class UI_VipInfo_Panel : _baseUi
     /// </summary>
     void Btn_SetActive()
     {
-        // Only one arrow is hidden per call: at index 0 the right arrow keeps its previous state,
-        // and with a single page only the left arrow is hidden.
+        // Both arrows are set on every call: at index 0 the right arrow shows only when more pages
+        // exist, and on the last page the left arrow is shown again.
         if (curindex == 0)
         {
             Btn_Left.gameObject.SetActive(false);
+            Btn_Right.gameObject.SetActive(dic.Keys.Count > 1);
         }
         else if (curindex >= dic.Keys.Count - 1)
         {
+            Btn_Left.gameObject.SetActive(true);
             Btn_Right.gameObject.SetActive(false);
         }
         else
