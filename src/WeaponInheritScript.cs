@@ -95,9 +95,12 @@ public class WeaponInheritScript : MonoBehaviour
 			for (int i = 0; i < inheritItemList.Count; i++)
 			{
 				inheritItemList[i].BeSelected(false);
-				inheritItemList[i].SetAlpha(false);
+				inheritItemList[i].gameObject.SetActive(true);
+				inheritItemList[i].transform.localPosition = new Vector3(0f, 167 - 95 * i, 0f);
+				inheritItemList[i].SetAlpha(inheritItemList[i].info.qualityLv <= 0);
 				inheritItemList[i].gameObject.GetComponent<BoxCollider>().enabled = true;
 			}
+			scrollView.ResetPosition();
 		}
 	}
 
@@ -116,6 +119,7 @@ public class WeaponInheritScript : MonoBehaviour
 			if (equipInfo.slot == inheritItemList[i].info.slot)
 			{
 				inheritItemList[i].InitData(equipInfo);
+				inheritItemList[i].SetAlpha(equipInfo.qualityLv <= 0);
 			}
 		}
 	}
