@@ -359,6 +359,10 @@ public class WeaponMake : MonoBehaviour
         haveEnoughItem = true;
         // Indexes makeNeedItemlist directly, so a recipe may list at most the three slots made in
         // CreateNeedItem.
+        for (int i = equipMake.lsNeedItem.Count; i < makeNeedItemlist.Count; i++)
+        {
+            makeNeedItemlist[i].gameObject.SetActive(false);
+        }
         for (int i = 0; i < equipMake.lsNeedItem.Count; i++)
         {
             makeNeedItemlist[i].InitData(equipMake.lsNeedItem[i].typeId, equipMake.lsNeedItem[i].count);
