@@ -473,13 +473,15 @@ public class WeaponST : MonoBehaviour
         {
             stItemList.Add(stSecondItem);
         }
-        // Only the first stItemList.Count cost slots are filled and shown; a slot left over from a
-        // previous skill keeps its old data and visibility unless ShowOrHideSomethings has hidden
-        // it.
-        for (byte i = 0; i < stItemList.Count; i++)
+        // Only the first stItemList.Count cost slots are filled and shown; any slot left over from
+        // a previous skill is hidden.
+        for (byte i = 0; i < stNeedList.Count; i++)
         {
-            stNeedList[i].InitData(stItemList[i].typeId, stItemList[i].count);
-            stNeedList[i].gameObject.SetActive(true);
+            if (i < stItemList.Count)
+            {
+                stNeedList[i].InitData(stItemList[i].typeId, stItemList[i].count);
+            }
+            stNeedList[i].gameObject.SetActive(i < stItemList.Count);
         }
         // The coin cost is shown only when the first item exists, but the colour still compares
         // coins with coinNum, so an empty cost can be coloured red.
