@@ -315,7 +315,7 @@ public abstract class baseScene : MonoBehaviour{
 			}
 			// Slot 1 changes only need a reskin. If TOU also changed, the rebuild already applies
 			// setWeapon in its callback.
-			if (oldSlot == 1 || newSlot == 1) {
+			if ((oldSlot == 1 || newSlot == 1) && newSlot != (int)structDefine.ITEM_SLOT.TOU && oldSlot != (int)structDefine.ITEM_SLOT.TOU) {
 				setWeapon ();
 			}
 		} 
