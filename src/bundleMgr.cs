@@ -140,6 +140,10 @@ public class bundleMgr : Singleton<bundleMgr>
 
     private bool checkSave(string path, AssetBundle ab)
     {
+        if (ab == null)
+        {
+            return false;
+        }
         if (this._lsBundle.Contains(path))
         {
             if (!this._dBundle.ContainsKey(path))
