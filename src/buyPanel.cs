@@ -90,6 +90,7 @@ public class buyPanel : MonoBehaviour
                 if (curCount + 1 > info.count)
                 {
                     DDOLSingleton<UI_MsgBox>.Instance.NewBox("不能超过剩余组数");
+                    b_countPlus = false;
                     return;
                 }
                 slider.value = (float)(curCount + 1) / (float)totalCount;

@@ -102,6 +102,7 @@ public class sellPanel : MonoBehaviour {
 				// message rather than clamped, so 10500 stays at 10500.
 				if(i - 1000 < 10000){
 					Common.DDOLSingleton<UI_MsgBox>.Instance.NewBox("比例最低为10000");
+					b_priceSubtract = false;
 					return;
 				}
 				i -= 1000;
