@@ -33,6 +33,7 @@ public class cg_fightScene : _BaseScreen
 				// The last callback before loading completes. If a live QPD object exists,
 				// completion waits for its async effect load. Otherwise it completes right away.
 				bool hasQPD = false;
+				bool reported = false;
 				for(int i = 0 ; i < _lsObjects.Count; i++)
 				{
 					if(_lsObjects[i].typeId == (ushort)dataDefine.OBJECT_TYPE_ID.QIN_PING_DAO)
@@ -43,8 +44,12 @@ public class cg_fightScene : _BaseScreen
 							hasQPD = true;
 							resLoad.Instance.loadResAsync<SpinePlugin>("Prefab/fight/common_QPD", null , delegate(SpinePlugin sp, object go) {
 								// Completion is reported even if the effect fails to load. With
-								// two live QPD objects it is reported twice.
-								_position_cb(1);
+								// two live QPD objects it is reported only once.
+								if(!reported)
+								{
+									reported = true;
+									_position_cb(1);
+								}
 								if(sp == null) return;
 								SpinePlugin buffObj = GameObject.Instantiate(sp);
 								buffObj.gameObject.name = "Buff_QPD";
