@@ -226,9 +226,8 @@ public class chapterScene : baseScene
         firstCounter++;
         Singleton<resLoad>.Instance.loadResAsync<SpinePlugin>("Prefab/spine/ui/fight_menu/Gate_menu", null, (SpinePlugin gx, object gp) =>
         {
-            // The decrement happens before the children are queued. The counter stays above zero
-            // only while other top-level loads are still outstanding.
-            CheckFirstCounter();
+            // The decrement happens after the children are queued, so the counter cannot reach
+            // zero before the nested button loads are counted.
             gateMenu = Instantiate(gx).gameObject;
             gateMenu.transform.parent = mask;
             for (int i = 0; i < 4; i++)
@@ -242,8 +241,7 @@ public class chapterScene : baseScene
             Common.COM.SetOrder(gateMenu.transform, 1);
             mask.gameObject.SetActive(false);
             // These nested loads increment firstCounter inside the Gate_menu callback, before that
-            // callback's own decrement could matter. The callback's CheckFirstCounter runs first,
-            // but the outer loads are still pending, so the total cannot reach zero too early.
+            // callback's own decrement at its end, so the total cannot reach zero too early.
             firstCounter++;
             Singleton<resLoad>.Instance.loadResAsync<SpinePlugin>("Prefab/spine/ui/fight_menu/menu_fight", null, (SpinePlugin x, object p) =>
             {
@@ -319,6 +317,7 @@ public class chapterScene : baseScene
                     onClickInfo();
                 });
             });
+            CheckFirstCounter();
         });
     }
     /// <summary>
@@ -780,7 +779,7 @@ public class chapterScene : baseScene
         else
         {
             // The shield blocks input from the move request until RoleMove finishes. It is lifted
-            // only in the move-complete callback, so a rejected moveTo leaves it raised.
+            // in the move-complete callback, or when the moveTo is rejected.
             ShieldEvent(true);
             QueryToGate((byte)targetIdx, () =>
             {
@@ -1590,6 +1589,7 @@ public class chapterScene : baseScene
         {
             if (!d.fn_0x35_0x01(p, s))
             {
+                ShieldEvent(false);
                 return;
             }
             cb();
