@@ -9,6 +9,7 @@ public class chatBubble : MonoBehaviour {
 	/// One pooled bubble per parent object; only the first entry is reused.
 	/// </summary>
 	Dictionary<GameObject,List<GameObject>> dicGoChat = new Dictionary<GameObject, List<GameObject>>();
+	Dictionary<GameObject,Coroutine> dicHide = new Dictionary<GameObject, Coroutine>();
 	int  picIndex = 1;
 	Dictionary<int, List<Texture>> faceIdTexDic = new Dictionary<int, List<Texture>>();
 
@@ -36,12 +37,12 @@ public class chatBubble : MonoBehaviour {
 			chatLabel.trueTypeFont = Common.Singleton<GameData>.Instance._font2;
 			
 			var ExpressContentTran = chatUI.transform.Find("expressContent");
+			NGUITools.DestroyChildren(ExpressContentTran);
 			ShowChatExpress(Common.Singleton<GameData>.Instance._font2, ExpressContentTran, chatLabel, content);
 			
 			
-			// A new message does not cancel a previous hide timer, so an earlier coroutine can
-			// hide this bubble before its full 5 seconds.
-			StartCoroutine(HideChat(chatUI));
+			// A new message replaces the previous hide timer, so the bubble stays for a full 5 seconds.
+			StartHide(chatUI);
 		}
 		else
 		{
@@ -74,7 +75,7 @@ public class chatBubble : MonoBehaviour {
 					ShowChatExpress(Common.Singleton<GameData>.Instance._font2, ExpressContentTran, chatLabel, content);
 					
 					
-					StartCoroutine(HideChat(prefab));
+					StartHide(prefab);
 
 				});
 
@@ -132,6 +133,14 @@ public class chatBubble : MonoBehaviour {
 	void OnDestroy()
 	{
 		dicGoChat.Clear();
+	}
+
+	private void StartHide(GameObject go)
+	{
+		Coroutine old;
+		if(dicHide.TryGetValue(go, out old) && old != null)
+			StopCoroutine(old);
+		dicHide[go] = StartCoroutine(HideChat(go));
 	}
 
 	private int PicIndex()
