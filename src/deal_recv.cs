@@ -621,7 +621,7 @@ public class deal_recv
             // gd_selfTeam carry the fully loaded team.
             sendPack.GetTeamInfo(teamId, true, (s, p, d) =>
             {
-                Singleton<GameData>.Instance._roleInfo.teamInfo = d.fn_0x33_0x07(p, s);
+                Singleton<GameData>.Instance._roleInfo.teamInfo = d.fn_0x33_0x07(p, s) ?? new structDefine.teamInfo();
                 sendPack.GetGatePass(true, (s1, p1, d1) =>
                     {
                         d1.fn_0x31_0x1C(p1, s1);
@@ -1102,7 +1102,7 @@ public class deal_recv
         if (!exits)
         {
             // When no team exists, nothing else is read and null is returned. Callers that assign
-            // the result replace the current team with null.
+            // the result substitute an empty team for null.
             return null;
         }
         structDefine.teamInfo teamInfo= new structDefine.teamInfo();
@@ -2784,7 +2784,7 @@ public class deal_recv
                 // pass. Listeners are told only after both replies arrive.
                 sendPack.GetTeamInfo(Singleton<GameData>.Instance._roleInfo.teamInfo.teamId, true, (s, p, d) =>
                     {
-                        Singleton<GameData>.Instance._roleInfo.teamInfo = d.fn_0x33_0x07(p, s);
+                        Singleton<GameData>.Instance._roleInfo.teamInfo = d.fn_0x33_0x07(p, s) ?? new structDefine.teamInfo();
                         sendPack.GetGatePass(true, (s1, p1, d1) =>
                             {
                                 d1.fn_0x31_0x1C(p1, s1);
@@ -2859,7 +2859,7 @@ public class deal_recv
         // arrive, listeners see the reset team.
         sendPack.GetTeamInfo(teamId, true, (s, p, d) =>
         {
-            Singleton<GameData>.Instance._roleInfo.teamInfo = d.fn_0x33_0x07(p, s);
+            Singleton<GameData>.Instance._roleInfo.teamInfo = d.fn_0x33_0x07(p, s) ?? new structDefine.teamInfo();
             sendPack.GetGatePass(true, (s1, p1, d1) =>
             {
                 d1.fn_0x31_0x1C(p1, s1);
