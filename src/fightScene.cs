@@ -555,8 +555,8 @@ public class fightScene : MonoBehaviour
             byte fixedPos = (byte)(svrPos - 10);
             if (dObjects.ContainsKey(fixedPos))
             {
-                // Unlike ChangeHp and Dead, energy for a slot above 10 goes to the pet object
-                // itself, not to its owner.
+                // Like Dead and unlike ChangeHp, energy for a slot above 10 goes to the pet
+                // object itself, not to its owner.
                 foi = dObjects[fixedPos].pet;
             }
         }
@@ -580,7 +580,7 @@ public class fightScene : MonoBehaviour
 
         // Both panels are refreshed only for the local player. Other Red fighters get just the
         // head-row power, and a pet never does, because svrPos is above 10 for pets.
-        if (foi.id == _selfFoi.id)
+        if (_selfFoi != null && foi.id == _selfFoi.id)
         {
             fight_uic.setPower((byte)foi.power);
             fight_uic.setPlayerPower((byte)foi.pos.pos, (byte)foi.power, foi.name);
@@ -683,7 +683,7 @@ public class fightScene : MonoBehaviour
 
             // The skill list depends on standing in slot 3 or not, so a move of the local player
             // rebuilds the panel. The control panel reopens only if no round animation is playing.
-            if (_selfFoi == foi1 || _selfFoi == foi2)
+            if (_selfFoi != null && (_selfFoi == foi1 || _selfFoi == foi2))
             {
                 fight_uic.showOrHideSkillPanel(false, () => {
                     setSkillPanel((byte)_selfFoi.pos.pos, false);
@@ -742,9 +742,8 @@ public class fightScene : MonoBehaviour
             byte fixedPos = (byte)(svrPos - 10);
             if (dObjects.ContainsKey(fixedPos))
             {
-                // Death at a pet slot zeroes the owner's stored hp, because the lookup resolves
-                // slot n + 10 to slot n.
-                foi = dObjects[fixedPos];
+                // Death at a pet slot zeroes the pet's stored hp, not its owner's.
+                foi = dObjects[fixedPos].pet;
             }
         }
         else
@@ -756,7 +755,7 @@ public class fightScene : MonoBehaviour
         }
 
         foi.hp = 0;
-        if (foi.pos.camp == FightObjCamp.Red)
+        if (foi.pos.camp == FightObjCamp.Red && svrPos <= 10)
         {
             fight_uic.setPlayerHp((byte)foi.pos.pos, foi.hpMax, foi.hp, foi.name);
         }
@@ -1031,10 +1030,16 @@ public class fightScene : MonoBehaviour
         _foi.dFshurt = (Dictionary<uint, FIGHT_SHURT>)parem[6];
 
         // Each damage entry takes its display data from the fighter with the same id. An id that
-        // is not on the field leaves fo null.
-        foreach (var item in _foi.dFshurt.Keys)
+        // is not on the field leaves fo null, and that entry is dropped, since the result
+        // screens read every entry's pos.
+        foreach (var item in new List<uint>(_foi.dFshurt.Keys))
         {
             FIGHT_OBJECT_INFO fo = getObjectById(_foi.dFshurt[item].id);
+            if (fo == null)
+            {
+                _foi.dFshurt.Remove(item);
+                continue;
+            }
             _foi.dFshurt[item].head = fo.typeId;
             _foi.dFshurt[item].lv = fo.lv;
             _foi.dFshurt[item].pos = fo.pos;
