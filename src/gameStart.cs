@@ -56,6 +56,7 @@ public class gameStart : MonoBehaviour {
                     box.gameObject.SetActive(true);
                 }
             } else {
+                boxType = 1;
                 label.text = "检查服务器版本失败,请重新尝试!";
                     box.gameObject.SetActive(true);
             }
@@ -79,18 +80,22 @@ public class gameStart : MonoBehaviour {
 
             } else if (iu == GameUpdateModule.UpdateResult.DownBundleFail) {
                 isUpdate = false;
+                boxType = 1;
                 label.text = "下载资源文件失败:" + error;
                     box.gameObject.SetActive(true);
             } else if (iu == GameUpdateModule.UpdateResult.SaveBundleFail) {
                 isUpdate = false;
+                boxType = 1;
                 label.text = "保存资源文件失败:" + error;
                     box.gameObject.SetActive(true);
             } else if (iu == GameUpdateModule.UpdateResult.NewApk) {
                 isUpdate = false;
+                boxType = 0;
                 label.text = "客户端版本太低,请下载最新版本!";
                     box.gameObject.SetActive(true);
             } else {
                 isUpdate = false;
+                boxType = 1;
                 label.text = "检查服务器版本失败,请重新尝试!";
                     box.gameObject.SetActive(true);
             }
@@ -162,8 +167,8 @@ public class gameStart : MonoBehaviour {
     /// </summary>
     public void btnConfirm()
     {
-        // A boxType of 0 is also the default, so the client-too-old box and the error boxes that
-        // never set boxType take this branch.
+        // A boxType of 0 is also the default, so the client-too-old box of the first check takes
+        // this branch.
         if(boxType == 0)
         {
             Application.OpenURL("http://www.game-portal.example");

@@ -33,6 +33,7 @@ public class BootJobTests
         using var other = new Player(server);
         other.Type("下载资源文件失败:prefab/extra.assetbundlesize:3000!=10", "wait 3", "screen");
         Assert.False(File.Exists(Saved(other, "prefab/extra.assetbundle")));
+        Assert.DoesNotContain("OpenURL", other.Type("box", "click UI Root/box/btnConfirm", "wait 3", "screen"));   // the box's confirm retries
     }
 
     [Fact]
