@@ -54,9 +54,9 @@ public class getRoleInfo : RoleInfo
 	/// </summary>
 	public ushort getEmptyCnt ()
 	{	
-		// Clamped at zero because dItem also holds equipped, warehouse and fashion slots, so its
-		// count can exceed the bag size.
-		int emptyCnt = Common.Singleton<GameData>.Instance._ldb.getConfigInfo ().maxBagCount - dItem.Count;
+		// Only bag items are counted, since dItem also holds equipped, warehouse and fashion
+		// slots; clamped at zero.
+		int emptyCnt = Common.Singleton<GameData>.Instance._ldb.getConfigInfo ().maxBagCount - getBagItems ().Count;
 		if (emptyCnt < 0)
 			emptyCnt = 0;
 		return (ushort)emptyCnt;
