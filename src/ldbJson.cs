@@ -983,7 +983,7 @@ public class ldbJson
 			return Color.white;
 		}
 		byte[] bs  = _dMonsterEffect [typeId.ToString ()];
-		Color c = new Color (bs[0], bs[1], bs[2], bs[3]);
+		Color c = new Color32 (bs[0], bs[1], bs[2], bs[3]);
 		return c;
 	}
 
