@@ -105,6 +105,11 @@ public class resLoad : Singleton<resLoad>
             path = path.ToLower();
             Singleton<bundleMgr>.Instance.getBundle(Singleton<resPathMgr>.Instance.getBundlePath(path), null, delegate (AssetBundle ab, object p)
             {
+                if (ab == null)
+                {
+                    DDOLSingleton<comStart>.Instance.StartCoroutine(this.moniMonbel(null, cb_loadFinished));
+                    return;
+                }
                 string name = null;
                 string[] assetNames = ab.GetAllAssetNames();
                 if (assetNames.Length > 1)
@@ -263,10 +268,9 @@ public class resLoad : Singleton<resLoad>
             stream.Seek(0L, SeekOrigin.Begin);
             byte[] array = new byte[stream.Length];
             stream.Read(array, 0, array.Length);
-            // The inner save's result is ignored, so this reports true whenever the stream could
-            // be read.
-            this.SaveFile(array, filename);
-            result = true;
+            // The inner save's result is returned, so this reports true only when the file was
+            // written.
+            result = this.SaveFile(array, filename);
         }
         catch
         {
