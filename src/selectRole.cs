@@ -272,6 +272,7 @@ public class selectRole : MonoBehaviour
 				Singleton<cmdAssign>.Instance.Register( cmdAssign.CMD.gd_selfTeam, notify_SelfTeam );
 			}
 			else {
+				LoadingMgr.Instance.Hide( ShowLoadingType.BLACK );
 				DDOLSingleton<UI_MsgBox>.Instance.NewBox("选择的角色错误!!!");
 				return ;
 			}
