@@ -2719,17 +2719,17 @@ public class sendPack {
         DateTime ctime = Common.COM.ConvertTimeToDateTime(Common.COM.getTimeStamp());
         if (ctime.Year >= 2018 && dayIndex == 0)
         {
-            // The day number is Month * 30 + Day, so 5 March gives 3 * 30 + 5 = 95. It is stored
-            // on the first send where the year check passes.
-            dayIndex = ctime.Month * 30 + ctime.Day;
+            // The day number is Year * 10000 + Month * 100 + Day, so 5 March 2018 gives 20180305.
+            // It is stored on the first send where the year check passes.
+            dayIndex = ctime.Year * 10000 + ctime.Month * 100 + ctime.Day;
         }
-        // Later sends compare against that number. 6 March gives 96, which is above 95, so the
-        // daily refresh below runs once.
-        if (dayIndex != 0 && ctime.Month * 30 + ctime.Day > dayIndex)
+        // Later sends compare against that number. 6 March 2018 gives 20180306, which is above
+        // 20180305, so the daily refresh below runs once.
+        if (dayIndex != 0 && ctime.Year * 10000 + ctime.Month * 100 + ctime.Day > dayIndex)
         {
             // dayIndex must be updated before the requests below. Each of them calls send and so
             // checkNewDay again, and the equal day number stops that from recursing.
-            dayIndex = ctime.Month * 30 + ctime.Day;
+            dayIndex = ctime.Year * 10000 + ctime.Month * 100 + ctime.Day;
             // These requests use their default wait, so each shows the waiting overlay and can
             // trigger the timeout handling.
             GetFatigue();
