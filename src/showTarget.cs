@@ -206,7 +206,7 @@ public class showTarget : _baseUi {
             lsNeedLightPos.Clear();
             // rh keeps the last hit from the held phase; a release with no prior hit has a null
             // collider.
-            switch (rh.collider.name) {
+            switch (rh.collider != null ? rh.collider.name : string.Empty) {
                 case "1":
                 case "4":
                 case "2":
