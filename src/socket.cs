@@ -108,6 +108,7 @@ public partial class socket : DDOLSingleton<socket>
         if (!connResult.IsCompleted || !this.sock.Connected)
         {
             this.sock.Close();
+            this.sock = null;
             cb(false);
         }
         else
@@ -213,9 +214,26 @@ public partial class socket : DDOLSingleton<socket>
     /// </summary>
     private void recvPack(IAsyncResult ar)
     {
-        if (this.sock != null)
+        Socket s = this.sock;
+        if (s != null)
         {
-            int recvCount = this.sock.EndReceive(ar);
+            int recvCount;
+            try
+            {
+                recvCount = s.EndReceive(ar);
+            }
+            catch (SocketException)
+            {
+                if (this.sock == s)
+                {
+                    this.closeSocket();
+                }
+                return;
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
             if (recvCount <= 0)
             {
                 this.closeSocket();
@@ -235,7 +253,13 @@ public partial class socket : DDOLSingleton<socket>
                 }
             }
             SocketError errorCode;
-            this.sock.BeginReceive(this.m_buffer, 0, 0x400, SocketFlags.None, out errorCode, new AsyncCallback(this.recvPack), null);
+            try
+            {
+                s.BeginReceive(this.m_buffer, 0, 0x400, SocketFlags.None, out errorCode, new AsyncCallback(this.recvPack), null);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
         }
     }
 }
