@@ -58,6 +58,7 @@ public class teamMgr : MonoBehaviour {
 
 	void clearTeamPlayer(UInt32 playerId)
 	{
+		_lsLoadingObject.Remove(playerId);
 		if (_dTeamerInfo.ContainsKey (playerId)) {
 			//回掉
 			if(_cb_Leave != null)
@@ -139,6 +140,11 @@ public class teamMgr : MonoBehaviour {
 				return;
 			_lsLoadingObject.Add (pInfo.id);
 			new createObject ().createRole (Common.Singleton<GameData>.Instance.JobToTypeId (pInfo.job), pInfo.fashion, pInfo.id, oi => {
+				if (_lsLoadingObject.IndexOf(oi.id) == -1)
+				{
+					Destroy(oi.parent);
+					return;
+				}
 
 				//创建名字
 				new createObject().setObjectName(oi, pInfo.name);
