@@ -307,9 +307,8 @@ public class uiMainControl : Common.Singleton<uiMainControl>
                             UI_Tactical.ObjInfo objInfo = new UI_Tactical.ObjInfo();
                             if (pInfo.objId != 0)
                             {
-                                // Unlike the attack branch, this looks up the pet without a
-                                // ContainsKey check. A pet id missing from dPet throws
-                                // KeyNotFoundException.
+                                // As in the attack branch, a pet id missing from dPet leaves
+                                // an empty ObjInfo for that position.
                                 if (i == 0)//主角
                                 {
                                     playerInfo pData2 = Common.Singleton<GameData>.Instance._roleInfo.createPinfo();
@@ -322,7 +321,7 @@ public class uiMainControl : Common.Singleton<uiMainControl>
                                     objInfo.weaponEf = (byte)pData2.wLight;
                                     pData.ba.fightVal += pData2.fightVal;
                                 }
-                                else
+                                else if (Common.Singleton<GameData>.Instance._roleInfo.dPet.ContainsKey(pInfo.objId))
                                 {
                                     objInfo.id = pInfo.objId;
                                     petInfo pData2 = Common.Singleton<GameData>.Instance._roleInfo.dPet[pInfo.objId];
