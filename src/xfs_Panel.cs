@@ -211,8 +211,8 @@ public class xfs_Panel : MonoBehaviour {
 		}
 
 		equipInfo eq = (equipInfo)urp.dr.roleInfo.getItemBySlot (1);
-		// Level-1 weapons are rejected, which also keeps eq.lv/10 from giving slot 0.
-		if (eq.lv == 1) {
+		// Weapons below level 10 are rejected, which also keeps eq.lv/10 from giving slot 0.
+		if (eq.lv < 10) {
 			Common.DDOLSingleton<UI_MsgBox>.Instance.NewBox ("一级武器不允许吸附");
 			return;
 		}
