@@ -33,6 +33,7 @@ public class BootJobTests
         using var other = new Player(server);
         other.Type("下载资源文件失败:prefab/extra.assetbundlesize:3000!=10", "wait 3", "screen");
         Assert.False(File.Exists(Saved(other, "prefab/extra.assetbundle")));
+        Assert.DoesNotContain("OpenURL", other.Type("box", "click UI Root/box/btnConfirm", "wait 3", "screen"));   // the box's confirm retries
     }
 
     [Fact]
@@ -83,6 +84,17 @@ public class BootJobTests
             again.Type("clicked", bgm, "wait 1");   // read back as off, so this turns it on again
         }
         Assert.Contains("\"music\":true", File.ReadAllText(history));
+        // A guest, who has no account to remember, switches the music: the next start still shows the login.
+        using (var guest = new Player(server))
+        {
+            guest.ToLoginPanel();
+            guest.Type("游客登录", "click " + Player.Login + "/Login/StartGameButton", "wait 4", "screen");
+            guest.Type("CreateRole_Panel", "click UI_MsgBox(Clone)/ConfirmButton", "wait 4", "screen");
+            guest.CreateAndEnter();
+            guest.Type("clicked", bgm, "wait 1");
+            data = guest.DataDir;
+        }
+        using (var again = new Player(server, data)) again.ToLoginPanel();
         server.Dispose();
     }
 

@@ -53,6 +53,8 @@ public class SocialJobTests
         b.Type("ChannelLabel", "click " + Info + "/Right/Btn_sl", "wait 2", "screen");
         Say(b, "你好啊");
         a.Type("PrivateChatBrand/BigChatItem(Clone)/ChatLabel \"你好啊\"", "wait 1", "screen");
+        b.Type("typed", "wait 2", "type " + Big + "/ChatInput 看这个#abc", "click " + Big + "/Content/Bottom/Btn_Send", "wait 0.5");
+        a.Type("ChatLabel \"看这个#abc\"", "wait 1", "screen");   // a '#' without an icon number keeps the text before it
     }
 
     [Fact]
@@ -63,6 +65,10 @@ public class SocialJobTests
         string idB = Enter(a, "friend01", b, "friend02");
         a.Type(Friend, "click " + Main + "/Down/btn_Friend", "wait 1", "screen");
         a.Type("ID:99999不存在", "type " + Friend + "/searchInput 99999", "click " + Friend + "/searchBtn", "wait 1", "screen");
+        a.Type(Info, "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
+        // With no friends yet, the list opens again on its add tab, which suggests the player just found.
+        a.Type(Friend + "/addFriendPanel/addFriendItem(Clone)", "click " + Info + "/Btn_Close", "click " + Friend + "/closeBtn", "wait 0.5",
+            "click " + Main + "/Down/btn_Friend", "wait 1", "screen");
         a.Type(Info, "type " + Friend + "/searchInput " + idB, "click " + Friend + "/searchBtn", "wait 2", "screen");
         a.Type("好友申请已发送", "click " + Info + "/Left/Btn_JHY", "wait 1", "screen");
         b.Type(Ask + "/Name", "wait 1", "click " + Main + "/Down/btn_Friend", "wait 2", "screen");
