@@ -97,7 +97,7 @@ namespace UnityEngine
             var boxes = PlayerLoop.roots.ToArray().SelectMany(r => r.GetComponentsInChildren<BoxCollider>());
             foreach (BoxCollider b in boxes.Where(b => b.enabled))
             {
-                Vector3 s = b.transform.worldScale, c = b.transform.TransformPoint(b.center);
+                Vector3 s = b.transform.lossyScale, c = b.transform.TransformPoint(b.center);
                 Vector3 half = new Vector3(Math.Abs(b.size.x * s.x), Math.Abs(b.size.y * s.y), Math.Abs(b.size.z * s.z)) * 0.5f;
                 float near = float.MinValue, far = float.MaxValue;
                 if (!Slab(ray.origin.x, ray.direction.x, c.x, half.x, ref near, ref far)

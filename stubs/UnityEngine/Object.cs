@@ -345,7 +345,7 @@ namespace UnityEngine
         }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
-        Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get
             {
@@ -358,7 +358,6 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return position + rotation * new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
         }
-        internal Vector3 worldScale { get { return lossyScale; } }
         public Vector3 position
         {
             get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
