@@ -605,10 +605,9 @@ namespace UnityEngine
             foreach (var o in destroyQueue.ToArray())
             {
                 destroyQueue.Remove(o);
-                DestroyImmediate(o);
+                Object.DestroyImmediate(o);
             }
         }
-        static void DestroyImmediate(Object o) { Object.DestroyImmediate(o); }
 
         // Runs a coroutine on until it yields something that is not ready yet.
         internal static void Advance(Coroutine co)
