@@ -75,9 +75,9 @@ public sealed partial class StandInServer : IDisposable
                 foreach (var s in all) s.Send(new PackWriter(0x10, 0x01).Str(text));
                 return $"said to {all.Count} client(s): {text}";
             case "notice" when w.Length > 1:     // a system line (0x37/09): the chat's system channel and the broadcast bar
-                string line9 = line.Trim().Substring(6).Trim();
-                foreach (var s in Online()) s.Send(new PackWriter(0x37, 0x09).U8(0).Str(line9));
-                return $"noticed to {OnlineCount} player(s): {line9}";
+                string notice = line.Trim().Substring(6).Trim();
+                foreach (var s in Online()) s.Send(new PackWriter(0x37, 0x09).U8(0).Str(notice));
+                return $"noticed to {OnlineCount} player(s): {notice}";
             case "kick" when w.Length > 1:
             case "kickmsg" when w.Length > 2:
                 var hit = all.Where(s => s.Account != null && (s.Account.Name == w[1] || s.Role?.Name == w[1])).ToList();
