@@ -301,7 +301,7 @@ sealed partial class Replies
         lock (role)
         {
             var need = db.IntList(db.Get("roleExp"));
-            int cost = need.Count == 0 ? 0 : need[Math.Clamp((int)role.Lv, 0, need.Count - 1)];
+            int cost = need.Count == 0 ? 0 : need[Math.Clamp(role.Lv, 0, need.Count - 1)];
             if (role.Exp < cost || role.Lv >= Cfg("roleMaxLv", 60)) return new PackWriter(0x35, 0x1A).U8(0);
             role.Lv++;
             role.Exp -= cost;
