@@ -226,7 +226,7 @@ public class HeroJobTests
         p.Server.Command("give hero27 12002 3");                     // two level-0 stones, one ore
         p.Server.Command("give hero27 coins 2000");
         var w = r.Items.Values.Single(i => i.TypeId == 10022);
-        w.Attr[2] = 81; r.Diamond = 10;                              // a FuncA skill; a first reset's diamonds
+        w.Attr[2] = (byte)dataDefine.ATTR_TYPE.FuncA; r.Diamond = 10;   // a first reset's diamonds
         w.Val[0] = 25; w.Val[1] = 12;                                // base attributes below their maximum: no extra strengthen
         p.Type("是否跳过序章", "click " + Player.Select + "/Right/EnterGame", "wait 5", "screen");
         string seen = p.Type("CityScene/20511(Clone) @", "click UI_MsgBox(Clone)/TwoButton/ConfirmButton", "wait 8", "screen");

@@ -132,7 +132,7 @@ public class JobTests
     public void C2_ARandomNameIsOffered()
     {
         using var p = new Player();
-        string seen = p.RegisterAndSignIn("hero08");
+        p.RegisterAndSignIn("hero08");
         string screen = p.Type("NameInput [", "screen");
         Assert.DoesNotContain("NameInput []", screen);
     }

@@ -236,7 +236,7 @@ public class ShopJobTests
         Until(p, "Data/Diamond/lb_Content \"300\"", "wait 1");
         Until(p, VipInfo + "/Up/CurVipLab \"VIP 2\"", "click UI_MsgBox(Clone)/ConfirmButton", "click " + VipInfo + "/Btn_Close",
             "wait 1", "click " + Diamond + "/LeftDown/Btn_Vip", "wait 2");
-        string seen = Until(p, VipInfo + "/Down/1/Right/Bought", "click " + VipInfo + "/Down/1/Right/Btn_Buy", "wait 1");
+        Until(p, VipInfo + "/Down/1/Right/Bought", "click " + VipInfo + "/Down/1/Right/Btn_Buy", "wait 1");
         Until(p, "Data/Diamond/lb_Content \"250\"", "wait 1");
         Until(p, "VIP等级不足", "click " + VipInfo + "/Down/3/Right/Btn_Buy", "wait 1");
     }

@@ -37,7 +37,7 @@ public class SocialJobTests
     {
         using var a = new Player();
         using var b = new Player(a.Server);
-        string idB = Enter(a, "chat01", b, "chat02");
+        Enter(a, "chat01", b, "chat02");
         a.Type(Big, "click UI Root/UI_Chat_Small(Clone)/Content/Bg", "wait 2", "screen");
         Say(a, "大家好");
         a.Type("MyChatItem(Clone)/ChatLabel \"大家好\"", "screen");

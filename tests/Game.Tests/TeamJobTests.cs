@@ -12,7 +12,7 @@ public class TeamJobTests
     {
         p.RegisterAndSignIn(account);
         string seen = p.CreateAndEnter(setup: r => { r.MapId = MapId.Make(102, 6); r.Coins = coins; r.Diamond = diamonds; }, expected: "CityScene/20516(Clone) @");
-        seen = p.Type("押镖路险", Tap(seen, "CityScene/20516(Clone)"), "wait 3", "screen");
+        p.Type("押镖路险", Tap(seen, "CityScene/20516(Clone)"), "wait 3", "screen");
         return p.Type("UI_CreateTeam_Panel(Clone)", "click UI Root/UI_NPCTalk_Panel(Clone)/btn2", "wait 2", "screen");
     }
 
