@@ -177,8 +177,8 @@ public class UI_CreateTeam_Panel
 			}
 			midContent.gameObject.SetActive(true);
 			byte i_self = 0;
-			// The id compared against objId here is the team id, not info.selfId, so i_self stays
-			// 0 unless some player's objId equals the team id.
+			// The team id is the leader's player id, so this finds the leader's slot, which MidContent
+			// and TeamListPanel take as leaderPos.
 			uint selfid =info.teamInfo.teamId;
 
 			for (int i=0; i<info.teamInfo.lsPlayerInfo.Count; i++) {
