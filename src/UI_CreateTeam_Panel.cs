@@ -176,14 +176,14 @@ public class UI_CreateTeam_Panel
 				teamlistPanel.isNormal();
 			}
 			midContent.gameObject.SetActive(true);
-			byte i_self = 0;
+			byte i_leader = 0;
 			// The team id is the leader's player id, so this finds the leader's slot, which MidContent
 			// and TeamListPanel take as leaderPos.
-			uint selfid =info.teamInfo.teamId;
+			uint leaderId =info.teamInfo.teamId;
 
 			for (int i=0; i<info.teamInfo.lsPlayerInfo.Count; i++) {
-			if(selfid==info.teamInfo.lsPlayerInfo[i].objId)
-					i_self = info.teamInfo.lsPlayerInfo[i].pos;
+			if(leaderId==info.teamInfo.lsPlayerInfo[i].objId)
+					i_leader = info.teamInfo.lsPlayerInfo[i].pos;
 			}
 
 			// Slots with objId 0 are empty and are skipped. A duplicate pos among the occupied
@@ -193,7 +193,7 @@ public class UI_CreateTeam_Panel
 					dPinfo.Add(info.teamInfo.lsPlayerInfo[i].pos,info.teamInfo.lsPlayerInfo[i]);
 			}
 			
-			midContent.InitData(dPinfo,uiDepth,info.isLeader,i_self);
+			midContent.InitData(dPinfo,uiDepth,info.isLeader,i_leader);
 			// The first list entry's pos is passed as the selected position, while the no-team
 			// branch below passes 1.
 			teamlistPanel.InitData(dPinfo,info.teamInfo.dPet,info.teamInfo.lsPlayerInfo[0].pos,GetTeamIteminfoListFunc,GetPetInfoFunc);
@@ -256,11 +256,11 @@ public class UI_CreateTeam_Panel
 			teamlistPanel.isNormal();
 		}
 		
-		byte i_self = 0;
-		uint selfid =tInfo.teamId;
+		byte i_leader = 0;
+		uint leaderId =tInfo.teamId;
 		for (int i=0; i<tInfo.lsPlayerInfo.Count; i++) {
-			if(selfid==tInfo.lsPlayerInfo[i].objId)
-				i_self = tInfo.lsPlayerInfo[i].pos;
+			if(leaderId==tInfo.lsPlayerInfo[i].objId)
+				i_leader = tInfo.lsPlayerInfo[i].pos;
 		}
 
 		Dictionary<byte,structDefine.teamInfo.pInfo> dinfo = new Dictionary<byte, structDefine.teamInfo.pInfo> ();
@@ -273,10 +273,10 @@ public class UI_CreateTeam_Panel
 		}
 		// Passing null item and pet callbacks here relies on the team list keeping whatever it was
 		// given by the first initData.
-		teamlistPanel.InitData(dinfo,tInfo.dPet,i_self,null,null);
+		teamlistPanel.InitData(dinfo,tInfo.dPet,i_leader,null,null);
 		teamlistPanel.ShowEmployFlag ();
 		midContent.gameObject.SetActive(true);
-		midContent.InitData(dinfo,uiDepth,isLeader,i_self);
+		midContent.InitData(dinfo,uiDepth,isLeader,i_leader);
 
 	}
 	/// <summary>
