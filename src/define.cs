@@ -6,9 +6,9 @@ public class define
     public const string MinorVerFile = "MinorVer.json";
 
     public const string _LOGIN_SVR_ = "http://www.game-portal.example:8089";
-    public const string _LOGIN_HTTPS_LOGIN_ = "http://www.game-portal.example:8089/api/auth/user/login/";
-    public const string _LOGIN_HTTPS_QUERYLOGIN_ = "http://www.game-portal.example:8089/api/auth/user/quicklogin/";
-    public const string _LOGIN_HTTPS_REGISTER_ = "http://www.game-portal.example:8089/api/auth/user/create/";
+    public const string _LOGIN_HTTPS_LOGIN_ = "https://www.game-portal.example:8089/api/auth/user/login/";
+    public const string _LOGIN_HTTPS_QUERYLOGIN_ = "https://www.game-portal.example:8089/api/auth/user/quicklogin/";
+    public const string _LOGIN_HTTPS_REGISTER_ = "https://www.game-portal.example:8089/api/auth/user/create/";
     public const string _SERVER_URL = "http://www.game-portal.example/game_res/";
     public const string _AREA_INFO_ = "http://www.game-portal.example/game_res/area.txt";
     public const string _NOTICE_ = "http://www.game-portal.example/game_res/notice.txt";    // 游戏公告点击之后的显示 后台显示控制

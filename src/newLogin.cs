@@ -235,7 +235,7 @@ public class newLogin:MonoBehaviour
         Singleton<showWaiting>.Instance.show(100, 2, (k) =>
         {
         });
-        Singleton<httpsQuery>.Instance.query("http://www.game-host.example:8089/api/auth/user/login/", form, delegate(bool b, string s)
+        Singleton<httpsQuery>.Instance.query("https://www.game-host.example:8089/api/auth/user/login/", form, delegate(bool b, string s)
         {
             Singleton<showWaiting>.Instance.close(2);
             if (b)
@@ -266,7 +266,7 @@ public class newLogin:MonoBehaviour
         Singleton<showWaiting>.Instance.show(100, 2, (k) =>
         {
         });
-        Singleton<httpsQuery>.Instance.query("http://www.game-host.example:8089/api/auth/user/quicklogin/", form, delegate(bool b, string s)
+        Singleton<httpsQuery>.Instance.query("https://www.game-host.example:8089/api/auth/user/quicklogin/", form, delegate(bool b, string s)
         {
             Singleton<showWaiting>.Instance.close(2);
             if (b)
@@ -301,7 +301,7 @@ public class newLogin:MonoBehaviour
         form.AddField("account", act);
         form.AddField("password", pwd);
         form.AddField("device_id", SystemInfo.deviceUniqueIdentifier);
-        Singleton<httpsQuery>.Instance.query("http://www.game-host.example:8089/api/auth/user/create/", form, delegate(bool b, string s)
+        Singleton<httpsQuery>.Instance.query("https://www.game-host.example:8089/api/auth/user/create/", form, delegate(bool b, string s)
         {
             if (b)
             {

@@ -1,7 +1,7 @@
 // Stand-in for Unity's engine services: the frame clock, Application and its settings, Screen,
 // Debug, Input (set by the host's typed lines), Resources with placeholder assets, scenes, and
 // WWW/WWWForm over real HTTP sent to the stand-in server.
-// Settings (environment): UNITY_HTTP_SERVER (where every http:// address goes, default
+// Settings (environment): UNITY_HTTP_SERVER (where every http:// and https:// address goes, default
 // http://127.0.0.1:8080), UNITY_PERSISTENT_DATA (persistentDataPath, default ./run/data),
 // UNITY_RESOURCES (the Resources folder, default the nearest ./Resources up from here).
 using System;
