@@ -64,8 +64,7 @@ public class InheritAttriItem : MonoBehaviour
         attriValLabel_1.text = ei.base_attr1.val.ToString();
         attriNameLabel_2.text = GameData.Instance._ldb.getAttrName(ei.base_attr2.type);
         attriValLabel_2.text = ei.base_attr2.val.ToString();
-        // Stars are rebuilt from the intensify count on each call, but an item with zero intensify
-        // returns early and keeps the old stars; Clear removes them.
+        // Stars are rebuilt from the intensify count on each call.
         CreateStar(ei);
     }
 
@@ -108,12 +107,10 @@ public class InheritAttriItem : MonoBehaviour
     void CreateStar(structDefine.equipInfo ei)
     {
         int count = ei.getIntensify();
-        // The early return comes before ClearStar, so stars from the previous item stay when count
-        // is zero or less.
+        ClearStar();
         if (count <= 0)
             return;
 
-        ClearStar();
         // Every 5 intensify levels make one "tck_1" sprite and the remainder makes plain copies of
         // starPic; 12 gives 2 big and 2 small.
         int ban = count / 5;

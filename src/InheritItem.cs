@@ -54,12 +54,10 @@ public class InheritItem : MonoBehaviour
         // Slots below the configured bag start count as equipped, so the worn mark is shown.
         putonPic.gameObject.SetActive((ei.slot < GameData.Instance._ldb.getConfigInfo().bagIndexBegin));
         int count = ei.getIntensify();
-        // With no intensify the method returns before ClearStar, so a reused tile keeps the stars
-        // of its last item.
+        ClearStar();
         if (count <= 0)
             return;
 
-        ClearStar();
         // One "tck_1" sprite per 5 levels, then one plain star per remaining level; 7 gives 1 and
         // 2.
         int ban = count / 5;

@@ -248,16 +248,23 @@ public class HeroJobTests
         Assert.DoesNotContain(r.Items.Values, i => i.TypeId == 12002);   // the stones and ore spent
         p.Server.Command("give hero27 10022 1");                     // a second one, at +0, to inherit the +1
         var w2 = r.Items.Values.Single(i => i.TypeId == 10022 && i != w);
+        p.Server.Command("give hero27 10022 1");                     // a third, at +0 with a strengthened skill
+        var w3 = r.Items.Values.Single(i => i.TypeId == 10022 && i != w && i != w2);
+        w3.Attr[2] = (byte)dataDefine.ATTR_TYPE.FuncA; w3.Val[2] = 1; p.Server.PushTo(r, GameServer.Replies.ItemPush(w3));
         const string inh = "UI Root/UI_Blacksmith_Panel(Clone)/weaponInheritPanel", row = inh + "/left_Panel/inheritItem(Clone)";
-        int a = w.Slot < w2.Slot ? 1 : 2, b = 3 - a;                 // the rows go by slot
+        var order = new[] { w, w2, w3 }.OrderBy(i => i.Slot).ToList();   // the rows go by slot
+        int a = order.IndexOf(w) + 1, b = order.IndexOf(w2) + 1, c = order.IndexOf(w3) + 1;
         string Rows(string screen) => string.Join(" ", System.Text.RegularExpressions.Regex.Matches(screen, System.Text.RegularExpressions.Regex.Escape(row) + "/qualityLvLabel \"(.*?)\"").Select(m => m.Groups[1].Value));
         seen = p.Type(row, "click UI_MsgBox(Clone)/ConfirmButton", "wait 1", "click UI Root/UI_Blacksmith_Panel(Clone)/Menu/Inherit", "wait 1", "screen");
-        Assert.Equal(a == 1 ? "+1 +0" : "+0 +1", Rows(seen));
+        Assert.Equal(string.Join(" ", order.Select(i => i == w ? "+1" : "+0")), Rows(seen));
         p.Type(inh + "/coinLabel \"[f60000]1000[-]\"", "click " + row + "#" + a, "wait 1", "screen");
-        p.Type("铜钱不足", "click " + row + "#" + b, "click " + inh + "/inheritBtn", "wait 1", "screen");   // 1000 coins for +1, none left
+        p.Type("[5ae76b]分水犀  +0[-]", "click " + row + "#" + c, "wait 1", "screen");                    // a target with a strengthened skill
+        seen = p.Type("[ffffff]分水犀  +0[-]", "click " + row + "#" + b, "wait 1", "screen");             // then one with none: its star goes
+        Assert.Single(seen.Substring(seen.LastIndexOf("> screen")).Split('\n'), l => l == inh + "/Right/attriItem(Clone)/starPic(Clone)");
+        p.Type("铜钱不足", "click " + inh + "/inheritBtn", "wait 1", "screen");                             // 1000 coins for +1, none left
         p.Server.Command("give hero27 coins 1000");
         seen = p.Type(inh + "/qualityLabel\n", "wait 1", "click " + inh + "/inheritBtn", "wait 3", "screen");   // the choice cleared
-        Assert.Equal(a == 1 ? "+0 +1" : "+1 +0", Rows(seen));
+        Assert.Equal(string.Join(" ", order.Select(i => i == w2 ? "+1" : "+0")), Rows(seen));
         Assert.Equal((0, 1, 0), ((int)w.Quality, (int)w2.Quality, r.Coins));
     }
 
