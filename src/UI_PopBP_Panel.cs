@@ -234,8 +234,7 @@ public class UI_PopBP_Panel : _baseUi
                 {
                     UI_PopupInfo_Panel.PoPupStruct pps = new UI_PopupInfo_Panel.PoPupStruct();
                     pps.canUse = UI_PopupInfo_Panel.ItemCanUse.None;
-                    // Casts a plain item to equipInfo; the detail popup takes only that type.
-                    pps.eqInfo = (structDefine.equipInfo)_it;
+                    pps.eqInfo = _it;
                     pps.Use = null;
                     ui.initData(pps);
                     ui.transform.localPosition = getPos(pbs.bgType);
