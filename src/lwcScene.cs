@@ -56,8 +56,6 @@ public class lwcScene : cityScene
         modelCounter++;
         Common.Singleton<resLoad>.Instance.loadResAsync<SpinePlugin>("Prefab/object/20511", null, (sp,_o) =>
         {
-            CheckModelCounter(cb);
-
             sp = (SpinePlugin)Instantiate(sp);
             npc_20511 = sp.gameObject;
             sp.transform.parent = this.transform;
@@ -82,13 +80,12 @@ public class lwcScene : cityScene
                     });
                 });
             setJobInfo(sp, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20511).name, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20511).job);
+            CheckModelCounter(cb);
         });
 
         modelCounter++;
         Common.Singleton<resLoad>.Instance.loadResAsync<SpinePlugin>("Prefab/object/20512", null, (sp,_o) =>
         {
-            CheckModelCounter(cb);
-
             sp = (SpinePlugin)Instantiate(sp);
             npc_20512 = sp.gameObject;
             sp.transform.parent = this.transform;
@@ -110,13 +107,12 @@ public class lwcScene : cityScene
                     });
                 });
             setJobInfo(sp, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20512).name, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20512).job);
+            CheckModelCounter(cb);
         });
 
         modelCounter++;
         Common.Singleton<resLoad>.Instance.loadResAsync<SpinePlugin>("Prefab/object/20513", null, (sp,_o) =>
         {
-            CheckModelCounter(cb);
-
             sp = (SpinePlugin)Instantiate(sp);
             npc_20513 = sp.gameObject;
             sp.transform.parent = this.transform;
@@ -138,13 +134,12 @@ public class lwcScene : cityScene
                     });
                 });
             setJobInfo(sp, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20513).name, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20513).job);
+            CheckModelCounter(cb);
         });
 
         modelCounter++;
         Common.Singleton<resLoad>.Instance.loadResAsync<SpinePlugin>("Prefab/object/20515", null, (sp,_o) =>
         {
-            CheckModelCounter(cb);
-
             sp = (SpinePlugin)Instantiate(sp);
             npc_20515 = sp.gameObject;
             sp.transform.parent = this.transform;
@@ -167,13 +162,12 @@ public class lwcScene : cityScene
                 });
             // NPC 20515 shows only its name label, with no job line.
             setNameInfo(sp, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20515).name);
+            CheckModelCounter(cb);
         });
 
         modelCounter++;
         Common.Singleton<resLoad>.Instance.loadResAsync<SpinePlugin>("Prefab/object/20514", null, (sp,_o) =>
         {
-            CheckModelCounter(cb);
-
             sp = (SpinePlugin)Instantiate(sp);
             npc_20514 = sp.gameObject;
             sp.transform.parent = this.transform;
@@ -195,13 +189,12 @@ public class lwcScene : cityScene
                     });
                 });
             setJobInfo(sp, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20514).name, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20514).job);
+            CheckModelCounter(cb);
         });
 
         modelCounter++;
         Common.Singleton<resLoad>.Instance.loadResAsync<SpinePlugin>("Prefab/object/20516", null, (sp,_o) =>
         {
-            CheckModelCounter(cb);
-
             sp = (SpinePlugin)Instantiate(sp);
             npc_20516 = sp.gameObject;
             sp.transform.parent = this.transform;
@@ -223,6 +216,7 @@ public class lwcScene : cityScene
                     });
                 });
             setJobInfo(sp, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20516).name, Common.Singleton<GameData>.Instance._ldb.getJobInfo(20516).job);
+            CheckModelCounter(cb);
         });
     }
 

@@ -277,7 +277,6 @@ public class mainScene: cityScene {
 
 		modelCounter++;
 		Common.Singleton<resLoad>.Instance.loadResAsync ("Prefab/object/20501", null, (SpinePlugin sp, object s) => {
-			CheckModelCounter (cb);
 			sp = Instantiate (sp) as SpinePlugin;
 			npc_20501 = sp.gameObject;
 			sp.transform.parent = transform;
@@ -301,12 +300,12 @@ public class mainScene: cityScene {
 			BtnGuideRegisterMgr.Instance.RegisterArrowTarget (sp.gameObject, "10003");
 
 			setJobInfo (sp,  Common.Singleton<GameData>.Instance._ldb.getJobInfo (20501).name,  Common.Singleton<GameData>.Instance._ldb.getJobInfo (20501).job, new Quaternion (0f, 0f, 0f, 0f));
+			CheckModelCounter (cb);
 		} 
 		);
 
 		modelCounter++;
 		Common.Singleton<resLoad>.Instance.loadResAsync ("Prefab/object/20502", null, (SpinePlugin sp, object s) => {
-			CheckModelCounter (cb);
 			sp = Instantiate (sp) as SpinePlugin;
 			npc_20502 = sp.gameObject;
 			sp.transform.parent = transform;
@@ -344,6 +343,7 @@ public class mainScene: cityScene {
 			});
 			
 			setJobInfo (sp,  Common.Singleton<GameData>.Instance._ldb.getJobInfo (20502).name,  Common.Singleton<GameData>.Instance._ldb.getJobInfo (20502).job, new Quaternion (0f, 0f, 0f, 0f));
+			CheckModelCounter (cb);
 		} 
 		);
 
